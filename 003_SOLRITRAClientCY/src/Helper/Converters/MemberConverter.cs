@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace SOLRITRA.Client.CY.Helper.Converters
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    public class MemberConverter
+    {
+    }
+}

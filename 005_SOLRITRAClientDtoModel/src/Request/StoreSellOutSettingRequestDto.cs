@@ -1,0 +1,30 @@
+using SOLRITRA.Utils;
+
+namespace SOLRITRA.Client.DtoModel.Request
+{
+    /// <summary>
+    /// 门店设置沽清请求
+    /// </summary>
+    public class StoreSellOutSettingRequestDto : BaseRequestDto
+    {
+        /// <summary>
+        /// 菜品编码
+        /// </summary>
+        public string DishCode { get; set; }
+
+        /// <summary>
+        /// 规格编码，如果是操作规格必填
+        /// </summary>
+        public string SpecCode { get; set; }
+
+        /// <summary>
+        /// 初始预计售数
+        /// </summary>
+        public decimal? PreSellNumber { get; set; }
+
+        /// <summary>
+        /// 是否是规格 【规格编码无为false】
+        /// </summary>
+        public DefaultBoolean IsSpec { get; set; }
+    }
+}

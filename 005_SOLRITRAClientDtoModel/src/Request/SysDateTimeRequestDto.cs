@@ -1,0 +1,10 @@
+namespace SOLRITRA.Client.DtoModel.Request
+{
+    /// <summary>
+    /// 获取服务器时间请求
+    /// </summary>
+    public class SysDateTimeRequestDto
+    {
+
+    }
+}

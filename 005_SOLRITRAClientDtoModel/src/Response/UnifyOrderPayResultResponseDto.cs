@@ -1,0 +1,10 @@
+namespace SOLRITRA.Client.DtoModel.Response
+{
+    /// <summary>
+    /// Reply to a unified order payment.
+    /// </summary>
+    public class UnifyOrderPayResultResponseDto : BaseResponseDto
+    {
+
+    }
+}

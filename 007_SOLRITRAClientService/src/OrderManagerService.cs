@@ -1,0 +1,163 @@
+using AutoMapper;
+using SOLRITRA.Client.DtoModel.Request;
+using SOLRITRA.Client.DtoModel.Response;
+using SOLRITRA.Client.Wcf;
+using SOLRITRA.Utils;
+
+namespace SOLRITRA.Client.Service
+{
+    /// <summary>
+    /// Client for the remote order service; each method maps the request to the service type, calls
+    /// it, and maps the answer back without further logic.
+    /// </summary>
+    public class OrderManagerService
+    {
+        OrderManager api = new OrderManager();
+
+        /// <summary>
+        /// 一菜一单，费用录入管理，统一购物车下单(批量)
+        /// </summary>
+        /// <param name="request"></param>
+        /// <returns></returns>
+        public FastUnifyOrderResponse100Dto FastUnifyOrder100(FastUnifyOrderRequest100Dto request)
+        {
+            var resp = api.FastUnifyOrder100(request.MapTo<WcfModel.Request.FastUnifyOrderRequest100>());
+            var resp2 = resp.MapTo<FastUnifyOrderResponse100Dto>();
+            return resp2;
+        }
+
+        /// <summary>
+        /// 获取统一下单的支付结果
+        /// </summary>
+        /// <param name="request"></param>
+        /// <returns></returns>
+        public UnifyOrderPayResultResponseDto GetUnifyOrderPayResult(UnifyOrderPayResultRequestDto request)
+        {
+            var resp = api.GetUnifyOrderPayResult(request.MapTo<WcfModel.Request.UnifyOrderPayResultRequest>());
+            var resp2 = resp.MapTo<UnifyOrderPayResultResponseDto>();
+            return resp2;
+        }
+
+        /// <summary>
+        /// 商品点击退菜
+        /// </summary>
+        /// <param name="request"></param>
+        /// <returns></returns>
+        public StoreFastRetireResponseDto FastRetire(StoreFastRetireRequestDto request)
+        {
+            var resp = api.FastRetire(request.MapTo<WcfModel.Request.StoreFastRetireRequest>());
+            var resp2 = resp.MapTo<StoreFastRetireResponseDto>();
+            return resp2;
+        }
+
+        /// <summary>
+        /// 扫码并且支付
+        /// </summary>
+        /// <param name="request"></param>
+        /// <returns></returns>
+        public FastUnifyOrderMicroPayResponseDto FastUnifyOrderMicroPay(FastUnifyOrderMicroPayRequestDto request)
+        {
+            var resp = api.FastUnifyOrderMicroPay(request.MapTo<WcfModel.Request.FastUnifyOrderMicroPayRequest>());
+            var resp2 = resp.MapTo<FastUnifyOrderMicroPayResponseDto>();
+            return resp2;
+        }
+
+        /// <summary>
+        /// 买单时，服务员点单（一菜一单模式）
+        /// </summary>
+        /// <param name="request"></param>
+        /// <returns></returns>
+        public StoreDinnerStaffOrderSubmitResponseDto DinnerStaffOrderSubmit(StoreDinnerStaffOrderSubmitRequestDto request)
+        {
+            var resp = api.DinnerStaffOrderSubmit(request.MapTo<WcfModel.Request.StoreDinnerStaffOrderSubmitRequest>());
+            var resp2 = resp.MapTo<StoreDinnerStaffOrderSubmitResponseDto>();
+            return resp2;
+        }
+
+        /// <summary>
+        /// 买单时要把下单的菜退掉，并在预打结账小票中不打印出来
+        /// </summary>
+        /// <param name="request"></param>
+        /// <returns></returns>
+        public StoreDinnerRetireResponseDto DinnerRetire(StoreDinnerRetireRequestDto request)
+        {
+            var resp = api.DinnerRetire(request.MapTo<WcfModel.Request.StoreDinnerRetireRequest>());
+            var resp2 = resp.MapTo<StoreDinnerRetireResponseDto>();
+            return resp2;
+        }
+
+        /// <summary>
+        /// 餐桌点单，修改菜品数量
+        /// </summary>
+        /// <param name="request"></param>
+        /// <returns></returns>
+        public StoreDinnerChangeNumberResponseDto DinnerChangeNumber(StoreDinnerChangeNumberRequestDto request)
+        {
+            var resp = api.DinnerChangeNumber(request.MapTo<WcfModel.Request.StoreDinnerChangeNumberRequest>());
+            var resp2 = resp.MapTo<StoreDinnerChangeNumberResponseDto>();
+            return resp2;
+        }
+
+        /// <summary>
+        /// 获取厨打部门
+        /// </summary>
+        /// <param name="request"></param>
+        /// <returns></returns>
+        public StoreQueryPrintDepartmentResponseDto GetPrintDepartments(StoreQueryPrintDepartmentRequestDto request)
+        {
+            var resp = api.GetPrintDepartments(request.MapTo<WcfModel.Request.StoreQueryPrintDepartmentRequest>());
+            var resp2 = resp.MapTo<StoreQueryPrintDepartmentResponseDto>();
+            return resp2;
+        }
+
+        /// <summary>
+        /// 补打厨单
+        /// </summary>
+        /// <param name="request"></param>
+        /// <returns></returns>
+        public StoreQueryPrintDepartmentResponseDto PosRePrint(StorePosRePrintRequestDto request)
+        {
+            // The reprint answer is mapped to the print-department response type, not to a
+            // reprint-specific one.
+            var resp = api.PosRePrint(request.MapTo<WcfModel.Request.StorePosRePrintRequest>());
+            var resp2 = resp.MapTo<StoreQueryPrintDepartmentResponseDto>();
+            return resp2;
+        }
+
+        /// <summary>
+        /// 预打印结账小票
+        /// </summary>
+        /// <param name="request"></param>
+        /// <returns></returns>
+        public StoreDinnerPreCheckoutResponseDto DinnerPreCheckout(StoreDinnerPreCheckoutRequestDto request)
+        {
+            var resp = api.DinnerPreCheckout(request.MapTo<WcfModel.Request.StoreDinnerPreCheckoutRequest>());
+            var resp2 = resp.MapTo<StoreDinnerPreCheckoutResponseDto>();
+            return resp2;
+        }
+
+        /// <summary>
+        /// 堂食模式——结账
+        /// </summary>
+        /// <param name="request"></param>
+        /// <returns></returns>
+        public StoreDinnerCheckoutResponseDto DinnerCheckout(StoreDinnerCheckoutRequestDto request)
+        {
+            var resp = api.DinnerCheckout(request.MapTo<WcfModel.Request.StoreDinnerCheckoutRequest>());
+            var resp2 = resp.MapTo<StoreDinnerCheckoutResponseDto>();
+            return resp2;
+        }
+
+        /// <summary>
+        /// 获取支付结果
+        /// </summary>
+        /// <param name="request"></param>
+        /// <returns></returns>
+        public QrCodePayResultResponseDto GetQrCodePayResult(QrCodePayResultRequestDto request)
+        {
+            var resp = api.GetQrCodePayResult(request.MapTo<WcfModel.Request.QrCodePayResultRequest>());
+            var resp2 = resp.MapTo<QrCodePayResultResponseDto>();
+            return resp2;
+        }
+    }
+}

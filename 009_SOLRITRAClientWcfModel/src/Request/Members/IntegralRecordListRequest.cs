@@ -1,0 +1,34 @@
+namespace SOLRITRA.Client.WcfModel.Request.Members
+{
+    /// <summary>
+    /// 获取会员积分记录请求
+    /// </summary>
+    public class IntegralRecordListRequest : BaseRequest
+    {
+        [Newtonsoft.Json.JsonProperty("page_index")]
+        public int PageIndex { get; set; }
+        [Newtonsoft.Json.JsonProperty("page_size")]
+        public int PageSize { get; set; }
+        /// <summary>
+        /// SearchType is a raw int that the service interprets.
+        /// </summary>
+        [Newtonsoft.Json.JsonProperty("search_type")]
+        public int SearchType { get; set; }
+        [Newtonsoft.Json.JsonProperty("order_by")]
+        public string OrderBy { get; set; }
+        [Newtonsoft.Json.JsonProperty("start_time")]
+        public string StartTime { get; set; }
+        [Newtonsoft.Json.JsonProperty("end_time")]
+        public string EndTime { get; set; }
+        /// <summary>
+        /// Free-text search term.
+        /// </summary>
+        [Newtonsoft.Json.JsonProperty("key_word")]
+        public string KeyWord { get; set; }
+
+        public override string GetApiName()
+        {
+            return "/members/member.svc/getintegralrecordlist";
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Newtonsoft.Json;
+
+namespace SOLRITRA.Client.WcfModel.Response
+{
+    public class StoreDinnerStaffOrderSubmitResponse : BaseResponse
+    {
+    }
+}
