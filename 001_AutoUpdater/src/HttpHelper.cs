@@ -71,7 +71,7 @@ namespace AutoUpdater
                 }
 
                 //Post请求
-                if (item.RequestMethod == RequestMethod.Post)
+                if (item.RequestMethod == RequestMethod.POST)
                 {
                     if (!string.IsNullOrEmpty(item.Content))
                     {

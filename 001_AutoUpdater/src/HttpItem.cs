@@ -6,8 +6,8 @@ namespace AutoUpdater
 {
     public enum RequestMethod
     {
-        Post,
-        Get,
+        POST,
+        GET,
     }
 
     public class HttpItem

@@ -134,7 +134,7 @@ namespace AutoUpdater
                             {
                                 try
                                 {
-                                    var t = HttpHelper.Request(new HttpItem { RequestMethod = RequestMethod.Post, Url = context.RequestUrl, Content = context.RequestParameter, ContentType = "application/json" });
+                                    var t = HttpHelper.Request(new HttpItem { RequestMethod = RequestMethod.POST, Url = context.RequestUrl, Content = context.RequestParameter, ContentType = "application/json" });
                                 }
                                 catch { }
                             });

@@ -88,7 +88,7 @@ namespace Tools
                     httpWebRequest.ClientCertificates.Add(cer);
                 }
                 // 如果请求方式为POST
-                if (item.RequestMethod == RequestMethod.Post)
+                if (item.RequestMethod == RequestMethod.POST)
                 {
                     if (!string.IsNullOrEmpty(item.Content))
                     {

@@ -126,7 +126,7 @@ namespace Tools
             {
                 // The primary lookup; a non-zero code or empty data sends control to the fallback
                 // in the catch block.
-                result = HttpHelper.Request(new HttpItem { RequestMethod = RequestMethod.Get, Url = url });
+                result = HttpHelper.Request(new HttpItem { RequestMethod = RequestMethod.GET, Url = url });
                 IPQueryResult ipResult = NewJsonHelper.ToObject<IPQueryResult>(result);
                 // Data is read as an untyped object and parsed again as IpInfo, since only the
                 // inner object maps to that type.
@@ -143,7 +143,7 @@ namespace Tools
                 url = "http://int.dpool.sina.com.cn/iplookup/iplookup.php?format=json&ip=" + ip;
                 try
                 {
-                    result = HttpHelper.Request(new HttpItem { RequestMethod = RequestMethod.Get, Url = url });
+                    result = HttpHelper.Request(new HttpItem { RequestMethod = RequestMethod.GET, Url = url });
                     Dictionary<string, string> ipResult = JsonHelper.ToObject<Dictionary<string, string>>(result);
                     IpInfo info = null;
                     // The fallback treats "1" in ret as success; any missing key throws and ends

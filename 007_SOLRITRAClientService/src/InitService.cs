@@ -74,17 +74,16 @@ namespace SOLRITRA.Client.Service
         {
             try
             {
-                // True only when the data layer reports a positive count; zero or a negative value
-                // from CreateDataTables means no table was created. The createFailDelete flag is
-                // never read here.
-                return initDatabase.CreateDataTables(sqlTable) > 0;
+                // DDL reports no changed rows, so success is any count that is not negative; a
+                // failure throws.
+                return initDatabase.CreateDataTables(sqlTable) >= 0;
             }
             catch (Exception)
             {
-                // Any exception while creating tables drops the whole database first and then
-                // rethrows, so the caller still sees the error and setup can restart from an empty
-                // state.
-                RemoveDatabase();
+                // With createFailDelete an exception while creating tables drops the whole database
+                // first; the error is rethrown either way, so setup can restart from an empty state.
+                if (createFailDelete)
+                    RemoveDatabase();
                 throw;
             }
         }
@@ -123,9 +122,9 @@ namespace SOLRITRA.Client.Service
             // it and always stamps the terminal type as Store, whatever the incoming DTO holds.
             MapperConfiguration config = new MapperConfiguration(ctx =>
                 ctx.CreateMap<StoreUserValidateRequestDto, StoreUserValidateRequest>()
-                    .ForMember(dest => dest.IP, opt => opt.UseValue<string>(null))
+                    .ForMember(dest => dest.IP, opt => opt.MapFrom(src => (string)null))
                     .ForMember(dest => dest.TerminalType, opt =>
-                        opt.UseValue(UserTerminal.Store))
+                        opt.MapFrom(src => UserTerminal.Store))
                 );
             var mapper = config.CreateMapper();
             var requestMapper = mapper.Map<StoreUserValidateRequest>(request);
@@ -143,9 +142,9 @@ namespace SOLRITRA.Client.Service
             // staff login from this service is always reported as a store terminal.
             MapperConfiguration config = new MapperConfiguration(ctx =>
                 ctx.CreateMap<StoreStaffValidateRequestDto, StoreStaffValidateRequest>()
-                    .ForMember(dest => dest.IP, opt => opt.UseValue<string>(null))
+                    .ForMember(dest => dest.IP, opt => opt.MapFrom(src => (string)null))
                     .ForMember(dest => dest.TerminalType, opt =>
-                        opt.UseValue(UserTerminal.Store))
+                        opt.MapFrom(src => UserTerminal.Store))
                 );
             var mapper = config.CreateMapper();
             var requestMapper = mapper.Map<StoreStaffValidateRequest>(request);

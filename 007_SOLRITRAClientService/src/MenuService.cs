@@ -3,6 +3,7 @@ using System.Data;
 using AutoMapper;
 using SOLRITRA.Client.DtoModel.ViewModel;
 using SOLRITRA.Client.Model;
+using Menu = SOLRITRA.Client.Model.Menu;
 using SOLRITRA.Utils.Enums;
 using SOLRITRA.Utils.Objects;
 using Tools;
@@ -28,7 +29,7 @@ namespace SOLRITRA.Client.Service
                 ctx.CreateMap<Menus, Menu>()
                 .ForMember(dest => dest.DinnerCardNo, opt => opt.MapFrom(src => src.BrandCode))
                 .ForMember(dest => dest.HasHangBill, opt => opt.MapFrom(src => src.IsHangBill))
-                .ForMember(dest => dest.Content, opt => opt.MapFrom(src => (src.UserTempMenus)))
+                .ForMember(dest => dest.Content, opt => opt.MapFrom(src => JsonHelper.ToJson(src.UserTempMenus)))
             );
             #endregion
 
@@ -47,7 +48,7 @@ namespace SOLRITRA.Client.Service
             DataSet ds = null;
             // Dine-in orders are looked up by table code; every other business model is queried by
             // model alone and ignores tableCode.
-            if (businessModel == BusinessModel.店内用餐)
+            if (businessModel == BusinessModel.Dinner)
             {
                 ds = Dao.QueryByTableCode(tableCode);
             }

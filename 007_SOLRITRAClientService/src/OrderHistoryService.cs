@@ -73,7 +73,7 @@ namespace SOLRITRA.Client.Service
                 // Only row 0 is read, so the business mode of the first bill row decides for the
                 // whole answer.
                 BusinessModel model = GetDesc.ToEnum<BusinessModel>(resp2.BillInfoTable.Rows[0]["BusinessModel"].ToString());
-                if (model == BusinessModel.UseTable)
+                if (model == BusinessModel.Dinner)
                 {
                     if (resp2.BillDetails != null)
                     {

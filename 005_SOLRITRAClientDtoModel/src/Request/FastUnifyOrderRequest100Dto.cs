@@ -1,4 +1,5 @@
 using SOLRITRA.Client.DtoModel.Request.Order;
+using SOLRITRA.Utils;
 using SOLRITRA.Utils.Enums;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using SOLRITRA.Client.WcfModel.Response.Order;
 
 namespace SOLRITRA.Client.WcfModel.Request
 {

@@ -1,4 +1,5 @@
 using SOLRITRA.Utils;
+using Enums = SOLRITRA.Utils.Enums;
 using Newtonsoft.Json;
 
 namespace SOLRITRA.Client.WcfModel.Response

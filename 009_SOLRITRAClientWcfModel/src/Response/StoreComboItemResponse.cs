@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using SOLRITRA.Utils;
+using Enums = SOLRITRA.Utils.Enums;
 using System;
 using System.Collections.Generic;
 

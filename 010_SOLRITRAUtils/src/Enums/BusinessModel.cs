@@ -17,6 +17,12 @@ namespace SOLRITRA.Utils.Enums
         /// 快餐
         /// </summary>
         [Description("快餐")]
-        FastFood = 1
+        FastFood = 1,
+
+        /// <summary>
+        /// 自助快餐
+        /// </summary>
+        [Description("自助快餐")]
+        BuffetQuickMeal = 2
     }
 }

@@ -13,6 +13,11 @@ namespace SOLRITRA.Utils.Enums
         /// <summary>
         /// Bs客户端
         /// </summary>
-        PCClient
+        PCClient,
+
+        /// <summary>
+        /// 门店客户端
+        /// </summary>
+        Store
     }
 }

@@ -40,10 +40,10 @@ namespace SOLRITRA.Client.DtoModel.Response.Members
         public string PhoneNum { get; set; }
         public string GradeName { get; set; }
         /// <summary>
-        /// REDUCE entries get a leading "+". Every other type prints the change as it is. The
+        /// Minus entries get a leading "+". Every other type prints the change as it is. The
         /// setter throws away any value given to it.
         /// </summary>
-        public string IntergralText { get { if (IntegralChangeType == IntegralChangeType.REDUCE) return "+" + ChangeIntergral; else return ChangeIntergral.ToString(); } set { } }
+        public string IntergralText { get { if (IntegralChangeType == IntegralChangeType.Minus) return "+" + ChangeIntergral; else return ChangeIntergral.ToString(); } set { } }
 
     }
 }

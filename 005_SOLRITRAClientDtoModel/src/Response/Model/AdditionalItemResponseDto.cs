@@ -67,7 +67,7 @@ namespace SOLRITRA.Client.DtoModel.Response.Model
             get
             {
                 // Example: ItemPrice 12.5 gives "12.5%" under a rate and "12.5" otherwise.
-                return this.CalcCondition == CalcCondition.扣率 ? this.ItemPrice + "%" : this.ItemPrice.ToString();
+                return this.CalcCondition == CalcCondition.Percent ? this.ItemPrice + "%" : this.ItemPrice.ToString();
             }
         }
 

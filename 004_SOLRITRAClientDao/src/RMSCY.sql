@@ -1,0 +1,22 @@
+CREATE TABLE IF NOT EXISTS SysParams (
+    StoreId VARCHAR(32) NOT NULL,
+    KeyCode VARCHAR(256) NOT NULL,
+    KeyValue VARCHAR(512),
+    Remark VARCHAR(512),
+    PRIMARY KEY (StoreId, KeyCode)
+);
+CREATE TABLE IF NOT EXISTS Staff (
+    Code VARCHAR(32) NOT NULL PRIMARY KEY,
+    Password VARCHAR(100) NOT NULL,
+    PassLength INTEGER NOT NULL,
+    CreateOn DATETIME NOT NULL
+);
+CREATE TABLE IF NOT EXISTS Menus (
+    Id VARCHAR(32) NOT NULL PRIMARY KEY,
+    BusinessModel INTEGER NOT NULL,
+    TableCode VARCHAR(32),
+    TableName VARCHAR(64),
+    DinnerCardNo VARCHAR(32),
+    HasHangBill INTEGER NOT NULL,
+    Content TEXT
+);

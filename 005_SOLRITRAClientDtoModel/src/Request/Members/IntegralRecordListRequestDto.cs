@@ -1,0 +1,16 @@
+namespace SOLRITRA.Client.DtoModel.Request.Members
+{
+    /// <summary>
+    /// 获取会员积分记录请求
+    /// </summary>
+    public class IntegralRecordListRequestDto : BaseRequestDto
+    {
+        public int PageIndex { get; set; }
+        public int PageSize { get; set; }
+        public int SearchType { get; set; }
+        public string OrderBy { get; set; }
+        public string StartTime { get; set; }
+        public string EndTime { get; set; }
+        public string KeyWord { get; set; }
+    }
+}
