@@ -106,7 +106,13 @@ namespace SOLRITRA.Client.Service
         public StoreQueryPrintDepartmentResponseDto GetPrintDepartments(StoreQueryPrintDepartmentRequestDto request)
         {
             var resp = api.GetPrintDepartments(request.MapTo<WcfModel.Request.StoreQueryPrintDepartmentRequest>());
-            var resp2 = resp.MapTo<StoreQueryPrintDepartmentResponseDto>();
+            // The remark-carrying pairs only map once their generic types are registered.
+            var config = new MapperConfiguration(ctx =>
+            {
+                ctx.CreateMap(typeof(WcfModel.Domain.KeyValueOptionExt<,,>), typeof(DtoModel.Domain.KeyValueOptionDtoExt<,,>));
+                ctx.CreateMap<WcfModel.Response.StoreQueryPrintDepartmentResponse, StoreQueryPrintDepartmentResponseDto>();
+            });
+            var resp2 = config.CreateMapper().Map<StoreQueryPrintDepartmentResponseDto>(resp);
             return resp2;
         }
 
@@ -115,12 +121,10 @@ namespace SOLRITRA.Client.Service
         /// </summary>
         /// <param name="request"></param>
         /// <returns></returns>
-        public StoreQueryPrintDepartmentResponseDto PosRePrint(StorePosRePrintRequestDto request)
+        public StorePosRePrintResponseDto PosRePrint(StorePosRePrintRequestDto request)
         {
-            // The reprint answer is mapped to the print-department response type, not to a
-            // reprint-specific one.
             var resp = api.PosRePrint(request.MapTo<WcfModel.Request.StorePosRePrintRequest>());
-            var resp2 = resp.MapTo<StoreQueryPrintDepartmentResponseDto>();
+            var resp2 = resp.MapTo<StorePosRePrintResponseDto>();
             return resp2;
         }
 
