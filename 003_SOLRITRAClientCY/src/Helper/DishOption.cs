@@ -1,10 +1,8 @@
 using SOLRITRA.Client.DtoModel.Request;
 using SOLRITRA.Client.DtoModel.Response;
-using SOLRITRA.Client.Model.ItemInfo;
 using SOLRITRA.Client.Service;
 using SOLRITRA.Utils;
 using SOLRITRA.Utils.Enums;
-using SOLRITRA.Utils.Setting;
 using System.Collections.Generic;
 
 namespace SOLRITRA.Client.CY.Helper

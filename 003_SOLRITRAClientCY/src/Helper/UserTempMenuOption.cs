@@ -5,7 +5,6 @@ using SOLRITRA.Client.CY.Modules;
 using SOLRITRA.Utils.Enums;
 using SOLRITRA.Client.CY.ViewModel;
 using SOLRITRA.Utils;
-using SOLRITRA.Client.CY.Properties;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,7 +31,7 @@ namespace SOLRITRA.Client.CY.Helper
         /// <param name="menuId">当前订单编号</param>
         /// <param name="kindsCode">菜类编号</param>
         /// <param name="dishCode">菜品编号</param>
-        /// <param name="businessModel">营业模式（SOLRITRA\WaiMai）</param>
+        /// <param name="businessModel">营业模式（FastFood\Dinner）</param>
         /// <param name="number">已点菜品数量</param>
         /// <param name="orderItemType">点单类型 默认菜品（菜、套餐、规格菜）</param>
         /// <returns>订单ID</returns>
@@ -52,13 +51,13 @@ namespace SOLRITRA.Client.CY.Helper
             UserTempMenu tempMenu = new UserTempMenu();
             UserTempMenu newTempMenu = new UserTempMenu();
             // A null or empty menuId starts a new order for the default table. In this method the
-            // business model is always SOLRITRA, whatever businessModel holds.
+            // business model is always FastFood, whatever businessModel holds.
             if (menuId == null || menuId == "")
             {
                 menus = new Menus
                 {
                     Id = id.NextId().ToString(),
-                    BusinessModel = BusinessModel.SOLRITRA,
+                    BusinessModel = BusinessModel.FastFood,
                     IsHangBill = DefaultBoolean.False,
                     TableCode = Session.TableInfo.DefaultTableCode,
                     TableName = Session.TableInfo.DefaultTableName
@@ -70,15 +69,15 @@ namespace SOLRITRA.Client.CY.Helper
                 listUserTempMenus = menus.UserTempMenus == null ? new List<UserTempMenu>() : menus.UserTempMenus;
             }
 
-            if (orderItemType == OrderItemType.Dish || orderItemType == OrderItemType.DetSpec)
+            if (orderItemType == OrderItemType.Dish || orderItemType == OrderItemType.MultSpecDish)
             {
                 // The second argument to QueryDish is true only when a sized variant is being
                 // added.
-                dish = dishOption.QueryDish(dishCode, orderItemType == OrderItemType.DetSpec ? true : false);
+                dish = dishOption.QueryDish(dishCode, orderItemType == OrderItemType.MultSpecDish ? true : false);
                 if (dish.Status && dish.Data != null)
                 {
                     DishSingleDto data = dish.Data;
-                    if (orderItemType == OrderItemType.DetSpec)
+                    if (orderItemType == OrderItemType.MultSpecDish)
                     {
                         // Pick the chosen size from the dish's sizes. If no size has this code,
                         // dishSpec stays null and the line is built as a plain dish.
@@ -213,9 +212,9 @@ namespace SOLRITRA.Client.CY.Helper
                     TableCode = Session.TableInfo.DefaultTableCode,
                     TableName = Session.TableInfo.DefaultTableName
                 };
-                // Takeaway orders use the table from tableHouseInfo instead of the session's
+                // Table (Dinner) orders use the table from tableHouseInfo instead of the session's
                 // default table.
-                if (businessModel == BusinessModel.WaiMai)
+                if (businessModel == BusinessModel.Dinner)
                 {
                     menus.TableCode = tableHouseInfo.TableCode;
                     menus.TableName = tableHouseInfo.TableName;
@@ -230,10 +229,10 @@ namespace SOLRITRA.Client.CY.Helper
             // First throws if the view model has no entry with this item type and dish code.
             var innerViewModel = viewModel.InnerDishViewModels.Where(x=>x.OrderItemType==orderItemType).Where(x=>x.DishCode==dishCode).First();
 
-            if (orderItemType == OrderItemType.Dish || orderItemType == OrderItemType.DetSpec)
+            if (orderItemType == OrderItemType.Dish || orderItemType == OrderItemType.MultSpecDish)
             {
               
-                if (orderItemType == OrderItemType.DetSpec)
+                if (orderItemType == OrderItemType.MultSpecDish)
                 {
                     dishSpec = innerViewModel.MultSpec.Where(x => x.SpecCode == specCode).FirstOrDefault();
                 }
@@ -480,7 +479,7 @@ namespace SOLRITRA.Client.CY.Helper
             }
             else
             {
-                ItemType dishType = ItemType.Common;
+                ItemType dishType = ItemType.Default;
 
                 model = new UserTempMenu
                 {
@@ -521,7 +520,7 @@ namespace SOLRITRA.Client.CY.Helper
                 {
                     model.SpecCode = spec.SpecCode;
                     model.Price = spec.SpecPrice;
-                    model.ItemType = OrderItemType.DetSpec;
+                    model.ItemType = OrderItemType.MultSpecDish;
                     model.Title = spec.SpecName;
                     model.SpecName = spec.SpecName;
                     model.CostPrice = spec.SpecCostPrice;
@@ -854,7 +853,7 @@ namespace SOLRITRA.Client.CY.Helper
                 // The new line is marked as takeaway when isPack is set, and as a plain line
                 // otherwise. Its previous SpecialType is not kept.
                 ItemType item = temp.SpecialType;
-                item = ItemType.Common;
+                item = ItemType.Default;
                 if (isPack)
                 {
                     item = ItemType.Pack;

@@ -146,7 +146,7 @@ namespace SOLRITRA.Client.CY.Modules
                     dialogBox.MessageIconText = "\xE74E";
                     dialogBox.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#10AEFF"));
                     break;
-                case DialogIcon.Help:
+                case DialogIcon.Question:
                     dialogBox.MessageIconText = "\xE72A";
                     dialogBox.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#10AEFF"));
                     break;
@@ -154,7 +154,7 @@ namespace SOLRITRA.Client.CY.Modules
                     dialogBox.MessageIconText = "\xE7CB";
                     dialogBox.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#F76260"));
                     break;
-                case DialogIcon.Loading:
+                case DialogIcon.Waiting:
                     dialogBox.MessageIconText = "\xE72C";
                     dialogBox.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#10AEFF"));
                     break;

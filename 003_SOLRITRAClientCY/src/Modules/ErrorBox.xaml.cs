@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using SOLRITRA.Client.DtoModel.Request;
 using SOLRITRA.Utils;
+using Enums = SOLRITRA.Utils.Enums;
 using Tools;
 
 namespace SOLRITRA.Client.CY.Modules

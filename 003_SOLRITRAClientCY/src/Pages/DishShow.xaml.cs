@@ -12,7 +12,6 @@ using SOLRITRA.Client.DtoModel.ViewModel;
 using SOLRITRA.Client.Service;
 using SOLRITRA.Utils;
 using SOLRITRA.Utils.Enums;
-using SOLRITRA.Utils.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -104,13 +103,13 @@ namespace SOLRITRA.Client.CY.Pages
                 ThreadDish method = new ThreadDish(LoadingDish);
                 // The last two nulls are the async callback and state for Delegate.BeginInvoke.
                 // LoadingDish runs on a pool thread and goes straight back to the dispatcher.
-                method.BeginInvoke(null, null, keyCode, isImage, LoadingModel.Key, null, null);
+                method.BeginInvoke(null, null, keyCode, isImage, LoadingModel.Search, null, null);
             }
             else if (control.kindName.Style == this.FindResource("CheckedButton") as Style)
             {
                 //加载默认方法（全部二级分类的菜品）
                 ThreadDish method = new ThreadDish(LoadingDish);
-                method.BeginInvoke(null, null, keyCode, isImage, LoadingModel.Normal, null, null);
+                method.BeginInvoke(null, null, keyCode, isImage, LoadingModel.All, null, null);
             }
             else
             {
@@ -142,7 +141,7 @@ namespace SOLRITRA.Client.CY.Pages
                 if (count == 0)
                 {
                     ThreadDish method = new ThreadDish(LoadingDish);
-                    method.BeginInvoke(null, null, keyCode, isImage, LoadingModel.Normal, null, null);
+                    method.BeginInvoke(null, null, keyCode, isImage, LoadingModel.All, null, null);
                 }
             }
         }
@@ -152,7 +151,7 @@ namespace SOLRITRA.Client.CY.Pages
         /// <param name="secondCode">所属分类</param>
         /// <param name="keyCode">Key码</param>
         /// <param name="isImage">是否图片</param>
-        private void LoadingDish(List<string> secondCode, string kindCode, string keyCode, bool isImage, LoadingModel loadingModel = LoadingModel.Normal)
+        private void LoadingDish(List<string> secondCode, string kindCode, string keyCode, bool isImage, LoadingModel loadingModel = LoadingModel.All)
         {
             #region 使用委托在UI线程绑定数据
             // Everything in this callback runs on the UI thread, including the service calls that
@@ -171,7 +170,7 @@ namespace SOLRITRA.Client.CY.Pages
                 }
                 // Normal mode runs both blocks, combos first and then dishes. When both run, the
                 // dish block's result decides the visibility of noDateTip.
-                if (loadingModel == LoadingModel.Normal || loadingModel == LoadingModel.Combo)
+                if (loadingModel == LoadingModel.All || loadingModel == LoadingModel.Combo)
                 {
                     StoreComboItemResponseDto comboItemsReponseDto = helperDish.GetComboItems(null, null, null, kindCode, "");
                     if (comboItemsReponseDto.Status && comboItemsReponseDto.Data != null)
@@ -202,7 +201,7 @@ namespace SOLRITRA.Client.CY.Pages
                         this.noDateTip.Visibility = Visibility.Visible;
                     }
                 }
-                if (loadingModel == LoadingModel.Normal || loadingModel == LoadingModel.Dish || loadingModel == LoadingModel.Key)
+                if (loadingModel == LoadingModel.All || loadingModel == LoadingModel.Dish || loadingModel == LoadingModel.Search)
                 {
                     // The variable is reused here to hold non-combo lines, so combos never add to
                     // a dish's count.
@@ -502,7 +501,7 @@ namespace SOLRITRA.Client.CY.Pages
             DishUnImageListControl control = (((((button.Parent as WrapPanel).Parent as Grid).Parent as Button).Parent as Border).Parent as DishUnImageListControl);
             dish = new DishSingleDto
             {
-                IsSpec = control.DishOrderItemType == OrderItemType.DishSpec ? DefaultBoolean.True : DefaultBoolean.False,
+                IsSpec = control.DishOrderItemType == OrderItemType.MultSpecDish ? DefaultBoolean.True : DefaultBoolean.False,
                 DishCode = control.DishCode,
                 DishName = control.DishName,
                 SpellCode = control.SpecCode
@@ -530,7 +529,7 @@ namespace SOLRITRA.Client.CY.Pages
             DishImageListControl control = (((((button.Parent as WrapPanel).Parent as Grid).Parent as Button).Parent as Border).Parent as DishImageListControl);
             dish = new DishSingleDto
             {
-                IsSpec = control.DishOrderItemType == OrderItemType.DishSpec ? DefaultBoolean.True : DefaultBoolean.False,
+                IsSpec = control.DishOrderItemType == OrderItemType.MultSpecDish ? DefaultBoolean.True : DefaultBoolean.False,
                 DishCode = control.DishCode,
                 DishName = control.DishName,
                 SpellCode = control.SpecCode
@@ -636,7 +635,7 @@ namespace SOLRITRA.Client.CY.Pages
                 int num;
                 // This returns the session id, which may be new when none was passed. It must be
                 // stored before CartLoding and before the category count query below.
-                string sessionId = helperMenu.AddDishToTempMenu(this, sessionID, null, code, out num, BusinessModel.Dining, control.DishOrderItemType, control.SpecCode, null);
+                string sessionId = helperMenu.AddDishToTempMenu(this, sessionID, null, code, out num, BusinessModel.FastFood, control.DishOrderItemType, control.SpecCode, null);
                 _parentWins.FrameMainCartDish.DataContext = sessionId;
                 if (UiChangePoint)
                 {
@@ -694,7 +693,7 @@ namespace SOLRITRA.Client.CY.Pages
                 int num;
                 // This returns the possibly new session id, which must be stored before the cart
                 // reload and the count query.
-                string sessionId = helperMenu.AddDishToTempMenu(this, sessionID, null, code, out num, BusinessModel.Dining, control.DishOrderItemType, control.SpecCode, null);
+                string sessionId = helperMenu.AddDishToTempMenu(this, sessionID, null, code, out num, BusinessModel.FastFood, control.DishOrderItemType, control.SpecCode, null);
                 _parentWins.FrameMainCartDish.DataContext = sessionId;
                 if (UiChangePoint)
                 {
@@ -768,12 +767,12 @@ namespace SOLRITRA.Client.CY.Pages
             if (isImage)
             {
                 isImage = false;
-                method.BeginInvoke(null, null, "", false, LoadingModel.Normal, null, null);
+                method.BeginInvoke(null, null, "", false, LoadingModel.All, null, null);
             }
             else
             {
                 isImage = true;
-                method.BeginInvoke(null, null, "", true, LoadingModel.Normal, null, null);
+                method.BeginInvoke(null, null, "", true, LoadingModel.All, null, null);
             }
 
         }
@@ -813,7 +812,7 @@ namespace SOLRITRA.Client.CY.Pages
                         // Combo counts come from the first Dining bill that is not on hold, not
                         // from the cart's session id. They can therefore differ from the counts
                         // LoadingSecond shows.
-                        List<Menus> menu = menuService.Query(BusinessModel.Dining, "");
+                        List<Menus> menu = menuService.Query(BusinessModel.FastFood, "");
                         if (menu != null)
                         {
                             Menus billMenu = menu.Where(x => x.IsHangBill == DefaultBoolean.False).FirstOrDefault();
@@ -848,7 +847,7 @@ namespace SOLRITRA.Client.CY.Pages
                 ComboKinds.IsOpen = false;
                 DishPanel.Children.Clear();//移出菜品事情的对象
                 ThreadDish method = new ThreadDish(LoadingDish);
-                method.BeginInvoke(null, null, "", isImage, LoadingModel.Normal, null, null);
+                method.BeginInvoke(null, null, "", isImage, LoadingModel.All, null, null);
                 ThreadDelegate method2 = new ThreadDelegate(ButtonStyle);
                 method2.BeginInvoke(sender, null, null);
             }
@@ -892,7 +891,7 @@ namespace SOLRITRA.Client.CY.Pages
         private bool GetIsDishBill()
         {
             //取得挂单的数据
-            List<Menus> tempBills = menuService.Query(BusinessModel.Dining, "");
+            List<Menus> tempBills = menuService.Query(BusinessModel.FastFood, "");
             // Only bills not on hold count. With none, the cart frame is collapsed to zero width
             // and the table view takes its place.
             if (tempBills == null || tempBills.Where(x => x.IsHangBill == DefaultBoolean.False).Count() == 0)
@@ -1095,7 +1094,7 @@ namespace SOLRITRA.Client.CY.Pages
             // parent dish.
             control.Name = "Spec" + spec.SpecCode;
             control.SecondCode = dish.SecondCode;
-            control.DishOrderItemType = OrderItemType.DishSpec;
+            control.DishOrderItemType = OrderItemType.MultSpecDish;
 
             control.UserControlBtnClicked += new DishImageListControl.BtnClickHandle(AddImageDish_ClickF);//规格菜的小图标按钮注入事件
             control.BtnSellOutClicked += new DishImageListControl.BtnSellOutClickHandle(btnSellOutImage_Click);
@@ -1121,7 +1120,7 @@ namespace SOLRITRA.Client.CY.Pages
             control.DishSell = spec.SpecSellNum - spec.SpecSellOutNum;
             control.Name = "Spec" + spec.SpecCode;
             control.SecondCode = dish.SecondCode;
-            control.DishOrderItemType = OrderItemType.DishSpec;
+            control.DishOrderItemType = OrderItemType.MultSpecDish;
             control.UserControlBtnClicked += new DishUnImageListControl.BtnClickHandle(AddUnImageDish_ClickF);
             control.BtnSellOutClicked += new DishUnImageListControl.BtnSellOutClickHandle(btnSellOutUnImage_Click);
             return control;
@@ -1245,7 +1244,7 @@ namespace SOLRITRA.Client.CY.Pages
         private void btnTempDish_Click(object sender, RoutedEventArgs e)
         {
 
-            List<Menus> tempBills = menuService.Query(BusinessModel.Dining, "");
+            List<Menus> tempBills = menuService.Query(BusinessModel.FastFood, "");
             //先判断是否有菜单，没有的话就跳转到房台页面，有点菜的话，就弹出备注
             if (tempBills == null || tempBills.Where(x => x.IsHangBill == DefaultBoolean.False).Count() == 0)
             {

@@ -20,11 +20,11 @@ namespace SOLRITRA.Client.CY.Pages
         /// <summary>
         /// 初始化键盘状态： 标记当前键盘显示的是大写字母 还是小写字母
         /// </summary>
-        private DtoModel.VirtualKeyboard.KeyboardStatus CurrentKeyboardLetterStatus = DtoModel.VirtualKeyboard.KeyboardStatus.LowerCase;
+        private DtoModel.VirtualKeyboard.KeyboardStatus CurrentKeyboardLetterStatus = DtoModel.VirtualKeyboard.KeyboardStatus.Lower;
         /// <summary>
         /// 初始化第一屏键盘状态
         /// </summary>
-        private DtoModel.VirtualKeyboard.KeyboardStatus KeyboardInputStatus = DtoModel.VirtualKeyboard.KeyboardStatus.LowerCase;
+        private DtoModel.VirtualKeyboard.KeyboardStatus KeyboardInputStatus = DtoModel.VirtualKeyboard.KeyboardStatus.Lower;
 
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace SOLRITRA.Client.CY.Pages
             DtoModel.
                 VirtualKeyboard.InitLetterKeyboard initButton = new DtoModel.VirtualKeyboard.InitLetterKeyboard();
             Buttons = initButton.GetButtons();
-            InitButtons(DtoModel.VirtualKeyboard.KeyboardStatus.LowerCase);
+            InitButtons(DtoModel.VirtualKeyboard.KeyboardStatus.Lower);
         }
 
         public FullKeyboard(DtoModel.VirtualKeyboard.KeyboardStatus initKeyboardStatus)
@@ -122,21 +122,21 @@ namespace SOLRITRA.Client.CY.Pages
                 if (keyPressInfo.KeyPressCode == -1)
                 {
                     // 切换为小写字母
-                    InitButtons(DtoModel.VirtualKeyboard.KeyboardStatus.LowerCase);
+                    InitButtons(DtoModel.VirtualKeyboard.KeyboardStatus.Lower);
                     // Uppercase never updates this field, so -4 returns to lowercase or symbols,
                     // never to uppercase.
-                    CurrentKeyboardLetterStatus = DtoModel.VirtualKeyboard.KeyboardStatus.LowerCase;
+                    CurrentKeyboardLetterStatus = DtoModel.VirtualKeyboard.KeyboardStatus.Lower;
                 }
                 else if (keyPressInfo.KeyPressCode == -2)
                 {
                     // 切换为大写字母
-                    InitButtons(DtoModel.VirtualKeyboard.KeyboardStatus.UpperCase);
+                    InitButtons(DtoModel.VirtualKeyboard.KeyboardStatus.Upper);
                 }
                 else if (keyPressInfo.KeyPressCode == -3)
                 {
                     // 切换为数字符号键盘
-                    InitButtons(DtoModel.VirtualKeyboard.KeyboardStatus.SymbolNumber);
-                    CurrentKeyboardLetterStatus = DtoModel.VirtualKeyboard.KeyboardStatus.SymbolNumber;
+                    InitButtons(DtoModel.VirtualKeyboard.KeyboardStatus.Number);
+                    CurrentKeyboardLetterStatus = DtoModel.VirtualKeyboard.KeyboardStatus.Number;
                 }
                 else if (keyPressInfo.KeyPressCode == -4)
                 {

@@ -1,8 +1,5 @@
 namespace SOLRITRA.Client.CY.Pages
 {
-    using SOLRITRA.Client.CY.Controls.Main;
-    using SOLRITRA.Client.CY.Controls.Main.DishOtherKind;
-    using SOLRITRA.Client.CY.Controls.Main.Warn;
     using global::SOLRITRA.Client.CY.Helper;
     using SOLRITRA.Client.CY.ViewModel;
     using SOLRITRA.Client.DtoModel.Response;
@@ -56,12 +53,12 @@ using System.Windows.Controls.Primitives;
                     {
                         if (item.ItemType == dish.OrderItemType && item.ItemCode == dish.DishCode)
                         {
-                            if (item.ItemType == OrderItemType.OrderItemTypeDetailSpec)
+                            if (item.ItemType == OrderItemType.MultSpecDish)
                             {
                                 // A spec dish shows the total over all its spec lines of the same
                                 // code, e.g. two lines of 1 and 2 give 3. The break stops the
                                 // inner loop at the first card that matches.
-                                dish.HaveSomeNum = tempMenu.Where(x => x.ItemType == OrderItemType.OrderItemTypeDetailSpec).Where(x => x.ItemCode == item.ItemCode).Sum(x => x.Number);
+                                dish.HaveSomeNum = tempMenu.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == item.ItemCode).Sum(x => x.Number);
                                 break;
                             }
                             // This sum filters on the code only, not the type, so a set meal
@@ -78,19 +75,19 @@ using System.Windows.Controls.Primitives;
                     {
                         // Plain categories count every line of their second code except set-meal
                         // lines, whether single or detail.
-                        item.Summary = tempMenu.Where(x => x.ItemType != OrderItemType.OrderItemTypeComboDetail).Where(x => x.ItemType != OrderItemType.OrderItemTypeComboSingle).Where(x => x.SecondCode == item.Code).Sum(x => x.Number);
+                        item.Summary = tempMenu.Where(x => x.ItemType != OrderItemType.AdditionalItem).Where(x => x.ItemType != OrderItemType.Combo).Where(x => x.SecondCode == item.Code).Sum(x => x.Number);
                     }
                     else {
                         // The set-meal parent's total counts only whole set meals filed under the
                         // "Combo" second code. Detail lines are left out so one set meal is not
                         // counted once per component.
-                        item.Summary = tempMenu.Where(x => x.ItemType == OrderItemType.OrderItemTypeComboSingle).Where(x => x.SecondCode == "Combo").Sum(x => x.Number);
+                        item.Summary = tempMenu.Where(x => x.ItemType == OrderItemType.Combo).Where(x => x.SecondCode == "Combo").Sum(x => x.Number);
 
                         foreach (var temp in item.SubCategorys)
                         {
                             // Each set-meal kind counts its whole set meals by ComboKindCode, not
                             // by SecondCode.
-                            temp.Summary = tempMenu.Where(x => x.ItemType == OrderItemType.OrderItemTypeComboSingle).Where(x => x.ComboKindCode == temp.Code).Sum(x => x.Number);
+                            temp.Summary = tempMenu.Where(x => x.ItemType == OrderItemType.Combo).Where(x => x.ComboKindCode == temp.Code).Sum(x => x.Number);
                         }
                     }
                 }
@@ -140,7 +137,7 @@ using System.Windows.Controls.Primitives;
                                     HaveSomeNum = 0,
                                     SpecCode = "",
                                     SpecName = "",
-                                    OrderItemType = OrderItemType.OrderItemTypeComboSingle,
+                                    OrderItemType = OrderItemType.Combo,
                                     Price = temp.Price,
                                     SpellCode = temp.SpellCode,
                                     BarCode = temp.BarCode ?? "",
@@ -152,7 +149,7 @@ using System.Windows.Controls.Primitives;
                                 // Unlike the Summary initialisers below, this count guards against
                                 // tempMenu being null.
                                 if (tempMenu != null)
-                                    dish.HaveSomeNum = tempMenu.Where(x => x.ItemType == OrderItemType.OrderItemTypeComboSingle).Where(x => x.ItemCode == dish.DishCode).Sum(x => x.Number);
+                                    dish.HaveSomeNum = tempMenu.Where(x => x.ItemType == OrderItemType.Combo).Where(x => x.ItemCode == dish.DishCode).Sum(x => x.Number);
                                 listDish.Add(dish);
                             }        
                         }
@@ -162,7 +159,7 @@ using System.Windows.Controls.Primitives;
                             Code = item.KindsCode,
                             Name = item.KindsName,
                             SubCategorys = new List<CategoryViewModel>(),
-                            Summary = tempMenu.Where(x => x.ItemType == OrderItemType.OrderItemTypeComboSingle).Where(x => x.ComboKindCode == item.KindsCode).Sum(x => x.Number),
+                            Summary = tempMenu.Where(x => x.ItemType == OrderItemType.Combo).Where(x => x.ComboKindCode == item.KindsCode).Sum(x => x.Number),
                         });
                     }
 
@@ -172,7 +169,7 @@ using System.Windows.Controls.Primitives;
                           Code = "Combo",
                           Name = "套餐",
                           SubCategorys = tempSub,
-                          Summary = tempMenu.Where(x => x.ItemType == OrderItemType.OrderItemTypeComboSingle).Sum(x => x.Number),
+                          Summary = tempMenu.Where(x => x.ItemType == OrderItemType.Combo).Sum(x => x.Number),
                           SortNumber = 9999999,
                       });
 
@@ -280,7 +277,7 @@ using System.Windows.Controls.Primitives;
                         ImageUrl = dish.ImgPath,
                         Bitmap = SetImageUrl(dish.ImgPath),
                         IsAllowedSellOut = DefaultBoolean.True,
-                        OrderItemType = OrderItemType.OrderItemTypeDetailSpec,
+                        OrderItemType = OrderItemType.MultSpecDish,
                         Price = minPrice,
                         SpecCode = "",
                         SpecName = "",
@@ -305,7 +302,7 @@ using System.Windows.Controls.Primitives;
                         SecondSortNumber = item.SortNumber
                     };
                     if (tempMenu != null)
-                        model.HaveSomeNum = tempMenu.Where(x => x.ItemType == OrderItemType.OrderItemTypeDetailSpec).Where(x => x.ItemCode == model.DishCode).Sum(x => x.Number);
+                        model.HaveSomeNum = tempMenu.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == model.DishCode).Sum(x => x.Number);
                 }
                 else
                 {
@@ -318,7 +315,7 @@ using System.Windows.Controls.Primitives;
                         ImageUrl = dish.ImgPath,
                         Bitmap = SetImageUrl(dish.ImgPath),
                         IsAllowedSellOut = DefaultBoolean.True,
-                        OrderItemType = OrderItemType.OrderItemTypeSingle,
+                        OrderItemType = OrderItemType.Dish,
                         Price = dish.Price,
                         SpecCode = "",
                         SpecName = "",
@@ -342,7 +339,7 @@ using System.Windows.Controls.Primitives;
                         SecondSortNumber = item.SortNumber
                     };
                     if (tempMenu != null)
-                        model.HaveSomeNum = tempMenu.Where(x => x.ItemType == OrderItemType.OrderItemTypeSingle).Where(x => x.ItemCode == model.DishCode).Sum(x => x.Number);
+                        model.HaveSomeNum = tempMenu.Where(x => x.ItemType == OrderItemType.Dish).Where(x => x.ItemCode == model.DishCode).Sum(x => x.Number);
 
 
                 }
@@ -368,10 +365,10 @@ using System.Windows.Controls.Primitives;
             {
                 // First() throws when no card with this code and type exists, so
                 // InnerDishViewModels must already hold every card that has a button.
-                model = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == OrderItemType.OrderItemTypeComboSingle).Where(x => x.DishCode == dishCode).First();
+                model = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == OrderItemType.Combo).Where(x => x.DishCode == dishCode).First();
             }
             else
-                model = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType != OrderItemType.OrderItemTypeComboSingle).Where(x => x.DishCode == dishCode).First();
+                model = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType != OrderItemType.Combo).Where(x => x.DishCode == dishCode).First();
             AddCart(model);
         }
     }

@@ -11,11 +11,8 @@ using SOLRITRA.Client.DtoModel.ViewModel;
 using SOLRITRA.Client.DtoModel.Request;
 using SOLRITRA.Client.DtoModel.Response;
 using SOLRITRA.Client.DtoModel;
-using SOLRITRA.Client.CY.Business;
 using SOLRITRA.Utils;
 using SOLRITRA.Client.Service;
-using SOLRITRA.Client.DtoModel.ViewModel.Cache;
-using SOLRITRA.Client.CY.Views.PayWindow;
 
 namespace SOLRITRA.Client.CY.Pages
 {
@@ -46,15 +43,15 @@ namespace SOLRITRA.Client.CY.Pages
             else
                 model = this.ViewModel.InnerDishViewModels.Where(x => x.OrderItemType != OrderItemType.Combo).Where(x => x.DishCode == _dishCode).First();
 
-            // Normal dishes go straight to the spec sell-out window; every other type opens the
+            // Plain dishes (Dish) go straight to the spec sell-out window; every other type opens the
             // popup, where staff choose between selling out now and entering a stock count.
-            if (model.OrderItemType == OrderItemType.Normal)
+            if (model.OrderItemType == OrderItemType.Dish)
             {
                 SellOutExtend entity = new SellOutExtend()
                 {
                     DishCode = model.DishCode,
                     DishName = model.DishName,
-                    IsSpec = model.OrderItemType == OrderItemType.Normal ? DefaultBoolean.False : DefaultBoolean.True,
+                    IsSpec = model.OrderItemType == OrderItemType.Dish ? DefaultBoolean.False : DefaultBoolean.True,
                     SpecCode = model.SpecCode,
                     SellOutNum = model.SellOutNum,
                 };
@@ -130,7 +127,7 @@ namespace SOLRITRA.Client.CY.Pages
 
             // PreSellNumber 0 asks the server to mark the dish sold out at once, with no remaining
             // stock.
-            res = sellDev.SellOutSetting(new StoreSellOutSettingRequestDto { SpecCode = item.SpecCode, DishCode = item.DishCode, IsSpec = item.OrderItemType == OrderItemType.Normal ? DefaultBoolean.False : DefaultBoolean.True, PreSellNumber = 0, StoreId = Session.StoreId, Token = Session.Token });
+            res = sellDev.SellOutSetting(new StoreSellOutSettingRequestDto { SpecCode = item.SpecCode, DishCode = item.DishCode, IsSpec = item.OrderItemType == OrderItemType.Dish ? DefaultBoolean.False : DefaultBoolean.True, PreSellNumber = 0, StoreId = Session.StoreId, Token = Session.Token });
 
             if (res.Status)
             {
@@ -190,7 +187,7 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 DishCode = item.DishCode,
                 DishName = item.DishName,
-                IsSpec = item.OrderItemType == OrderItemType.Normal ? DefaultBoolean.False : DefaultBoolean.True,
+                IsSpec = item.OrderItemType == OrderItemType.Dish ? DefaultBoolean.False : DefaultBoolean.True,
                 SpecCode = item.SpecCode,
                 SellOutNum = item.SellOutNum,
             };

@@ -1,15 +1,11 @@
-using SOLRITRA.Client.CY.Core;
 using SOLRITRA.Client.CY.Modules;
 using SOLRITRA.Client.CY.Modules.Util;
 using SOLRITRA.Client.CY.UserControls;
 using SOLRITRA.Client.CY.ViewModel;
-using SOLRITRA.Client.DtoModel.DtoModel;
 using SOLRITRA.Client.DtoModel.ViewModel;
 using SOLRITRA.Client.Service;
-using SOLRITRA.Client.OutService.YjkCardService;
 using SOLRITRA.Utils;
 using SOLRITRA.Utils.Enums;
-using SOLRITRA.Utils.Logging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -79,8 +75,8 @@ namespace SOLRITRA.Client.CY.Pages
                     // components, so a dish ordered on its own and inside a set menu keeps
                     // separate counters. Example: two lines with the same ItemCode and Numbers 2
                     // and 1 give a total of 3.
-                    if (data.ItemType == OrderItemType.ComboDetail)
-                        hsNum = usertempMenusolds.Where(x => x.ItemType == OrderItemType.ComboDetail).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
+                    if (data.ItemType == OrderItemType.MultSpecDish)
+                        hsNum = usertempMenusolds.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
                     else
                     {
                         hsNum = usertempMenusolds.Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
@@ -150,8 +146,8 @@ namespace SOLRITRA.Client.CY.Pages
 
                     //给购物车中每个菜品项的已下单数目进行赋值
                     decimal hsNum = 0;
-                    if (data.ItemType == OrderItemType.ComboDetail)
-                        hsNum = usertempMenus.Where(x => x.ItemType == OrderItemType.ComboDetail).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
+                    if (data.ItemType == OrderItemType.MultSpecDish)
+                        hsNum = usertempMenus.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
                     else
                     {
                         hsNum = usertempMenus.Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
@@ -171,7 +167,7 @@ namespace SOLRITRA.Client.CY.Pages
                     {
                         //reload
 
-                        carts = menuService.Query(BusinessModel.DineIn, "");
+                        carts = menuService.Query(BusinessModel.FastFood, "");
                         ViewModel.Carts = carts;
                         // Removing the last unit of an item can leave the current page of six
                         // empty; in that case the view falls back to page 1, otherwise the same
@@ -253,7 +249,7 @@ namespace SOLRITRA.Client.CY.Pages
                 return;
             }
             var make = new Views.MakeWindow(ViewModel.MenuId, false, tempMenu.Id, null);
-            make.BusinessModel = BusinessModel.DineIn;
+            make.BusinessModel = BusinessModel.FastFood;
             make.ParentWindow = _parentWin;
             if (make.IsShow)
             {
@@ -269,7 +265,7 @@ namespace SOLRITRA.Client.CY.Pages
                     // The list is reloaded from page 1 because the changed line may now sort
                     // differently by CreateOn.
                     PageIndex.Content = 1;
-                    var carts = menuService.Query(BusinessModel.DineIn, "");
+                    var carts = menuService.Query(BusinessModel.FastFood, "");
                     ViewModel.Carts = carts;
                     lBox_CartDish.ItemsSource = carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus.OrderByDescending(x => x.CreateOn).Skip(0).Take(6);
                     SetCollectionContent(carts1.UserTempMenus);
@@ -310,7 +306,7 @@ namespace SOLRITRA.Client.CY.Pages
                     UserContralDish.DataContext = ss.UserTempMenus.Where(x => x.Id == flavorWindow.menuDishId).First();
                     SetCollectionContent(ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus);
                     PageIndex.Content = 1;
-                    var carts = menuService.Query(BusinessModel.DineIn, "");
+                    var carts = menuService.Query(BusinessModel.FastFood, "");
                     ViewModel.Carts = carts;
                     lBox_CartDish.ItemsSource = carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus.OrderByDescending(x => x.CreateOn).Skip(0).Take(6);
                     SetCollectionContent(ss.UserTempMenus);

@@ -43,24 +43,24 @@ namespace SOLRITRA.Client.CY.Pages
                 viewMenus.UserTempMenus = userTempMenu;
                 if (menuService.Save(viewMenus))
                 {
-                    List<Menus> sourcelist = menuService.Query(BusinessModel.点菜, "");
+                    List<Menus> sourcelist = menuService.Query(BusinessModel.FastFood, "");
                     ViewModel.Carts = sourcelist;
                     decimal childnum = 0;
-                    if (curUserTempMenu.ItemType == OrderItemType.代打包)
+                    if (curUserTempMenu.ItemType == OrderItemType.MultSpecDish)
                     {
                         // A takeaway-packed line counts only against other packed lines with the
                         // same ItemCode. All other types total every remaining line with that
                         // ItemCode, packed ones included. The sum runs over the list after
                         // removal, so it gives the new badge value and is 0 when no line with the
                         // code remains.
-                        childnum = userTempMenu.Where(x => x.ItemType == OrderItemType.代打包).Where(x => x.ItemCode == curUserTempMenu.ItemCode).Sum(x => x.Number);
+                        childnum = userTempMenu.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == curUserTempMenu.ItemCode).Sum(x => x.Number);
                     }
                     else
                     {
                         childnum = userTempMenu.Where(x => x.ItemCode == curUserTempMenu.ItemCode).Sum(x => x.Number);
                     }
-                    bool combo = curUserTempMenu.ItemType == OrderItemType.套餐 ? true : false;
-                    string kindsCode = curUserTempMenu.ItemType == OrderItemType.套餐 ? curUserTempMenu.ComboKindCode : curUserTempMenu.SecondCode;
+                    bool combo = curUserTempMenu.ItemType == OrderItemType.Combo ? true : false;
+                    string kindsCode = curUserTempMenu.ItemType == OrderItemType.Combo ? curUserTempMenu.ComboKindCode : curUserTempMenu.SecondCode;
                     if (combo)//如果为套餐
                     {
                         // The sub-category counter is read and decremented by the deleted line's
@@ -90,7 +90,7 @@ namespace SOLRITRA.Client.CY.Pages
                         var query = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == curUserTempMenu.ItemType).Where(x => x.DishCode == curUserTempMenu.ItemCode).Where(x => x.SpecCode == curUserTempMenu.SpecCode);
                         if (query != null && query.Count() > 0)
                             query.First().HaveSomeNum = childnum;
-                        if (curUserTempMenu.ItemType == OrderItemType.套餐)
+                        if (curUserTempMenu.ItemType == OrderItemType.Combo)
                             SetAngleText(childnum, "ComboNum" + curUserTempMenu.ItemCode, false);
                         else
                             SetAngleText(childnum, "DishsNum" + curUserTempMenu.ItemCode, false);
@@ -129,9 +129,9 @@ namespace SOLRITRA.Client.CY.Pages
                 List<UserTempMenu> userTempMenu = viewMenus.UserTempMenus;
 
                 decimal childnum = 0;
-                if (curUserTempMenu.ItemType == OrderItemType.代打包)
+                if (curUserTempMenu.ItemType == OrderItemType.MultSpecDish)
                 {
-                    childnum = userTempMenu.Where(x => x.ItemType == OrderItemType.代打包).Where(x => x.ItemCode == curUserTempMenu.ItemCode).Sum(x => x.Number);
+                    childnum = userTempMenu.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == curUserTempMenu.ItemCode).Sum(x => x.Number);
                 }
                 else
                 {
@@ -139,7 +139,7 @@ namespace SOLRITRA.Client.CY.Pages
                 }
                 if (!curUserTempMenu.TempDish)//非时价菜品
                 {
-                    if (curUserTempMenu.ItemType == OrderItemType.套餐)
+                    if (curUserTempMenu.ItemType == OrderItemType.Combo)
                         SetAngleText(childnum, "ComboNum" + curUserTempMenu.ItemCode, false);
                     else
                         SetAngleText(childnum, "DishsNum" + curUserTempMenu.ItemCode, false);
@@ -147,8 +147,8 @@ namespace SOLRITRA.Client.CY.Pages
                     // assumes a badge model exists for this type and dish code.
                     ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == curUserTempMenu.ItemType).Where(x => x.DishCode == curUserTempMenu.ItemCode).First().HaveSomeNum = childnum;
                 }
-                string kindsCode = curUserTempMenu.ItemType == OrderItemType.套餐 ? curUserTempMenu.ComboKindCode : curUserTempMenu.SecondCode;
-                if (curUserTempMenu.ItemType == OrderItemType.套餐)//如果为套餐
+                string kindsCode = curUserTempMenu.ItemType == OrderItemType.Combo ? curUserTempMenu.ComboKindCode : curUserTempMenu.SecondCode;
+                if (curUserTempMenu.ItemType == OrderItemType.Combo)//如果为套餐
                 {
                     decimal oldnum = ViewModel.Categorys.Where(x => x.Code == "Combo").First().SubCategorys.Where(x => x.Code == kindsCode).Sum(x => x.Summary);
                     // Counters move by the signed difference, so one handler covers both increases
@@ -178,7 +178,7 @@ namespace SOLRITRA.Client.CY.Pages
             CartDishControls parentTo = btnNew.Parent.As<WrapPanel>().Parent.As<Border>().Parent.As<StackPanel>().Parent.As<CartDishControls>();
             UserTempMenu curUserTempMenu = parentTo.DataContext as UserTempMenu;
             // Combo lines (套餐) cannot be packed, so a short toast is shown instead of the dialog.
-            if (curUserTempMenu.ItemType == OrderItemType.套餐)
+            if (curUserTempMenu.ItemType == OrderItemType.Combo)
             {
                 DialogUtil.Toast(_parentWin, "此菜品不可打包", 500, false);
             }
@@ -193,7 +193,7 @@ namespace SOLRITRA.Client.CY.Pages
                 {
                     if (tempWindow.ShowDialog(_parentWin).Value)
                     {
-                        List<Menus> sourcelist = menuService.Query(BusinessModel.点菜, "");
+                        List<Menus> sourcelist = menuService.Query(BusinessModel.FastFood, "");
                         // Packing can split or reorder lines, so the list returns to page 1 and
                         // reloads from the service.
                         PageIndex.Content = 1;
@@ -207,7 +207,7 @@ namespace SOLRITRA.Client.CY.Pages
                     //直接打包成功
                     if (tempWindow.isRefresh)
                     {
-                        List<Menus> sourcelist = menuService.Query(BusinessModel.点菜, "");
+                        List<Menus> sourcelist = menuService.Query(BusinessModel.FastFood, "");
                         this.ViewModel.Carts = sourcelist;
                         lBox_CartDish.ItemsSource = this.ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus.OrderByDescending(x => x.CreateOn).Skip(0).Take(6);
                         SetCollectionContent(this.ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus);

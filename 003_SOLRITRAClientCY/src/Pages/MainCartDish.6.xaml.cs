@@ -10,7 +10,6 @@ using SOLRITRA.Client.CY.ViewModel;
 using SOLRITRA.Client.CY.Views;
 using SOLRITRA.Utils;
 using SOLRITRA.Utils.Enums;
-using SOLRITRA.Client.ModifyModel;
 using SOLRITRA.Client.DtoModel.ViewModel;
 using SOLRITRA.Client.Service;
 using SOLRITRA.Client.CY.UserControls;
@@ -42,7 +41,7 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 if (dishWay.ShowDialog(_parentWin).Value)
                 {
-                    List<Menus> _TempMenu = menuService.Query(BusinessModel.DineIn, "");
+                    List<Menus> _TempMenu = menuService.Query(BusinessModel.FastFood, "");
                     // Paging is reset to the first page, since the list below is always rebuilt
                     // from the first six items.
                     PageIndex.Content = 1;
@@ -58,7 +57,7 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 // This branch reloads the list without resetting PageIndex, so the page label may
                 // not match the first-six view shown.
-                List<Menus> _TempMenu = menuService.Query(BusinessModel.DineIn, "");
+                List<Menus> _TempMenu = menuService.Query(BusinessModel.FastFood, "");
                 ViewModel.Carts = _TempMenu;
                 lBox_CartDish.ItemsSource = ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus.OrderByDescending(x => x.CreateOn).Skip(0).Take(6);
                 SetCollectionContent(ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus);
@@ -78,7 +77,7 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 if (change.ShowDialog(_parentWin).Value)
                 {
-                    List<Menus> _TempMenu = menuService.Query(BusinessModel.DineIn, "");
+                    List<Menus> _TempMenu = menuService.Query(BusinessModel.FastFood, "");
                     PageIndex.Content = 1;
                     ViewModel.Carts = _TempMenu;
                     // Rebuilds the list from a fresh query after a price change so that totals
@@ -139,7 +138,7 @@ namespace SOLRITRA.Client.CY.Pages
                     // empty list too.
                     btnClear.DataContext = new List<UserTempMenu>();
                     PageIndex.Content = 1;
-                    _TempMenu = menuService.Query(BusinessModel.DineIn, "");
+                    _TempMenu = menuService.Query(BusinessModel.FastFood, "");
                     ViewModel.Carts = _TempMenu;
                     // First() requires the current cart id to still exist among the queried
                     // dine-in carts, or this throws.
@@ -170,7 +169,7 @@ namespace SOLRITRA.Client.CY.Pages
                     // below throws on an empty match.
                     if (menuService.Delete(ViewModel.MenuId))
                     {
-                        _TempMenu = menuService.Query(BusinessModel.DineIn, "");
+                        _TempMenu = menuService.Query(BusinessModel.FastFood, "");
                         if (_TempMenu == null)
                         {
                             _TempMenu = new List<Menus>();
@@ -204,14 +203,14 @@ namespace SOLRITRA.Client.CY.Pages
                     temp.IsHangBill = DefaultBoolean.True;
                     if (menuService.Save(temp))
                     {
-                        _TempMenu = menuService.Query(BusinessModel.DineIn, "");
+                        _TempMenu = menuService.Query(BusinessModel.FastFood, "");
                         // Holding the current cart leaves no active cart, so a new empty dine-in
                         // cart at the default table is created with a fresh id and becomes
                         // current.
-                        Menus menus = new Menus() { BusinessModel = BusinessModel.DineIn, IsHangBill = DefaultBoolean.False, UserTempMenus = new List<UserTempMenu>(), Id = id.NextId().ToString(), TableCode = Session.TableInfo.DefaultTableCode, TableName = Session.TableInfo.DefaultTableName };
+                        Menus menus = new Menus() { BusinessModel = BusinessModel.FastFood, IsHangBill = DefaultBoolean.False, UserTempMenus = new List<UserTempMenu>(), Id = id.NextId().ToString(), TableCode = Session.TableInfo.DefaultTableCode, TableName = Session.TableInfo.DefaultTableName };
                         if (menuService.Save(menus))
                         {
-                            _TempMenu = menuService.Query(BusinessModel.DineIn, "");
+                            _TempMenu = menuService.Query(BusinessModel.FastFood, "");
                             ViewModel.Carts = _TempMenu;
                             ViewModel.MenuId = _TempMenu.Where(x => x.IsHangBill == DefaultBoolean.False).First().Id;
                             ViewModel.TableCode = _TempMenu.Where(x => x.IsHangBill == DefaultBoolean.False).First().TableCode;
@@ -288,10 +287,10 @@ namespace SOLRITRA.Client.CY.Pages
                         }
                         else
                         {
-                            var newMenu = new Menus() { IsHangBill = DefaultBoolean.False, UserTempMenus = new List<UserTempMenu>(), BusinessModel = BusinessModel.DineIn, Id = id.NextId().ToString(), TableCode = Session.TableInfo.DefaultTableCode, TableName = Session.TableInfo.DefaultTableName };
+                            var newMenu = new Menus() { IsHangBill = DefaultBoolean.False, UserTempMenus = new List<UserTempMenu>(), BusinessModel = BusinessModel.FastFood, Id = id.NextId().ToString(), TableCode = Session.TableInfo.DefaultTableCode, TableName = Session.TableInfo.DefaultTableName };
                             if (menuService.Save(newMenu))
                             {
-                                var menuList2 = menuService.Query(BusinessModel.DineIn, "");
+                                var menuList2 = menuService.Query(BusinessModel.FastFood, "");
                                 ViewModel.Carts = menuList2;
                                 ViewModel.MenuId = newMenu.Id;
                             }
@@ -329,7 +328,7 @@ namespace SOLRITRA.Client.CY.Pages
                                 SetAngleText(0, "", true);
                             }
                             PageIndex.Content = 1;
-                            menuList = menuService.Query(BusinessModel.DineIn, "");
+                            menuList = menuService.Query(BusinessModel.FastFood, "");
                             ViewModel.Carts = menuList;
                             lBox_CartDish.ItemsSource = ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus.OrderByDescending(x => x.CreateOn).Skip(0).Take(6);
                         }

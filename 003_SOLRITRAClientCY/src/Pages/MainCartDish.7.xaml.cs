@@ -29,7 +29,7 @@ namespace SOLRITRA.Client.CY.Pages
             _parentWin.seach.TbxInput.Focus();
             // Member management is gated by the business summary permission for dish selection,
             // not by a member-specific permission.
-            if (!Session.ValidPermissions(StoreStaffPerValues.SelectDishShowBusinessSummary))
+            if (!Session.ValidPermissions(StoreStaffPerValues.MemberManage))
             {
                 DialogUtil.Toast(_parentWin, "您暂无会员管理权限", 500);
                 return;
@@ -73,7 +73,7 @@ namespace SOLRITRA.Client.CY.Pages
             _parentWin.seach.TbxInput.Focus();
             var businessWindow = new StaffBusinessSummaryWindow();
             businessWindow.ParentWindows = _parentWin;
-            businessWindow.BusinessModel = BusinessModel.Cy;
+            businessWindow.BusinessModel = BusinessModel.FastFood;
             businessWindow.ShowDialog(_parentWin);
         }
 
@@ -147,7 +147,7 @@ namespace SOLRITRA.Client.CY.Pages
         private void btnBusinessSummary_Click(object sender, RoutedEventArgs e)
         {
             _parentWin.seach.TbxInput.Focus();
-            if (!Session.ValidPermissions(StoreStaffPerValues.SelectTableShowBusinessSummary))
+            if (!Session.ValidPermissions(StoreStaffPerValues.QueryBusinessCollect))
             {
                 DialogUtil.Toast(_parentWin, "您暂无查看营业汇总权限", 500);
                 return;
@@ -155,7 +155,7 @@ namespace SOLRITRA.Client.CY.Pages
             //营业汇总
             var businessWindow = new BusinessSummaryWindow();
             businessWindow.ParentWindows = _parentWin;
-            businessWindow.BusinessModel = BusinessModel.Cy;
+            businessWindow.BusinessModel = BusinessModel.FastFood;
             businessWindow.ShowDialog(_parentWin);
         }
 
@@ -218,7 +218,7 @@ namespace SOLRITRA.Client.CY.Pages
         {
             _parentWin.seach.TbxInput.Focus();
 
-            var curMenu = menuService.Query(BusinessModel.Cy, "");
+            var curMenu = menuService.Query(BusinessModel.FastFood, "");
             var tempDishCartWindow = new TempDish(ViewModel.MenuId);
             tempDishCartWindow.ParentWindows=_parentWin;
             var dialogresult = tempDishCartWindow.ShowDialog(_parentWin);
@@ -227,7 +227,7 @@ namespace SOLRITRA.Client.CY.Pages
             if (dialogresult.Value)
             {
                 var allMenu = new List<Menus>();
-                allMenu = menuService.Query(BusinessModel.Cy, "");
+                allMenu = menuService.Query(BusinessModel.FastFood, "");
                 ViewModel.Carts = allMenu;
                 ViewModel.MenuId = tempDishCartWindow.MenuId;
                 lBox_CartDish.ItemsSource = ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus.OrderByDescending(x => x.CreateOn).Skip(0).Take(6);
@@ -368,7 +368,7 @@ namespace SOLRITRA.Client.CY.Pages
             DishNum.Text = lst.Sum(x => x.Number) + "份";
             DishTotalFee.Text = "￥" + fee;
             //显示到副屏幕
-            CustomerDisplayService.Display(Tools.CustomerDisplayType.OrderDish, fee);
+            CustomerDisplayService.Display(Tools.CustomerDisplayType.TotalFee, fee);
         }
 
         /// <summary>
@@ -392,7 +392,7 @@ namespace SOLRITRA.Client.CY.Pages
                 if (menuService.Save(menu))
                 {
                     var allMenu = new List<Menus>();
-                    allMenu = menuService.Query(BusinessModel.Cy, "");
+                    allMenu = menuService.Query(BusinessModel.FastFood, "");
                     ViewModel.Carts = allMenu;
                     ViewModel.TableCode = Session.TableInfo.DefaultTableCode;
                     ViewModel.TableName = Session.TableInfo.DefaultTableName;

@@ -9,7 +9,6 @@ using System.Windows.Shapes;
 using SOLRITRA.Utils;
 using SOLRITRA.Utils.Enums;
 using System.Windows.Threading;
-using SOLRITRA.Utils.Model;
 using SOLRITRA.Client.DtoModel;
 using System.Net;
 using System.IO;
@@ -18,7 +17,6 @@ using System.Reflection;
 using SOLRITRA.Client.DtoModel.Response;
 using Tools;
 using SOLRITRA.Client.CY.Modules;
-using Tools.WebSocket4Net;
 using SOLRITRA.Client.CY.ViewModel;
 
 namespace SOLRITRA.Client.CY.Pages
@@ -102,7 +100,7 @@ namespace SOLRITRA.Client.CY.Pages
                     special = special + item.ComboName + "×" + item.Number + item.Unit + "\r\n";
                 }
             }
-            else if (dish.ItemType == OrderItemType.Temp)
+            else if (dish.ItemType == OrderItemType.AdditionalItem)
             {
                 // Temporary items carry no special-preparation text.
                 special = "";
@@ -357,9 +355,9 @@ namespace SOLRITRA.Client.CY.Pages
         {
             // Buttons stay in their default colour unless the staff member holds the matching
             // permission.
-            if (Session.ValidPermissions(StoreStaffPerValues.MisSale)) btnQuery.Foreground = new SolidColorBrush(Colors.White);
-            if (Session.ValidPermissions(StoreStaffPerValues.MisReport)) btnBusinessSummary.Foreground = new SolidColorBrush(Colors.White);
-            if (Session.ValidPermissions(StoreStaffPerValues.MisVip)) btnMemberManage.Foreground = new SolidColorBrush(Colors.White);
+            if (Session.ValidPermissions(StoreStaffPerValues.OrderQuery)) btnQuery.Foreground = new SolidColorBrush(Colors.White);
+            if (Session.ValidPermissions(StoreStaffPerValues.QueryBusinessCollect)) btnBusinessSummary.Foreground = new SolidColorBrush(Colors.White);
+            if (Session.ValidPermissions(StoreStaffPerValues.MemberManage)) btnMemberManage.Foreground = new SolidColorBrush(Colors.White);
         }
         #endregion
     }

@@ -1,7 +1,6 @@
 using SOLRITRA.Client.CY.ViewModel;
 using SOLRITRA.Client.DtoModel.ViewModel;
 using SOLRITRA.Utils.Enums;
-using SOLRITRA.Utils.Helpers;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -33,7 +32,7 @@ namespace SOLRITRA.Client.CY.Pages
             List<Menus> lstMenus = null;
             void AddTempMenuItem()
             {
-                var menu = helperMenu.AddDishToTempMenus(this, ViewModel, ViewModel.MenuId, null, data.DishCode, out number, BusinessModel.宴请古田路店, data.OrderItemType, data.SpecCode, null, null, 1, null);
+                var menu = helperMenu.AddDishToTempMenus(this, ViewModel, ViewModel.MenuId, null, data.DishCode, out number, BusinessModel.FastFood, data.OrderItemType, data.SpecCode, null, null, 1, null);
                 if (menuService.Save(menu))
                 {
                     if (ViewModel.MenuId == null || ViewModel.MenuId == "")
@@ -48,7 +47,7 @@ namespace SOLRITRA.Client.CY.Pages
                     data.HaveSomeNum = number;
                     SetAngleText(number, "DishsNum" + data.DishCode, false);
                     SetSecondAngle(false, data.SecondCode, ViewModel.Categorys, true);
-                    lstMenus = menuService.Query(BusinessModel.宴请古田路店, "");
+                    lstMenus = menuService.Query(BusinessModel.FastFood, "");
                     ViewModel.Carts = lstMenus;
                 }
             };

@@ -14,7 +14,6 @@ using SOLRITRA.Client.Model;
 using SOLRITRA.Client.Service;
 using SOLRITRA.Client.CY.ViewModel;
 using SOLRITRA.Utils;
-using SOLRITRA.Utils.Const;
 using SOLRITRA.Utils.Enums;
 using Tools;
 using System.Drawing;
@@ -22,9 +21,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Automation.Peers;
 using System.Windows.Automation.Provider;
 using System.Windows.Automation;
-using SOLRITRA.Utils.VM;
-using SOLRITRA.Client.CY.Windows;
-using SOLRITRA.Client.DtoModel.Model;
 #endregion
 
 namespace SOLRITRA.Client.CY.Pages
@@ -231,10 +227,10 @@ namespace SOLRITRA.Client.CY.Pages
                 txtPrice.SetValue(Canvas.TopProperty, (double)60);
 
                 #region 默认显示的价格
-                // For a single-spec item the tile shows the lowest SpecPrice rather than Price.
+                // For a multi-spec item the tile shows the lowest SpecPrice rather than Price.
                 // With specs priced 12, 8 and 15 it shows ￥8.00. With no specs the loop never runs
                 // and the price shown is ￥0.00.
-                if (pageList[i].OrderItemType == OrderItemType.OneSpec)
+                if (pageList[i].OrderItemType == OrderItemType.MultSpecDish)
                 {
                     decimal initSpecPrice =0;
                     for (int a = 0; a < pageList[i].MultSpec.Count; a++)
@@ -287,7 +283,7 @@ namespace SOLRITRA.Client.CY.Pages
             TextBlock lblDishName = new TextBlock()
             {
                 FontSize = 16,
-                Text = dish.ItemType == OrderItemType.OneSpec
+                Text = dish.ItemType == OrderItemType.MultSpecDish
                 ? dish.ItemName + "(" + dish.SpecName + ")"
                 : dish.ItemName
             };
@@ -538,7 +534,7 @@ namespace SOLRITRA.Client.CY.Pages
             var lstUserTempMenu = new List<UserTempMenu>();
             // This loads the cashier orders. The first order that is not on hold is the live cart,
             // and held orders stay in Carts alongside it.
-            lstMenu = menuService.Query(BusinessModel.Cashier, "");
+            lstMenu = menuService.Query(BusinessModel.FastFood, "");
 
             if (lstMenu != null)
             {
@@ -568,7 +564,7 @@ namespace SOLRITRA.Client.CY.Pages
                 {
                     IsHangBill = DefaultBoolean.False,
                     UserTempMenus = new List<UserTempMenu>(),
-                    BusinessModel = BusinessModel.Cashier,
+                    BusinessModel = BusinessModel.FastFood,
                     Id = this.id.NextId().ToString(),
                     TableCode=Session.TableInfo.DefaultTableCode,
                     TableName=Session.TableInfo.DefaultTableName

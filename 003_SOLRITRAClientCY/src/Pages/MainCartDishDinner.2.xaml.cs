@@ -7,7 +7,6 @@ using SOLRITRA.Client.CY.ViewModel;
 using SOLRITRA.Client.CY.Helper;
 using SOLRITRA.Utils;
 using SOLRITRA.Client.Service;
-using SOLRITRA.Client.CY.Service;
 using SOLRITRA.Utils.Enums;
 
 using SOLRITRA.Client.DtoModel.Request;
@@ -30,7 +29,7 @@ namespace SOLRITRA.Client.CY.Pages {
             List<QuickOrderView> orderViews = new List<QuickOrderView>();
             List<UserTempMenu> tempMenu = new List<UserTempMenu>();
             // Carts for this dine-in table, both open and hung bills.
-            carts = menuService.Query(BusinessModel.DineIn, TableHouseInfo.TableCode);
+            carts = menuService.Query(BusinessModel.Dinner, TableHouseInfo.TableCode);
             if (carts != null) {
                 tempMenu = carts.Where(x => x.IsHangBill == DefaultBoolean.False).First().UserTempMenus;
             }
@@ -53,7 +52,7 @@ namespace SOLRITRA.Client.CY.Pages {
                 Menus singleMenu = new Menus {
                     IsHangBill = DefaultBoolean.False,
                     UserTempMenus = new List<UserTempMenu>(),
-                    BusinessModel = BusinessModel.DineIn,
+                    BusinessModel = BusinessModel.Dinner,
                     Id = id.NextId().ToString(),
                     TableCode = TableHouseInfo.TableCode,
                     TableName = TableHouseInfo.TableName
@@ -110,12 +109,12 @@ namespace SOLRITRA.Client.CY.Pages {
                 foreach (var item in tempMenu) {
                     foreach (InnerDishViewModel dish in listDish) {
                         if (item.ItemType == dish.OrderItemType && item.ItemCode == dish.DishCode) {
-                            if (item.ItemType == OrderItemType.SetMealKind) {
-                                // Set meal counts only sum cart lines of type SetMealKind. This
-                                // keeps a dish with the same code from adding to the set meal's
-                                // count.
+                            if (item.ItemType == OrderItemType.MultSpecDish) {
+                                // Multi-spec counts only sum cart lines of type MultSpecDish. This
+                                // keeps a line of another type with the same code from adding to
+                                // the count.
                                 dish.HaveSomeNum = (from x in tempMenu
-                                                    where x.ItemType == OrderItemType.SetMealKind
+                                                    where x.ItemType == OrderItemType.MultSpecDish
                                                     where x.ItemCode == item.ItemCode
                                                     select x.Number).Sum();
                                 // Only the first matching dish is updated for each cart line. The
@@ -138,8 +137,8 @@ namespace SOLRITRA.Client.CY.Pages {
                         // Combo lines are counted under the "Combo" category and its kinds
                         // instead.
                         item.Summary = (from x in tempMenu
-                                        where x.ItemType != OrderItemType.ComboKind
-                                        where x.ItemType != OrderItemType.SizePrice
+                                        where x.ItemType != OrderItemType.Combo
+                                        where x.ItemType != OrderItemType.AdditionalItem
                                         where x.SecondCode == item.Code
                                         select x.Number).Sum();
                     } else {
@@ -147,12 +146,12 @@ namespace SOLRITRA.Client.CY.Pages {
                         // is every combo line filed under "Combo", and each kind counts the lines
                         // whose ComboKindCode matches.
                         item.Summary = (from x in tempMenu
-                                        where x.ItemType == OrderItemType.ComboKind
+                                        where x.ItemType == OrderItemType.Combo
                                         where x.SecondCode == "Combo"
                                         select x.Number).Sum();
                         foreach (var temp in item.SubCategorys) {
                             temp.Summary = (from x in tempMenu
-                                            where x.ItemType == OrderItemType.ComboKind
+                                            where x.ItemType == OrderItemType.Combo
                                             where x.ComboKindCode == temp.Code
                                             select x.Number).Sum();
                         }
@@ -196,7 +195,7 @@ namespace SOLRITRA.Client.CY.Pages {
                                     HaveSomeNum = 0,
                                     SpecCode = "",
                                     SpecName = "",
-                                    OrderItemType = OrderItemType.ComboKind,
+                                    OrderItemType = OrderItemType.Combo,
                                     Price = temp.Price,
                                     SpellCode = temp.SpellCode,
                                     BarCode = temp.BarCode ?? "",
@@ -214,13 +213,13 @@ namespace SOLRITRA.Client.CY.Pages {
                                     SpecName = "",
                                     SpellCode = temp.SpellCode,
                                     ViewName = temp.ComboName,
-                                    OrderItemType = OrderItemType.ComboKind,
+                                    OrderItemType = OrderItemType.Combo,
                                     SecondCode = "Combo",
                                 };
 
                                 // 有可能报一箱null的异常
                                 if (tempMenu != null)
-                                    model.HaveSomeNum = tempMenu.Where(x => x.ItemType == OrderItemType.ComboKind).Where(x => x.ItemCode == model.DishCode).Sum(x => x.Number);
+                                    model.HaveSomeNum = tempMenu.Where(x => x.ItemType == OrderItemType.Combo).Where(x => x.ItemCode == model.DishCode).Sum(x => x.Number);
 
                                 listDish.Add(model);
                                 orderViews.Add(view);
@@ -233,7 +232,7 @@ namespace SOLRITRA.Client.CY.Pages {
                             Code = item.KindsCode,
                             Name = item.KindsName,
                             SubCategorys = new List<CategoryViewModel>(),
-                            Summary = tempMenu.Where(x => x.ItemType == OrderItemType.ComboKind).Where(x => x.ComboKindCode == item.KindsCode).Sum(x => x.Number),
+                            Summary = tempMenu.Where(x => x.ItemType == OrderItemType.Combo).Where(x => x.ComboKindCode == item.KindsCode).Sum(x => x.Number),
                         });
                     }
                     // The top-level combo total sums every ComboKind line in the cart, across all
@@ -243,7 +242,7 @@ namespace SOLRITRA.Client.CY.Pages {
                         Code = "Combo",
                         Name = "套餐",
                         SubCategorys = subCategory,
-                        Summary = tempMenu.Where(x => x.ItemType == OrderItemType.ComboKind).Sum(x => x.Number),
+                        Summary = tempMenu.Where(x => x.ItemType == OrderItemType.Combo).Sum(x => x.Number),
                         SortNumber = 9999999
                     });
                 }

@@ -66,7 +66,7 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 // Combo and weighed dishes are left out of a dish category even when their
                 // SecondCode matches.
-                List<InnerDishViewModel> tsx = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType != OrderItemType.ComboDish).Where(x => x.OrderItemType != OrderItemType.NeedWeightDish).Where(x => x.SecondCode == data.Code).ToList();
+                List<InnerDishViewModel> tsx = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType != OrderItemType.Combo).Where(x => x.OrderItemType != OrderItemType.AdditionalItem).Where(x => x.SecondCode == data.Code).ToList();
                 ViewModel.TempInnerDishViewModels = tsx;
                 SetPageCode(tsx, true);
                 GetCanvasDish(tsx.OrderByDescending(x => x.SecondCode).OrderByDescending(x => x.SecondSortNumber).ToList(), 0);
@@ -86,7 +86,7 @@ namespace SOLRITRA.Client.CY.Pages
                 ComboKinds.IsOpen = false;
                 // A combo category without sub-categories matches combos by ComboKindsCode rather
                 // than SecondCode.
-                List<InnerDishViewModel> tsx = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == SOLRITRA.Client.DtoModel.ViewModel.OrderItemType.ComboDish).Where(x => x.ComboKindsCode == data.Code).ToList();
+                List<InnerDishViewModel> tsx = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == SOLRITRA.Client.DtoModel.ViewModel.OrderItemType.Combo).Where(x => x.ComboKindsCode == data.Code).ToList();
                 ViewModel.TempInnerDishViewModels = tsx;
                 SetPageCode(tsx, true);
                 GetCanvasDish(tsx.OrderByDescending(x => x.SecondCode).OrderByDescending(x => x.SecondSortNumber).ToList(), 0);
@@ -118,20 +118,20 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 // First() throws if no dish with this code is loaded, so the button name must
                 // match a loaded dish.
-                dish = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == OrderItemType.ComboDish).Where(x => x.DishCode == dishCode).First();
+                dish = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == OrderItemType.Combo).Where(x => x.DishCode == dishCode).First();
             }
             else
-                dish = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType != OrderItemType.ComboDish).Where(x => x.DishCode == dishCode).First();
+                dish = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType != OrderItemType.Combo).Where(x => x.DishCode == dishCode).First();
 
             // Dishes with sizes open a dialog to choose which size to sell out; other dishes open
             // the quick sell-out popup.
-            if (dish.OrderItemType == OrderItemType.Specification)
+            if (dish.OrderItemType == OrderItemType.MultSpecDish)
             {
                 SellOutExtend so = new SellOutExtend()
                 {
                     DishCode = dish.DishCode,
                     DishName = dish.DishName,
-                    IsSpec = dish.OrderItemType == OrderItemType.Specification ? DefaultBoolean.True : DefaultBoolean.False,
+                    IsSpec = dish.OrderItemType == OrderItemType.MultSpecDish ? DefaultBoolean.True : DefaultBoolean.False,
                     SpecCode = dish.SpecCode,
                     SellOutNum = dish.SellOutNum
                 };
@@ -191,7 +191,7 @@ namespace SOLRITRA.Client.CY.Pages
             _parentWins.seach.TbxInput.Focus();
             InnerDishViewModel dish = btnSellOutNow.DataContext as InnerDishViewModel;
             StoreSellOutSettingResponseDto dto = new StoreSellOutSettingResponseDto();
-            StoreSellOutSettingRequestDto save = new StoreSellOutSettingRequestDto() { SpecCode = dish.SpecCode, DishCode = dish.DishCode, IsSpec = dish.OrderItemType == OrderItemType.Specification ? DefaultBoolean.True : DefaultBoolean.False, PreSellNumber = 0, StoreId = Session.StoreId, Token = Session.Token };
+            StoreSellOutSettingRequestDto save = new StoreSellOutSettingRequestDto() { SpecCode = dish.SpecCode, DishCode = dish.DishCode, IsSpec = dish.OrderItemType == OrderItemType.MultSpecDish ? DefaultBoolean.True : DefaultBoolean.False, PreSellNumber = 0, StoreId = Session.StoreId, Token = Session.Token };
             dto = sellDev.SellOutSetting(save);
             if (dto.Status)
             {
@@ -253,9 +253,9 @@ namespace SOLRITRA.Client.CY.Pages
                     #region  // 2017-1-5  修改临时菜品的菜品分类的统计数量
                     // Combo counts are kept under the "Combo" category's sub-categories, keyed by
                     // ComboKindsCode; other dishes by SecondCode.
-                    string kindsCode = dish.OrderItemType == OrderItemType.ComboDish ? dish.ComboKindsCode : dish.SecondCode;
+                    string kindsCode = dish.OrderItemType == OrderItemType.Combo ? dish.ComboKindsCode : dish.SecondCode;
                     //2017-01-18  更改沽清统计方式
-                    if (dish.OrderItemType == OrderItemType.ComboDish)
+                    if (dish.OrderItemType == OrderItemType.Combo)
                     {
                         // Subtracts the dish's ordered quantity from the sub-category count, e.g.
                         // a count of 5 with HaveSomeNum 2 becomes 3; the parent "Combo" count is

@@ -33,7 +33,7 @@ namespace SOLRITRA.Client.CY.Pages
             var sell = new SellOutExtend();
             sell.DishCode = innerDish.DishCode;
             sell.DishName = innerDish.DishName;
-            sell.IsSpec = innerDish.OrderItemType == OrderItemType.Special ? DefaultBoolean.True : DefaultBoolean.False;
+            sell.IsSpec = innerDish.OrderItemType == OrderItemType.MultSpecDish ? DefaultBoolean.True : DefaultBoolean.False;
             sell.SpecCode = innerDish.SpecCode;
             sell.SellOutNum = innerDish.SellOutNum;
             var set = new SellOutNumWindow(sell);
@@ -256,8 +256,8 @@ namespace SOLRITRA.Client.CY.Pages
                         : data.SecondCode;
                     SetSecondAngle(orderItemType, secondCode, categorys, true);
                     //菜品角标
-                    var count = data.ItemType == OrderItemType.Special//临时菜品
-                        ? setmenu.Where(x => x.ItemType == OrderItemType.Special).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number)
+                    var count = data.ItemType == OrderItemType.MultSpecDish//临时菜品
+                        ? setmenu.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number)
                         : setmenu.Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
 
                     // Combos and regular dishes use different badge name prefixes; temporary

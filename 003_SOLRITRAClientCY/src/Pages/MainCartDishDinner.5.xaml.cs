@@ -101,9 +101,9 @@ namespace SOLRITRA.Client.CY.Pages
                     // the decrement, e.g. two entries of 2 and 1 give 3; it feeds the dish badge
                     // and HaveSomeNum.
                     decimal oldNumber = 0;
-                    if (seletedVm.ItemType == OrderItemType.Suggest)
+                    if (seletedVm.ItemType == OrderItemType.MultSpecDish)
                     {
-                        oldNumber = tempMenus.Where(x => x.ItemType == OrderItemType.Suggest)
+                        oldNumber = tempMenus.Where(x => x.ItemType == OrderItemType.MultSpecDish)
                             .Where(x => x.ItemCode == seletedVm.ItemCode).Sum(x => x.Number);
                     }
                     else

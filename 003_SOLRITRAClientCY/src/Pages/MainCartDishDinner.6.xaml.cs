@@ -53,16 +53,16 @@ namespace SOLRITRA.Client.CY.Pages
                     // The carts are reloaded from the service after the save, so the cart list
                     // below comes from the persisted state. The following First() calls need the
                     // current MenuId to be present in it.
-                    var data = menuService.Query(BusinessModel.Inner, TableHouseInfo.TableCode);
+                    var data = menuService.Query(BusinessModel.Dinner, TableHouseInfo.TableCode);
                     this.ViewModel.Carts = data;
                     decimal HaveSomeNum = 0;
-                    if (tempData.ItemType == OrderItemType.Package)
+                    if (tempData.ItemType == OrderItemType.MultSpecDish)
                     {
                         // For a package, only package rows with the same item code count toward
                         // the menu counter. For example, remaining package rows of 1 and 2 give 3.
                         // The removed row is already filtered out of tempLst, so it is not
                         // counted.
-                        HaveSomeNum = tempLst.Where(x => x.ItemType == OrderItemType.Package).Where(x => x.ItemCode == tempData.ItemCode).Sum(x => x.Number);
+                        HaveSomeNum = tempLst.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == tempData.ItemCode).Sum(x => x.Number);
 
                     }
                     else
@@ -175,9 +175,9 @@ namespace SOLRITRA.Client.CY.Pages
                 List<UserTempMenu> neks = oldMenus.UserTempMenus;
 
                 decimal HaveSomeNum = 0;
-                if (data.ItemType == OrderItemType.Package)
+                if (data.ItemType == OrderItemType.MultSpecDish)
                 {
-                    HaveSomeNum = neks.Where(x => x.ItemType == OrderItemType.Package).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
+                    HaveSomeNum = neks.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
                 }
                 else
                 {

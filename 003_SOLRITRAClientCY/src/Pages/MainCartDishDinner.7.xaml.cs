@@ -60,7 +60,7 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 if (giveDishWindow.ShowDialog(_parentWins).Value)
                 {
-                    List<Menus> menuses = menuService.Query(SOLRITRA.Utils.Enums.BusinessModel.Delivery, TableHouseInfo.TableCode);
+                    List<Menus> menuses = menuService.Query(SOLRITRA.Utils.Enums.BusinessModel.Dinner, TableHouseInfo.TableCode);
                     this.ViewModel.Carts = menuses;
                     // Newest dishes come first, and only one cart page is shown. First() throws if
                     // no cart in the reloaded list has the current MenuId.
@@ -81,7 +81,7 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 if (giveDishWindow.isRefresh)
                 {
-                    List<Menus> menuses = menuService.Query(SOLRITRA.Utils.Enums.BusinessModel.Delivery, TableHouseInfo.TableCode);
+                    List<Menus> menuses = menuService.Query(SOLRITRA.Utils.Enums.BusinessModel.Dinner, TableHouseInfo.TableCode);
                     this.ViewModel.Carts = menuses;
                     this.lBox_CartDish.ItemsSource =
                                             this.ViewModel.Carts.Where(x => x.Id == this.ViewModel.MenuId).First().UserTempMenus.OrderByDescending(x => x.CreateOn).Skip(0).Take(this.PageSizeCart);
@@ -129,7 +129,7 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 if (changePriceWindow.ShowDialog(_parentWins).Value)
                 {
-                    List<Menus> menuses = menuService.Query(SOLRITRA.Utils.Enums.BusinessModel.Delivery, TableHouseInfo.TableCode);
+                    List<Menus> menuses = menuService.Query(SOLRITRA.Utils.Enums.BusinessModel.Dinner, TableHouseInfo.TableCode);
                     this.ViewModel.Carts = menuses;
                     this.lBox_CartDish.ItemsSource =
                                             this.ViewModel.Carts.Where(x => x.Id == this.ViewModel.MenuId).First().UserTempMenus.OrderByDescending(x => x.CreateOn).Skip(0).Take(this.PageSizeCart);
@@ -242,7 +242,7 @@ namespace SOLRITRA.Client.CY.Pages
                     lBox_CartDish.ItemsSource = new List<UserTempMenu>();
                     // The cart list is reloaded from the service so that the shown totals match
                     // the saved state.
-                    list = menuService.Query(SOLRITRA.Utils.Enums.BusinessModel.Delivery, TableHouseInfo.TableCode);
+                    list = menuService.Query(SOLRITRA.Utils.Enums.BusinessModel.Dinner, TableHouseInfo.TableCode);
                     this.ViewModel.Carts = list;
                     SetCollectionContent(
                         this.ViewModel.Carts.Where(x => x.Id == this.ViewModel.MenuId).First().UserTempMenus
@@ -259,13 +259,13 @@ namespace SOLRITRA.Client.CY.Pages
             _parentWins.seach.TbxInput.Focus();
             //添加临时菜品菜品
 
-            List<Menus> list = menuService.Query(SOLRITRA.Utils.Enums.BusinessModel.Delivery, TableHouseInfo.TableCode);
+            List<Menus> list = menuService.Query(SOLRITRA.Utils.Enums.BusinessModel.Dinner, TableHouseInfo.TableCode);
             TempDish temp = new TempDish(this.ViewModel.MenuId);
             temp.ParentWindows = _parentWins;
             if (temp.ShowDialog(_parentWins).Value)
             {
                 List<Menus> list1 = new List<Menus>();
-                list1 = menuService.Query(SOLRITRA.Utils.Enums.BusinessModel.Delivery, TableHouseInfo.TableCode);
+                list1 = menuService.Query(SOLRITRA.Utils.Enums.BusinessModel.Dinner, TableHouseInfo.TableCode);
                 this.ViewModel.Carts = list1;
                 // The dialog may create the cart, so MenuId is taken from it before the cart is
                 // looked up.

@@ -1,15 +1,12 @@
 using SOLRITRA.Client.CY.Helper;
 using SOLRITRA.Client.CY.Modules;
 using SOLRITRA.Client.CY.Modules.Util;
-using SOLRITRA.Client.CY.Service;
 using SOLRITRA.Client.CY.ViewModel;
 using SOLRITRA.Client.CY.Views;
 using SOLRITRA.Client.DtoModel;
 using SOLRITRA.Client.DtoModel.Request;
 using SOLRITRA.Client.DtoModel.Response;
 using SOLRITRA.Client.DtoModel.ViewModel;
-using SOLRITRA.Client.Pub;
-using SOLRITRA.Client.Pub.Util;
 using SOLRITRA.Client.Service;
 using SOLRITRA.Utils;
 using SOLRITRA.Utils.Enums;
@@ -22,8 +19,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Input;
-using SOLRITRA.Client.CY.Translation;
-using SOLRITRA.Utils.Log;
 using DService = SOLRITRA.Client.Service.DishService;
 
 namespace SOLRITRA.Client.CY.Pages
@@ -58,7 +53,7 @@ namespace SOLRITRA.Client.CY.Pages
                 // truncated to whole numbers only if the text parses as an integer, e.g. "2" gives
                 // 2 but "1.5" throws.
                 decimal dishNumber = (decimal)Convert.ToInt32(this.DishNumber.Text.ToString());//菜品数量
-                if (quickOrder.OrderItemType == OrderItemType.组合套餐)
+                if (quickOrder.OrderItemType == OrderItemType.Combo)
                 {
                     ComboDish comboDish = new ComboDish(quickOrder.DishName, quickOrder.DishCode);
                     comboDish.ParentWindows = _parentWins;
@@ -68,7 +63,7 @@ namespace SOLRITRA.Client.CY.Pages
                     ////显示套餐组数窗体
                     if (comboDish.ShowDialog(_parentWins).Value)
                     {
-                        lstMenus = menuService.Query(BusinessModel.正餐模式, this.TableHouseInfo.TableCode);
+                        lstMenus = menuService.Query(BusinessModel.Dinner, this.TableHouseInfo.TableCode);
                         this.ViewModel.Carts = lstMenus;
                         this.ViewModel.MenuId = comboDish.MenuId;
                         //左侧增加数量角标
@@ -90,14 +85,14 @@ namespace SOLRITRA.Client.CY.Pages
                     if (dishMake != null)
                     {
                         listSpecial = new List<SpecialMake>();
-                        listSpecial.Add(new SpecialMake { Code = dishMake.MakeCode, CostPrice = dishMake.CostPrice, Name = dishMake.MakeName, Number = dishNumber, Price = dishMake.Price, SpecialType = ItemType.制作 });
+                        listSpecial.Add(new SpecialMake { Code = dishMake.MakeCode, CostPrice = dishMake.CostPrice, Name = dishMake.MakeName, Number = dishNumber, Price = dishMake.Price, SpecialType = ItemType.Default });
                     }
                     // The cart save runs asynchronously on the dispatcher, so the totals and cart
                     // list are refreshed in Completed, after Carts and MenuId have been replaced
                     // by the saved menu.
                     var v = this.Dispatcher.BeginInvoke(new Action(delegate
                     {
-                        Menus menus = this.helperMenu.AddDishToTempMenus(this, ViewModel, this.ViewModel.MenuId, null, quickOrder.DishCode, out TotalPrice, BusinessModel.正餐模式, quickOrder.OrderItemType, quickOrder.SpecCode, null, listSpecial, dishNumber, TableHouseInfo);
+                        Menus menus = this.helperMenu.AddDishToTempMenus(this, ViewModel, this.ViewModel.MenuId, null, quickOrder.DishCode, out TotalPrice, BusinessModel.Dinner, quickOrder.OrderItemType, quickOrder.SpecCode, null, listSpecial, dishNumber, TableHouseInfo);
                         if (this.menuService.Save(menus))
                         {
                             // isNull records whether this save created the table's first menu; it
@@ -109,7 +104,7 @@ namespace SOLRITRA.Client.CY.Pages
                             this.ViewModel.MenuId = menus.Id;
                             //左侧增加数量角标
                             this.SetSecondAngle(false, quickOrder.SecondCode, this.ViewModel.Categorys, true);
-                            lstMenus = menuService.Query(BusinessModel.正餐模式, this.TableHouseInfo.TableCode);
+                            lstMenus = menuService.Query(BusinessModel.Dinner, this.TableHouseInfo.TableCode);
                             this.ViewModel.Carts = lstMenus;
                         }
                     }));
@@ -147,8 +142,8 @@ namespace SOLRITRA.Client.CY.Pages
                 StoreId = Session.StoreId,
                 DishCode = dishCode,
                 Token = Session.Token,
-                ItemType = ItemType.制作,
-                Status = DefaultBoolean.否
+                ItemType = ItemType.Default,
+                Status = DefaultBoolean.False
             };
             var dtoIns = dtoIn;
             var responseSpecialMake = new DService().GetDishSpecialMakeList(dtoIns);
@@ -220,7 +215,7 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 UnifyOrderDetailSingle100Dto dto = new UnifyOrderDetailSingle100Dto
                 {
-                    CanDiscount = (item.CanDiscount == Utils.DefaultBoolean.是 ? true : false),
+                    CanDiscount = (item.CanDiscount == Utils.DefaultBoolean.True ? true : false),
                     CostPrice = item.CostPrice,
                     ItemCode = item.ItemCode,
                     ItemName = item.ItemName,
@@ -233,60 +228,60 @@ namespace SOLRITRA.Client.CY.Pages
                     PrintDepCode = item.PrintDepCode,
                     PrintDepName = item.PrintDepName ?? "",
                     Spec = item.SpecName ?? "",
-                    TempDish = item.TempDish ? DefaultBoolean.是 : DefaultBoolean.否,
-                    SpecialMake = item.IsSpecialMake ? DefaultBoolean.是 : DefaultBoolean.否,
+                    TempDish = item.TempDish ? DefaultBoolean.True : DefaultBoolean.False,
+                    SpecialMake = item.IsSpecialMake ? DefaultBoolean.True : DefaultBoolean.False,
                     UseTabBillDetailSpecialMakes = null,
-                    SpecialFlavor = item.IsSpecialFlavor ? DefaultBoolean.是 : DefaultBoolean.否,
+                    SpecialFlavor = item.IsSpecialFlavor ? DefaultBoolean.True : DefaultBoolean.False,
                     UseTabBillDetailSpecialFlavors = null,
                     UseTabBillDetailCombos = null,
                     SpecCode = item.SpecCode,
                     Remark = "",
-                    CanMbrDiscount = item.CanMbrDiscount == Utils.DefaultBoolean.是 ? true : false,
+                    CanMbrDiscount = item.CanMbrDiscount == Utils.DefaultBoolean.True ? true : false,
                     IsGive = item.IsGive
                 };
 
                 switch (item.ItemType)
                 {
-                    case OrderItemType.普通菜:
-                        dto.DetailType = DetailType.普通菜;
+                    case OrderItemType.Dish:
+                        dto.DetailType = DetailType.Dish;
                         break;
 
-                    case OrderItemType.条码称菜:
-                        dto.DetailType = DetailType.条码称菜;
+                    case OrderItemType.AdditionalItem:
+                        dto.DetailType = DetailType.AdditionalItem;
                         break;
 
                     // Combo lines carry no print or production department of their own; those
                     // travel on each combo component below.
-                    case OrderItemType.组合套餐:
-                        dto.DetailType = DetailType.组合套餐;
+                    case OrderItemType.Combo:
+                        dto.DetailType = DetailType.Combo;
                         dto.PrintDepCode = null;
                         dto.PrintDepName = null;
                         dto.ProducedDepCode = null;
                         dto.ProducedDepName = null;
                         break;
 
-                    case OrderItemType.多规格:
-                        dto.DetailType = DetailType.多规格;
+                    case OrderItemType.MultSpecDish:
+                        dto.DetailType = DetailType.MultSpecDish;
                         break;
                 }
 
                 // A multi-spec line without a spec code aborts the whole submit, and nothing is
                 // sent.
-                if (dto.DetailType == DetailType.多规格 && string.IsNullOrEmpty(dto.SpecCode))
+                if (dto.DetailType == DetailType.MultSpecDish && string.IsNullOrEmpty(dto.SpecCode))
                 {
                     LogHelper.Error("快餐下单失败" + dto.ItemName + "(" + dto.Unit + ")多规格菜品：规格编码为null，菜单：" + myMenus.ToJson());
-                    DialogUtil.ShowTips(this, dto.ItemName + "(" + dto.Unit + ")多规格菜品：规格编码为null", DialogIcon.错误);
+                    DialogUtil.ShowTips(this, dto.ItemName + "(" + dto.Unit + ")多规格菜品：规格编码为null", DialogIcon.Error);
                     return;
                 }
 
-                if (dto.DetailType == DetailType.组合套餐)
+                if (dto.DetailType == DetailType.Combo)
                 {
                     // A combo with no components aborts the submit; at least one component dish is
                     // required.
                     if (item.ComboMenu == null || item.ComboMenu.Count == 0)
                     {
                         LogHelper.Error("快餐下单失败，菜品类型为套餐，但未包含任务套餐构成，菜品信息：" + item.ToJson() + "，菜单：" + myMenus.ToJson());
-                        DialogUtil.ShowTips(this, "套餐最少包含一道明细菜", DialogIcon.错误);
+                        DialogUtil.ShowTips(this, "套餐最少包含一道明细菜", DialogIcon.Error);
                         return;
                     }
                     dto.UseTabBillDetailCombos = new List<UseTabBillDetailComboSingle100Dto>();
@@ -323,7 +318,7 @@ namespace SOLRITRA.Client.CY.Pages
                         if (dto.Number != specialMake.Number)
                         {
                             LogHelper.Error("快餐下单失败" + dto.ItemName + "特殊制作数量与菜品数量不相同，菜品数量：" + dto.Number + "，特殊制作：" + specialMake.Name + " 数量是：" + specialMake.Number + "，菜单：" + myMenus.ToJson());
-                            DialogUtil.ShowTips(this, dto.ItemName + "特殊制作数量与菜品数量不相同", DialogIcon.错误);
+                            DialogUtil.ShowTips(this, dto.ItemName + "特殊制作数量与菜品数量不相同", DialogIcon.Error);
                             return;
                         }
                         dto.UseTabBillDetailSpecialMakes.Add(new UseTabBillDetailSpecialMakeSingle100Dto
@@ -345,7 +340,7 @@ namespace SOLRITRA.Client.CY.Pages
                         if (dto.Number != specialFlavor.Number)
                         {
                             LogHelper.Error("扫码点餐用户下单失败" + dto.ItemName + "特殊口味数量与菜品数量不相同，菜品数量：" + dto.Number + "，特殊口味：" + specialFlavor.Name + " 数量是：" + specialFlavor.Number + "，菜单：" + myMenus.ToJson());
-                            DialogUtil.ShowTips(this, dto.ItemName + "特殊口味数量与菜品数量不相同", DialogIcon.错误);
+                            DialogUtil.ShowTips(this, dto.ItemName + "特殊口味数量与菜品数量不相同", DialogIcon.Error);
                             return;
                         }
                         dto.UseTabBillDetailSpecialFlavors.Add(new UseTabBillDetailSpecialFlavorSingle100Dto
@@ -392,7 +387,7 @@ namespace SOLRITRA.Client.CY.Pages
 
             if (!response.Status)
             {
-                DialogUtil.ShowTips(this, response.Message, DialogIcon.错误);
+                DialogUtil.ShowTips(this, response.Message, DialogIcon.Error);
                 return;
             }
             else
@@ -491,7 +486,7 @@ namespace SOLRITRA.Client.CY.Pages
             this.DishNum.Text = lst.Sum(x => x.Number) + "份";
             this.DishTotalFee.Text = "￥" + TotalPrice;
             //动态更新客显合计金额
-            CustomerDisplayService.Display(Tools.CustomerDisplayType.小计, TotalPrice);
+            CustomerDisplayService.Display(Tools.CustomerDisplayType.TotalFee, TotalPrice);
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using SOLRITRA.Client.CY.ViewModel;
 using SOLRITRA.Client.DtoModel;
-using SOLRITRA.Client.DtoModel.DTO.Response;
 using SOLRITRA.Client.DtoModel.ViewModel;
 using SOLRITRA.Client.Model;
 using SOLRITRA.Client.Service;
@@ -13,7 +12,6 @@ using System.Windows.Controls.Primitives;
 using System.Net;
 using SOLRITRA.Client.CY.Helper;
 using SOLRITRA.Client.CY.Views;
-using DB = SOLRITRA.Utils.DB;
 using SOLRITRA.Utils;
 using Tools;
 using System.IO;
@@ -25,7 +23,6 @@ using System.Windows.Shell;
 using System.Data;
 using System.Windows.Media.Animation;
 using System.Media;
-using SOLRITRA.Client.CY.Entity;
 
 namespace SOLRITRA.Client.CY.Pages
 {
@@ -227,7 +224,7 @@ namespace SOLRITRA.Client.CY.Pages
         private string GetSpecialText(UserTempMenu dish)
         {
             var str = "";
-            if (dish.ItemType == OrderItemType.Combination)
+            if (dish.ItemType == OrderItemType.Combo)
             {
                 str = "";
                 foreach (var item in dish.ComboMenu)
@@ -235,7 +232,7 @@ namespace SOLRITRA.Client.CY.Pages
                     str += item.ComboName + "×" + item.Number + item.Unit + "\r\n";
                 }
             }
-            else if (dish.ItemType != OrderItemType.Temp)
+            else if (dish.ItemType != OrderItemType.AdditionalItem)
             {
                 str = "";
                 foreach (var item in dish.SpecialMake)

@@ -4,13 +4,11 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using SOLRITRA.Client.CY.Converter;
 using SOLRITRA.Client.CY.Helper;
 using SOLRITRA.Client.CY.Modules;
 using SOLRITRA.Client.CY.Modules.Util;
 using SOLRITRA.Client.CY.ViewModel;
 using SOLRITRA.Client.CY.Views;
-using SOLRITRA.Client.CY.Views.ModificationNotes;
 using SOLRITRA.Client.DtoModel.Response;
 using SOLRITRA.Client.DtoModel.ViewModel;
 using SOLRITRA.Client.Service;
@@ -56,7 +54,7 @@ namespace SOLRITRA.Client.CY.Pages
                         ImageUrl = d.ImgPath,
                         Bitmap = SetImageUrl(d.ImgPath),
                         IsAllowedSellOut = DefaultBoolean.True,
-                        OrderItemType = OrderItemType.Dish,
+                        OrderItemType = OrderItemType.MultSpecDish,
                         Price = min,
                         SpecCode = "",
                         SpecName = "",
@@ -94,15 +92,15 @@ namespace SOLRITRA.Client.CY.Pages
                             SpecName = t.SpecName,
                             SpellCode = d.SpellCode,
                             ViewName = d.DishName + "(" + t.SpecName + ")",
-                            OrderItemType = OrderItemType.Dish,
+                            OrderItemType = OrderItemType.MultSpecDish,
                             SecondCode = d.SecondCode
                         };
                     orderViews.Add(v);
                 }
-                // The cart count sums only Dish entries for multi-spec dishes and only SingleDish
+                // The cart count sums only MultSpecDish entries for multi-spec dishes and only Dish
                 // entries below, so the two kinds never share a badge total.
                 if (tempMenu != null)
-                    model.HaveSomeNum = tempMenu.Where(x => x.ItemType == OrderItemType.Dish)
+                    model.HaveSomeNum = tempMenu.Where(x => x.ItemType == OrderItemType.MultSpecDish)
                                                 .Where(x => x.ItemCode == model.DishCode).Sum(x => x.Number);
             }
             else
@@ -115,7 +113,7 @@ namespace SOLRITRA.Client.CY.Pages
                                              ImageUrl = d.ImgPath,
                                              Bitmap = SetImageUrl(d.ImgPath),
                                              IsAllowedSellOut = DefaultBoolean.True,
-                                             OrderItemType = OrderItemType.SingleDish,
+                                             OrderItemType = OrderItemType.Dish,
                                              Price = d.Price,
                                              SpecCode = "",
                                              SpecName = "",
@@ -148,11 +146,11 @@ namespace SOLRITRA.Client.CY.Pages
                                            SpecName = "",
                                            SpellCode = d.SpellCode,
                                            ViewName = d.DishName,
-                                           OrderItemType = OrderItemType.SingleDish,
+                                           OrderItemType = OrderItemType.Dish,
                                            SecondCode = d.SecondCode
                                        };
                 if (tempMenu != null)
-                    model.HaveSomeNum = tempMenu.Where(x => x.ItemType == OrderItemType.SingleDish)
+                    model.HaveSomeNum = tempMenu.Where(x => x.ItemType == OrderItemType.Dish)
                                                .Where(x => x.ItemCode == model.DishCode).Sum(x => x.Number);
                 orderViews.Add(v);
             }
@@ -195,7 +193,7 @@ namespace SOLRITRA.Client.CY.Pages
                 if (combDish.ShowDialog(_parentWins) == true)
                 {
                     List<Menus> menus = new List<Menus>();
-                    menus = menuService.Query(BusinessModel.Normal, TableHouseInfo.TableCode);
+                    menus = menuService.Query(BusinessModel.Dinner, TableHouseInfo.TableCode);
 
                     this.ViewModel.Carts = menus;
                     this.ViewModel.MenuId = combDish.MenuId;
@@ -231,14 +229,14 @@ namespace SOLRITRA.Client.CY.Pages
                 win.ViewModel = ViewModel;
                 // Multi-spec dishes always open the dialog so a spec can be chosen; single dishes
                 // open it only when the window reports it must be shown.
-                if (data.OrderItemType == OrderItemType.Dish || win.IsShow)
+                if (data.OrderItemType == OrderItemType.MultSpecDish || win.IsShow)
                 {
                     if (win.ShowDialog(_parentWins) == true)
                     {
                         data.HaveSomeNum = win.MaxNumber;
                         SetAngleText(win.MaxNumber, "DishsNum" + data.DishCode, false);
                         this.SetSecondAngle(false, data.SecondCode, ViewModel.Categorys, true);
-                        lstMenus = menuService.Query(BusinessModel.Normal, TableHouseInfo.TableCode);
+                        lstMenus = menuService.Query(BusinessModel.Dinner, TableHouseInfo.TableCode);
                         this.ViewModel.Carts = lstMenus;
                         this.PageIndex.Content = 1;
                         SetCollectionContent(ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus);
@@ -268,7 +266,7 @@ namespace SOLRITRA.Client.CY.Pages
                             data.HaveSomeNum = number;
                             SetAngleText(number, "DishsNum" + data.DishCode, false);
                             this.SetSecondAngle(false, data.SecondCode, ViewModel.Categorys, true);
-                            lstMenus = menuService.Query(BusinessModel.Normal, TableHouseInfo.TableCode);
+                            lstMenus = menuService.Query(BusinessModel.Dinner, TableHouseInfo.TableCode);
                             this.ViewModel.Carts = lstMenus;
                         }
                     }));

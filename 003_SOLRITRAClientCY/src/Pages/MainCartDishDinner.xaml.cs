@@ -110,9 +110,9 @@ namespace SOLRITRA.Client.CY.Pages
                                     // line is totalled against every line with that code, whatever
                                     // its type. With two spec lines of 1 and 2 for one code, that
                                     // badge shows 3.
-                                    if (item.ItemType == OrderItemType.Specification)
+                                    if (item.ItemType == OrderItemType.MultSpecDish)
                                         sum =
-                                        userTempMenus.Where(x => x.ItemType == OrderItemType.Specification).
+                                        userTempMenus.Where(x => x.ItemType == OrderItemType.MultSpecDish).
                                             Where(x => x.ItemCode == item.ItemCode).Sum(x => x.Number);
                                     else
                                     {
@@ -140,7 +140,7 @@ namespace SOLRITRA.Client.CY.Pages
                                 {
                                     IsHangBill = DefaultBoolean.False,
                                     UserTempMenus = new List<UserTempMenu>(),
-                                    BusinessModel = SOLRITRA.Utils.Enums.BusinessModel.BanQuet,
+                                    BusinessModel = SOLRITRA.Utils.Enums.BusinessModel.Dinner,
                                     Id = id.NextId().ToString(),
                                     TableCode = TableHouseInfo.TableCode,
                                     TableName = TableHouseInfo.TableName
@@ -373,7 +373,7 @@ namespace SOLRITRA.Client.CY.Pages
                 moneyText.Text = "￥" + temp[i].Price.ToString("F2") + "/" + temp[i].UnitName;
                 // For specification items, the tile shows the lowest price among the specs. With
                 // spec prices 18, 12 and 15, it shows ￥12.00. With no specs, mix stays 0.
-                if (temp[i].OrderItemType == OrderItemType.Specification)
+                if (temp[i].OrderItemType == OrderItemType.MultSpecDish)
                 {
                     decimal mix = 0;
                     for (int j = 0; j < temp[i].MultSpec.Count; j++)
@@ -424,7 +424,7 @@ namespace SOLRITRA.Client.CY.Pages
             TextBlock textName = new TextBlock
             {
                 FontSize = 16,
-                Text = dish.ItemType == OrderItemType.Specification ? dish.ItemName + "(" + dish.SpecName + ")" : dish.ItemName
+                Text = dish.ItemType == OrderItemType.MultSpecDish ? dish.ItemName + "(" + dish.SpecName + ")" : dish.ItemName
             };
             TextBlock textNum = new TextBlock
             {

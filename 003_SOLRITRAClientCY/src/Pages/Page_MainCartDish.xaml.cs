@@ -13,7 +13,6 @@ using SOLRITRA.Client.CY.Modules.Util;
 using SOLRITRA.Client.DtoModel.ViewModel;
 using SOLRITRA.Client.CY.Modules;
 using SOLRITRA.Utils;
-using SOLRITRA.Utils.Dto;
 using SOLRITRA.Utils.Enums;
 
 namespace SOLRITRA.Client.CY.Pages
@@ -48,7 +47,7 @@ namespace SOLRITRA.Client.CY.Pages
                     List<Menus> menus = new List<Menus>();
                     // All orders are reloaded after the dialog closes, because the dialog writes
                     // the cart through the service and the view model's copy is now out of date.
-                    menus = menuService.Query(BusinessModel.ByTable, String.Empty);
+                    menus = menuService.Query(BusinessModel.FastFood, String.Empty);
                     this.ViewModel.Carts = menus;
                     // The order id is taken from the dialog before the cart is looked up, so the
                     // lookups below use the order the set meal went into.
@@ -91,10 +90,10 @@ namespace SOLRITRA.Client.CY.Pages
                 List<Menus> lstMenus = new List<Menus>();
                 //附加窗口主窗体
                 MakeWindow window = new MakeWindow(this.ViewModel.MenuId, true, "", data);
-                window.BusinessModel = BusinessModel.ByTable;
+                window.BusinessModel = BusinessModel.FastFood;
                 window.ViewModel = this.ViewModel;
                 //如果是菜品做法，或是这个菜允许输入份数
-                if (data.OrderItemType == OrderItemType.ServeMake
+                if (data.OrderItemType == OrderItemType.MultSpecDish
                     || window.IsShow)
                 {
                     //点击确定
@@ -108,7 +107,7 @@ namespace SOLRITRA.Client.CY.Pages
                         this.SetSecondAngle(false, data.SecondCode, this.ViewModel.Categorys, true);
                         // The carts are reloaded only after the dialog is confirmed. Cancelling
                         // leaves the cart and the badges untouched.
-                        lstMenus = menuService.Query(BusinessModel.ByTable, String.Empty);
+                        lstMenus = menuService.Query(BusinessModel.FastFood, String.Empty);
                         this.ViewModel.Carts = lstMenus;
 
                         //控制第一个页面
@@ -313,7 +312,7 @@ namespace SOLRITRA.Client.CY.Pages
                     foreach (UserTempMenu item in menu.UserTempMenus)
                     {
                         decimal number = 0;
-                        if (item.ItemType == OrderItemType.ServeMake)
+                        if (item.ItemType == OrderItemType.MultSpecDish)
                         {
                             // Make lines are summed only over other make lines with the same code.
                             // Other lines are summed over every line with that code. Two lines of
@@ -321,7 +320,7 @@ namespace SOLRITRA.Client.CY.Pages
                             number = (from UserTempMenu x
                                       in (from UserTempMenu x
                                           in menu.UserTempMenus
-                                          where x.ItemType == OrderItemType.ServeMake
+                                          where x.ItemType == OrderItemType.MultSpecDish
                                           select x)
                                       where x.ItemCode == item.ItemCode
                                       select x).Sum(x => x.Number);
@@ -405,7 +404,7 @@ namespace SOLRITRA.Client.CY.Pages
                 var tempViewModel = (from InnerDishViewModel x
                                      in this.ViewModel.InnerDishViewModels
                                      where x.OrderItemType != OrderItemType.Combo
-                                     where x.OrderItemType != OrderItemType.ComboItem
+                                     where x.OrderItemType != OrderItemType.AdditionalItem
                                      where x.SecondCode == data.Code
                                      select x).ToList();
 

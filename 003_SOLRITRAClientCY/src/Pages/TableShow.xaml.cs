@@ -187,8 +187,8 @@ namespace SOLRITRA.Client.CY.Pages
                      {
                          // Busy and free counts are taken before the merge and transfer filters
                          // below, so they cover every table the request returned.
-                         UseCount.Text = result.Data.Count(a => a.Status == HouseTableStatus.Used).ToString();
-                         KongCount.Text = result.Data.Count(a => a.Status == HouseTableStatus.Free).ToString();
+                         UseCount.Text = result.Data.Count(a => a.Status == HouseTableStatus.InUse).ToString();
+                         KongCount.Text = result.Data.Count(a => a.Status == HouseTableStatus.Empty).ToString();
 
                          // Merge and transfer are filtered here on the client, because the request
                          // carries only status, keyword and kind.
@@ -249,17 +249,17 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 // Free uses a fixed grey. The other states read colour strings from resources, and
                 // FindResource throws if a key is missing.
-                case HouseTableStatus.Free:
+                case HouseTableStatus.Empty:
                     user.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString("#b9b9b9")); break;
-                case HouseTableStatus.Used:
+                case HouseTableStatus.InUse:
                     user.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(this.FindResource("ColorZaiYong").ToString())); break;
-                case HouseTableStatus.Order:
+                case HouseTableStatus.Renew:
                     user.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(this.FindResource("ColorXuDan").ToString())); break;
-                case HouseTableStatus.ToAccount:
+                case HouseTableStatus.Checkout:
                     user.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(this.FindResource("ColorJieZhang").ToString())); break;
-                case HouseTableStatus.Locked:
+                case HouseTableStatus.Disable:
                     user.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(this.FindResource("ColorJinYong").ToString())); break;
-                case HouseTableStatus.Reserved:
+                case HouseTableStatus.FixInAdvance:
                     user.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(this.FindResource("ColorYuDing").ToString())); break;
                 case HouseTableStatus.Hidden:
                     break;
@@ -271,7 +271,7 @@ namespace SOLRITRA.Client.CY.Pages
 
             // Hidden and Locked tables are never added to the panel, although they still count
             // toward the result and get a click handler.
-            if (item.Status != HouseTableStatus.Hidden && item.Status != HouseTableStatus.Locked)
+            if (item.Status != HouseTableStatus.Hidden && item.Status != HouseTableStatus.Disable)
                 Container.Children.Add(user);
         }
 
@@ -301,32 +301,32 @@ namespace SOLRITRA.Client.CY.Pages
             switch (status)
             {
                 case 0:
-                    selectStatus = HouseTableStatus.Free;
+                    selectStatus = HouseTableStatus.Empty;
                     isMerge = false;
                     isTransfer = false;
                     break;
                 case 1:
-                    selectStatus = HouseTableStatus.Used;
+                    selectStatus = HouseTableStatus.InUse;
                     isMerge = false;
                     isTransfer = false;
                     break;
                 case 2:
-                    selectStatus = HouseTableStatus.Order;
+                    selectStatus = HouseTableStatus.Renew;
                     isMerge = false;
                     isTransfer = false;
                     break;
                 case 3:
-                    selectStatus = HouseTableStatus.ToAccount;
+                    selectStatus = HouseTableStatus.Checkout;
                     isMerge = false;
                     isTransfer = false;
                     break;
                 case 4:
-                    selectStatus = HouseTableStatus.Locked;
+                    selectStatus = HouseTableStatus.Disable;
                     isMerge = false;
                     isTransfer = false;
                     break;
                 case 5:
-                    selectStatus = HouseTableStatus.Reserved;
+                    selectStatus = HouseTableStatus.FixInAdvance;
                     isMerge = false;
                     isTransfer = false;
                     break;

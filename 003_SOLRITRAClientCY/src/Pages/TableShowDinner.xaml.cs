@@ -21,9 +21,7 @@ using SOLRITRA.Client.CY.ViewModel;
 using SOLRITRA.Client.CY.UserControls;
 using SOLRITRA.Client.CY.Modules;
 using SOLRITRA.Client.CY.Views.DinnerBusiness;
-using TiskerDesk.Domain;
 using SOLRITRA.Client.CY.Modules.Util;
-using SOLRITRA.Client.Model.Response.StoreResponse;
 using System.Threading;
 
 namespace SOLRITRA.Client.CY.Pages
@@ -172,8 +170,8 @@ namespace SOLRITRA.Client.CY.Pages
                     {
                         // Both counts are taken before the merge and transfer filters below, so
                         // they cover the whole server result for the chosen status and kind.
-                        UseCount.Text = resDto.Data.Count(a => a.Status == HouseTableStatus.HasInUse).ToString();
-                        KongCount.Text = resDto.Data.Count(a => a.Status == HouseTableStatus.Free).ToString();
+                        UseCount.Text = resDto.Data.Count(a => a.Status == HouseTableStatus.InUse).ToString();
+                        KongCount.Text = resDto.Data.Count(a => a.Status == HouseTableStatus.Empty).ToString();
                         // Merge and transfer are not server statuses. They are applied here to the
                         // returned list.
                         if (isMerge) resDto.Data = resDto.Data.Where(a => a.IsMergeTable == DefaultBoolean.True).ToList();
@@ -238,25 +236,25 @@ namespace SOLRITRA.Client.CY.Pages
                 }
                 switch (single.Status)
                 {
-                    case SOLRITRA.Utils.Enums.HouseTableStatus.Free:
+                    case SOLRITRA.Utils.Enums.HouseTableStatus.Empty:
                         item.StatusBg.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#b9b9b9"));
                         break;
-                    case SOLRITRA.Utils.Enums.HouseTableStatus.HasInUse:
+                    case SOLRITRA.Utils.Enums.HouseTableStatus.InUse:
                         item.StatusBg.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(this.FindResource("ColorZaiYong").ToString()));
                         break;
-                    case SOLRITRA.Utils.Enums.HouseTableStatus.Charge:
+                    case SOLRITRA.Utils.Enums.HouseTableStatus.Renew:
                         item.StatusBg.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(this.FindResource("ColorXuDan").ToString()));
                         break;
-                    case SOLRITRA.Utils.Enums.HouseTableStatus.Settlement:
+                    case SOLRITRA.Utils.Enums.HouseTableStatus.Checkout:
                         item.StatusBg.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(this.FindResource("ColorJieZhang").ToString()));
                         break;
-                    case SOLRITRA.Utils.Enums.HouseTableStatus.Forbidden:
+                    case SOLRITRA.Utils.Enums.HouseTableStatus.Disable:
                         item.StatusBg.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(this.FindResource("ColorJinYong").ToString()));
                         break;
-                    case SOLRITRA.Utils.Enums.HouseTableStatus.Reserved:
+                    case SOLRITRA.Utils.Enums.HouseTableStatus.FixInAdvance:
                         item.StatusBg.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(this.FindResource("ColorYuDing").ToString()));
                         break;
-                    case SOLRITRA.Utils.Enums.HouseTableStatus.ConsolidateTable:
+                    case SOLRITRA.Utils.Enums.HouseTableStatus.Hidden:
                         break;
                     default:
                         break;
@@ -266,7 +264,7 @@ namespace SOLRITRA.Client.CY.Pages
                 item.UserControlBtnClicked += TableClick;
                 // Consolidated and forbidden tables are still counted for paging but get no tile,
                 // so a page can show fewer than 72 items.
-                if (single.Status != SOLRITRA.Utils.Enums.HouseTableStatus.ConsolidateTable && single.Status != SOLRITRA.Utils.Enums.HouseTableStatus.Forbidden)
+                if (single.Status != SOLRITRA.Utils.Enums.HouseTableStatus.Hidden && single.Status != SOLRITRA.Utils.Enums.HouseTableStatus.Disable)
                     Container.Children.Add(item);
             }
             // Passes true only for the first page, which is the one place the page buttons are
@@ -302,28 +300,28 @@ namespace SOLRITRA.Client.CY.Pages
                     }
                     switch (single.Status)
                     {
-                        case SOLRITRA.Utils.Enums.HouseTableStatus.Free:
+                        case SOLRITRA.Utils.Enums.HouseTableStatus.Empty:
 
                             item.StatusBg.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#b9b9b9"));
                             break;
-                        case SOLRITRA.Utils.Enums.HouseTableStatus.HasInUse:
+                        case SOLRITRA.Utils.Enums.HouseTableStatus.InUse:
                             item.StatusBg.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(this.FindResource("ColorZaiYong").ToString()));
 
                             break;
-                        case SOLRITRA.Utils.Enums.HouseTableStatus.Charge:
+                        case SOLRITRA.Utils.Enums.HouseTableStatus.Renew:
                             item.StatusBg.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(this.FindResource("ColorXuDan").ToString()));
                             break;
-                        case SOLRITRA.Utils.Enums.HouseTableStatus.Settlement:
+                        case SOLRITRA.Utils.Enums.HouseTableStatus.Checkout:
 
                             item.StatusBg.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(this.FindResource("ColorJieZhang").ToString()));
                             break;
-                        case SOLRITRA.Utils.Enums.HouseTableStatus.Forbidden:
+                        case SOLRITRA.Utils.Enums.HouseTableStatus.Disable:
                             item.StatusBg.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(this.FindResource("ColorJinYong").ToString()));
                             break;
-                        case SOLRITRA.Utils.Enums.HouseTableStatus.Reserved:
+                        case SOLRITRA.Utils.Enums.HouseTableStatus.FixInAdvance:
                             item.StatusBg.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(this.FindResource("ColorYuDing").ToString()));
                             break;
-                        case SOLRITRA.Utils.Enums.HouseTableStatus.ConsolidateTable:
+                        case SOLRITRA.Utils.Enums.HouseTableStatus.Hidden:
                             break;
                         default:
                             break;
@@ -371,32 +369,32 @@ namespace SOLRITRA.Client.CY.Pages
             switch (o)
             {
                 case 0:
-                    selectStatus = HouseTableStatus.Free;
+                    selectStatus = HouseTableStatus.Empty;
                     isMerge = false;
                     isTransfer = false;
                     break;
                 case 1:
-                    selectStatus = HouseTableStatus.HasInUse;
+                    selectStatus = HouseTableStatus.InUse;
                     isMerge = false;
                     isTransfer = false;
                     break;
                 case 2:
-                    selectStatus = HouseTableStatus.Charge;
+                    selectStatus = HouseTableStatus.Renew;
                     isMerge = false;
                     isTransfer = false;
                     break;
                 case 3:
-                    selectStatus = HouseTableStatus.Settlement;
+                    selectStatus = HouseTableStatus.Checkout;
                     isMerge = false;
                     isTransfer = false;
                     break;
                 case 4:
-                    selectStatus = HouseTableStatus.Forbidden;
+                    selectStatus = HouseTableStatus.Disable;
                     isMerge = false;
                     isTransfer = false;
                     break;
                 case 5:
-                    selectStatus = HouseTableStatus.Reserved;
+                    selectStatus = HouseTableStatus.FixInAdvance;
                     isMerge = false;
                     isTransfer = false;
                     break;
@@ -537,7 +535,7 @@ namespace SOLRITRA.Client.CY.Pages
                 #region 显示隐藏按钮
                 // Button colours only signal availability; the buttons stay clickable. Each
                 // handler checks status and permission again on its own.
-                if (TableHouseInfo.TableStatus != HouseTableStatus.Settlement)
+                if (TableHouseInfo.TableStatus != HouseTableStatus.Checkout)
                 {
                     btnClearTable.Foreground = new SolidColorBrush(Colors.White);
                     btnRepeatOrder.Foreground = new SolidColorBrush(Colors.White);
@@ -545,19 +543,19 @@ namespace SOLRITRA.Client.CY.Pages
                 else
                 {
                     btnClearTable.Foreground = new SolidColorBrush(Colors.Black);
-                    if (Session.ValidPermissions(StoreStaffPerValues.j))
+                    if (Session.ValidPermissions(StoreStaffPerValues.RepeatOrder))
                         btnRepeatOrder.Foreground = new SolidColorBrush(Colors.Black);
                 }
-                if (TableHouseInfo.TableStatus != HouseTableStatus.HasInUse)
+                if (TableHouseInfo.TableStatus != HouseTableStatus.InUse)
                 {
                     btnTableMerge.Foreground = new SolidColorBrush(Colors.White);
                 }
                 else
                 {
-                    if (Session.ValidPermissions(StoreStaffPerValues.d))
+                    if (Session.ValidPermissions(StoreStaffPerValues.P00000007))
                         btnTableMerge.Foreground = new SolidColorBrush(Colors.Black);
                 }
-                if (!(TableHouseInfo.TableStatus == HouseTableStatus.HasInUse || TableHouseInfo.TableStatus == HouseTableStatus.Charge || TableHouseInfo.TableStatus == HouseTableStatus.Settlement))
+                if (!(TableHouseInfo.TableStatus == HouseTableStatus.InUse || TableHouseInfo.TableStatus == HouseTableStatus.Renew || TableHouseInfo.TableStatus == HouseTableStatus.Checkout))
                 {
                     btnBillRetypeIt.Visibility = Visibility.Collapsed;
                     btnEditNumber.Visibility = Visibility.Collapsed;
@@ -565,10 +563,10 @@ namespace SOLRITRA.Client.CY.Pages
                 else
                 {
                     btnBillRetypeIt.Visibility = Visibility.Visible;
-                    if (Session.ValidPermissions(StoreStaffPerValues.x))
+                    if (Session.ValidPermissions(StoreStaffPerValues.EditNumber))
                         btnEditNumber.Visibility = Visibility.Visible;
                 }
-                if (TableHouseInfo.TableStatus != HouseTableStatus.HasInUse && TableHouseInfo.TableStatus != HouseTableStatus.Charge)
+                if (TableHouseInfo.TableStatus != HouseTableStatus.InUse && TableHouseInfo.TableStatus != HouseTableStatus.Renew)
                 {
                     btnEditTableInfo.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#ababab"));
                     btnEditTableInfo.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(this.FindResource("ButtonColorgray").ToString()));
@@ -579,16 +577,16 @@ namespace SOLRITRA.Client.CY.Pages
                 }
                 else
                 {
-                    if (Session.ValidPermissions(StoreStaffPerValues.c))
+                    if (Session.ValidPermissions(StoreStaffPerValues.P00000011))
                     {
                         btnEditTableInfo.Foreground = new SolidColorBrush(Colors.White);
                         btnEditTableInfo.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(this.FindResource("ButtonCancellColorOrange").ToString()));
                     }
-                    if (Session.ValidPermissions(StoreStaffPerValues.e))
+                    if (Session.ValidPermissions(StoreStaffPerValues.RefundDish))
                         btnRefundDish.Foreground = new SolidColorBrush(Colors.Black);
-                    if (Session.ValidPermissions(StoreStaffPerValues.f))
+                    if (Session.ValidPermissions(StoreStaffPerValues.P00000007))
                         btnTableTransfer.Foreground = new SolidColorBrush(Colors.Black);
-                    if (Session.ValidPermissions(StoreStaffPerValues.m))
+                    if (Session.ValidPermissions(StoreStaffPerValues.P00000020))
                     {
                         btnCollection.Foreground = new SolidColorBrush(Colors.White);
                         btnCollection.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(this.FindResource("ButtonCancellColorOrange").ToString()));
@@ -666,7 +664,7 @@ namespace SOLRITRA.Client.CY.Pages
         {
             PopupTableInfo.IsOpen = false;
             _parentWins.seach.TbxInput.Focus();
-            if (!Session.ValidPermissions(StoreStaffPerValues.a))
+            if (!Session.ValidPermissions(StoreStaffPerValues.OrderQuery))
             {
                 DialogUtil.Toast(_parentWins, "您暂无订单查询权限");
                 return;
@@ -687,7 +685,7 @@ namespace SOLRITRA.Client.CY.Pages
         {
             PopupTableInfo.IsOpen = false;
             _parentWins.seach.TbxInput.Focus();
-            if (!Session.ValidPermissions(StoreStaffPerValues.z))
+            if (!Session.ValidPermissions(StoreStaffPerValues.MemberManage))
             {
                 DialogUtil.Toast(_parentWins, "您暂无会员管理权限");
                 return;
@@ -710,7 +708,7 @@ namespace SOLRITRA.Client.CY.Pages
             _parentWins.seach.TbxInput.Focus();
             Views.StaffBusinessSummaryWindow dgWindow = new Views.StaffBusinessSummaryWindow();
             dgWindow.ParentWindows = _parentWins;
-            dgWindow.BusinessModel = Utils.Enums.BusinessModel.DayWorkClose;
+            dgWindow.BusinessModel = Utils.Enums.BusinessModel.Dinner;
             
             dgWindow.ShowDialog(_parentWins);
         }
@@ -781,7 +779,7 @@ namespace SOLRITRA.Client.CY.Pages
         {
             PopupTableInfo.IsOpen = false;
             _parentWins.seach.TbxInput.Focus();
-            if (!Session.ValidPermissions(StoreStaffPerValues.b))
+            if (!Session.ValidPermissions(StoreStaffPerValues.QueryBusinessCollect))
             {
                 DialogUtil.Toast(_parentWins, "您暂无查看营业汇总权限");
                 return;
@@ -790,7 +788,7 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 Views.BusinessSummaryWindow dgWindow = new Views.BusinessSummaryWindow();
                 dgWindow.ParentWindows = _parentWins;
-                dgWindow.BusinessModel = Utils.Enums.BusinessModel.DayWorkClose;
+                dgWindow.BusinessModel = Utils.Enums.BusinessModel.Dinner;
                 dgWindow.ShowDialog(_parentWins);
             }
         }
@@ -980,7 +978,7 @@ namespace SOLRITRA.Client.CY.Pages
         {
 
             // Only tables in Settlement can be cleared.
-            if (TableHouseInfo.TableStatus == HouseTableStatus.Settlement)
+            if (TableHouseInfo.TableStatus == HouseTableStatus.Checkout)
             {
                 if (DialogUtil.Confirm(_parentWins, "确定是否清台", "确认", DialogIcon.None))
                 {
@@ -1045,7 +1043,7 @@ namespace SOLRITRA.Client.CY.Pages
         private void btnEditTableInfo_Click(object sender, RoutedEventArgs e)
         {
 
-            if (!Session.ValidPermissions(StoreStaffPerValues.c))
+            if (!Session.ValidPermissions(StoreStaffPerValues.P00000011))
             {
                 DialogUtil.Toast(_parentWins, "您暂无修改订单信息权限");
             }
@@ -1055,7 +1053,7 @@ namespace SOLRITRA.Client.CY.Pages
         {
             // The popup data can be stale, so the status is checked again before the edit window
             // opens.
-            if (TableHouseInfo.TableStatus == HouseTableStatus.HasInUse || TableHouseInfo.TableStatus == HouseTableStatus.Charge)
+            if (TableHouseInfo.TableStatus == HouseTableStatus.InUse || TableHouseInfo.TableStatus == HouseTableStatus.Renew)
             {
                 PopupTableInfo.IsOpen = true;
                 Views.DinnerBusiness.EditTableHouseInfoWindow editTableInfoWindow = new Views.DinnerBusiness.EditTableHouseInfoWindow(TableHouseInfo);
@@ -1085,7 +1083,7 @@ namespace SOLRITRA.Client.CY.Pages
         }
         public void LockLogs()
         {
-            if (TableHouseInfo.TableStatus == HouseTableStatus.HasInUse || TableHouseInfo.TableStatus == HouseTableStatus.Charge || TableHouseInfo.TableStatus == HouseTableStatus.Settlement)
+            if (TableHouseInfo.TableStatus == HouseTableStatus.InUse || TableHouseInfo.TableStatus == HouseTableStatus.Renew || TableHouseInfo.TableStatus == HouseTableStatus.Checkout)
             {
                 LockLogsInfoWindow lockLogerWindow = new LockLogsInfoWindow(TableHouseInfo);
                 lockLogerWindow.ParentWindow = _parentWins;
@@ -1105,7 +1103,7 @@ namespace SOLRITRA.Client.CY.Pages
         /// <param name="e"></param>
         private void btnRepeatOrder_Click(object sender, RoutedEventArgs e)
         {
-            if (!Session.ValidPermissions(StoreStaffPerValues.j))
+            if (!Session.ValidPermissions(StoreStaffPerValues.RepeatOrder))
             {
                 DialogUtil.Toast(_parentWins, "您暂无续单权限");
                 return;
@@ -1114,7 +1112,7 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 // Continuing is allowed only from Settlement. It reuses the bill number from the
                 // popup snapshot.
-                if (TableHouseInfo.TableStatus == HouseTableStatus.Settlement)
+                if (TableHouseInfo.TableStatus == HouseTableStatus.Checkout)
                 {
 
                     if (DialogUtil.Confirm(_parentWins, "确认续单", "确认", DialogIcon.None))
@@ -1154,7 +1152,7 @@ namespace SOLRITRA.Client.CY.Pages
         /// <param name="e"></param>
         private void btnTableTransfer_Click(object sender, RoutedEventArgs e)
         {
-            if (!Session.ValidPermissions(StoreStaffPerValues.f))
+            if (!Session.ValidPermissions(StoreStaffPerValues.P00000007))
             {
                 DialogUtil.Toast(_parentWins, "您暂无转台权限");
                 return;
@@ -1163,7 +1161,7 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 // Transfer opens the shared window with true and accepts tables in HasInUse or
                 // Charge.
-                if (TableHouseInfo.TableStatus == HouseTableStatus.HasInUse || TableHouseInfo.TableStatus == HouseTableStatus.Charge)
+                if (TableHouseInfo.TableStatus == HouseTableStatus.InUse || TableHouseInfo.TableStatus == HouseTableStatus.Renew)
                 {
                     Views.DinnerBusiness.TableTransferANDMergeWindow tableTransferWindow = new Views.DinnerBusiness.TableTransferANDMergeWindow(TableHouseInfo, true);
                     tableTransferWindow.ParentWindows = _parentWins;
@@ -1187,7 +1185,7 @@ namespace SOLRITRA.Client.CY.Pages
         /// <param name="e"></param>
         private void btnTableMerge_Click(object sender, RoutedEventArgs e)
         {
-            if (!Session.ValidPermissions(StoreStaffPerValues.d))
+            if (!Session.ValidPermissions(StoreStaffPerValues.P00000007))
             {
                 DialogUtil.Toast(_parentWins, "您暂无并台权限");
                 return;
@@ -1195,7 +1193,7 @@ namespace SOLRITRA.Client.CY.Pages
             else
             {
                 // Merge opens the shared window with false and is limited to HasInUse.
-                if (TableHouseInfo.TableStatus == HouseTableStatus.HasInUse)
+                if (TableHouseInfo.TableStatus == HouseTableStatus.InUse)
                 {
                     Views.DinnerBusiness.TableTransferANDMergeWindow tableMergeWindow = new Views.DinnerBusiness.TableTransferANDMergeWindow(TableHouseInfo, false);
                     tableMergeWindow.ParentWindows = _parentWins;
@@ -1220,7 +1218,7 @@ namespace SOLRITRA.Client.CY.Pages
             BillRetypeItWindow barCodeWindow = new BillRetypeItWindow(TableHouseInfo);
             barCodeWindow.ParentWindows = _parentWins;
             // The window is built first but shown only for open, continued or settled tables.
-            if (TableHouseInfo.TableStatus == HouseTableStatus.HasInUse || TableHouseInfo.TableStatus == HouseTableStatus.Charge || TableHouseInfo.TableStatus == HouseTableStatus.Settlement)
+            if (TableHouseInfo.TableStatus == HouseTableStatus.InUse || TableHouseInfo.TableStatus == HouseTableStatus.Renew || TableHouseInfo.TableStatus == HouseTableStatus.Checkout)
             {
                 if ((bool)barCodeWindow.ShowDialog(_parentWins))
                 {
@@ -1240,12 +1238,12 @@ namespace SOLRITRA.Client.CY.Pages
         /// <param name="e"></param>
         private void btnRefundDish_Click(object sender, RoutedEventArgs e)
         {
-            if (!Session.ValidPermissions(StoreStaffPerValues.e))
+            if (!Session.ValidPermissions(StoreStaffPerValues.RefundDish))
             {
                 DialogUtil.Toast(_parentWins, "您暂无退菜权限");
                 return;
             }
-            if (TableHouseInfo.TableStatus == HouseTableStatus.HasInUse || TableHouseInfo.TableStatus == HouseTableStatus.Charge)
+            if (TableHouseInfo.TableStatus == HouseTableStatus.InUse || TableHouseInfo.TableStatus == HouseTableStatus.Renew)
             {
                 UseTableBillDetailResponseDto selectEntity = this.dgBillDetail.SelectedItem as UseTableBillDetailResponseDto;
                 if (dgBillDetail.SelectedIndex == -1)
@@ -1254,7 +1252,7 @@ namespace SOLRITRA.Client.CY.Pages
                     return;
                 }
                 // Dishes in Consummation or Cooking state cannot be returned.
-                if (selectEntity.OperType == SOLRITRA.Utils.Enums.DetailOperType.Consummation || selectEntity.OperType == SOLRITRA.Utils.Enums.DetailOperType.Cooking)
+                if (selectEntity.OperType == SOLRITRA.Utils.Enums.DetailOperType.Refunds || selectEntity.OperType == SOLRITRA.Utils.Enums.DetailOperType.RefundsGive)
                 {
                     DialogUtil.Toast(_parentWins, "此菜品为" + selectEntity.OperType.Description() + "不可退菜");
                     return;
@@ -1315,14 +1313,14 @@ namespace SOLRITRA.Client.CY.Pages
         /// <param name="e"></param>
         private void btnEditNumber_Click(object sender, RoutedEventArgs e)
         {
-            if (!Session.ValidPermissions(StoreStaffPerValues.x))
+            if (!Session.ValidPermissions(StoreStaffPerValues.EditNumber))
             {
                 DialogUtil.Toast(_parentWins, "您暂无修改菜品数量权限");
                 return;
             }
             else
             {
-                if (TableHouseInfo.TableStatus == HouseTableStatus.HasInUse || TableHouseInfo.TableStatus == HouseTableStatus.Charge || TableHouseInfo.TableStatus == HouseTableStatus.Settlement)
+                if (TableHouseInfo.TableStatus == HouseTableStatus.InUse || TableHouseInfo.TableStatus == HouseTableStatus.Renew || TableHouseInfo.TableStatus == HouseTableStatus.Checkout)
                 {
                     UseTableBillDetailResponseDto selectEntity = this.dgBillDetail.SelectedItem as UseTableBillDetailResponseDto;
                     if (dgBillDetail.SelectedIndex == -1)
@@ -1357,12 +1355,12 @@ namespace SOLRITRA.Client.CY.Pages
         }
         public void Account()
         {
-            if (!Session.ValidPermissions(StoreStaffPerValues.m))
+            if (!Session.ValidPermissions(StoreStaffPerValues.P00000020))
             {
                 DialogUtil.Toast(_parentWins, "您暂无结账权限");
                 return;
             }
-            if (TableHouseInfo.TableStatus == HouseTableStatus.HasInUse || TableHouseInfo.TableStatus == HouseTableStatus.Charge)
+            if (TableHouseInfo.TableStatus == HouseTableStatus.InUse || TableHouseInfo.TableStatus == HouseTableStatus.Renew)
             {
                 // The callback refreshes and adds one to the in-use count. A true dialog result
                 // refreshes and subtracts one. Both counts stay local until the next LoadTable.
@@ -1420,7 +1418,7 @@ namespace SOLRITRA.Client.CY.Pages
             DishNum.Text = TableHouseInfo.BillDetails.Sum(x => x.Number) + "份";
             DishTotalFee.Text = "￥" + TableHouseInfo.TotalFee;
             //客显
-            CustomerDisplayService.Display(CustomerDisplayType.cdtInclusiveOfCharges, TableHouseInfo.TotalFee);
+            CustomerDisplayService.Display(CustomerDisplayType.TotalFee, TableHouseInfo.TotalFee);
         }
         #endregion
 

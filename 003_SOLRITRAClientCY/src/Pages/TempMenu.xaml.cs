@@ -196,7 +196,7 @@ namespace SOLRITRA.Client.CY.Pages
                 // of the order to show.
                 if (this.ParentWindow.frameTempMenu.DataContext == null)
                 {
-                    this.lst = this.menuService.Query(BusinessModel.Normal, "");
+                    this.lst = this.menuService.Query(BusinessModel.FastFood, "");
                     this.lstUserTempMenu = new List<UserTempMenu>();
                     if (this.lst != null)
                         this.menus = this.lst.Where(x => x.IsHangBill == DefaultBoolean.False).FirstOrDefault();
@@ -284,7 +284,7 @@ namespace SOLRITRA.Client.CY.Pages
         {
             this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, (ThreadStart)(() =>
             {
-                this.lst = this.menuService.Query(BusinessModel.Normal, "");
+                this.lst = this.menuService.Query(BusinessModel.FastFood, "");
                 this.sysFunctionPanel.Children.Clear();
                 if (this.lst != null)
                 {
@@ -353,7 +353,7 @@ namespace SOLRITRA.Client.CY.Pages
 
             grdWinfoDish.dishName.Text = tempMenu.ItemName;
 
-            if (tempMenu.SpecialType == ItemType.StandAlone)
+            if (tempMenu.SpecialType == ItemType.Pack)
             {
                 grdWinfoDish.btnPack.Content =  "取消打包";
             }
@@ -439,7 +439,7 @@ namespace SOLRITRA.Client.CY.Pages
             decimal number = 0;
             decimal comboNumber = 0;
 
-            OrderItemType itemType = OrderItemType.Regualr;
+            OrderItemType itemType = OrderItemType.Dish;
 
 
             // The cart-line Id comes from the key panel's DataContext, not from the button.
@@ -477,12 +477,12 @@ namespace SOLRITRA.Client.CY.Pages
                         siblingsCode = tempMenu.ComboKindCode;
                         isCombo = true;
                     }
-                    else if (tempMenu.ItemType == OrderItemType.Special)
+                    else if (tempMenu.ItemType == OrderItemType.MultSpecDish)
                     {
                         itemCode = "Spec" + tempMenu.SpecCode;
                         siblingsCode = tempMenu.SecondCode;
                     }
-                    else if (tempMenu.ItemType == OrderItemType.Regualr)
+                    else if (tempMenu.ItemType == OrderItemType.Dish)
                     {
                         itemCode = "Dish" + tempMenu.ItemCode;
                         siblingsCode = tempMenu.SecondCode;
@@ -548,7 +548,7 @@ namespace SOLRITRA.Client.CY.Pages
             bool isCombo = false;
             decimal number = 0;
             decimal comboNumber = 0;
-            OrderItemType itemType = OrderItemType.Regualr;
+            OrderItemType itemType = OrderItemType.Dish;
 
             //从购物车里获取菜品
             List<UserTempMenu> lstUserTempMenu = new List<UserTempMenu>();
@@ -577,12 +577,12 @@ namespace SOLRITRA.Client.CY.Pages
                         siblingsCode = tempMenu.ComboKindCode;
                         isCombo = true;
                     }
-                    else if (tempMenu.ItemType == OrderItemType.Special)
+                    else if (tempMenu.ItemType == OrderItemType.MultSpecDish)
                     {
                         itemCode = "Spec" + tempMenu.SpecCode;
                         siblingsCode = tempMenu.SecondCode;
                     }
-                    else if (tempMenu.ItemType == OrderItemType.Regualr)
+                    else if (tempMenu.ItemType == OrderItemType.Dish)
                     {
                         itemCode = "Dish" + tempMenu.ItemCode;
                         siblingsCode = tempMenu.SecondCode;
@@ -886,7 +886,7 @@ namespace SOLRITRA.Client.CY.Pages
 
             bool isCombo = false;
             decimal comboNumber = 0;
-            OrderItemType itemType = OrderItemType.Regualr;
+            OrderItemType itemType = OrderItemType.Dish;
 
 
             //从购物车里获取菜品
@@ -912,12 +912,12 @@ namespace SOLRITRA.Client.CY.Pages
                         name = tempMenu.ComboKindCode;
                         isCombo = true;
                     }
-                    else if (tempMenu.ItemType == OrderItemType.Special)
+                    else if (tempMenu.ItemType == OrderItemType.MultSpecDish)
                     {
                         itemCode = "Spec" + tempMenu.SpecCode;
                         name = tempMenu.SecondCode;
                     }
-                    else if (tempMenu.ItemType == OrderItemType.Regualr)
+                    else if (tempMenu.ItemType == OrderItemType.Dish)
                     {
                         itemCode = "Dish" + tempMenu.ItemCode;
                         name = tempMenu.SecondCode;

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using SOLRITRA.Client.DtoModel.ViewModel;
-using SOLRITRA.Client.DtoModel.Dto;
-using SOLRITRA.Client.DtoModel.Enum;
 using SOLRITRA.Client.CY.Helper;
 using SOLRITRA.Client.Service;
 

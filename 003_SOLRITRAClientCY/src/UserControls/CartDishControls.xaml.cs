@@ -2,13 +2,9 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using SOLRITRA.Client.DtoModel.ViewModel;
-using SOLRITRA.Client.DtoModel.Dto;
-using SOLRITRA.Client.DtoModel.Enum;
 using SOLRITRA.Client.CY.Helper;
 using SOLRITRA.Client.Service;
 using System.Windows.Interop;
-using SOLRITRA.Client.CY.Business;
-using SOLRITRA.Client.ClientTool;
 
 namespace SOLRITRA.Client.CY.UserControls
 {

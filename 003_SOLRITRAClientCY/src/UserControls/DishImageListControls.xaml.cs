@@ -2,15 +2,10 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using SOLRITRA.Client.DtoModel.ViewModel;
-using SOLRITRA.Client.DtoModel.Dto;
-using SOLRITRA.Client.DtoModel.Enum;
 using SOLRITRA.Client.CY.Helper;
 using SOLRITRA.Client.Service;
 using System.Windows.Interop;
-using SOLRITRA.Client.CY.Business;
 using SOLRITRA.Client.Model;
-using SOLRITRA.Client.Model.Common;
-using SOLRITRA.Client.Model.Dto;
 using SOLRITRA.Client.CY.Pages;
 
 namespace SOLRITRA.Client.CY.UserControls

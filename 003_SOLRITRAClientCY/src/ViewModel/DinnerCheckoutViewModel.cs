@@ -354,7 +354,7 @@ namespace SOLRITRA.Client.CY.ViewModel
         {
             // Clearing is offered only for a re-opened, already checked-out table with a last
             // bill, and only to staff holding the clearCheckout permission.
-            get { return TableStatus == HouseTableStatus.checkouted && LastAccountInfo != null && Session.ValidPermissions(StoreStaffPerValues.clearCheckout); }
+            get { return TableStatus == HouseTableStatus.Renew && LastAccountInfo != null && Session.ValidPermissions(StoreStaffPerValues.P00000021); }
         }
 
         /// <summary>
@@ -362,7 +362,7 @@ namespace SOLRITRA.Client.CY.ViewModel
         /// </summary>
         public bool IsEnabledCheckout
         {
-            get { return Session.ValidPermissions(StoreStaffPerValues.checkout); }
+            get { return Session.ValidPermissions(StoreStaffPerValues.P00000020); }
         }
 
         #region 退款账户信息
@@ -596,7 +596,7 @@ namespace SOLRITRA.Client.CY.ViewModel
                 // with a last bill offsets it by that bill's total.
                 decimal offsetFee = TotalFee;
                 //存在上次账单信息  补差金额---实际应付
-                if (TableStatus == HouseTableStatus.checkouted && LastAccountInfo != null)
+                if (TableStatus == HouseTableStatus.Renew && LastAccountInfo != null)
                 {
                     offsetFee = offsetFee - LastAccountInfo.TotalFee;
                 }
@@ -617,7 +617,7 @@ namespace SOLRITRA.Client.CY.ViewModel
             {
                 decimal offsetFee = TotalFee;
                 //存在上次账单信息  补差金额---实际应付
-                if (TableStatus == HouseTableStatus.checkouted && LastAccountInfo != null)
+                if (TableStatus == HouseTableStatus.Renew && LastAccountInfo != null)
                 {
                     offsetFee = offsetFee - LastAccountInfo.TotalFee;
                 }
@@ -1018,7 +1018,7 @@ namespace SOLRITRA.Client.CY.ViewModel
             //账单金额
             waitingCollFee = TotalFee;
             //存在补差
-            if (TableStatus == HouseTableStatus.checkouted && LastAccountInfo != null)
+            if (TableStatus == HouseTableStatus.Renew && LastAccountInfo != null)
             {
                 // A re-opened bill only charges the difference against the last bill. For example,
                 // 150 now against 100 before gives 50. HasColl has already ensured TotalFee is at
@@ -1083,7 +1083,7 @@ namespace SOLRITRA.Client.CY.ViewModel
                         if (!string.IsNullOrEmpty(DiscountGlobalRate))
                         {
                             //存在补差订单存在整单折扣计算补差折扣
-                            if (TableStatus == HouseTableStatus.checkouted && LastAccountInfo!=null && LastAccountInfo.DiscountType == DiscountType.GlobalDiscount)
+                            if (TableStatus == HouseTableStatus.Renew && LastAccountInfo!=null && LastAccountInfo.DiscountType == DiscountType.GlobalDiscount)
                             {
 
                                 disInfo.DiscountAmounts = disInfo.DiscountAmounts - LastAccountInfo.DiscountFee;
@@ -1092,7 +1092,7 @@ namespace SOLRITRA.Client.CY.ViewModel
                         else if(SelectedDiscountScheme != null && SelectedDiscountScheme.DiscountId!="")
                         {
                             //存在补差  存在单品折扣计算补差折扣
-                            if (TableStatus == HouseTableStatus.checkouted && LastAccountInfo!=null && LastAccountInfo.DiscountType == DiscountType.FoodDiscount)
+                            if (TableStatus == HouseTableStatus.Renew && LastAccountInfo!=null && LastAccountInfo.DiscountType == DiscountType.DiscountScheme)
                             {
                                 disInfo.DiscountAmounts = disInfo.DiscountAmounts - LastAccountInfo.DiscountFee;
                             }
@@ -1188,18 +1188,18 @@ namespace SOLRITRA.Client.CY.ViewModel
                     {
                         // An unlisted method leaves retValue at 0. AutoDerate then becomes the
                         // whole amount.
-                        case SystemAccountCalcMethod.noCalc:
+                        case SystemAccountCalcMethod.Default:
                             retValue = totalFee;
                             break;
-                        case SystemAccountCalcMethod.fourFiveCalc:
+                        case SystemAccountCalcMethod.Round:
                             // AwayFromZero makes 123.50 round to 124. The default banker's
                             // rounding would give 124 for 123.5 but 122 for 122.5.
                             retValue = Math.Round(totalFee, MidpointRounding.AwayFromZero);
                             break;
-                        case SystemAccountCalcMethod.onlyEnter:
+                        case SystemAccountCalcMethod.Ceiling:
                             retValue = Math.Ceiling(totalFee);
                             break;
-                        case SystemAccountCalcMethod.onlySet:
+                        case SystemAccountCalcMethod.Floor:
                             retValue = Math.Floor(totalFee);
                             break;
                     }

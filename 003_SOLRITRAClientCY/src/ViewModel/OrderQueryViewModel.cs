@@ -47,8 +47,8 @@ namespace SOLRITRA.Client.CY.ViewModel
             {
                 return new Dictionary<string, BusinessModel?>() { 
                     { "所有", null },
-                     { "正餐",BusinessModel.HotelModel },
-                    { "快餐", BusinessModel.FastModel }
+                     { "正餐",BusinessModel.Dinner },
+                    { "快餐", BusinessModel.FastFood }
                 };
             }
         }

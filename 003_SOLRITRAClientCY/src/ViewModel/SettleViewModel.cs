@@ -79,12 +79,12 @@ namespace SOLRITRA.Client.CY.ViewModel
                 if (dclGuestPayment > RealFee)
                 {
                     WaitingCollText = "找零：";
-                    CustomerDisplayService.Display(Tools.CustomerDisplayType.找零, WaitingCollFee);
+                    CustomerDisplayService.Display(Tools.CustomerDisplayType.Change, WaitingCollFee);
                 }
                 else
                 {
                     WaitingCollText = "待收：";
-                    CustomerDisplayService.Display(Tools.CustomerDisplayType.待收, WaitingCollFee);
+                    CustomerDisplayService.Display(Tools.CustomerDisplayType.ReceiveFee, WaitingCollFee);
                 }
                 OnPropertyChanged("GuestPayment");
             }

@@ -152,8 +152,8 @@ namespace SOLRITRA.Client.CY.ViewModel
             {
                 Dictionary<string, BusinessModel?> dicBM = new Dictionary<string, BusinessModel?>();
                 dicBM.Add("所有", null);
-                dicBM.Add("正餐", BusinessModel.正常);
-                dicBM.Add("快餐", BusinessModel.快餐);
+                dicBM.Add("正餐", BusinessModel.Dinner);
+                dicBM.Add("快餐", BusinessModel.FastFood);
                 return dicBM;
             }
         }

@@ -13,7 +13,6 @@ namespace SOLRITRA.Client.CY.Views
     using System.Windows.Input;
     using System.Windows.Media;
     using Tools;
-    using Tools.PrintDriver;
 
     public partial class BillDetailWindow : Window
     {

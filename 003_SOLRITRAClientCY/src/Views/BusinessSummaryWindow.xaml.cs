@@ -26,7 +26,7 @@ namespace SOLRITRA.Client.CY.Views
         }
 
         private StoreManagerService server = new StoreManagerService();
-        public BusinessModel BusinessModel = BusinessModel.All;
+        public BusinessModel? BusinessModel = null;
 
         /// <summary>
         /// Loads the summary during construction, before ParentWindows can be assigned.

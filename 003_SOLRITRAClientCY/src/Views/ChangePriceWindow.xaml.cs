@@ -65,7 +65,7 @@ namespace SOLRITRA.Client.CY.Views
                 isShow = false;
                 return;
             }
-            if (dish.ItemType == OrderItemType.SpecDish)
+            if (dish.ItemType == OrderItemType.MultSpecDish)
             {
                 dishName.Text = dish.ItemName + "(" + dish.SpecName + ") 原价:" + dish.Price;
             }
@@ -81,7 +81,7 @@ namespace SOLRITRA.Client.CY.Views
         /// </summary>
         private void GetDishInfo(string dishCode, OrderItemType type, string specCode = "")
         {
-            bool hasSpec = type == OrderItemType.SpecDish;
+            bool hasSpec = type == OrderItemType.MultSpecDish;
             DishService dishService = new DishService();
             StoreDishRequestDto request = new StoreDishRequestDto
             {

@@ -242,7 +242,7 @@ namespace SOLRITRA.Client.CY.Views
 
             // The out value number is not used afterwards; Number is the quantity passed for the
             // whole meal.
-            Menus model = helperMenu.AddDishToTempMenus(this,ViewModel, MenuId, null, comboCode, out number, BusinessModel.Retail, OrderItemType.Normal, null, dishChildIds, null, Number, null);
+            Menus model = helperMenu.AddDishToTempMenus(this,ViewModel, MenuId, null, comboCode, out number, BusinessModel.FastFood, OrderItemType.Combo, null, dishChildIds, null, Number, null);
 
 
             // MenuId is updated only when saving succeeds, but the dialog closes with a true

@@ -95,12 +95,12 @@ namespace SOLRITRA.Client.CY.Views
             var StoreDishSpecialFlavorListResponseDto = new DishService().GetDishSpecialFlavorList(StoreDishSpecialFlavorListRequestDto);
 
             if(tasteListResponseDto.Status)
-                allFlavorList.AddRange(tasteListResponseDto.Tastes.Select(a=>new SpecialFlavor {Code =  a.TasteCode, Price =a.PlusPrice , FlavorType = FlavorSource.Taste, Name= a.TasteName }));
+                allFlavorList.AddRange(tasteListResponseDto.Tastes.Select(a=>new SpecialFlavor {Code =  a.TasteCode, Price =a.PlusPrice , FlavorType = FlavorSource.CommnoUse, Name= a.TasteName }));
             else
                 DialogUtil.ShowTips(null, tasteListResponseDto.Message);
 
             if (StoreDishSpecialFlavorListResponseDto.Status)
-                allFlavorList.AddRange(StoreDishSpecialFlavorListResponseDto.Data.Select(a => new SpecialFlavor { Code = a.FlavorCode, Price = a.Price, FlavorType = FlavorSource.Flavor , Name= a.FlavorName}));
+                allFlavorList.AddRange(StoreDishSpecialFlavorListResponseDto.Data.Select(a => new SpecialFlavor { Code = a.FlavorCode, Price = a.Price, FlavorType = FlavorSource.Exclusive , Name= a.FlavorName}));
             else
                 DialogUtil.ShowTips(null,StoreDishSpecialFlavorListResponseDto.Message);
 

@@ -120,7 +120,7 @@ namespace SOLRITRA.Client.CY.Views
                 // The count starts at the full quantity, so Add shows its limit style and Del its
                 // active style.
                 GiveNumber.Content = dish.Number;
-                if (dish.ItemType == OrderItemType.Spec)
+                if (dish.ItemType == OrderItemType.MultSpecDish)
                 {
                     dishName.Text = dish.ItemName + "(" + dish.SpecName + ")";
                 }

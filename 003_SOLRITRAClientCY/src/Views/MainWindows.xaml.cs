@@ -116,7 +116,7 @@ namespace SOLRITRA.Client.CY.Views
             // Dinner mode starts with an empty cart frame and leaves the MainCartDish property
             // null. The cart frame gets a MainCartDishDinner only when a table is first ordered in
             // CommandBinding_OrderDish_Executed.
-            if (value == BusinessModel.DinnerModel)//管理模式为餐饮开台模式
+            if (value == BusinessModel.Dinner)//管理模式为餐饮开台模式
             {
                 // The two frame widths are the only record of which view is showing. Every command
                 // handler below treats Width > 0 as "visible", so exactly one of the two frames
@@ -250,7 +250,7 @@ namespace SOLRITRA.Client.CY.Views
                 BusinessModel value = new SysParamService().GetValue<BusinessModel>(Session.StoreId, "ManagementModel");
                 // After settings are saved, the table info is refreshed only in general mode with
                 // the cart showing, since only that mode builds MainCartDish.
-                if (value == BusinessModel.GeneralModel && this.FrameMainCartDish.Width > 0)
+                if (value == BusinessModel.FastFood && this.FrameMainCartDish.Width > 0)
                 {
                     MainCartDish.SetTableInfo();
                 }
@@ -280,7 +280,7 @@ namespace SOLRITRA.Client.CY.Views
             // change in SetupWindow, the handlers follow the new value, but the frame layout built
             // in the constructor does not change.
             BusinessModel value = new SysParamService().GetValue<BusinessModel>(Session.StoreId, "ManagementModel");
-            if (value == BusinessModel.DinnerModel)
+            if (value == BusinessModel.Dinner)
             {
                 MainCartDishDinner cartDishDinner = this.FrameMainCartDish.Content as MainCartDishDinner;
                 cartDishDinner.OrderSubmit();
@@ -305,7 +305,7 @@ namespace SOLRITRA.Client.CY.Views
         private void CommandBinding_CartClear_Executed(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
         {
             BusinessModel value = new SysParamService().GetValue<BusinessModel>(Session.StoreId, "ManagementModel");
-            if (value == BusinessModel.DinnerModel)
+            if (value == BusinessModel.Dinner)
             {
                 MainCartDishDinner cartDishDinner = this.FrameMainCartDish.Content as MainCartDishDinner;
                 cartDishDinner.ClearCart();
@@ -369,7 +369,7 @@ namespace SOLRITRA.Client.CY.Views
             else
             {
                 BusinessModel value = new SysParamService().GetValue<BusinessModel>(Session.StoreId, "ManagementModel");
-                if (value == BusinessModel.DinnerModel)
+                if (value == BusinessModel.Dinner)
                 {
                     MainCartDishDinner cartDish = this.FrameMainCartDish.Content as MainCartDishDinner;
                     cartDish.DishPageQuery(null, true, true);
@@ -391,7 +391,7 @@ namespace SOLRITRA.Client.CY.Views
         {
             BusinessModel value = new SysParamService().GetValue<BusinessModel>(Session.StoreId, "ManagementModel");
             // Lock logs needs both dinner mode and the floor showing.
-            if (this.FrameTableShow.Width > 0 && value == BusinessModel.DinnerModel)
+            if (this.FrameTableShow.Width > 0 && value == BusinessModel.Dinner)
                 e.CanExecute = true;
             else
                 e.CanExecute = false;
@@ -507,7 +507,7 @@ namespace SOLRITRA.Client.CY.Views
             window.ParentWindows = this;
             // The summary window is always opened with DinnerModel, whatever ManagementModel is
             // currently set to.
-            window.BusinessModel = BusinessModel.DinnerModel;
+            window.BusinessModel = BusinessModel.Dinner;
             window.ShowDialog(this);
         }
 
@@ -528,7 +528,7 @@ namespace SOLRITRA.Client.CY.Views
                 tableShowDinner.PopupTableInfo.IsOpen = false;
                 // The order query window receives the table view only in dinner mode with the
                 // floor showing. Otherwise TableShowDinner is left unset.
-                if (value == BusinessModel.DinnerModel)
+                if (value == BusinessModel.Dinner)
                     window.TableShowDinner = tableShowDinner;
             }
 
@@ -724,7 +724,7 @@ namespace SOLRITRA.Client.CY.Views
             if (this.FrameTableShow.Width > 0)
             {
                 TableShowDinner tableShowDinner = this.FrameTableShow.Content as TableShowDinner;
-                if (value == BusinessModel.DinnerModel)
+                if (value == BusinessModel.Dinner)
                 {
                     if (tableShowDinner.PopupTableInfo.IsOpen)
                     {
@@ -746,7 +746,7 @@ namespace SOLRITRA.Client.CY.Views
             }
             else
             {
-                if (value == BusinessModel.DinnerModel)
+                if (value == BusinessModel.Dinner)
                 {
                     MainCartDishDinner mainCartDishDinner = this.FrameMainCartDish.Content as MainCartDishDinner;
                     if (Convert.ToInt32(mainCartDishDinner.PageIndex.Content) != 1)
@@ -803,7 +803,7 @@ namespace SOLRITRA.Client.CY.Views
             BusinessModel value = new SysParamService().GetValue<BusinessModel>(Session.StoreId, "ManagementModel");
             if (this.FrameTableShow.Width > 0)
             {
-                if (value == BusinessModel.DinnerModel)
+                if (value == BusinessModel.Dinner)
                 {
                     TableShowDinner tableShowDinner = this.FrameTableShow.Content as TableShowDinner;
                     if (tableShowDinner.PopupTableInfo.IsOpen)
@@ -826,7 +826,7 @@ namespace SOLRITRA.Client.CY.Views
             }
             else
             {
-                if (value == BusinessModel.DinnerModel)
+                if (value == BusinessModel.Dinner)
                 {
                     MainCartDishDinner mainCartDishDinner = this.FrameMainCartDish.Content as MainCartDishDinner;
                     if (Convert.ToInt32(mainCartDishDinner.PageIndex.Content) != Convert.ToInt32(mainCartDishDinner.Count.Content)
@@ -878,12 +878,12 @@ namespace SOLRITRA.Client.CY.Views
             BusinessModel value = new SysParamService().GetValue<BusinessModel>(Session.StoreId, "ManagementModel");
             // From the dinner cart the table is returned. From the floor the shortcut only closes
             // the table info popup.
-            if (value == BusinessModel.DinnerModel && this.FrameMainCartDish.Width > 0)
+            if (value == BusinessModel.Dinner && this.FrameMainCartDish.Width > 0)
             {
                 MainCartDishDinner mainCartDish = this.FrameMainCartDish.Content as MainCartDishDinner;
                 mainCartDish.ReturnTableHouse();
             }
-            else if (value == BusinessModel.DinnerModel && this.FrameTableShow.Width > 0)
+            else if (value == BusinessModel.Dinner && this.FrameTableShow.Width > 0)
             {
                 TableShowDinner tableShowDinner = this.FrameTableShow.Content as TableShowDinner;
                 tableShowDinner.PopupTableInfo.IsOpen = false;

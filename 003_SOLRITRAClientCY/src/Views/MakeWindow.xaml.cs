@@ -86,7 +86,7 @@ namespace SOLRITRA.Client.CY.Views
             {
                 DishCode = InnerDishInfo.DishCode;
                 // The second argument is true only for multi-size dishes.
-                var respDish = dishOption.QueryDish(innerDishInfo.DishCode, innerDishInfo.OrderItemType == OrderItemType.SpecItem);
+                var respDish = dishOption.QueryDish(innerDishInfo.DishCode, innerDishInfo.OrderItemType == OrderItemType.MultSpecDish);
 
                 // On a failed lookup, the constructor returns before any preparation options are
                 // requested.
@@ -118,7 +118,7 @@ namespace SOLRITRA.Client.CY.Views
                         SecondCode = dishInfo.SecondCode,
                         ImageUrl = dishInfo.ImgPath,
                         IsAllowedSellOut = DefaultBoolean.True,
-                        OrderItemType = OrderItemType.SpecItem,
+                        OrderItemType = OrderItemType.MultSpecDish,
                         Price = costPrice,
                         SpecCode = "",
                         SpecName = "",
@@ -200,7 +200,7 @@ namespace SOLRITRA.Client.CY.Views
 
                 StoreId = Session.StoreId,
                 Token = Session.Token,
-                ItemType = ItemType.Dish,
+                ItemType = ItemType.Default,
                 Status = DefaultBoolean.False
             };
 
@@ -221,7 +221,7 @@ namespace SOLRITRA.Client.CY.Views
                         DialogUtil.Toast(_parentWin, "该菜品没有特殊制作", 500);
                     }
                     else
-                        IsShow = innerDishInfo.OrderItemType == OrderItemType.SpecItem ? true : false;
+                        IsShow = innerDishInfo.OrderItemType == OrderItemType.MultSpecDish ? true : false;
                 }
                 if (resp.Data.Count > 0)
                     ListSpecialMake.AddRange(resp.Data.Select(a => new SpecialMake
@@ -240,7 +240,7 @@ namespace SOLRITRA.Client.CY.Views
                     DialogUtil.Toast(_parentWin, "该菜品没有特殊制作", 500);
                 }
                 else
-                    IsShow = innerDishInfo.OrderItemType == OrderItemType.SpecItem ? true : false;
+                    IsShow = innerDishInfo.OrderItemType == OrderItemType.MultSpecDish ? true : false;
             }
         }
 
@@ -278,7 +278,7 @@ namespace SOLRITRA.Client.CY.Views
                     }
                     else
                     {
-                        if (InnerDishInfo.OrderItemType == OrderItemType.SpecItem)
+                        if (InnerDishInfo.OrderItemType == OrderItemType.MultSpecDish)
                         {
                             // Only the first size, the default selection, sets the initial name
                             // and price.
@@ -298,7 +298,7 @@ namespace SOLRITRA.Client.CY.Views
                         // not shown.
                         NumberPanel.Visibility = Visibility.Collapsed;
 
-                        if (InnerDishInfo.OrderItemType == OrderItemType.SpecItem)
+                        if (InnerDishInfo.OrderItemType == OrderItemType.MultSpecDish)
                             BindDataMul();
                         else
                             spec_Panel.BorderThickness = new Thickness(0);
@@ -476,7 +476,7 @@ namespace SOLRITRA.Client.CY.Views
                 // dish price. Preparation prices are added on top. For example, a size at 22 with
                 // preparations at 3 and 2 shows 27.
                 decimal basePrice = InnerDishInfo.Price;
-                if (InnerDishInfo.OrderItemType == OrderItemType.SpecItem && InnerDishInfo.MultSpec != null)
+                if (InnerDishInfo.OrderItemType == OrderItemType.MultSpecDish && InnerDishInfo.MultSpec != null)
                 {
                     var selectedSpec = InnerDishInfo.MultSpec.FirstOrDefault(x => x.SpecCode == SpecCode);
                     if (selectedSpec != null)

@@ -1,7 +1,5 @@
-using SharpCode.UI;
 using SOLRITRA.Client.CY.ViewModel;
 using SOLRITRA.Client.CY.Modules;
-using SharpCode;
 using SOLRITRA.Client.Service;
 using System;
 using System.Windows;

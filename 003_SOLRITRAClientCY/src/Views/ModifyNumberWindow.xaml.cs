@@ -1,4 +1,3 @@
-using SOLRITRA.Client.CY.Events;
 using SOLRITRA.Client.CY.Modules;
 using SOLRITRA.Client.DtoModel.ViewModel;
 using SOLRITRA.Client.Service;

@@ -79,7 +79,7 @@ namespace SOLRITRA.Client.CY.Views
                 DishCode = dish.ItemCode,
                 StoreId = Utils.Session.StoreId,
                 Token = Utils.Session.Token,
-                ItemType = Utils.Enums.ItemType.DeliveryCutlery
+                ItemType = Utils.Enums.ItemType.Pack
             };
             DishService DishService = new DishService();
             DtoModel.Response.StoreDishSpecialMakeListResponseDto tasteResponse = DishService.GetDishSpecialMakeList(tastePost);
@@ -170,7 +170,7 @@ namespace SOLRITRA.Client.CY.Views
             lstspecialMake.AddRange(model.SpecialMake);
             bool isTaste = true;
             //判断餐具
-            if (model.SpecialType == Utils.Enums.ItemType.DeliveryCutlery)
+            if (model.SpecialType == Utils.Enums.ItemType.Pack)
             {
                 lstspecialMake = lstspecialMake.Where(x => x.Code != this.specialMake.Code).ToList();
                 isTaste = false;

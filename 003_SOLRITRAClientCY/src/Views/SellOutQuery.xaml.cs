@@ -20,7 +20,6 @@ using SOLRITRA.Client.CY.Modules;
 using SOLRITRA.Client.CY.Modules.Util;
 using SOLRITRA.Client.DtoModel.Request;
 using SOLRITRA.Client.Service;
-using SOLRITRA.Client.CY.Pages.GoodsMarkPrint;
 using OrderItemType = SOLRITRA.Client.DtoModel.ViewModel.OrderItemType;
 
 namespace SOLRITRA.Client.CY.Views
@@ -102,7 +101,7 @@ namespace SOLRITRA.Client.CY.Views
 
                   if (lst1 != null && lst1.Count == 0)
                   {
-                      StoreSellOutTableResponseDto Good = helper.GetSellOutDish(SellOutTableType.Color);
+                      StoreSellOutTableResponseDto Good = helper.GetSellOutDish(SellOutTableType.SellOut);
                       if (Good.Status && Good.Data1 != null)
                       {
                           lst1 = Good.Data1;
@@ -139,7 +138,7 @@ namespace SOLRITRA.Client.CY.Views
 
                   if (lst2 != null && lst2.Count == 0)
                   {
-                      StoreSellOutTableResponseDto Main = helper.GetSellOutDish(SellOutTableType.Main);
+                      StoreSellOutTableResponseDto Main = helper.GetSellOutDish(SellOutTableType.SellNumGreaterZero);
                       if (Main.Status && Main.Data2 != null)
                       {
                           lst2 = Main.Data2;
@@ -288,7 +287,7 @@ namespace SOLRITRA.Client.CY.Views
                             // it was queried.
                             _orderDishWin.LstSellOut.Add(new KeyValueOptionDto<OrderItemType, string>()
                             {
-                                Key = Datan.IsSpec == DefaultBoolean.True ? OrderItemType.SpecDish : OrderItemType.CommonDish,
+                                Key = Datan.IsSpec == DefaultBoolean.True ? OrderItemType.MultSpecDish : OrderItemType.Dish,
                                 Value = Datan.Code
                             });
                         }
@@ -327,7 +326,7 @@ namespace SOLRITRA.Client.CY.Views
 
                             _orderDishWin.LstSellOut.Add(new KeyValueOptionDto<OrderItemType, string>()
                             {
-                                Key = Datan.IsSpec == DefaultBoolean.True ? OrderItemType.SpecDish : OrderItemType.CommonDish,
+                                Key = Datan.IsSpec == DefaultBoolean.True ? OrderItemType.MultSpecDish : OrderItemType.Dish,
                                 Value = Datan.Code
                             });
                         }

@@ -9,7 +9,6 @@ using SOLRITRA.Client.DtoModel.Response.Members;
 using SOLRITRA.Client.DtoModel.ViewModel;
 using SOLRITRA.Client.Service;
 using SOLRITRA.Utils;
-using SOLRITRA.Utils.Converter;
 using SOLRITRA.Utils.Enums;
 using System;
 using Tools;
@@ -78,7 +77,7 @@ namespace SOLRITRA.Client.CY.Views
             var model = this.DataContext as SettleViewModel;
             if (model != null)
             {
-                CustomerDisplayService.Display(CustomerDisplayType.支付, model.TotalFee);
+                CustomerDisplayService.Display(CustomerDisplayType.TotalFee, model.TotalFee);
             }
             this.Close();
         }
@@ -143,10 +142,10 @@ namespace SOLRITRA.Client.CY.Views
             FastUnifyOrderRequest100Dto request = new FastUnifyOrderRequest100Dto
             {
                 BusinessModel = sysService.GetValue<BusinessModel>(Session.StoreId, "ManagementModel"),
-                PayMethod100 = vmodel.SelectedPayMethod.PayCode == "wechatpay" ? PayMethod100.WechatPay
+                PayMethod100 = vmodel.SelectedPayMethod.PayCode == "wechatpay" ? PayMethod100.WxPay
                     : vmodel.SelectedPayMethod.PayCode == "alipay" ? PayMethod100.Alipay
-                    : vmodel.SelectedPayMethod.PayCode == "memberpay" ? PayMethod100.Member
-                    : PayMethod100.CustomPay,
+                    : vmodel.SelectedPayMethod.PayCode == "memberpay" ? PayMethod100.MemberPay
+                    : PayMethod100.Custom,
                 CustomerPayAmount = guestPayment,   //顾客付款金额
                 TotalFee = vmodel.Menus.UserTempMenus.Where(x => !x.IsGive).Sum(x => x.TotalFee),
                 DerateFee = 0,
@@ -166,15 +165,15 @@ namespace SOLRITRA.Client.CY.Views
             // TradeType is set only for Alipay and WechatPay. QrCodePayMode "1" picks Native,
             // which opens MicroPayWindow below; any other value picks NativeOrLine, which opens
             // QrCodePayWindow.
-            if (request.PayMethod100 == PayMethod100.Alipay || request.PayMethod100 == PayMethod100.WechatPay)
+            if (request.PayMethod100 == PayMethod100.Alipay || request.PayMethod100 == PayMethod100.WxPay)
             {
                 if (sysService.GetValue<string>(Session.StoreId, "QrCodePayMode") == "1")
                 {
-                    request.TradeType = TradeType.Native;
+                    request.TradeType = TradeType.MICROPAY;
                 }
                 else
                 {
-                    request.TradeType = TradeType.NativeOrLine;
+                    request.TradeType = TradeType.NATIVE;
                 }
             }
 
@@ -233,29 +232,29 @@ namespace SOLRITRA.Client.CY.Views
                 // An ItemType not listed here leaves DetailType at its default.
                 switch (item.ItemType)
                 {
-                    case OrderItemType.Normal:
-                        d.DetailType = DetailType.GeneralDetail;
+                    case OrderItemType.Dish:
+                        d.DetailType = DetailType.Dish;
                         break;
-                    case OrderItemType.MultiSpecificationDish:
-                        d.DetailType = DetailType.MultiSpecificationDish;
+                    case OrderItemType.MultSpecDish:
+                        d.DetailType = DetailType.MultSpecDish;
                         break;
                     // A combo header carries no print or production department. Its components in
                     // UseTabBillDetailCombos carry their own.
-                    case OrderItemType.Set:
+                    case OrderItemType.Combo:
                         d.DetailType = DetailType.Combo;
                         d.PrintDepCode = null;
                         d.PrintDepName = null;
                         d.ProducedDepCode = null;
                         d.ProducedDepName = null;
                         break;
-                    case OrderItemType.SetDetail:
-                        d.DetailType = DetailType.ComboDetail;
+                    case OrderItemType.AdditionalItem:
+                        d.DetailType = DetailType.AdditionalItem;
                         break;
                 }
 
                 // A multi-spec dish without SpecCode aborts the whole submission before anything
                 // is sent.
-                if (d.DetailType == DetailType.MultiSpecificationDish && string.IsNullOrEmpty(d.SpecCode))
+                if (d.DetailType == DetailType.MultSpecDish && string.IsNullOrEmpty(d.SpecCode))
                 {
                     LogHelper.Error("快餐下单失败" + d.ItemName + "(" + d.Unit + ")多规格菜品：规格编码为null，菜单：" + JsonHelper.ToJson(vmodel.Menus));
                     DialogUtil.ShowTips(this, (d.ItemName + "(" + d.Unit + ")多规格菜品：规格编码为null"));
@@ -384,9 +383,9 @@ namespace SOLRITRA.Client.CY.Views
             }
 
             //微信/支付宝扫码支付
-            if (request.PayMethod100 == PayMethod100.WechatPay || request.PayMethod100 == PayMethod100.Alipay)
+            if (request.PayMethod100 == PayMethod100.WxPay || request.PayMethod100 == PayMethod100.Alipay)
             {
-                if (request.TradeType == TradeType.Native)
+                if (request.TradeType == TradeType.MICROPAY)
                 {
                     // ExpiresIn from the response is multiplied by 60 for the dialog, so 5 becomes
                     // 300.
@@ -397,7 +396,7 @@ namespace SOLRITRA.Client.CY.Views
                         UnifyOrderId = response.UnifyOrderId,
                         PayTotalFee = response.TotalFee,
                         PayName = vmodel.SelectedPayMethod.PayName,
-                        PayMethod = request.PayMethod100 == PayMethod100.WechatPay ? "WXPAY" : "ALIPAY"
+                        PayMethod = request.PayMethod100 == PayMethod100.WxPay ? "WXPAY" : "ALIPAY"
                     };
                     var micropayWin = new MicroPayWindow(apvmodel);
                     // The order has already been submitted here. Closing the scan dialog without
@@ -407,7 +406,7 @@ namespace SOLRITRA.Client.CY.Views
                         return;
                     }
                 }
-                else if (request.TradeType == TradeType.NativeOrLine)
+                else if (request.TradeType == TradeType.NATIVE)
                 {
                     QrCodePayViewModel apvmodel = new QrCodePayViewModel
                     {

@@ -35,7 +35,7 @@ namespace SOLRITRA.Client.CY.Views
         /// Used only by the print request; the queries send the view model's CurrentBusinessModel
         /// instead, so the two can differ.
         /// </summary>
-        public BusinessModel BusinessModel=BusinessModel.OpenBusiness;
+        public BusinessModel? BusinessModel=null;
         public StaffBusinessSummaryWindow()
         {
             InitializeComponent();
@@ -83,13 +83,13 @@ namespace SOLRITRA.Client.CY.Views
                 PageSize = vm.PageSize,
                 PageIndex = vm.PageIndex,
                 StaffCode=Session.StaffCode,
-               StaffQueryType=StaffQueryType.Bill
+               StaffQueryType=StaffQueryType.Summary
             };
             // The ComboBox can raise SelectionChanged during InitializeComponent, before
             // tabSummary is assigned; it stays at the Bill default then.
             if (this.tabSummary != null)
             {
-                request.StaffQueryType = this.tabSummary.SelectedIndex == 0 ? StaffQueryType.Bill : StaffQueryType.Order;
+                request.StaffQueryType = this.tabSummary.SelectedIndex == 0 ? StaffQueryType.Summary : StaffQueryType.Bills;
             }
             TaskHelper.Execute(() =>
             {
@@ -106,11 +106,11 @@ namespace SOLRITRA.Client.CY.Views
                 vm.DateEnd = response.DateEnd;
                 // A null query type fills both lists; Bill refreshes only Summarys and Order only
                 // Bills.
-                if (!request.StaffQueryType.HasValue || request.StaffQueryType.Value == StaffQueryType.Bill)
+                if (!request.StaffQueryType.HasValue || request.StaffQueryType.Value == StaffQueryType.Summary)
                 {
                     vm.Summarys = response.Summary;
                 }
-                if (!request.StaffQueryType.HasValue || request.StaffQueryType.Value == StaffQueryType.Order)
+                if (!request.StaffQueryType.HasValue || request.StaffQueryType.Value == StaffQueryType.Bills)
                 {
                     vm.Bills = response.Bills;
                 }

@@ -34,7 +34,7 @@ namespace SOLRITRA.Client.CY.Views
         public StaffChangePsdWindow()
         {
             InitializeComponent();
-            var fullKeyboardPage = new FullKeyboard(DtoModel.VirtualKeyboard.KeyboardStatus.Shift);
+            var fullKeyboardPage = new FullKeyboard(DtoModel.VirtualKeyboard.KeyboardStatus.Upper);
             Frame_pnlKeyboard.Content = fullKeyboardPage;
         }
 

@@ -36,7 +36,7 @@ namespace SOLRITRA.Client.CY.Views
             InitializeComponent();
             this.txtStaffCode.Focus();
 
-            var keyboardPage = new FullKeyboard(KeyboardStatus.Password);
+            var keyboardPage = new FullKeyboard(KeyboardStatus.Lower);
             this.Frame_pnlKeyboard.Content = keyboardPage;
         }
 

@@ -209,7 +209,7 @@ namespace SOLRITRA.Client.CY.Views
                 CreateOn = DateTime.Now,
                 ItemCode = GetTempDishCode(),
                 ItemName = txt_DishName.Text,
-                ItemType = OrderItemType.Normal,
+                ItemType = OrderItemType.Dish,
                 Number = Convert.ToDecimal(txt_DishNum.Text),
                 Price = Convert.ToDecimal(txt_DishPrice.Text),
                 PrintDepCode = combox_Departments.SelectedValue.ToString(),
@@ -370,7 +370,7 @@ namespace SOLRITRA.Client.CY.Views
                             {
                                 Code = tases.TasteCode,
                                 CostPrice = tases.CostPrice,
-                                FlavorType = FlavorSource.Menu,
+                                FlavorType = FlavorSource.CommnoUse,
                                 Name = tases.TasteName,
                                 Number = 1,
                                 Price = tases.PlusPrice

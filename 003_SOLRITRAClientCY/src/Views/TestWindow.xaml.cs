@@ -6,7 +6,6 @@ using SOLRITRA.Client.DtoModel.ViewModel;
 using SOLRITRA.Client.Model;
 using SOLRITRA.Client.Service;
 using SOLRITRA.Utils;
-using SOLRITRA.Utils.Converter;
 using SOLRITRA.Utils.Enums;
 
 using System.Windows;

@@ -137,6 +137,36 @@ namespace SOLRITRA.Utils.Enums
         /// <summary>
         /// 水吧茶价 
         /// </summary>
-        P00000039
+        P00000039,
+
+        /// <summary>
+        /// 会员管理
+        /// </summary>
+        MemberManage,
+
+        /// <summary>
+        /// 查看营业汇总
+        /// </summary>
+        QueryBusinessCollect,
+
+        /// <summary>
+        /// 订单查询
+        /// </summary>
+        OrderQuery,
+
+        /// <summary>
+        /// 续单
+        /// </summary>
+        RepeatOrder,
+
+        /// <summary>
+        /// 退菜
+        /// </summary>
+        RefundDish,
+
+        /// <summary>
+        /// 修改菜品数量
+        /// </summary>
+        EditNumber
     }
 }

@@ -39,11 +39,11 @@ namespace SOLRITRA.Client.CY.Helper.Converters
                 List<UseTableBillDetailResponseDto> retreatList = new List<UseTableBillDetailResponseDto>();
 
                 //套餐、子菜 背景灰色
-                if (detailType == DetailType.Portion || detailType == DetailType.ChildCai || detailType == DetailType.QuickMenu)
+                if (detailType == DetailType.Combo || detailType == DetailType.AdditionalItem || detailType == DetailType.MealFee)
                     return new SolidColorBrush(System.Windows.Media.Color.FromRgb(171, 171, 171));
 
                 // Settled or ticketed rows are red without checking returns.
-                if (detailOperType == DetailOperType.Order || detailOperType == DetailOperType.OrdDish) //已结账、已出单账单 背景 红色
+                if (detailOperType == DetailOperType.Refunds || detailOperType == DetailOperType.RefundsGive) //已结账、已出单账单 背景 红色
                     return new SolidColorBrush(System.Windows.Media.Color.FromRgb(255, 0, 0));
 
                 if (_BillDetailList != null)

@@ -20,7 +20,7 @@ namespace SOLRITRA.Client.CY.Helper.Converters
             {
                 // The status is parsed from the value's string form.
                 var states = Tools.GetDesc.ToEnum<HouseTableStatus>(value.ToString());
-                if (states==HouseTableStatus.Free||states==HouseTableStatus.place)
+                if (states==HouseTableStatus.Empty||states==HouseTableStatus.InUse)
                 {
                     return Visibility.Visible;
                 }

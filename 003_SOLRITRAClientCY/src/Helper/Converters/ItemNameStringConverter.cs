@@ -30,8 +30,8 @@ namespace SOLRITRA.Client.CY.Helper.Converters
             {
                 //赠送--不打厨房单要显示赠送标识
                 //赠送--不打印厨房单
-                case DetailOperType.Gift:
-                case DetailOperType.DontPrint:
+                case DetailOperType.Give:
+                case DetailOperType.RefundsGive:
                     str = "(赠)";
                     break;
             }

@@ -33,7 +33,7 @@ namespace SOLRITRA.Client.CY.Helper.Converters
             // number 2 and unit 份 gives "A×2份" followed by a line break.
             OrderItemType enumitem = Tools.GetDesc.ToEnum<OrderItemType>(values[0].ToString());
             //套餐
-            if (enumitem == OrderItemType.TaoCan)
+            if (enumitem == OrderItemType.Combo)
             {
                 strContext = "";
                 foreach (ComboMenu item in _listComboMenus)
@@ -41,7 +41,7 @@ namespace SOLRITRA.Client.CY.Helper.Converters
                     strContext += item.ComboName + "×" + item.Number + item.Unit + "\r\n";
                 }
             }
-            else if (enumitem != OrderItemType.ZhiHuan)
+            else if (enumitem != OrderItemType.AdditionalItem)
             {
                 strContext = "";
                 //做法

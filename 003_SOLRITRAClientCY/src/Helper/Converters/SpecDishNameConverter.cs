@@ -29,7 +29,7 @@ namespace SOLRITRA.Client.CY.Helper.Converters
             OrderItemType enumitem = Tools.GetDesc.ToEnum<OrderItemType>(values[0].ToString());
             // Only gift items get the gift text in brackets after the name; a null third value
             // gives empty brackets.
-            if (enumitem == OrderItemType.FreeMenu)
+            if (enumitem == OrderItemType.MultSpecDish)
             {
                 return strdishname + "(" + strQuickOrder + ")";
             }

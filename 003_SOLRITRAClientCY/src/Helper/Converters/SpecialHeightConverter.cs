@@ -30,7 +30,7 @@ namespace SOLRITRA.Client.CY.Helper.Converters
             OrderItemType enumitem = Tools.GetDesc.ToEnum<OrderItemType>(values[0].ToString());
             // Set meals always collapse here, even though the text converter builds their
             // contents.
-            if (enumitem == OrderItemType.TaoCan)
+            if (enumitem == OrderItemType.Combo)
             {
                 return 0.0;
             }

@@ -68,7 +68,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
 
             if (tabSelectTab.SelectedIndex == 0)
             {
-                RePrintType = RePrintTypeDto.Department;
+                RePrintType = RePrintTypeDto.PosTicket;
                 if (allCheck.IsChecked.Value)
                 {
                     foreach (KeyValueOptionDto<string, string> department in Departments)
@@ -99,7 +99,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
             }
             else if (tabSelectTab.SelectedIndex == 1)
             {
-                RePrintType = RePrintTypeDto.DevDepartment;
+                RePrintType = RePrintTypeDto.DeliverTicket;
                 if (allCheck.IsChecked.Value)
                 {
                     foreach (var department in DevDepartments)
@@ -129,7 +129,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
             else
             {
                 // A whole-bill reprint sends both department lists empty.
-                RePrintType = RePrintTypeDto.Bill;
+                RePrintType = RePrintTypeDto.SmallTicket;
             }
 
             StorePosRePrintRequestDto rePrintRequest = new StorePosRePrintRequestDto
@@ -181,7 +181,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                         this.Height = 635;
                         // The confirm button follows the same permission that enables this tab on
                         // load.
-                        if (Session.ValidPermissions(StoreStaffPerValues.PurchaseCloseTable))
+                        if (Session.ValidPermissions(StoreStaffPerValues.P00000015))
                             btnComfirm.IsEnabled = true;
                         else
                             btnComfirm.IsEnabled = false;
@@ -196,7 +196,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                         allCheck.IsChecked = false;
                         dockPanel_Page.Visibility = Visibility.Visible;
                         this.Height = 635;
-                        if (Session.ValidPermissions(StoreStaffPerValues.PrintWaterOrder))
+                        if (Session.ValidPermissions(StoreStaffPerValues.P00000025))
                             btnComfirm.IsEnabled = true;
                         else
                             btnComfirm.IsEnabled = false;
@@ -206,7 +206,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                         // fit.
                         dockPanel_Page.Visibility = Visibility.Hidden;
                         this.Height = 290;
-                        if (Session.ValidPermissions(StoreStaffPerValues.PrnttingBill))
+                        if (Session.ValidPermissions(StoreStaffPerValues.P00000016))
                             btnComfirm.IsEnabled = true;
                         else
                             btnComfirm.IsEnabled = false;
@@ -288,15 +288,15 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
         {
             // Each tab starts disabled in XAML and is enabled only when the staff member holds the
             // matching permission.
-            if (Session.ValidPermissions(StoreStaffPerValues.PurchaseCloseTable))
+            if (Session.ValidPermissions(StoreStaffPerValues.P00000015))
             {
                 ItemSingle.IsEnabled = true;
             }
-            if (Session.ValidPermissions(StoreStaffPerValues.PrnttingBill))
+            if (Session.ValidPermissions(StoreStaffPerValues.P00000016))
             {
                 ItemWaterSingle.IsEnabled = true;
             }
-            if (Session.ValidPermissions(StoreStaffPerValues.PrintWaterOrder))
+            if (Session.ValidPermissions(StoreStaffPerValues.P00000025))
             {
                 ItemTheMenu.IsEnabled = true;
             }

@@ -144,7 +144,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                 return;
             }
             // Only tables in use or on continuation can be checked out.
-            if (taskTableInfo.Result.TableStatus != HouseTableStatus.Using && taskTableInfo.Result.TableStatus != HouseTableStatus.Continuity)
+            if (taskTableInfo.Result.TableStatus != HouseTableStatus.InUse && taskTableInfo.Result.TableStatus != HouseTableStatus.Renew)
             {
                 DialogUtil.ShowError(CurrentWindow, "桌台状态必须为[在用]或[续单]");
                 Dispatcher.Invoke(new Action(() =>
@@ -222,13 +222,13 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
 
             //实物券
             model.Coupons = new ObservableCollection<CouponViewModel>(){
-                new CouponViewModel(){Code=CouponType.Physics,Name="实体券"}
+                new CouponViewModel(){Code=CouponType.InKind,Name="实体券"}
             };
             // Only the physical coupon is offered.
             model.SelectedCoupon = model.Coupons.First();
 
             //如果是续单  且 最后一次消费记录不为空
-            if (model.TableStatus == HouseTableStatus.Continuity && model.LastAccountInfo != null)
+            if (model.TableStatus == HouseTableStatus.Renew && model.LastAccountInfo != null)
             {
                 model.LastAccountInfoViewButton = Visibility.Visible;//显示查看消费详情的按钮
                 //待收金额=最后一次实际付款金额(前端右边)-桌台最后一次消费记录的已收
@@ -307,14 +307,14 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                 }
 
                 //不允许再改变的折扣数据
-                if (model.LastAccountInfo.DiscountType == DiscountType.Scheme)
+                if (model.LastAccountInfo.DiscountType == DiscountType.DiscountScheme)
                 {
                     // The previous scheme is reselected only if it is still in the list. Otherwise
                     // the placeholder stays selected.
                     if (model.DiscountSchemes != null && model.DiscountSchemes.Any(x => x.DiscountId == model.LastAccountInfo.DiscountId))
                         model.SelectedDiscountScheme = model.DiscountSchemes.Where(x => x.DiscountId == model.LastAccountInfo.DiscountId).First();
                 }
-                else if (model.LastAccountInfo.DiscountType == DiscountType.Global)
+                else if (model.LastAccountInfo.DiscountType == DiscountType.GlobalDiscount)
                 {
                     // The stored rate is converted back to the form staff type in. DiscountToRate
                     // in the checkout does the reverse.
@@ -586,7 +586,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                     TableCode = model.TableCode,
                     Token = Session.Token,
                     AuthCode = model.AuthCode,
-                    AmountType = model.HasColl ? CheckoutReceive.Checkout : CheckoutReceive.Refund,
+                    AmountType = model.HasColl ? CheckoutReceive.Coll : CheckoutReceive.Refund,
                     AutoDerate = model.AutoDerate,
                     CardId = model.CheckoutMemberInfo != null ? model.CheckoutMemberInfo.CardId : null,
                     CurrentCode = model.SelectedPayMethod != null ? model.SelectedPayMethod.PayCode : null,
@@ -601,7 +601,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
 
                 // Checkout sends the entered payments, while a refund sends the per-source refund
                 // amounts. Only one of the two lists ever goes in PayMethods.
-                if (request.AmountType == CheckoutReceive.Checkout)
+                if (request.AmountType == CheckoutReceive.Coll)
                 {
                     if (model.AlreadyUsedPayMethodList != null)
                     {
@@ -644,7 +644,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                     request.Coupon = new CouponRequestDto()
                     {
                         FaceValue = model.GetNumberic(model.CouponFee),
-                        Type = ((model.SelectedCoupon.Code == CouponType.Physics) ? CouponType.Physics : CouponType.Electronic)
+                        Type = ((model.SelectedCoupon.Code == CouponType.InKind) ? CouponType.InKind : CouponType.Virtual)
                     };
                 }
 
@@ -654,7 +654,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                 {
                     request.Discount = new DiscountRequestDto()
                     {
-                        Type = DiscountType.Global,
+                        Type = DiscountType.GlobalDiscount,
                         Rate = Tools.Util.DiscountToRate(model.GetNumberic(model.DiscountGlobalRate))
                     };
                 }
@@ -664,7 +664,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                     {
                         DiscountId = model.SelectedDiscountScheme.DiscountId,
                         SchemeName = model.SelectedDiscountScheme.Name,
-                        Type = DiscountType.Scheme
+                        Type = DiscountType.DiscountScheme
                     };
                 }
 
@@ -801,7 +801,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                     BillNo = BillNo,
                     TableCode = model.TableCode,
                     Token = Session.Token,
-                    AmountType = model.HasColl ? CheckoutReceive.Checkout : CheckoutReceive.Refund,
+                    AmountType = model.HasColl ? CheckoutReceive.Coll : CheckoutReceive.Refund,
                     AutoDerate = model.AutoDerate,
                     CardId = model.CheckoutMemberInfo != null ? model.CheckoutMemberInfo.CardId : null,
                     CurrentCode = model.SelectedPayMethod != null ? model.SelectedPayMethod.PayCode : null,
@@ -814,7 +814,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                     StaffCode = Session.StaffCode,
                 };
 
-                if (request.AmountType == CheckoutReceive.Checkout)
+                if (request.AmountType == CheckoutReceive.Coll)
                 {
                     if (model.AlreadyUsedPayMethodList != null)
                     {
@@ -855,7 +855,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                     request.Coupon = new CouponRequestDto()
                     {
                         FaceValue = model.GetNumberic(model.CouponFee),
-                        Type = ((model.SelectedCoupon.Code == CouponType.Physics) ? CouponType.Physics : CouponType.Electronic)
+                        Type = ((model.SelectedCoupon.Code == CouponType.InKind) ? CouponType.InKind : CouponType.Virtual)
                     };
                 }
 
@@ -863,7 +863,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                 {
                     request.Discount = new DiscountRequestDto()
                     {
-                        Type = DiscountType.Global,
+                        Type = DiscountType.GlobalDiscount,
                         Rate = Tools.Util.DiscountToRate(model.GetNumberic(model.DiscountGlobalRate))
                     };
                 }
@@ -873,7 +873,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                     {
                         DiscountId = model.SelectedDiscountScheme.DiscountId,
                         SchemeName = model.SelectedDiscountScheme.Name,
-                        Type = DiscountType.Scheme
+                        Type = DiscountType.DiscountScheme
                     };
                 }
 

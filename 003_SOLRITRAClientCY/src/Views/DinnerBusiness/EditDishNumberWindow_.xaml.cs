@@ -2,7 +2,6 @@ using SOLRITRA.Client.CY.Helper;
 using SOLRITRA.Client.CY.Modules;
 using SOLRITRA.Client.CY.Pages;
 using SOLRITRA.Client.CY.ViewModel;
-using SOLRITRA.Client.CY.ViewModel.DinnerOrder;
 using SOLRITRA.Client.DtoModel.Domain;
 using SOLRITRA.Client.DtoModel.Request;
 using SOLRITRA.Client.DtoModel.Response;

@@ -41,7 +41,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                 search_ManNumber.TbxInput.IsReadOnly = true;
             }
             // The numeric keyboard is embedded in the window rather than shown as a popup.
-            var keyWin = new FullKeyboard(KeyboardStatus.Num);
+            var keyWin = new FullKeyboard(KeyboardStatus.Number);
             Frame_pnlKeyboard.Content = keyWin;
 
         }

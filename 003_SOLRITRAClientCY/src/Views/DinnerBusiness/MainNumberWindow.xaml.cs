@@ -85,7 +85,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                 ManNumber = Convert.ToInt32(search_ManNumber.TbxInput.Text.ToString()),
                 IdentityCode = Session.StaffCode,
                 IdentityName = Session.StaffName,
-                CustomerType = CustomerType.Proud,
+                CustomerType = CustomerType.Fit,
                 IdentityType = IdentityType.Staff,
                 Token = Session.Token
 

@@ -6,8 +6,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using SOLRITRA.Client.CY.Controls;
-using SOLRITRA.Client.CY.Controls.MsgBox;
 using SOLRITRA.Client.CY.Helper;
 using SOLRITRA.Client.CY.Modules;
 using SOLRITRA.Client.CY.Pages;
@@ -140,7 +138,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
             StoreHouseTablesRequestDto request = new StoreHouseTablesRequestDto() { StoreId = Session.StoreId, Token = Session.Token };
             request.KindsCode = kindsCode;
             request.Keyword = keyWord;
-            request.TableStatus= IsTransfer?HouseTableStatus.FreeStatus:HouseTableStatus.UseStatus;
+            request.TableStatus= IsTransfer?HouseTableStatus.Empty:HouseTableStatus.InUse;
             StoreHouseTablesResponseDto result = service.GetHouseTables(request);
             if (result.Status)
             {

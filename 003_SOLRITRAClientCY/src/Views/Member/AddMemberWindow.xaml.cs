@@ -1,4 +1,3 @@
-using SOLRITRA.Client.CY.Common;
 using SOLRITRA.Client.CY.Modules;
 using SOLRITRA.Client.CY.Pages;
 using SOLRITRA.Client.CY.UserControls;
@@ -28,7 +27,7 @@ namespace SOLRITRA.Client.CY.Views.Member
             InitializeComponent();
             // Each frame holds its own keyboard instance, a numeric one and a full one, and
             // btnKeyboard_Click shows only one of them.
-            FullKeyboard fullKeyboard = new FullKeyboard(DtoModel.VirtualKeyboard.KeyboardStatus.Num);
+            FullKeyboard fullKeyboard = new FullKeyboard(DtoModel.VirtualKeyboard.KeyboardStatus.Number);
             Frame_fullKeyboard_Num.Content = fullKeyboard;
             fullKeyboard = new FullKeyboard();
             Frame_fullKeyboard.Content = fullKeyboard;
@@ -75,19 +74,19 @@ namespace SOLRITRA.Client.CY.Views.Member
             var member = txt_Name.Text;
             // rb_sex is the 男 button, so every other state is sent as Woman and Unkown is never
             // sent.
-            Sex sex = Sex.Unkown;
+            Sex sex = Sex.Unknown;
             if (rb_sex.IsChecked == true)
-                sex = Sex.Man;
+                sex = Sex.Male;
             else
-                sex = Sex.Woman;
+                sex = Sex.Female;
             var phone = txt_PhoneNum.Text;
             var verCode = txt_VerCode.Text;
             var birthDate = txt_BirthDate.Text;
-            CalendarType calendarType = SOLRITRA.Utils.Enums.CalendarType.Solar;
+            CalendarType calendarType = SOLRITRA.Utils.Enums.CalendarType.SolarCalendar;
             // CalendarType here is the 农历 radio button, whose name hides the enum type, which is
             // why the enum is written with its full namespace.
             if (CalendarType.IsChecked == true)
-                calendarType = SOLRITRA.Utils.Enums.CalendarType.Lunar;
+                calendarType = SOLRITRA.Utils.Enums.CalendarType.LunarCalendar;
             var passWord = txt_PassWord.Password;
             var repeatPassWord = txt_RepeatPassWord.Password;
             var remark = txt_Remark.Text;

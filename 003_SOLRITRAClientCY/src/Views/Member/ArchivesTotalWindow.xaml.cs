@@ -1,5 +1,4 @@
 using SOLRITRA.Client.CY.Modules;
-using SOLRITRA.Client.CY.Utils;
 using SOLRITRA.Client.CY.ViewModel;
 using SOLRITRA.Client.DtoModel.Request.Members;
 using SOLRITRA.Client.DtoModel.Response.Members;

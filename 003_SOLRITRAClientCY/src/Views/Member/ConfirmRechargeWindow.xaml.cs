@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using static SOLRITRA.Utils.Enums;
+using SOLRITRA.Utils.Enums;
 
 namespace SOLRITRA.Client.CY.Views.Member
 {

@@ -1,9 +1,6 @@
-using SOLRITRA.Client.CY.Controls;
 using SOLRITRA.Client.CY.Modules;
 using SOLRITRA.Client.CY.Modules.Util;
 using SOLRITRA.Client.CY.ViewModel;
-using SOLRITRA.Client.CY.Views.BaseWindow;
-using SOLRITRA.Client.CY.Views.Message;
 using SOLRITRA.Client.DtoModel;
 using SOLRITRA.Client.DtoModel.Request;
 using SOLRITRA.Client.DtoModel.Response;

@@ -42,7 +42,7 @@ namespace SOLRITRA.Client.CY.Views.Member
         public EditMemberWindow()
         {
             InitializeComponent();
-            Frame_fullKeyboard_Num.Content = new FullKeyboard(KeyboardStatus.Num);
+            Frame_fullKeyboard_Num.Content = new FullKeyboard(KeyboardStatus.Number);
             Frame_fullKeyboard.Content = new FullKeyboard();
         }
 
@@ -67,9 +67,9 @@ namespace SOLRITRA.Client.CY.Views.Member
             string code = txt_VerCode.Text;
 
             string BirthDate = txt_BirthDate.Text;
-            Utils.Enums.CalendarType calendarType = Utils.Enums.CalendarType.Yang;
+            Utils.Enums.CalendarType calendarType = Utils.Enums.CalendarType.SolarCalendar;
             if (CalendarType.IsChecked == true)
-                calendarType = Utils.Enums.CalendarType.Lunar;
+                calendarType = Utils.Enums.CalendarType.LunarCalendar;
             string remark = txt_Remark.Text;
 
             // A card number is required only when automatic generation is off.

@@ -1,8 +1,6 @@
 using SOLRITRA.Client.DtoModel.Request.Members;
 using SOLRITRA.Client.DtoModel.Response.Members;
-using SOLRITRA.Client.Modules;
 using SOLRITRA.Client.Service.Members;
-using SOLRITRA.Client.CY.Extensions;
 using SOLRITRA.Client.CY.Modules;
 using SOLRITRA.Client.CY.Modules.Util;
 using SOLRITRA.Client.CY.UserControls;

@@ -1,7 +1,6 @@
 using SOLRITRA.Client.CY.Modules;
 using SOLRITRA.Client.CY.Modules.Util;
 using SOLRITRA.Client.CY.Pages;
-using SOLRITRA.Client.CY.Utils;
 using SOLRITRA.Client.CY.ViewModel;
 using SOLRITRA.Client.DtoModel.Request;
 using SOLRITRA.Client.DtoModel.Request.Members;
@@ -61,7 +60,7 @@ namespace SOLRITRA.Client.CY.Views.Member
         {
             this.InitializeComponent();
 
-            FullKeyboard pnlKeyboard = new FullKeyboard(SOLRITRA.Client.DtoModel.VirtualKeyboard.KeyboardStatus.NumberStatus);
+            FullKeyboard pnlKeyboard = new FullKeyboard(SOLRITRA.Client.DtoModel.VirtualKeyboard.KeyboardStatus.Number);
             this.Frame_pnlKeyboard.Content = pnlKeyboard;
         }
 
