@@ -6,12 +6,12 @@ namespace Tools
     /// <summary>
     /// 枚举描述
     /// </summary>
-    public class GetDesc
+    public static class GetDesc
     {
         /// <summary>
         /// 取枚举值的Description，没有时返回枚举名
         /// </summary>
-        public static string Description(Enum value)
+        public static string Description(this Enum value)
         {
             var field = value.GetType().GetField(value.ToString());
             var attr = field == null ? null : (DescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(DescriptionAttribute));
@@ -21,7 +21,7 @@ namespace Tools
         /// <summary>
         /// 由枚举名或数值转为枚举
         /// </summary>
-        public static T ToEnum<T>(string value)
+        public static T ToEnum<T>(this string value)
         {
             return (T)Enum.Parse(typeof(T), value, true);
         }
