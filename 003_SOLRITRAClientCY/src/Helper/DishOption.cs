@@ -114,7 +114,7 @@ namespace SOLRITRA.Client.CY.Helper
         /// <summary>
         /// Each flag is passed through as given, null included.
         /// </summary>
-        public StoreComboKindsResponseDto GetComboKinds(DefaultBoolean? allowInsideSales,DefaultBoolean? allowTakeOut,DefaultBoolean? allowOnlineSales)
+        public StoreComboKindsResponseDto GetComboKinds(DefaultBoolean? allowInsideSales = null, DefaultBoolean? allowTakeOut = null, DefaultBoolean? allowOnlineSales = null)
         {
             var request = new StoreComboKindsRequestDto
             {
@@ -127,7 +127,7 @@ namespace SOLRITRA.Client.CY.Helper
             return Combodev.GetComboKinds(request);
         }
 
-        public StoreComboItemResponseDto GetComboItems(DefaultBoolean? allowOnlineSales, DefaultBoolean? allowTakeOut, DefaultBoolean? allowEatIn, string kindsCode,string comboCode = "")
+        public StoreComboItemResponseDto GetComboItems(DefaultBoolean? allowOnlineSales = null, DefaultBoolean? allowTakeOut = null, DefaultBoolean? allowEatIn = null, string kindsCode = null, string comboCode = "")
         {
             var request = new StoreComboItemRequestDto
             {

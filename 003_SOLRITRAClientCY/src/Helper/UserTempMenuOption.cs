@@ -683,7 +683,7 @@ namespace SOLRITRA.Client.CY.Helper
         /// <param name="num"></param>
         /// <param name="menuDishId"></param>
         /// <returns></returns>
-        public List<UserTempMenu> BreakUpWithDish(bool isPack,List<UserTempMenu> userTempMenu, UserTempMenu temp, decimal num, out string menuDishId, List<SpecialMake> makeDate, List<SpecialFlavor> flavorDate)
+        public List<UserTempMenu> BreakUpWithDish(bool isPack,List<UserTempMenu> userTempMenu, UserTempMenu temp, decimal num, out string menuDishId, List<SpecialMake> makeDate = null, List<SpecialFlavor> flavorDate = null)
         {
             IdWorker id = new IdWorker();
             DeepCopy deepCopy = new DeepCopy();

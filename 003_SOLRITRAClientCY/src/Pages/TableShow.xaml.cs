@@ -23,13 +23,13 @@ namespace SOLRITRA.Client.CY.Pages
     /// </summary>
     public partial class TableShow : Page
     {
-        private MainWindow _parentWin;
+        private MainWindows _parentWin;
         private MainWindows _parentWins;
 
         /// <summary>
         /// 父窗口对象
         /// </summary>
-        public MainWindow ParentWindow
+        public MainWindows ParentWindow
         {
             get { return _parentWin; }
             set { _parentWin = value; }

@@ -22,7 +22,7 @@ namespace SOLRITRA.Client.CY.UserControls
 
 
         #region 绑定属性
-        public MainWindow ParentWindows
+        public MainWindows ParentWindows
         {
             get
             {
@@ -33,7 +33,7 @@ namespace SOLRITRA.Client.CY.UserControls
                 _parentWins = value;
             }
         }
-        private MainWindow _parentWins;
+        private MainWindows _parentWins;
 
 
         public MemberManageWindow ParentmemberWindows

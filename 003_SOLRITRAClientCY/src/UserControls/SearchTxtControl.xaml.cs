@@ -34,7 +34,7 @@ namespace SOLRITRA.Client.CY.UserControls
         public static readonly DependencyProperty TextContentProperty = DependencyProperty.Register("TextContent", typeof(string), typeof(SearchTxtControl), new PropertyMetadata("", TextContentChange));
 
         #region 绑定属性
-        public MainWindow ParentWindows
+        public MainWindows ParentWindows
         {
             get
             {
@@ -45,7 +45,7 @@ namespace SOLRITRA.Client.CY.UserControls
                 _parentWins = value;
             }
         }
-        private MainWindow _parentWins;
+        private MainWindows _parentWins;
 
         public MemberManageWindow ParentmemberWindows
         {
@@ -59,6 +59,15 @@ namespace SOLRITRA.Client.CY.UserControls
             }
         }
         private MemberManageWindow _parentMemberWins;
+
+        /// <summary>
+        /// 当前显示的页面（由MainWindows和各页面设置）
+        /// </summary>
+        public Pages.TableShow TableShow { get; set; }
+        public Pages.TableShowDinner TableShowDinner { get; set; }
+        public Pages.MainCartDish MainCartDish { get; set; }
+        public Pages.MainCartDishDinner MainCartDishDinner { get; set; }
+        public SOLRITRA.Utils.Enums.BusinessModel BusinessModel { get; set; }
         #endregion
 
         public string TitleMessage

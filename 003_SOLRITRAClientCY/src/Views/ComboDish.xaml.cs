@@ -26,7 +26,7 @@ namespace SOLRITRA.Client.CY.Views
     {
 
         private delegate void ThreadDelegate(string comboCode);
-        private MainWindow _parentWin;//获取该菜品所属于的窗口
+        private MainWindows _parentWin;//获取该菜品所属于的窗口
         private MainWindows _parentWins;//获取该菜品所属于的窗口
        private DishShow _dishPage;
 
@@ -34,7 +34,7 @@ namespace SOLRITRA.Client.CY.Views
         private TempMenu _tempMenuPage;
 
 
-        public MainWindow ParentWindow
+        public MainWindows ParentWindow
         {
             get { return _parentWin; }
             set { _parentWin = value; }

@@ -239,7 +239,7 @@ namespace SOLRITRA.Client.CY.Views
                                                                                        dishs,
                                                                                        number,
                                                                                        out menuDishId,
-                                                                                       specialFlavors: details);
+                                                                                       flavorDate: details);
             menu.UserTempMenus = lstDishMenus;
             menuService.Save(menu);
             SOLRITRA.Client.DtoModel.ViewModel.Menu.CartLoding();

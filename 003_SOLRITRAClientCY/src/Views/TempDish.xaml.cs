@@ -29,7 +29,7 @@ namespace SOLRITRA.Client.CY.Views
         /// Owner for validation and error toasts; nothing in this class sets it, so it is null
         /// unless the caller assigns ParentWindow.
         /// </summary>
-        private MainWindow _parentWin;
+        private MainWindows _parentWin;
         /// <summary>
         /// Owner for save-result toasts and the owner of the virtual keyboard popup used by
         /// btnKeyboard_Click.
@@ -44,7 +44,7 @@ namespace SOLRITRA.Client.CY.Views
         /// <summary>
         /// 父窗口
         /// </summary>
-        public MainWindow ParentWindow
+        public MainWindows ParentWindow
         {
             get { return _parentWin; }
             set { _parentWin = value; }

@@ -17,7 +17,7 @@ namespace SOLRITRA.Client.CY.Views.Vice
             InitializeComponent();
 
             //set subscribers
-            MainWindow.MainMenuChange += MainWindow_MainMenuChange;
+            MainWindows.MainMenuChange += MainWindow_MainMenuChange;
         }
 
         private void MainWindow_MainMenuChange(object sender, MenuChangeEventArgs e)
