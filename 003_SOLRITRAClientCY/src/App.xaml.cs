@@ -48,8 +48,11 @@ namespace SOLRITRA.Client.CY
             Session.CurrentVersionNo = sys.QueryValue("*", SysParamValue.CurrentVersionNo);
 
             // No store bound yet: InitWindow binds one (its Cancel ends the program).
-            if (string.IsNullOrEmpty(sys.GetStoreId()))
-                new InitWindow().ShowDialog();
+            if (string.IsNullOrEmpty(sys.GetStoreId()) && new InitWindow().ShowDialog() != true)
+            {
+                Shutdown();
+                return;
+            }
             Session.StoreId = sys.GetStoreId();
 
             if (new LoginWindow().ShowDialog() != true)
