@@ -5,6 +5,7 @@ using SOLRITRA.Client.CY.Modules;
 using SOLRITRA.Client.CY.Pages;
 using SOLRITRA.Client.CY.ViewModel;
 using SOLRITRA.Client.DtoModel.Request;
+using SOLRITRA.Client.DtoModel.Response;
 using SOLRITRA.Client.DtoModel.VirtualKeyboard;
 using SOLRITRA.Client.Model;
 using SOLRITRA.Client.Service;
@@ -52,32 +53,43 @@ namespace SOLRITRA.Client.CY.Views
                 DialogUtil.Toast(this, errMsg, 500);
                 return;
             }
-            var response = new InitService().StaffValidate(new StoreStaffValidateRequestDto
-            {
-                StoreId = Session.StoreId,
-                StaffCode = vm.StaffCode,
-                Password = vm.Md5Password,
-                IsGenerateToken = true,
-                IsValidStoreStatus = true,
-                IsPullPermission = true
-            });
+            // The first login also checks the store's status; SwitchStaff and the lock screen do not.
+            var response = StaffLogin(vm.StaffCode, vm.Md5Password, true);
             if (!response.Status)
             {
                 DialogUtil.ShowTips(this, response.Message);
                 return;
             }
-
-            Session.Token = response.Token;
-            Session.StaffCode = response.StaffCode;
-            Session.StaffName = response.StaffName;
-            Session.LoginTime = DateTime.Now;
-            Session.SetPermissions(response.Permissions);
-
             if (vm.RememberPassword)
                 staffService.Save(new Staff { Code = vm.StaffCode, Password = vm.Md5Password, PassLength = vm.Password.Length, CreateOn = DateTime.Now });
             else
                 staffService.Delete(vm.StaffCode);
             this.DialogResult = true;
+        }
+
+        /// <summary>
+        /// 员工登录（生成令牌、拉取权限）；成功时令牌、员工、登录时间和权限写入Session
+        /// </summary>
+        public static StoreStaffValidateResponseDto StaffLogin(string staffCode, string md5Password, bool isValidStoreStatus)
+        {
+            var response = new InitService().StaffValidate(new StoreStaffValidateRequestDto
+            {
+                StoreId = Session.StoreId,
+                StaffCode = staffCode,
+                Password = md5Password,
+                IsGenerateToken = true,
+                IsValidStoreStatus = isValidStoreStatus,
+                IsPullPermission = true
+            });
+            if (response.Status)
+            {
+                Session.Token = response.Token;
+                Session.StaffCode = response.StaffCode;
+                Session.StaffName = response.StaffName;
+                Session.LoginTime = DateTime.Now;
+                Session.SetPermissions(response.Permissions);
+            }
+            return response;
         }
 
         private void Close_Click(object sender, RoutedEventArgs e)

@@ -72,27 +72,12 @@ namespace SOLRITRA.Client.CY.Views
                 }
                 storeId = paramService.GetStoreId();
             }
-            InitService service = new InitService();
-            var vStaffValidateResponse = service.StaffValidate(new StoreStaffValidateRequestDto
-            {
-                StoreId = Session.StoreId,
-                StaffCode = this.txtStaffCode.Text,
-                Password = Tools.EDecrypt.MD5Encrypt(this.txtPassword.Password).ToLower(),
-                IsGenerateToken = true,
-                IsValidStoreStatus = false,
-                IsPullPermission = true
-            });
+            var vStaffValidateResponse = LoginWindow.StaffLogin(this.txtStaffCode.Text, Tools.EDecrypt.MD5Encrypt(this.txtPassword.Password).ToLower(), false);
             if (!vStaffValidateResponse.Status)
             {
                 DialogUtil.ShowTips(this, vStaffValidateResponse.Message);
                 return;
             }
-
-            Session.Token = vStaffValidateResponse.Token;
-            Session.StaffCode = vStaffValidateResponse.StaffCode;
-            Session.StaffName = vStaffValidateResponse.StaffName;
-            Session.LoginTime = DateTime.Now;
-            Session.SetPermissions(vStaffValidateResponse.Permissions);
 
             _parentWins.MainHeaderViewModel.StaffName = Session.StaffName;
             _parentWins.MainHeaderViewModel.StaffCode = Session.StaffCode;
