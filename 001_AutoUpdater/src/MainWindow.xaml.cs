@@ -57,6 +57,9 @@ namespace AutoUpdater
                 }
                 catch (Exception ex) {
                     MessageBox.Show($"更新应用程序出错：{ex }");
+                }
+                finally
+                {
                     this.btnUpdate.IsEnabled = true;
                 }
             }
@@ -146,11 +149,18 @@ namespace AutoUpdater
                                 WorkingDirectory = mainPath.Substring(0, mainPath.LastIndexOf(Path.DirectorySeparatorChar)),
                                 Arguments = string.Format("complete {0} {1} {2}", QuoteArgument(context.VersionInfo.VersionId), QuoteArgument(context.VersionInfo.VersionNo), QuoteArgument(context.VersionInfo.Version))
                             });
-                            // The program is already started above with "complete"; a second start
-                            // here would run it twice.
                             var window = new CompleteWindow("更新完成，是否立即启动系统？");
                             window.Owner = Application.Current.MainWindow;
-                            window.ShowDialog();
+                            var dialogResult = window.ShowDialog();
+                            if (dialogResult.Value)
+                            {
+                                ProcessStartInfo info = new ProcessStartInfo(mainPath)
+                                {
+                                    UseShellExecute = true,
+                                    WorkingDirectory = context.AppDir,
+                                };
+                                Process.Start(info);
+                            }
                             // 必须等待前面子命令完成后才能退出进程，否则可能会得到不完整数据
                             task.Wait();
                         }
