@@ -5,6 +5,7 @@ using SOLRITRA.Client.DtoModel.Response.Members;
 using SOLRITRA.Client.Service.Members;
 using SOLRITRA.Utils;
 using System;
+using System.Threading;
 using System.Windows;
 using System.Windows.Threading;
 using Tools;

@@ -133,7 +133,7 @@ namespace SOLRITRA.Client.CY.Views.Member
                             if (memberRechargeRes.Info.ShowQrCode)
                             {
                                 //直接显示二维码
-                                MemberRechargeResponseSinlge memberRechargeResSingle = memberRechargeRes.Info;
+                                InfoDto memberRechargeResSingle = memberRechargeRes.Info;
                                 QrCodePayWindow qrWindow = new QrCodePayWindow(new QrCodePayViewModel
                                 {
                                     ExpiresIn = memberRechargeResSingle.ExpiresIn * 60,
@@ -153,7 +153,7 @@ namespace SOLRITRA.Client.CY.Views.Member
                                 // taken by scanning the customer's code in the next window.
                                 if (request.TradeType == TradeType.MICROPAY)  //调用反扫接口 
                                 {
-                                    MemberRechargeResponseSinlge memberRechargeResSingle = memberRechargeRes.Info;
+                                    InfoDto memberRechargeResSingle = memberRechargeRes.Info;
                                     MicroPayWindow microWindow = new MicroPayWindow(new MicroPayViewModel
                                     {
                                         Scene = "MEMBER_RECHARGE",
