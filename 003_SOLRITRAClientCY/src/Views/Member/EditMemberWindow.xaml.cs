@@ -301,6 +301,9 @@ namespace SOLRITRA.Client.CY.Views.Member
             this.gr_Member.DataContext = ViewModel.MemberInfo;
             // Captures the original phone before editing, for the comparison in Confirm_Click.
             PhoneNum = ViewModel.MemberInfo.PhoneNum;
+            // The radio buttons start at 男/阳历; they show the member's own sex and calendar.
+            rb_female.IsChecked = ViewModel.MemberInfo.Sex == Utils.Enums.Sex.Female;
+            CalendarType.IsChecked = ViewModel.MemberInfo.CalendarType == Utils.Enums.CalendarType.LunarCalendar;
             SetVerCodeVis();
             txt_Name.Focus();
         }
@@ -330,11 +333,11 @@ namespace SOLRITRA.Client.CY.Views.Member
         /// <param name="e"></param>
         private void txt_PhoneNum_LostFocus(object sender, RoutedEventArgs e)
         {
-            // Compared with the bound MemberInfo.PhoneNum; with a two-way binding that value may
-            // already follow the text box.
+            // Compared with the phone captured in Window_Loaded: the two-way binding has already
+            // copied the text box into MemberInfo.PhoneNum when this handler runs.
             var tb = sender as TextBox;
             var phone = tb.Text;
-            if (phone != ViewModel.MemberInfo.PhoneNum)
+            if (phone != PhoneNum)
             {
                 ViewModel.IsEditPhone = true;
             }
