@@ -43,9 +43,10 @@ namespace SOLRITRA.Client.CY.Pages
             else
                 model = this.ViewModel.InnerDishViewModels.Where(x => x.OrderItemType != OrderItemType.Combo).Where(x => x.DishCode == _dishCode).First();
 
-            // Plain dishes (Dish) go straight to the spec sell-out window; every other type opens the
-            // popup, where staff choose between selling out now and entering a stock count.
-            if (model.OrderItemType == OrderItemType.Dish)
+            // Multi-spec dishes go to the spec sell-out window, which lists their specs; every other
+            // type opens the popup, where staff choose between selling out now and entering a
+            // stock count.
+            if (model.OrderItemType == OrderItemType.MultSpecDish)
             {
                 SellOutExtend entity = new SellOutExtend()
                 {
@@ -233,7 +234,7 @@ namespace SOLRITRA.Client.CY.Pages
         {
             _parentWin.seach.TbxInput.Focus();
             List<ScrollViewer> scrollViewerList = new List<ScrollViewer>();
-            scrollViewerList = this.GetChildObjects<ScrollViewer>(lBox_SecondKinds);
+            scrollViewerList = GetChildObjects<ScrollViewer>(lBox_SecondKinds);
             // Uses the first ScrollViewer found inside the category list box; it throws if the
             // template holds none.
             ScrollViewer scr = scrollViewerList[0];
@@ -249,7 +250,7 @@ namespace SOLRITRA.Client.CY.Pages
         {
             _parentWin.seach.TbxInput.Focus();
             List<ScrollViewer> scrollViewerList = new List<ScrollViewer>();
-            scrollViewerList = this.GetChildObjects<ScrollViewer>(lBox_SecondKinds);
+            scrollViewerList = GetChildObjects<ScrollViewer>(lBox_SecondKinds);
             ScrollViewer scr = scrollViewerList[0];
             scr.PageRight();
         }

@@ -33,7 +33,6 @@ namespace SOLRITRA.Client.CY.Pages
         /// <param name="path"></param>
         /// <returns></returns>
         /// 
-        private static Uri noPicUri = new Uri("pack://application:,,,/Images/NoPic.jpg", UriKind.Absolute);
         private BitmapImage SetImageUrl(string path)
         {
             // A missing path, and any failure below (download, file or decode error), yields the

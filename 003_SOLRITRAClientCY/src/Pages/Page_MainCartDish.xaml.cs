@@ -128,10 +128,10 @@ namespace SOLRITRA.Client.CY.Pages
                     data.HaveSomeNum = data.HaveSomeNum + 1;
 
                     // The insert is queued on the UI dispatcher, so it runs after this method
-                    // returns. Nothing here refreshes the cart list or the badges for this path.
+                    // returns; MouseDown_BoxDish saves one portion and refreshes the cart and badges.
                     var asynOperation = this.Dispatcher.BeginInvoke((Action)delegate
                     {
-                        number = menuService.InsertSingleUserTempMenu(this.ViewModel.MenuId, data);
+                        MouseDown_BoxDish(data);
                     });
                     asynOperation.Completed += (s, o) =>
                     {
