@@ -19,6 +19,8 @@ namespace SOLRITRA.Client.CY.Helper.Converters
             // values[0] is the entry id; values[1] supplies the carts and the current MenuId.
             string val = values[0].ToString();
             var viewModel = values[1] as MainInnerViewModel;
+            // The row binds the list's view model, unset until the row is in the list.
+            if (viewModel == null) return 0d;
 
            var cart= viewModel.Carts.Where(x=>x.Id==viewModel.MenuId);
            if (cart.First()!=null&&cart.First().UserTempMenus!=null&&cart.First().UserTempMenus.Count!=0)

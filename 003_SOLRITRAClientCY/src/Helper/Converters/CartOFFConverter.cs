@@ -22,6 +22,8 @@ namespace SOLRITRA.Client.CY.Helper.Converters
             // MainInnerViewModel.
             string val = values[0].ToString();
             var viewModel = values[1] as MainInnerViewModel;
+            // The row binds the list's view model, unset until the row is in the list.
+            if (viewModel == null) return Visibility.Hidden;
 
            // Only the cart matching MenuId is considered; with no match, First() throws.
            var cart= viewModel.Carts.Where(x=>x.Id==viewModel.MenuId);

@@ -23,6 +23,8 @@ namespace SOLRITRA.Client.CY.Helper.Converters
                 return 0;
             string val = values[0].ToString();
             var viewModel = values[1] as MainInnerViewModel;
+            // The row binds the list's view model, unset until the row is in the list.
+            if (viewModel == null) return Visibility.Hidden;
 
            // Selects the cart whose Id matches the view model's MenuId; First() throws when no
            // cart matches.
