@@ -28,10 +28,10 @@ namespace SOLRITRA.Client.CY.Views
         private delegate void ThreadDelegate(string comboCode);
         private MainWindows _parentWin;//获取该菜品所属于的窗口
         private MainWindows _parentWins;//获取该菜品所属于的窗口
-       private DishShow _dishPage;
+       private MainCartDish _dishPage;
 
 
-        private TempMenu _tempMenuPage;
+        private MainCartDish _tempMenuPage;
 
 
         public MainWindows ParentWindow
@@ -45,12 +45,12 @@ namespace SOLRITRA.Client.CY.Views
             get { return _parentWins; }
             set { _parentWins = value; }
         }
-        public DishShow DishPage
+        public MainCartDish DishPage
         {
             get { return _dishPage; }
             set { _dishPage = value; }
         }
-        public TempMenu TempMenuPage
+        public MainCartDish TempMenuPage
         {
             get { return _tempMenuPage; }
             set { _tempMenuPage = value; }
