@@ -112,6 +112,7 @@ namespace SOLRITRA.Client.CY.Views
             // caller to reload, and isShow keeps the dialog hidden.
             if (dish.Number == 1)
             {
+                GiveNumber.Content = dish.Number;
                 SetGive();
                 isRefresh = true;
                 isShow = false;

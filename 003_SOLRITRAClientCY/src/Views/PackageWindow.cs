@@ -109,6 +109,7 @@ namespace SOLRITRA.Client.CY.Views
             //如果菜品数量为1
             if (dish.Number == 1)
             {
+                this.MakeNumber.Content = this.dish.Number;
                 this.SetPack();
                 this.isRefresh = true;
                 this.isShow = false;

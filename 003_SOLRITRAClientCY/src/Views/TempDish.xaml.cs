@@ -215,7 +215,7 @@ namespace SOLRITRA.Client.CY.Views
                 PrintDepCode = combox_Departments.SelectedValue.ToString(),
                 PrintDepName = DepName.DepName,
                 ProducedDepCode = combox_Departments.SelectedValue.ToString(),
-                ProducedDepName = combox_Departments.SelectedItem.ToString(),
+                ProducedDepName = DepName.DepName,
                 Remark = txt_Remark.Text,
                 SecondCode = "",
                 SpecCode = "",
