@@ -60,6 +60,8 @@ namespace SOLRITRA.Client.CY.Pages
         {
             try
             {
+                // New carts take the counter's default table, so it is fetched before the carts load.
+                ResetTableInfo();
                 //显示菜单菜品
                 DishPageQuery(null, true, true);
                 LoadStaffPermissions();
