@@ -149,10 +149,21 @@ namespace SOLRITRA.Client.CY.UserControls
         {
             string tbxInput = TbxInput.Text;
 
-            // On Return the current text is only shown in a message box, not passed to OnSearch.
-            if (e.Key == Key.Return)
+            // On Return the main window's box searches the page it shows: the floor (tables) or
+            // the cart page (dishes). The other boxes have no ParentWindows and do nothing here.
+            if (e.Key == Key.Return && _parentWins != null)
             {
-                System.Windows.MessageBox.Show(tbxInput);
+                if (_parentWins.FrameTableShow.Width > 0)
+                {
+                    if (BusinessModel == SOLRITRA.Utils.Enums.BusinessModel.Dinner)
+                        TableShowDinner.Action(tbxInput);
+                    else
+                        TableShow.Action(tbxInput);
+                }
+                else if (BusinessModel == SOLRITRA.Utils.Enums.BusinessModel.Dinner)
+                    MainCartDishDinner.SerachInput(tbxInput);
+                else
+                    MainCartDish.SerachInput(tbxInput);
             }
         }
         #endregion
