@@ -83,9 +83,15 @@ namespace SOLRITRA.Client.CY
             new DinnerCardNoService().ResetDinnerCardNo();
             Session.ServerDateTime = init.GetDateTime().ToDateTime();
 
-            // The shell (Views/MainWindows) is not in the build yet: it becomes
-            // Application.Current.MainWindow here with the shell issue. Until then the start ends.
+#if !SHELL_EXCLUDED
+            // The shell is the main window from here on; closing it ends the program
+            // (MainWindows.Window_Closing clears the customer display and exits).
+            MainWindow = new MainWindows();
+            MainWindow.Show();
+#else
+            // SHELL_EXCLUDED (csproj): MainWindows is left out of this build, so the start ends here.
             Shutdown();
+#endif
         }
     }
 }
