@@ -153,7 +153,7 @@ namespace SOLRITRA.Client.CY.Views
         {
             // A WPF Popup is its own top-level window and is not hidden with its owner, so the
             // table info popup is closed before minimizing.
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
                 ClosePopup();
             this.WindowState = WindowState.Minimized;
         }
@@ -164,6 +164,14 @@ namespace SOLRITRA.Client.CY.Views
         private void btnClose_Click(object sender, RoutedEventArgs e)
         {
             this.Close();
+        }
+        /// <summary>
+        /// True while the dinner floor (TableShowDinner) shows. In the counter mode the counter's
+        /// table page (TableShow) shows in FrameTableShow too; the floor's steps skip it.
+        /// </summary>
+        private bool IsFloorShowing
+        {
+            get { return this.FrameTableShow.Width > 0 && this.FrameTableShow.Content is TableShowDinner; }
         }
         /// <summary>
         /// Callers call this only while the table floor is showing, when the frame content is a
@@ -239,7 +247,7 @@ namespace SOLRITRA.Client.CY.Views
         /// </summary>
         private void btnSetup_Click(object sender, RoutedEventArgs e)
         {
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
                 ClosePopup();
             // The search box takes focus before the modal opens, so it has focus again when the
             // dialog closes.
@@ -323,7 +331,7 @@ namespace SOLRITRA.Client.CY.Views
         private void CommandBinding_ClearTableAll_CanExecute(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
             // Table commands are enabled only while the floor is showing.
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
                 e.CanExecute = true;
             else
                 e.CanExecute = false;
@@ -339,7 +347,7 @@ namespace SOLRITRA.Client.CY.Views
         /// </summary>
         private void CommandBinding_EditTableInfo_CanExecute(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
                 e.CanExecute = true;
             else
                 e.CanExecute = false;
@@ -361,7 +369,7 @@ namespace SOLRITRA.Client.CY.Views
         {
             // The floor reload passes empty filters and null, reloading tables without the search
             // filter.
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
             {
                 TableShowDinner tableShowDinner = this.FrameTableShow.Content as TableShowDinner;
                 tableShowDinner.LoadTable("", "", null);
@@ -413,14 +421,14 @@ namespace SOLRITRA.Client.CY.Views
         /// </summary>
         private void CommandBinding_Account_CanExecute(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
                 e.CanExecute = true;
             else
                 e.CanExecute = false;
         }
         private void CommandBinding_Account_Executed(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
         {
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
             {
                 TableShowDinner tableShowDinner = this.FrameTableShow.Content as TableShowDinner;
                 tableShowDinner.Account();
@@ -444,7 +452,7 @@ namespace SOLRITRA.Client.CY.Views
         {
             // The table info popup is closed first so it does not stay on screen over the lock
             // dialog.
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
             {
                 TableShowDinner tableShowDinner = this.FrameTableShow.Content as TableShowDinner;
                 tableShowDinner.PopupTableInfo.IsOpen = false;
@@ -463,7 +471,7 @@ namespace SOLRITRA.Client.CY.Views
         }
         private void CommandBinding_Member_Executed(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
         {
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
             {
                 TableShowDinner tableShowDinner = this.FrameTableShow.Content as TableShowDinner;
                 tableShowDinner.PopupTableInfo.IsOpen = false;
@@ -491,7 +499,7 @@ namespace SOLRITRA.Client.CY.Views
         }
         private void CommandBinding_BusinessSummary_Executed(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
         {
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
             {
                 TableShowDinner tableShowDinner = this.FrameTableShow.Content as TableShowDinner;
                 tableShowDinner.PopupTableInfo.IsOpen = false;
@@ -522,7 +530,7 @@ namespace SOLRITRA.Client.CY.Views
         {
             OrderQueryWindow window = new OrderQueryWindow();
             BusinessModel value = new SysParamService().GetValue<BusinessModel>(Session.StoreId, "ManagementModel");
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
             {
                 TableShowDinner tableShowDinner = this.FrameTableShow.Content as TableShowDinner;
                 tableShowDinner.PopupTableInfo.IsOpen = false;
@@ -551,7 +559,7 @@ namespace SOLRITRA.Client.CY.Views
         }
         private void CommandBinding_StaffBusinessSummary_Executed(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
         {
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
             {
                 TableShowDinner tableShowDinner = this.FrameTableShow.Content as TableShowDinner;
                 tableShowDinner.PopupTableInfo.IsOpen = false;
@@ -570,7 +578,7 @@ namespace SOLRITRA.Client.CY.Views
         }
         private void CommandBinding_SellOutQuery_Executed(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
         {
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
             {
                 TableShowDinner tableShowDinner = this.FrameTableShow.Content as TableShowDinner;
                 tableShowDinner.PopupTableInfo.IsOpen = false;
@@ -590,7 +598,7 @@ namespace SOLRITRA.Client.CY.Views
         }
         private void CommandBinding_Shortcuts_Executed(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
         {
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
             {
                 TableShowDinner tableShowDinner = this.FrameTableShow.Content as TableShowDinner;
                 // The shortcut list opens next to the shortcut button of whichever view is
@@ -613,14 +621,14 @@ namespace SOLRITRA.Client.CY.Views
         /// </summary>
         private void CommandBinding_CloseTableInfo_CanExecute(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
                 e.CanExecute = true;
             else
                 e.CanExecute = false;
         }
         private void CommandBinding_CloseTableInfo_Executed(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
         {
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
             {
                 TableShowDinner tableShowDinner = this.FrameTableShow.Content as TableShowDinner;
                 tableShowDinner.PopupTableInfo.IsOpen = false;
@@ -632,14 +640,14 @@ namespace SOLRITRA.Client.CY.Views
         /// </summary>
         private void CommandBinding_OrderDish_CanExecute(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
                 e.CanExecute = true;
             else
                 e.CanExecute = false;
         }
         private void CommandBinding_OrderDish_Executed(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
         {
-            if (this.FrameTableShow.Width > 0)
+            if (IsFloorShowing)
             {
                 TableService tableService = new TableService();
                 TableShowDinner tableShowDinner = this.FrameTableShow.Content as TableShowDinner;
