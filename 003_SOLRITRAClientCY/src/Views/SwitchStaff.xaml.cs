@@ -71,6 +71,7 @@ namespace SOLRITRA.Client.CY.Views
                     DialogUtil.Toast(this, "门店绑定成功", 500);
                 }
                 storeId = paramService.GetStoreId();
+                Session.StoreId = storeId;
             }
             var vStaffValidateResponse = LoginWindow.StaffLogin(this.txtStaffCode.Text, Tools.EDecrypt.MD5Encrypt(this.txtPassword.Password).ToLower(), false);
             if (!vStaffValidateResponse.Status)
