@@ -65,30 +65,21 @@ namespace SOLRITRA.Client.Service
             IMapper mapper = configuration.CreateMapper();
             var resp2 = mapper.Map<StoreBillDetailResponseDto>(resp);
 
-            // The refundable quantity is filled in only for a successful answer whose first bill
-            // row says the bill is in table-dining mode; otherwise CanRetreatNumber keeps whatever
-            // the mapping gave it.
-            if (resp2.Status && resp2.BillInfoTable != null && resp2.BillInfoTable.Rows.Count > 0)
+            // The refundable quantity is filled in for every bill of a successful answer (the fast
+            // refund of a counter bill reads it); otherwise CanRetreatNumber keeps whatever the
+            // mapping gave it.
+            if (resp2.Status && resp2.BillDetails != null)
             {
-                // Only row 0 is read, so the business mode of the first bill row decides for the
-                // whole answer.
-                BusinessModel model = GetDesc.ToEnum<BusinessModel>(resp2.BillInfoTable.Rows[0]["BusinessModel"].ToString());
-                if (model == BusinessModel.Dinner)
+                // Return lines point back at the line they undo through RetreatDetailCode and are
+                // added to its Number, so the stored return quantities are expected to be
+                // negative: ordered 3 with one return line of -1 gives 3 + (-1) = 2 still
+                // returnable.
+                foreach (var item in resp2.BillDetails)
                 {
-                    if (resp2.BillDetails != null)
-                    {
-                        // Return lines point back at the line they undo through RetreatDetailCode
-                        // and are added to its Number, so the stored return quantities are
-                        // expected to be negative: ordered 3 with one return line of -1 gives 3 +
-                        // (-1) = 2 still returnable.
-                        foreach (var item in resp2.BillDetails)
-                        {
-                            item.CanRetreatNumber = item.Number;
-                            var retreats = resp2.BillDetails.Where(x => x.RetreatDetailCode == item.DetailCode);
-                            if (retreats != null && retreats.Count() > 0)
-                                item.CanRetreatNumber = item.Number + retreats.Sum(x => x.Number);
-                        }
-                    }
+                    item.CanRetreatNumber = item.Number;
+                    var retreats = resp2.BillDetails.Where(x => x.RetreatDetailCode == item.DetailCode);
+                    if (retreats != null && retreats.Count() > 0)
+                        item.CanRetreatNumber = item.Number + retreats.Sum(x => x.Number);
                 }
             }
 
