@@ -22,6 +22,12 @@ namespace SOLRITRA.Client.CY.ViewModel
         /// <summary>支付链接地址
         /// </summary>
         public string QrCodeUrl { get; set; }
+        /// <summary>二维码内容（支付链接地址）
+        /// </summary>
+        public string QrCodeContent { get { return QrCodeUrl; } }
+        /// <summary>支付金额（实际支付金额）
+        /// </summary>
+        public decimal PayAmount { get { return PayTotalFee; } }
         private int expiresIn;
         public int ExpiresIn
         {
