@@ -10,14 +10,16 @@ namespace SOLRITRA.Client.CY.ViewModel
 {
     public class StaffBusinessSummaryViewModel : INotifyPropertyChanged
     {
+        private string dateStart;
         /// <summary>
         /// 开始时间
         /// </summary>
-        public string DateStart { get; set; }
+        public string DateStart { get { return dateStart; } set { dateStart = value; OnPropertyChanged("DateStart"); } }
+        private string dateEnd;
         /// <summary>
         /// 结束时间
         /// </summary>
-        public string DateEnd { get; set; }
+        public string DateEnd { get { return dateEnd; } set { dateEnd = value; OnPropertyChanged("DateEnd"); } }
         private string businessDate;
         /// <summary>
         /// 营业日期(双击查看营业额列表专用)

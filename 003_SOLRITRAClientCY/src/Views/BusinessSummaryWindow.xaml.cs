@@ -29,12 +29,12 @@ namespace SOLRITRA.Client.CY.Views
         public BusinessModel? BusinessModel = null;
 
         /// <summary>
-        /// Loads the summary during construction, before ParentWindows can be assigned.
+        /// Loads the summary once shown, after the opener has set ParentWindows and BusinessModel.
         /// </summary>
         public BusinessSummaryWindow()
         {
             InitializeComponent();
-            LoadSellOutDish();
+            Loaded += (s, e) => LoadSellOutDish();
         }
 
         /// <summary>
@@ -51,8 +51,6 @@ namespace SOLRITRA.Client.CY.Views
                 {
                     try
                     {
-                        // BusinessModel is read when this runs, so a value set after construction
-                        // may not apply.
                         StoreBusinessSummaryRequestDto request = new StoreBusinessSummaryRequestDto
                         {
                             BusinessModel = BusinessModel,

@@ -434,7 +434,8 @@ namespace SOLRITRA.Client.CY.Views
 
                         // The view model lists are passed by ref, and the rebuilt lists are then
                         // assigned back to the view model.
-                        _orderDishWin.BuilderInnerDishViewModel(index, result.Data, ref InnerDishViewModels, ref QuickOrderViews);
+                        _orderDishWin.BuilderInnerDishViewModel(index, result.Data, ref InnerDishViewModels, ref QuickOrderViews,
+                            model.Carts == null ? null : model.Carts.Where(x => x.IsHangBill == DefaultBoolean.False).Select(x => x.UserTempMenus).FirstOrDefault());
                         _orderDishWin.ViewModel.InnerDishViewModels = InnerDishViewModels.OrderBy(x => x.DishCode)
                             .OrderByDescending(x => x.SortNumber)
                             .OrderByDescending(x => x.SecondCode)

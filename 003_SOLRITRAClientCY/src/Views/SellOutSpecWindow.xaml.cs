@@ -42,6 +42,7 @@ namespace SOLRITRA.Client.CY.Views
             this.IsSpec = dish.IsSpec;
             this.SellOutNum = dish.SellOutNum;
             this.isSellOutNum = dish.isSellOutNum;
+            this.DishName = dish.DishName;
             this.txt_Title.Content = dish.DishName;
         }
 
