@@ -76,6 +76,7 @@ namespace SOLRITRA.Client.CY.Pages {
                 TableCode = TableHouseInfo.TableCode,
                 TableName = TableHouseInfo.TableName,
                 IsQuickOrder = QuickOrderModel,
+                IsTableCallBill = TableCallBill,
                 ManNumber = TableHouseInfo.ManNumber,
                 DateStart = TableHouseInfo.DateStart
             };

@@ -245,7 +245,7 @@ namespace SOLRITRA.Client.CY.Pages
                     // cart view keeps its current page by using PageIndex and PageSizeCart.
                     if (menuService.Save(data))
                     {
-                        List<Menus> getRight = menuService.Query(BusinessModel.Dinner, TableHouseInfo.TableCode);
+                        List<Menus> getRight = menuService.Query(SOLRITRA.Utils.Enums.BusinessModel.Dinner, TableHouseInfo.TableCode);
                         ViewModel.Carts = getRight;
                         this.lBox_CartDish.ItemsSource = ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus.OrderByDescending(x => x.CreateOn).Skip((Convert.ToInt32(PageIndex.Content) - 1) * PageSizeCart).Take(PageSizeCart);
                     }

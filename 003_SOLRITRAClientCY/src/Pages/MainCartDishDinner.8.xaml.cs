@@ -269,7 +269,7 @@ namespace SOLRITRA.Client.CY.Pages
                 // sent.
                 if (dto.DetailType == DetailType.MultSpecDish && string.IsNullOrEmpty(dto.SpecCode))
                 {
-                    LogHelper.Error("快餐下单失败" + dto.ItemName + "(" + dto.Unit + ")多规格菜品：规格编码为null，菜单：" + myMenus.ToJson());
+                    LogHelper.Error("快餐下单失败" + dto.ItemName + "(" + dto.Unit + ")多规格菜品：规格编码为null，菜单：" + NewJsonHelper.ToJson(myMenus));
                     DialogUtil.ShowTips(this, dto.ItemName + "(" + dto.Unit + ")多规格菜品：规格编码为null", DialogIcon.Error);
                     return;
                 }
@@ -280,7 +280,7 @@ namespace SOLRITRA.Client.CY.Pages
                     // required.
                     if (item.ComboMenu == null || item.ComboMenu.Count == 0)
                     {
-                        LogHelper.Error("快餐下单失败，菜品类型为套餐，但未包含任务套餐构成，菜品信息：" + item.ToJson() + "，菜单：" + myMenus.ToJson());
+                        LogHelper.Error("快餐下单失败，菜品类型为套餐，但未包含任务套餐构成，菜品信息：" + NewJsonHelper.ToJson(item) + "，菜单：" + NewJsonHelper.ToJson(myMenus));
                         DialogUtil.ShowTips(this, "套餐最少包含一道明细菜", DialogIcon.Error);
                         return;
                     }
@@ -317,7 +317,7 @@ namespace SOLRITRA.Client.CY.Pages
                         // the submit.
                         if (dto.Number != specialMake.Number)
                         {
-                            LogHelper.Error("快餐下单失败" + dto.ItemName + "特殊制作数量与菜品数量不相同，菜品数量：" + dto.Number + "，特殊制作：" + specialMake.Name + " 数量是：" + specialMake.Number + "，菜单：" + myMenus.ToJson());
+                            LogHelper.Error("快餐下单失败" + dto.ItemName + "特殊制作数量与菜品数量不相同，菜品数量：" + dto.Number + "，特殊制作：" + specialMake.Name + " 数量是：" + specialMake.Number + "，菜单：" + NewJsonHelper.ToJson(myMenus));
                             DialogUtil.ShowTips(this, dto.ItemName + "特殊制作数量与菜品数量不相同", DialogIcon.Error);
                             return;
                         }
@@ -339,7 +339,7 @@ namespace SOLRITRA.Client.CY.Pages
                     {
                         if (dto.Number != specialFlavor.Number)
                         {
-                            LogHelper.Error("扫码点餐用户下单失败" + dto.ItemName + "特殊口味数量与菜品数量不相同，菜品数量：" + dto.Number + "，特殊口味：" + specialFlavor.Name + " 数量是：" + specialFlavor.Number + "，菜单：" + myMenus.ToJson());
+                            LogHelper.Error("扫码点餐用户下单失败" + dto.ItemName + "特殊口味数量与菜品数量不相同，菜品数量：" + dto.Number + "，特殊口味：" + specialFlavor.Name + " 数量是：" + specialFlavor.Number + "，菜单：" + NewJsonHelper.ToJson(myMenus));
                             DialogUtil.ShowTips(this, dto.ItemName + "特殊口味数量与菜品数量不相同", DialogIcon.Error);
                             return;
                         }

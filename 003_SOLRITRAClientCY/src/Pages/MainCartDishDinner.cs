@@ -24,7 +24,7 @@ namespace SOLRITRA.Client.CY.Pages
         /// for a dish; both lists are appended to, never cleared here.
         /// </summary>
         public void BuilderInnerDishViewModel(int secondSortNumber, DishSingleDto dishSingle, ref List<InnerDishViewModel> listDish,
-          ref List<QuickOrderView> orderViews, List<UserTempMenu> tempMenu)
+          ref List<QuickOrderView> orderViews, List<UserTempMenu> tempMenu = null)
         {
             DishSingleDto d = dishSingle;
             InnerDishViewModel model = new InnerDishViewModel();

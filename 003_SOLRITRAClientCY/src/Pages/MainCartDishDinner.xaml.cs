@@ -70,8 +70,8 @@ namespace SOLRITRA.Client.CY.Pages
                                 if (lastmenu != null)
                                 {
                                     // Only the first page of the cart is shown, newest first,
-                                    // PageSizeCart lines at a time. With PageSizeCart = 10 and 23
-                                    // lines, lines 1 to 10 by CreateOn descending are shown.
+                                    // PageSizeCart lines at a time. With PageSizeCart = 6 and 23
+                                    // lines, lines 1 to 6 by CreateOn descending are shown.
                                     // PageIndex is reset to 1 to match.
                                     lBox_CartDish.ItemsSource = lastmenu.UserTempMenus.OrderByDescending(x => x.CreateOn).Skip(0).Take(PageSizeCart).ToList();
                                     ViewModel.MenuId = lastmenu.Id;
@@ -186,7 +186,8 @@ namespace SOLRITRA.Client.CY.Pages
 
         private IdWorker id = new IdWorker();
 
-        public int PageSizeCart = 10;
+        // Six lines a page, the page size that Menus.Count (the cart's page count) uses.
+        public int PageSizeCart = 6;
         public List<SOLRITRA.Client.DtoModel.Domain.KeyValueOptionDto<OrderItemType, string>> LstSellOut = new List<SOLRITRA.Client.DtoModel.Domain.KeyValueOptionDto<OrderItemType, string>>();
         bool ImageViewModel = new SysParamService().GetValue<bool>(Session.StoreId, "ShowDishImage");
         bool QuickOrderModel = new SysParamService().GetValue<bool>(Session.StoreId, "QuickOrderModel");
