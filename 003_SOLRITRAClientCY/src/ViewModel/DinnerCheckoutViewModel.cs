@@ -909,6 +909,11 @@ namespace SOLRITRA.Client.CY.ViewModel
         }
 
         /// <summary>
+        /// 会员支付密码（选择会员时已验证）
+        /// </summary>
+        public string PayPassword { get; set; }
+
+        /// <summary>
         /// 上次挂账结算信息
         /// </summary>
         public CheckoutOnCreditResponseDto LastCheckoutOnCreditInfo { get; set; }
@@ -1276,8 +1281,8 @@ namespace SOLRITRA.Client.CY.ViewModel
         /// <summary>
         /// 编号
         /// </summary>
-        private int code;
-        public int Code
+        private CouponType code;
+        public CouponType Code
         {
             get { return code; }
             set

@@ -36,6 +36,11 @@ namespace SOLRITRA.Client.DtoModel.Request
         public string CardId { get; set; }
 
         /// <summary>
+        /// 支付密码
+        /// </summary>
+        public string PayPassword { get; set; }
+
+        /// <summary>
         /// 广州档案ID
         /// </summary>
         public string GZArchivesId { get; set; }

@@ -344,6 +344,12 @@ namespace SOLRITRA.Client.WcfModel.Request
         public string CardId { get; set; }
 
         /// <summary>
+        /// Gets or sets the member's pay password, checked by the member picker
+        /// </summary>
+        [JsonProperty("pay_password")]
+        public string PayPassword { get; set; }
+
+        /// <summary>
         /// Gets or sets gz archives id
         /// </summary>
         [JsonProperty("gz_archives_id")]

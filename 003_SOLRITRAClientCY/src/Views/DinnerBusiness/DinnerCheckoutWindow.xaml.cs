@@ -452,6 +452,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                     Name = window.SelectedItem.Name,
                     GradeName = window.SelectedItem.GradeName
                 };
+                model.PayPassword = window.PayPassword;
 
                 return true;
             }
@@ -589,6 +590,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                     AmountType = model.HasColl ? CheckoutReceive.Coll : CheckoutReceive.Refund,
                     AutoDerate = model.AutoDerate,
                     CardId = model.CheckoutMemberInfo != null ? model.CheckoutMemberInfo.CardId : null,
+                    PayPassword = model.PayPassword,
                     CurrentCode = model.SelectedPayMethod != null ? model.SelectedPayMethod.PayCode : null,
                     Free = false,
                     GZArchivesId = null,
