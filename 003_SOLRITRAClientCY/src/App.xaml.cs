@@ -83,15 +83,10 @@ namespace SOLRITRA.Client.CY
             new DinnerCardNoService().ResetDinnerCardNo();
             Session.ServerDateTime = init.GetDateTime().ToDateTime();
 
-#if !SHELL_EXCLUDED
             // The shell is the main window from here on; closing it ends the program
             // (MainWindows.Window_Closing clears the customer display and exits).
             MainWindow = new MainWindows();
             MainWindow.Show();
-#else
-            // SHELL_EXCLUDED (csproj): MainWindows is left out of this build, so the start ends here.
-            Shutdown();
-#endif
         }
     }
 }
