@@ -4,6 +4,7 @@ using System.Configuration;
 using System.IO;
 using System.Windows;
 using SOLRITRA.Client.CY.Modules;
+using SOLRITRA.Client.CY.Modules.Util;
 using SOLRITRA.Client.CY.Views;
 using SOLRITRA.Client.DtoModel.Request;
 using SOLRITRA.Client.DtoModel.Response;
@@ -54,6 +55,23 @@ namespace SOLRITRA.Client.CY
                 return;
             }
             Session.StoreId = sys.GetStoreId();
+
+            // A newer version: AutoUpdater takes over (it ends this program before it copies).
+            AppCheckUpdaterRequestDto check = new AppCheckUpdaterRequestDto
+            {
+                AppId = sys.QueryValue("*", SysParamValue.AppId),
+                StoreId = Session.StoreId,
+                CurrentVersionId = Session.CurrentVersionId,
+                CurrentVersionNo = Session.CurrentVersionNo
+            };
+            AppCheckUpdaterResponseDto update = init.CheckUpdater(check);
+            if (update.Status)
+            {
+                AppVersion.StartUpdate(check, update);
+                Shutdown();
+                return;
+            }
+            AppVersion.DeleteUpdateTemp();
 
             if (new LoginWindow().ShowDialog() != true)
             {
