@@ -1,0 +1,341 @@
+// Stand-in for the shop's server: members, verification codes, recharges (cash, scan, QR),
+// revokes, cut payments, pay passwords, and the member record lists and stats.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json;
+using SOLRITRA.Client.WcfModel.Request;
+using SOLRITRA.Client.WcfModel.Request.Members;
+using SOLRITRA.Client.WcfModel.Request.SendVerCode;
+using SOLRITRA.Client.WcfModel.Response.Members;
+using SOLRITRA.Client.WcfModel.Response.SendVerCode;
+using SOLRITRA.Utils.Enums;
+
+namespace SaaSServer
+{
+    public partial class Server
+    {
+        private readonly Random random = new Random();
+
+        private void AddMemberRoutes()
+        {
+            On<VerCodeMemberRequest, VerCodeMemberResponse>(r =>
+            {
+                if (string.IsNullOrEmpty(r.PhoneNum)) throw new Refusal("请输入手机号");
+                State.VerCodes[r.PhoneNum] = random.Next(100000, 1000000).ToString();
+                return new VerCodeMemberResponse();
+            });
+            On<EditMemberRequest, EditMemberResponse>(r =>
+            {
+                CheckNewPhone(null, r.PhoneNum, r.VerCode);
+                var member = Copy<MemberSingleExtend>(r);
+                member.Id = Guid.NewGuid().ToString("N");
+                member.CardId = Guid.NewGuid().ToString("N");
+                if (r.AutoGenerateCardNo || string.IsNullOrEmpty(member.CardNo)) member.CardNo = State.NextNo("8");
+                member.AccountNo = State.Store.MerchantNo;
+                member.OpenDate = member.CreateOn = Now();
+                member.RegSource = RegSource.StaffCreate;
+                member.RegStoreId = State.Store.StoreId;
+                member.RegStoreName = State.Store.StoreName;
+                member.GradeCode = member.GradeCode ?? State.Grades[0].GradeCode;
+                SetGrade(member);
+                State.Members.Add(member);
+                return new EditMemberResponse();
+            });
+            On<EditMemberRequest, EditMemberResponse>(new EditMemberRequest { Id = "-" }.GetApiName(), r =>
+            {
+                var member = FindMember(m => m.Id == r.Id);
+                CheckNewPhone(member, r.PhoneNum, r.VerCode);
+                JsonConvert.PopulateObject(JsonConvert.SerializeObject(r, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore }), member);
+                SetGrade(member);
+                return new EditMemberResponse();
+            });
+            On<DelMemberRequest, DelMemberResponse>(r =>
+            {
+                State.Members.Remove(FindMember(m => m.Id == r.Id));
+                return new DelMemberResponse();
+            });
+            On<MemberRequest, MemberResponse>(r => new MemberResponse { Data = FindMember(m => m.CardId == r.CardId || m.CardNo == r.CardId) });
+            On<MemberListRequest, MemberListResponse>(r =>
+            {
+                var members = Members(r.KeyWord);
+                return new MemberListResponse { TotalNumber = members.Count, TotalPage = Pages(members.Count, r.PageSize), Data = Page(members, r.PageIndex, r.PageSize) };
+            });
+            On<MemberGradeListRequest, MemberGradeListResponse>(r => new MemberGradeListResponse { Data = State.Grades });
+            On<MemberGiftRuleListRequest, MemberGiftRuleListResponse>(r => new MemberGiftRuleListResponse { Data = State.GiftRules });
+
+            On<MemberRechargeRequest, MemberRechargeResponse>(r =>
+            {
+                var member = FindMember(m => m.Id == r.MemberId);
+                if (r.Money <= 0) throw new Refusal("请输入充值金额");
+                bool network = State.NetworkPayCodes.Contains(r.Paycode);
+                var rule = State.GiftRules.Where(g => g.RechargeAmounts <= r.Money).OrderByDescending(g => g.RechargeAmounts).FirstOrDefault();
+                var record = new RechangeRecordSingle
+                {
+                    OrderNo = State.NextNo("R"),
+                    AccountNo = member.AccountNo,
+                    CardId = member.CardId,
+                    CardNo = member.CardNo,
+                    RechargingAmount = member.Balance,
+                    RechargeAmount = r.Money,
+                    GiveAmount = rule == null ? 0 : rule.GiftAmounts,
+                    RechargeMethod = !network ? RechargeMethod.Custom : r.Paycode == "alipay" ? RechargeMethod.Alipay : RechargeMethod.Wxpay,
+                    RechargeMethodDesc = PayName(r.Paycode),
+                    RechargeStatus = RechargeStatus.WaitingPay,
+                    RechargeDate = Now(),
+                    CreatorCode = r.StaffCode,
+                    CreatorName = r.StaffName,
+                    CreatorStoreId = State.Store.StoreId,
+                    Name = member.Name,
+                    PhoneNum = member.PhoneNum,
+                    GradeName = member.GradeName
+                };
+                State.Recharges.Add(record);
+                var info = new Info { OrderNo = record.OrderNo, TotalFee = r.Money, PayName = record.RechargeMethodDesc };
+                Action recharged = () =>
+                {
+                    member.Balance += record.RechargeAmount + record.GiveAmount;
+                    member.TotalRecharge += record.RechargeAmount;
+                    record.RechargedAmount = member.Balance;
+                    record.RechargeStatus = RechargeStatus.RechargeComplete;
+                };
+                if (!network)
+                {
+                    recharged();
+                    return new MemberRechargeResponse { Info = info };
+                }
+                var order = NewPayOrder(record.OrderNo, r.Money, recharged);
+                info.ShowQrCode = r.TradeType != TradeType.MICROPAY;
+                info.QrCodeUrl = PayUrl(order);
+                info.ExpiresIn = 5;
+                return new MemberRechargeResponse { Info = info };
+            });
+            On<MemberRechargeMicroPayRequest, MemberRechargeMicroPayResponse>(r =>
+            {
+                Scan(r.UnifyOrderId, r.AuthCode);
+                return new MemberRechargeMicroPayResponse();
+            });
+            On<MemberRechargeResultRequest, MemberRechargeResultResponse>(r =>
+            {
+                if (!Poll(r.OrderNo)) throw new Refusal("充值订单未支付");
+                return new MemberRechargeResultResponse();
+            });
+            On<RevokeRechargeRequest, RevokeRechargeResponse>(r =>
+            {
+                var record = Find(State.Recharges, x => x.OrderNo == r.BillNo && x.RechargeStatus == RechargeStatus.RechargeComplete && !x.HasRevoke, "充值记录不存在或已撤销");
+                var member = FindMember(m => m.CardId == record.CardId);
+                decimal back = record.RechargeAmount + record.GiveAmount;
+                if (member.Balance < back) throw new Refusal("余额不足，不能撤销");
+                member.Balance -= back;
+                member.TotalRecharge -= record.RechargeAmount;
+                record.HasRevoke = true;
+                record.RevokeCode = r.StaffCode;
+                record.RevokeName = r.StaffName;
+                record.RevokeDate = Now();
+                return new RevokeRechargeResponse();
+            });
+            On<MemberCutPaymentRequest, MemberCutPaymentResponse>(r =>
+            {
+                var member = FindMember(m => m.Id == r.MemberId);
+                if (r.CutAmount <= 0) throw new Refusal("请输入扣款金额");
+                if (r.IsIntegral)
+                {
+                    if (member.Integral < r.CutAmount) throw new Refusal("积分不足");
+                    AddIntegral(member, -(long)r.CutAmount, r.Remark, r.StaffCode, r.StaffName);
+                    return new MemberCutPaymentResponse();
+                }
+                if (member.Balance < r.CutAmount) throw new Refusal("余额不足");
+                State.Deductions.Add(new MemberDeductionsSingle
+                {
+                    Name = member.Name,
+                    PhoneNum = member.PhoneNum,
+                    CardId = member.CardId,
+                    CardNo = member.CardNo,
+                    ExpingAmount = member.Balance,
+                    ExpAmount = r.CutAmount,
+                    ExpedAmount = member.Balance - r.CutAmount,
+                    ExpType = ExpType.StaffCheckout,
+                    SysDesc = "会员扣款",
+                    Note = r.Remark,
+                    CreateOn = Now(),
+                    CreatorCode = r.StaffCode,
+                    CreatorName = r.StaffName,
+                    CreatorStoreId = State.Store.StoreId
+                });
+                member.Balance -= r.CutAmount;
+                member.TotalConsumption += r.CutAmount;
+                member.MealTimes++;
+                member.LastDate = Now();
+                // One point for each whole yuan paid from the balance.
+                AddIntegral(member, (long)r.CutAmount, "消费积分", r.StaffCode, r.StaffName);
+                return new MemberCutPaymentResponse();
+            });
+            On<MemberHasSetPayPassRequest, MemberHasSetPayPassResponse>(r =>
+            {
+                if (string.IsNullOrEmpty(FindMember(m => m.CardNo == r.CardNo).PayPass)) throw new Refusal("未设置支付密码");
+                return new MemberHasSetPayPassResponse();
+            });
+            On<MemberCheckPayPasswordRequest, MemberCheckPayPasswordResponse>(r =>
+            {
+                var member = FindMember(m => m.CardNo == r.CardNo);
+                if (string.IsNullOrEmpty(member.PayPass)) throw new Refusal("未设置支付密码");
+                if (member.PayPass != r.PayPassword) throw new Refusal("支付密码错误");
+                return new MemberCheckPayPasswordResponse();
+            });
+
+            On<MemberExpRecordListRequest, MemberExpRecordListResponse>(r =>
+            {
+                var records = Members(r.KeyWord).Select(ExpRecord).ToList();
+                return new MemberExpRecordListResponse { Count = records.Count, PageCount = Pages(records.Count, r.PageSize), Data = Page(records, r.PageIndex, r.PageSize) };
+            });
+            On<ExpRecordDetailListRequest, ExpRecordDetailListResponse>(r =>
+                new ExpRecordDetailListResponse { Data = JsonConvert.SerializeObject(State.Deductions.Where(d => d.CardId == r.CardId).ToList()) });
+            On<MemberDeductionsListRequest, MemberDeductionsListResponse>(r =>
+            {
+                var records = State.Deductions.Where(d => Has(d.Name, r.KeyWord) || Has(d.PhoneNum, r.KeyWord) || Has(d.CardNo, r.KeyWord)).ToList();
+                return new MemberDeductionsListResponse { Count = records.Count, PageCount = Pages(records.Count, r.PageSize), Data = Page(records, r.PageIndex, r.PageSize), TotalFee = records.Sum(d => d.ExpAmount) };
+            });
+            On<MemberRechangeRecordListRequest, MemberRechangeRecordListResponse>(r =>
+            {
+                var records = Recharges(r.KeyWord, r.HasRevoke).Where(x => (r.RechargeStatus < 0 || (int)x.RechargeStatus == r.RechargeStatus) && (r.RechargeMethod < 0 || (int)x.RechargeMethod == r.RechargeMethod)).ToList();
+                return new MemberRechangeRecordListResponse { Count = records.Count, PageCount = Pages(records.Count, r.PageSize), Data = Page(records, r.PageIndex, r.PageSize) };
+            });
+            On<IntegralRecordListRequest, IntegralRecordListResponse>(r =>
+            {
+                var records = State.Integrals.Where(i => Has(i.Name, r.KeyWord) || Has(i.PhoneNum, r.KeyWord) || Has(i.CardNo, r.KeyWord)).ToList();
+                return new IntegralRecordListResponse { Count = records.Count, PageCount = Pages(records.Count, r.PageSize), Data = Page(records, r.PageIndex, r.PageSize) };
+            });
+            On<MemberArchivesStatsRequest, MemberArchivesStatsResponse>(r =>
+            {
+                var members = Members(r.KeyWord);
+                return new MemberArchivesStatsResponse { Balance = members.Sum(m => m.Balance), Integral = (int)members.Sum(m => m.Integral), EditCount = members.Count };
+            });
+            On<MemberExpRecordStatsRequest, MemberExpRecordStatsResponse>(r =>
+            {
+                var records = Members(r.KeyWord).Select(ExpRecord).ToList();
+                int times = records.Sum(x => x.XiaoFeiCiShu);
+                decimal paid = records.Sum(x => x.LeiJiShiShou);
+                return new MemberExpRecordStatsResponse
+                {
+                    Data = new MemberExpRecordSingle
+                    {
+                        XiaoFeiCiShu = times,
+                        LeiJiYingShou = paid,
+                        LeiJiShiShou = paid,
+                        KeDanJunJia = times == 0 ? 0 : Math.Round(paid / times, 2),
+                        LeiJiChuZhi = records.Sum(x => x.LeiJiChuZhi),
+                        LeiJiJiFen = records.Sum(x => x.LeiJiJiFen),
+                        Balance = records.Sum(x => x.Balance)
+                    }
+                };
+            });
+            On<MemberRechangeStatsRequest, MemberRechangeStatsResponse>(r =>
+            {
+                var records = Recharges(r.KeyWord, r.HasRevoke).Where(x => x.RechargeStatus == RechargeStatus.RechargeComplete && x.HasRevoke == r.HasRevoke).ToList();
+                return new MemberRechangeStatsResponse
+                {
+                    TotalFee = records.Sum(x => x.RechargeAmount),
+                    GiveTotalFee = records.Sum(x => x.GiveAmount),
+                    Data = records.GroupBy(x => x.RechargeMethodDesc).Select(g => new TotalFeeInfo { Desc = g.Key, TotalFee = g.Sum(x => x.RechargeAmount) }).ToList()
+                };
+            });
+            On<MemberIntegralStatsRequest, MemberIntegralStatsResponse>(r =>
+            {
+                var records = State.Integrals.Where(i => Has(i.Name, r.KeyWord) || Has(i.PhoneNum, r.KeyWord) || Has(i.CardNo, r.KeyWord)).ToList();
+                return new MemberIntegralStatsResponse
+                {
+                    IncreaseTotalFee = records.Where(i => i.IntegralChangeType == IntegralChangeType.Plus).Sum(i => i.ChangeIntergral),
+                    ReduceTotalFee = records.Where(i => i.IntegralChangeType == IntegralChangeType.Minus).Sum(i => i.ChangeIntergral)
+                };
+            });
+        }
+
+        private MemberSingleExtend FindMember(Func<MemberSingleExtend, bool> match)
+        {
+            return Find(State.Members, match, "会员不存在");
+        }
+
+        private List<MemberSingleExtend> Members(string keyword)
+        {
+            return State.Members.Where(m => Has(m.Name, keyword) || Has(m.PhoneNum, keyword) || Has(m.CardNo, keyword)).ToList();
+        }
+
+        /// <summary>Recharges matching the keyword; with hasRevoke only the revoked ones.</summary>
+        private List<RechangeRecordSingle> Recharges(string keyword, bool hasRevoke)
+        {
+            return State.Recharges.Where(x => (Has(x.Name, keyword) || Has(x.PhoneNum, keyword) || Has(x.CardNo, keyword)) && (!hasRevoke || x.HasRevoke)).ToList();
+        }
+
+        /// <summary>A new or changed phone number must be free and carry the code sent to it.</summary>
+        private void CheckNewPhone(MemberSingleExtend member, string phone, string verCode)
+        {
+            if (member != null && member.PhoneNum == phone) return;
+            string sent;
+            if (string.IsNullOrEmpty(phone) || !State.VerCodes.TryGetValue(phone, out sent) || sent != verCode) throw new Refusal("验证码错误");
+            if (State.Members.Any(m => m.PhoneNum == phone)) throw new Refusal("该手机号已是会员");
+            State.VerCodes.Remove(phone);
+        }
+
+        private void SetGrade(MemberSingleExtend member)
+        {
+            var grade = Find(State.Grades, g => g.GradeCode == member.GradeCode, "会员等级不存在");
+            member.GradeName = grade.GradeName;
+            member.DiscountRate = grade.DiscountRate;
+            member.AccountType = grade.AccountType;
+        }
+
+        private string PayName(string payCode)
+        {
+            var method = State.PayMethods.FirstOrDefault(p => p.PayCode == payCode);
+            return method != null ? method.PayName : payCode == "alipay" ? "支付宝" : State.NetworkPayCodes.Contains(payCode) ? "微信支付" : payCode;
+        }
+
+        private void AddIntegral(MemberSingleExtend member, long change, string note, string staffCode, string staffName)
+        {
+            State.Integrals.Add(new IntegralRecordSingle
+            {
+                Id = Guid.NewGuid().ToString("N"),
+                AccountNo = member.AccountNo,
+                AccountType = member.AccountType,
+                CardId = member.CardId,
+                CardNo = member.CardNo,
+                IntegralChangeType = change < 0 ? IntegralChangeType.Minus : IntegralChangeType.Plus,
+                ChangingIntergral = member.Integral,
+                ChangeIntergral = Math.Abs(change),
+                ChangedIntergral = member.Integral + change,
+                Note = note,
+                CreateOn = Now(),
+                CreatorCode = staffCode,
+                CreatorName = staffName,
+                CreatorStoreId = State.Store.StoreId,
+                Name = member.Name,
+                PhoneNum = member.PhoneNum,
+                GradeName = member.GradeName
+            });
+            member.Integral += change;
+        }
+
+        /// <summary>A member's consumption totals, from the balance payments taken.</summary>
+        private MemberExpRecordSingle ExpRecord(MemberSingleExtend member)
+        {
+            var paid = State.Deductions.Where(d => d.CardId == member.CardId).ToList();
+            return new MemberExpRecordSingle
+            {
+                AccountNo = member.AccountNo,
+                AccountType = (int)member.AccountType,
+                CardId = member.CardId,
+                CardNo = member.CardNo,
+                PhoneNum = member.PhoneNum,
+                Name = member.Name,
+                GradeName = member.GradeName,
+                XiaoFeiCiShu = paid.Count,
+                LeiJiYingShou = paid.Sum(d => d.ExpAmount),
+                LeiJiShiShou = paid.Sum(d => d.ExpAmount),
+                KeDanJunJia = paid.Count == 0 ? 0 : Math.Round(paid.Sum(d => d.ExpAmount) / paid.Count, 2),
+                LeiJiChuZhi = member.TotalRecharge,
+                LeiJiJiFen = (int)member.Integral,
+                Balance = member.Balance
+            };
+        }
+    }
+}
