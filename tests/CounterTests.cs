@@ -142,5 +142,27 @@ namespace SOLRITRA.Tests
             Assert.Equal(new[] { 40m, -18m }, detail.AccountDetails.Select(a => a.TotalFee));
             Assert.Equal(24m, System.Convert.ToDecimal(detail.BillInfoTable.Rows[0]["TotalFee"], CultureInfo.InvariantCulture));
         }
+
+        [Fact]
+        public void BusinessSummaryIsShownAndPrintedAndTheCashBoxOpens()
+        {
+            var order = Order(PayMethod100.Custom, TradeType.NATIVE);
+            order.CustomPayMethods = new List<CustomPayMethodDto> { new CustomPayMethodDto { PayCode = "card", PayName = "银行卡", TotalFee = 40 } };
+            orders.FastUnifyOrder100(order);
+            orders.FastUnifyOrder100(Order(PayMethod100.WxPay, TradeType.NATIVE));
+            var stores = new StoreManagerService();
+            var summary = stores.BusinessSummary(Signed(new StoreBusinessSummaryRequestDto { BusinessModel = BusinessModel.FastFood }));
+            Assert.True(summary.Status);
+            Assert.Equal(1L, System.Convert.ToInt64(summary.Summary.Single(s => s.Key == "账单数").Value));
+            Assert.Equal(40m, System.Convert.ToDecimal(summary.Summary.Single(s => s.Key == "银行卡").Value));
+            Assert.Empty(stores.BusinessSummary(Signed(new StoreBusinessSummaryRequestDto { BusinessModel = BusinessModel.Dinner })).Summary.Skip(2));
+
+            var printing = new PrintingService();
+            Assert.True(printing.PrintBusinessSummary(Signed(new StorePrintBusinessSummaryRequestDto { BusinessModel = BusinessModel.FastFood, StaffCode = StaffCode, PrintByStaffCode = StaffCode })).Status);
+            Assert.Equal("printbusinesssummary FastFood " + StaffCode, Server.State.Prints.Last());
+            Assert.False(printing.PrintBusinessSummary(Signed(new StorePrintBusinessSummaryRequestDto { StaffCode = StaffCode, PrintByStaffCode = "9999" })).Status);
+            Assert.True(printing.Plugin(Signed(new StorePluginRequestDto())).Status);
+            Assert.Equal("plugin cashbox", Server.State.Prints.Last());
+        }
     }
 }

@@ -147,5 +147,28 @@ namespace SOLRITRA.Tests
             Assert.True(init.UpdaterComplete(new AppUpdaterCompleteRequestDto { PreVersionId = "40a4ee893262447a85f78d10f8055cd0", VersionId = update.VersionId, StoreId = StoreId }).Status);
             Assert.Equal(update.VersionId, Assert.Single(Server.State.UpdaterReports).VersionId);
         }
+
+        [Fact]
+        public void SellOutIsSetUpdatedListedAndLifted()
+        {
+            var sellOut = new SellOutService();
+            Assert.True(sellOut.SellOutSetting(Signed(new StoreSellOutSettingRequestDto { DishCode = "D001" })).Status);
+            Assert.True(sellOut.SellOutSetting(Signed(new StoreSellOutSettingRequestDto { DishCode = "D002", IsSpec = DefaultBoolean.True, SpecCode = "S2", PreSellNumber = 5 })).Status);
+            var table = sellOut.SellOutTable(Signed(new StoreSellOutTableRequestDto()));
+            Assert.Equal("D001", Assert.Single(table.Data1).Code);
+            var limited = Assert.Single(table.Data2);
+            Assert.Equal("S2", limited.SpecCode);
+            Assert.Equal(5m, limited.SellNum);
+            Assert.Equal("扬州炒饭", Assert.Single(new DishService().GetDishList(Signed(new StoreDishListRequestDto { SellOut = DefaultBoolean.True })).Data).DishName);
+
+            Assert.True(sellOut.SellOutUpdate(Signed(new StoreSellOutUpdateRequestDto { DishCode = "D002", IsSpec = DefaultBoolean.True, SpecCode = "S2", PreSellNumber = 8 })).Status);
+            Assert.Equal(8m, Assert.Single(sellOut.SellOutTable(Signed(new StoreSellOutTableRequestDto { SellOutTableType = SellOutTableType.SellNumGreaterZero })).Data2).SellOutNum);
+            Assert.True(sellOut.SellOutUnSetting(Signed(new StoreSellOutUnSettingRequestDto { DishCode = "D001" })).Status);
+            Assert.True(sellOut.SellOutCancel(Signed(new StoreSellOutCancelRequestDto { DishCode = "D002", IsSpec = DefaultBoolean.True, SpecCode = "S2" })).Status);
+            table = sellOut.SellOutTable(Signed(new StoreSellOutTableRequestDto()));
+            Assert.Empty(table.Data1);
+            Assert.Empty(table.Data2);
+            Assert.False(sellOut.SellOutCancel(Signed(new StoreSellOutCancelRequestDto { DishCode = "D001" })).Status);
+        }
     }
 }

@@ -145,29 +145,7 @@ namespace SaaSServer
                     return new MemberCutPaymentResponse();
                 }
                 if (member.Balance < r.CutAmount) throw new Refusal("余额不足");
-                State.Deductions.Add(new MemberDeductionsSingle
-                {
-                    Name = member.Name,
-                    PhoneNum = member.PhoneNum,
-                    CardId = member.CardId,
-                    CardNo = member.CardNo,
-                    ExpingAmount = member.Balance,
-                    ExpAmount = r.CutAmount,
-                    ExpedAmount = member.Balance - r.CutAmount,
-                    ExpType = ExpType.StaffCheckout,
-                    SysDesc = "会员扣款",
-                    Note = r.Remark,
-                    CreateOn = Now(),
-                    CreatorCode = r.StaffCode,
-                    CreatorName = r.StaffName,
-                    CreatorStoreId = State.Store.StoreId
-                });
-                member.Balance -= r.CutAmount;
-                member.TotalConsumption += r.CutAmount;
-                member.MealTimes++;
-                member.LastDate = Now();
-                // One point for each whole yuan paid from the balance.
-                AddIntegral(member, (long)r.CutAmount, "消费积分", r.StaffCode, r.StaffName);
+                Deduct(member, r.CutAmount, r.Remark, r.StaffCode, r.StaffName);
                 return new MemberCutPaymentResponse();
             });
             On<MemberHasSetPayPassRequest, MemberHasSetPayPassResponse>(r =>
@@ -313,6 +291,33 @@ namespace SaaSServer
                 GradeName = member.GradeName
             });
             member.Integral += change;
+        }
+
+        /// <summary>A payment from the member's balance, which earns one point for each whole yuan.</summary>
+        private void Deduct(MemberSingleExtend member, decimal amount, string note, string staffCode, string staffName)
+        {
+            State.Deductions.Add(new MemberDeductionsSingle
+            {
+                Name = member.Name,
+                PhoneNum = member.PhoneNum,
+                CardId = member.CardId,
+                CardNo = member.CardNo,
+                ExpingAmount = member.Balance,
+                ExpAmount = amount,
+                ExpedAmount = member.Balance - amount,
+                ExpType = ExpType.StaffCheckout,
+                SysDesc = "会员扣款",
+                Note = note,
+                CreateOn = Now(),
+                CreatorCode = staffCode,
+                CreatorName = staffName,
+                CreatorStoreId = State.Store.StoreId
+            });
+            member.Balance -= amount;
+            member.TotalConsumption += amount;
+            member.MealTimes++;
+            member.LastDate = Now();
+            AddIntegral(member, (long)amount, "消费积分", staffCode, staffName);
         }
 
         /// <summary>A member's consumption totals, from the balance payments taken.</summary>

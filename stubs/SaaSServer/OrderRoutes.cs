@@ -6,6 +6,7 @@ using System.Linq;
 using SOLRITRA.Client.WcfModel.Domain;
 using SOLRITRA.Client.WcfModel.Request;
 using SOLRITRA.Client.WcfModel.Response;
+using SOLRITRA.Client.WcfModel.Response.Members;
 using SOLRITRA.Client.WcfModel.Response.Model;
 using SOLRITRA.Utils;
 using SOLRITRA.Utils.Enums;
@@ -101,18 +102,29 @@ namespace SaaSServer
             On<FastUnifyOrderRequest100, FastUnifyOrderResponse100>(r =>
             {
                 decimal pay = (r.Details ?? new List<UnifyOrderDetailSingle100>()).Sum(d => d.TotalFee) - r.DerateFee;
-                var custom = (r.CustomPayMethods ?? new List<SOLRITRA.Client.WcfModel.Request.Order.CustomPayMethod>())
+                var lines = (r.CustomPayMethods ?? new List<SOLRITRA.Client.WcfModel.Request.Order.CustomPayMethod>())
                     .Select(m => Line(m.PayCode, m.PayName, m.TotalFee)).ToList();
-                if (r.PayMethod100 == PayMethod100.Custom && custom.Sum(p => p.Remark) < pay) throw new Refusal("支付金额不足");
+                if (r.PayMethod100 == PayMethod100.Custom && lines.Sum(p => p.Remark) < pay) throw new Refusal("支付金额不足");
+                MemberSingleExtend member = null;
+                if (r.PayMethod100 > PayMethod100.Custom)
+                {
+                    // The program's member card pay (its PayMethod100 goes on to MemberPay = 3).
+                    member = FindMember(m => m.CardId == r.CardId);
+                    if (string.IsNullOrEmpty(member.PayPass) || member.PayPass != r.PayPassword) throw new Refusal("支付密码错误");
+                    if (member.Balance < pay) throw new Refusal("会员余额不足");
+                    lines = new List<KeyValueOptionExt<string, string, decimal>> { Line("memberpay", "储值卡", pay) };
+                }
                 var bill = NewBill(r.BusinessModel, r.TableCode ?? State.Store.FastTableCode, r.ManNumber, r.StaffCode);
                 bill.Info.DinnerCardNo = r.DinnerCardNo;
                 bill.Info.Remark = r.Remark;
+                bill.Info.CardId = r.CardId;
                 AddLines(bill, r.Details, r.StaffCode);
-                var account = Account(bill, custom, false, r.DerateFee, 0, null, null);
+                var account = Account(bill, lines, false, r.DerateFee, 0, null, null);
                 if (r.PrintSmallTicket) State.Prints.Add("order " + bill.Info.BillNo);
-                if (r.PayMethod100 == PayMethod100.Custom)
+                if (member != null) Deduct(member, pay, bill.Info.BillNo, r.StaffCode, r.StaffName);
+                if (r.PayMethod100 >= PayMethod100.Custom)
                 {
-                    AddPayments(bill, custom);
+                    AddPayments(bill, lines);
                     Checkout(bill, account);
                     return new FastUnifyOrderResponse100 { TotalFee = pay };
                 }
