@@ -50,6 +50,8 @@ namespace SOLRITRA.Tests
         [Fact]
         public void CounterSettlesByCashAndTheBillShowsInTheStaffSummaryAndDetail()
         {
+            var table = new TableService().GetFastDefaultTable(Signed(new StoreFastDefaultTableRequestDto()));
+            Assert.Equal("快餐台", table.TableName);
             var methods = new StoreManagerService().GetPayMethodList(Signed(new StorePayMethodListRequestDto { Disabled = DefaultBoolean.False }));
             Assert.Equal(new[] { "cash", "card" }, methods.Data.Select(m => m.PayCode));
             var order = Order(PayMethod100.Custom, TradeType.NATIVE);
@@ -67,7 +69,7 @@ namespace SOLRITRA.Tests
             var row = summary.Bills.Rows[0];
             Assert.Equal("KC", row["TableCode"]);
             Assert.Equal(42m, System.Convert.ToDecimal(row["TotalFee"], CultureInfo.InvariantCulture));
-            Assert.Single(history.BillSummary(Signed(new StoreBillSummaryRequestDto { CheckStatus = CheckoutStatus.CheckOut })).BillSummaryTable.Rows);
+            Assert.Equal(0, history.BillSummaryByStaff(Signed(new StoreBillSummaryByStaffRequestDto { StaffCode = "1002", PageIndex = 1, PageSize = 10 })).TotalNumber);
 
             var detail = history.BillDetail(Signed(new StoreBillDetailRequestDto { BillNo = (string)row["BillNo"] }));
             Assert.True(detail.Status);
@@ -87,6 +89,8 @@ namespace SOLRITRA.Tests
             Assert.True(order.Status);
             Assert.Equal(5, order.ExpiresIn);
             Assert.Equal(CheckoutStatus.CheckIn.ToString(), OnlyBill()["CheckoutStatus"]);
+            var paidBills = Signed(new StoreBillSummaryRequestDto { CheckStatus = CheckoutStatus.CheckOut });
+            Assert.Empty(history.BillSummary(paidBills).BillSummaryTable.Rows);
 
             var refused = orders.FastUnifyOrderMicroPay(Signed(new FastUnifyOrderMicroPayRequestDto { UnifyOrderId = order.UnifyOrderId, AuthCode = "12345" }));
             Assert.False(refused.Status);
@@ -94,6 +98,7 @@ namespace SOLRITRA.Tests
             Assert.True(orders.FastUnifyOrderMicroPay(Signed(new FastUnifyOrderMicroPayRequestDto { UnifyOrderId = order.UnifyOrderId, AuthCode = "134567890123456789" })).Status);
             Assert.True(orders.GetUnifyOrderPayResult(Signed(new UnifyOrderPayResultRequestDto { UnifyOrderId = order.UnifyOrderId })).Status);
             Assert.Equal(CheckoutStatus.CheckOut.ToString(), OnlyBill()["CheckoutStatus"]);
+            Assert.Single(history.BillSummary(paidBills).BillSummaryTable.Rows);
         }
 
         [Fact]

@@ -26,7 +26,7 @@ namespace SOLRITRA.Tests
             var init = new InitService();
             init.CreateDatabase();
             Assert.False(init.HasTable());
-            Assert.True(init.CreateDataTables(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RMSCY.sql")), true));
+            Assert.True(init.CreateDataTables(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(LocalDataTests).Assembly.Location), "RMSCY.sql")), true));
             Assert.True(init.HasTable("SysParams"));
         }
 

@@ -113,6 +113,7 @@ namespace SOLRITRA.Tests
             var stats = members.GetMemberRechangeStats(Signed(new MemberStatsRequestDto { KeyWord = "王芳" }));
             Assert.Equal(70m, stats.TotalFee);
             Assert.Equal(new[] { "微信支付", "支付宝" }, stats.Data.Select(d => d.Desc));
+            Assert.Equal(0m, members.GetMemberRechangeStats(Signed(new MemberStatsRequestDto { KeyWord = "赵" })).TotalFee);
         }
 
         [Fact]
@@ -141,12 +142,15 @@ namespace SOLRITRA.Tests
             var deductions = members.GetMemberDeductionsList(Signed(new MemberDeductionsListRequestDto { PageIndex = 1, PageSize = 10, KeyWord = "王芳" }));
             Assert.Equal(30m, deductions.TotalFee);
             Assert.Equal(80m, Assert.Single(deductions.Data).ExpedAmount);
+            Assert.Empty(members.GetMemberDeductionsList(Signed(new MemberDeductionsListRequestDto { PageIndex = 1, PageSize = 10, KeyWord = "赵" })).Data);
             var points = members.GetIntegralRecordList(Signed(new IntegralRecordListRequestDto { PageIndex = 1, PageSize = 10, KeyWord = "王芳" }));
             Assert.Equal(new[] { IntegralChangeType.Plus, IntegralChangeType.Minus }, points.Data.Select(p => p.IntegralChangeType).ToArray());
             Assert.Equal(10L, points.Data[1].ChangeIntergral);
+            Assert.Empty(members.GetIntegralRecordList(Signed(new IntegralRecordListRequestDto { PageIndex = 1, PageSize = 10, KeyWord = "赵" })).Data);
             var spent = Assert.Single(members.GetMemberExpRecordList(Signed(new MemberExpRecordListRequestDto { PageIndex = 1, PageSize = 10, KeyWord = "王芳" })).Data);
             Assert.Equal(1, spent.XiaoFeiCiShu);
             Assert.Equal(100m, spent.LeiJiChuZhi);
+            Assert.Empty(members.GetMemberExpRecordList(Signed(new MemberExpRecordListRequestDto { PageIndex = 1, PageSize = 10, KeyWord = "赵" })).Data);
             Assert.Contains("午餐", members.GetExpRecordDetailList(Signed(new ExpRecordDetailListRequestDto { CardId = member.CardId, PageIndex = 1, PageSize = 100 })).Data);
 
             var stats = Signed(new MemberStatsRequestDto { KeyWord = "王芳" });
@@ -157,6 +161,10 @@ namespace SOLRITRA.Tests
             var integral = members.GetMemberIntegralStats(stats);
             Assert.Equal(30m, integral.IncreaseTotalFee);
             Assert.Equal(10m, integral.ReduceTotalFee);
+            var nobody = Signed(new MemberStatsRequestDto { KeyWord = "赵" });
+            Assert.Equal(0, members.GetMemberArchivesStats(nobody).EditCount);
+            Assert.Equal(0, members.GetMemberExpRecordStats(nobody).Data.XiaoFeiCiShu);
+            Assert.Equal(0m, members.GetMemberIntegralStats(nobody).IncreaseTotalFee);
             Assert.Equal(System.DateTime.Today, List("王芳").Data[0].LastDate.Date);
         }
 

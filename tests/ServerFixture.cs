@@ -26,7 +26,7 @@ namespace SOLRITRA.Tests
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            Server = new Server(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json"));
+            Server = new Server(Path.Combine(Path.GetDirectoryName(typeof(ServerFixture).Assembly.Location), "seed.json"));
             Server.Start(port);
             Session.SaaSApiUrl = "http://127.0.0.1:" + port;
         }

@@ -130,6 +130,7 @@ namespace SOLRITRA.Tests
             var item = Assert.Single(combos.GetComboItems(Signed(new StoreComboItemRequestDto { KindsCode = "CK01", AllowEatIn = DefaultBoolean.True })).Data);
             Assert.Equal(22m, item.Price);
             Assert.Equal(23m, item.TakeoutPrice);
+            Assert.Empty(combos.GetComboItems(Signed(new StoreComboItemRequestDto { AllowOnlineSales = DefaultBoolean.True })).Data);
             var parts = combos.GetComboStruct(Signed(new StoreComboStructRequestDto { ComboCode = "CB01" })).Data;
             Assert.Equal(new[] { "扬州炒饭", "可乐" }, parts.Select(p => p.DishName));
         }
@@ -162,7 +163,9 @@ namespace SOLRITRA.Tests
             Assert.Equal("扬州炒饭", Assert.Single(new DishService().GetDishList(Signed(new StoreDishListRequestDto { SellOut = DefaultBoolean.True })).Data).DishName);
 
             Assert.True(sellOut.SellOutUpdate(Signed(new StoreSellOutUpdateRequestDto { DishCode = "D002", IsSpec = DefaultBoolean.True, SpecCode = "S2", PreSellNumber = 8 })).Status);
-            Assert.Equal(8m, Assert.Single(sellOut.SellOutTable(Signed(new StoreSellOutTableRequestDto { SellOutTableType = SellOutTableType.SellNumGreaterZero })).Data2).SellOutNum);
+            var limits = sellOut.SellOutTable(Signed(new StoreSellOutTableRequestDto { SellOutTableType = SellOutTableType.SellNumGreaterZero }));
+            Assert.Empty(limits.Data1);
+            Assert.Equal(8m, Assert.Single(limits.Data2).SellOutNum);
             Assert.True(sellOut.SellOutUnSetting(Signed(new StoreSellOutUnSettingRequestDto { DishCode = "D001" })).Status);
             Assert.True(sellOut.SellOutCancel(Signed(new StoreSellOutCancelRequestDto { DishCode = "D002", IsSpec = DefaultBoolean.True, SpecCode = "S2" })).Status);
             table = sellOut.SellOutTable(Signed(new StoreSellOutTableRequestDto()));

@@ -94,7 +94,14 @@ namespace SaaSServer
                 {
                     return;
                 }
-                Answer(context);
+                try
+                {
+                    Answer(context);
+                }
+                catch (Exception)
+                {
+                    // The caller went away before its answer was written.
+                }
             }
         }
 
