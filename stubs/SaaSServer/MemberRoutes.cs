@@ -170,7 +170,7 @@ namespace SaaSServer
                 new ExpRecordDetailListResponse { Data = JsonConvert.SerializeObject(State.Deductions.Where(d => d.CardId == r.CardId).ToList()) });
             On<MemberDeductionsListRequest, MemberDeductionsListResponse>(r =>
             {
-                var records = State.Deductions.Where(d => Has(d.Name, r.KeyWord) || Has(d.PhoneNum, r.KeyWord) || Has(d.CardNo, r.KeyWord)).ToList();
+                var records = State.Deductions.Where(d => Has(r.KeyWord, d.Name, d.PhoneNum, d.CardNo)).ToList();
                 return new MemberDeductionsListResponse { Count = records.Count, PageCount = Pages(records.Count, r.PageSize), Data = Page(records, r.PageIndex, r.PageSize), TotalFee = records.Sum(d => d.ExpAmount) };
             });
             On<MemberRechangeRecordListRequest, MemberRechangeRecordListResponse>(r =>
@@ -180,7 +180,7 @@ namespace SaaSServer
             });
             On<IntegralRecordListRequest, IntegralRecordListResponse>(r =>
             {
-                var records = State.Integrals.Where(i => Has(i.Name, r.KeyWord) || Has(i.PhoneNum, r.KeyWord) || Has(i.CardNo, r.KeyWord)).ToList();
+                var records = Integrals(r.KeyWord);
                 return new IntegralRecordListResponse { Count = records.Count, PageCount = Pages(records.Count, r.PageSize), Data = Page(records, r.PageIndex, r.PageSize) };
             });
             On<MemberArchivesStatsRequest, MemberArchivesStatsResponse>(r =>
@@ -219,7 +219,7 @@ namespace SaaSServer
             });
             On<MemberIntegralStatsRequest, MemberIntegralStatsResponse>(r =>
             {
-                var records = State.Integrals.Where(i => Has(i.Name, r.KeyWord) || Has(i.PhoneNum, r.KeyWord) || Has(i.CardNo, r.KeyWord)).ToList();
+                var records = Integrals(r.KeyWord);
                 return new MemberIntegralStatsResponse
                 {
                     IncreaseTotalFee = records.Where(i => i.IntegralChangeType == IntegralChangeType.Plus).Sum(i => i.ChangeIntergral),
@@ -235,13 +235,18 @@ namespace SaaSServer
 
         private List<MemberSingleExtend> Members(string keyword)
         {
-            return State.Members.Where(m => Has(m.Name, keyword) || Has(m.PhoneNum, keyword) || Has(m.CardNo, keyword)).ToList();
+            return State.Members.Where(m => Has(keyword, m.Name, m.PhoneNum, m.CardNo)).ToList();
+        }
+
+        private List<IntegralRecordSingle> Integrals(string keyword)
+        {
+            return State.Integrals.Where(i => Has(keyword, i.Name, i.PhoneNum, i.CardNo)).ToList();
         }
 
         /// <summary>Recharges matching the keyword; with hasRevoke only the revoked ones.</summary>
         private List<RechangeRecordSingle> Recharges(string keyword, bool hasRevoke)
         {
-            return State.Recharges.Where(x => (Has(x.Name, keyword) || Has(x.PhoneNum, keyword) || Has(x.CardNo, keyword)) && (!hasRevoke || x.HasRevoke)).ToList();
+            return State.Recharges.Where(x => Has(keyword, x.Name, x.PhoneNum, x.CardNo) && (!hasRevoke || x.HasRevoke)).ToList();
         }
 
         /// <summary>A new or changed phone number must be free and carry the code sent to it.</summary>

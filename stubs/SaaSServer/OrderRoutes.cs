@@ -217,7 +217,7 @@ namespace SaaSServer
             {
                 var tables = State.Tables.Where(t => (string.IsNullOrEmpty(r.KindsCode) || t.KindsCode == r.KindsCode) && Match(r.TableStatus, t.Status)
                     && (r.MultTableStatus == null || r.MultTableStatus.Count == 0 || r.MultTableStatus.Contains(t.Status))
-                    && (Has(t.TableName, r.Keyword) || Has(t.TableCode, r.Keyword))).ToList();
+                    && Has(r.Keyword, t.TableName, t.TableCode)).ToList();
                 foreach (var table in tables)
                 {
                     var bill = TableBill(table.TableCode);
@@ -556,7 +556,7 @@ namespace SaaSServer
         private List<Bill> Bills(BusinessModel? model, CheckoutStatus? status, string keyword, string staffCode)
         {
             return State.Bills.Where(b => Match(model, b.Info.BusinessModel) && Match(status, b.Info.CheckoutStatus)
-                && (Has(b.Info.BillNo, keyword) || Has(b.Info.TableCode, keyword))
+                && Has(keyword, b.Info.BillNo, b.Info.TableCode)
                 && (string.IsNullOrEmpty(staffCode) || b.Info.IdentityCode == staffCode)).ToList();
         }
 

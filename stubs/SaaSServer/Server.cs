@@ -189,9 +189,10 @@ namespace SaaSServer
             return filter == null || filter.Value.Equals(value);
         }
 
-        private static bool Has(string text, string word)
+        /// <summary>True when no word is given or one of the texts holds it.</summary>
+        private static bool Has(string word, params string[] texts)
         {
-            return string.IsNullOrEmpty(word) || (text != null && text.IndexOf(word, StringComparison.OrdinalIgnoreCase) >= 0);
+            return string.IsNullOrEmpty(word) || texts.Any(text => text != null && text.IndexOf(word, StringComparison.OrdinalIgnoreCase) >= 0);
         }
 
         /// <summary>Page index counts from 1; a size of 0 or less gives everything.</summary>

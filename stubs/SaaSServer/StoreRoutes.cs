@@ -131,7 +131,7 @@ namespace SaaSServer
             On<StoreDishListRequest, StoreDishListResponse>(r =>
             {
                 var dishes = State.Dishes.Where(d => (r.SecondCodeArray == null || r.SecondCodeArray.Count == 0 || r.SecondCodeArray.Contains(d.SecondCode))
-                    && (Has(d.DishName, r.KeyWord) || Has(d.DishCode, r.KeyWord) || Has(d.SpellCode, r.KeyWord))
+                    && Has(r.KeyWord, d.DishName, d.DishCode, d.SpellCode)
                     && Match(r.Frontent, d.Frontent) && Match(r.SellOut, d.SellOut) && Match(r.AllowInsideSales, d.AllowInsideSales))
                     .Select(d => WithSpecs(d, r.HasSpec)).ToList();
                 int size = r.EnablePaging ? r.PageSize : 0;
