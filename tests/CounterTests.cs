@@ -55,30 +55,45 @@ namespace SOLRITRA.Tests
             var methods = new StoreManagerService().GetPayMethodList(Signed(new StorePayMethodListRequestDto { Disabled = DefaultBoolean.False }));
             Assert.Equal(new[] { "cash", "card" }, methods.Data.Select(m => m.PayCode));
             var order = Order(PayMethod100.Custom, TradeType.NATIVE);
-            order.CustomPayMethods = new List<CustomPayMethodDto> { new CustomPayMethodDto { PayCode = "cash", PayName = "现金", TotalFee = 40 } };
+            order.Details.Add(new UnifyOrderDetailSingle100Dto
+            {
+                ItemCode = "CB01",
+                ItemName = "炒饭可乐套餐",
+                DetailType = DetailType.Combo,
+                Number = 1,
+                Price = 22,
+                TotalFee = 22,
+                UseTabBillDetailCombos = new List<UseTabBillDetailComboSingle100Dto>
+                {
+                    new UseTabBillDetailComboSingle100Dto { ComboCode = "CB01", DishCode = "D001", DishName = "扬州炒饭", StructNumber = 1 },
+                    new UseTabBillDetailComboSingle100Dto { ComboCode = "CB01", DishCode = "D005", DishName = "可乐", StructNumber = 1 }
+                }
+            });
+            order.CustomPayMethods = new List<CustomPayMethodDto> { new CustomPayMethodDto { PayCode = "cash", PayName = "现金", TotalFee = 65 } };
             var settled = orders.FastUnifyOrder100(order);
             Assert.True(settled.Status);
-            Assert.Equal(40m, settled.TotalFee);
-            order.CustomPayMethods[0].TotalFee = 30;
+            Assert.Equal(62m, settled.TotalFee);
+            order.CustomPayMethods[0].TotalFee = 60;
             Assert.False(orders.FastUnifyOrder100(order).Status);
 
             var summary = history.BillSummaryByStaff(Signed(new StoreBillSummaryByStaffRequestDto { StaffCode = StaffCode, PageIndex = 1, PageSize = 10 }));
             Assert.True(summary.Status);
             Assert.Equal(1, summary.TotalNumber);
-            Assert.Equal(40m, System.Convert.ToDecimal(summary.Summary.Single(s => s.Key == "现金").Value));
+            Assert.Equal(65m, System.Convert.ToDecimal(summary.Summary.Single(s => s.Key == "现金").Value));
             var row = summary.Bills.Rows[0];
             Assert.Equal("KC", row["TableCode"]);
-            Assert.Equal(42m, System.Convert.ToDecimal(row["TotalFee"], CultureInfo.InvariantCulture));
+            Assert.Equal(64m, System.Convert.ToDecimal(row["TotalFee"], CultureInfo.InvariantCulture));
             Assert.Equal(0, history.BillSummaryByStaff(Signed(new StoreBillSummaryByStaffRequestDto { StaffCode = "1002", PageIndex = 1, PageSize = 10 })).TotalNumber);
 
             var detail = history.BillDetail(Signed(new StoreBillDetailRequestDto { BillNo = (string)row["BillNo"] }));
             Assert.True(detail.Status);
             Assert.Equal("FastFood", detail.BillInfoTable.Rows[0]["BusinessModel"]);
-            Assert.Equal(new[] { "扬州炒饭", "可乐" }, detail.BillDetails.Select(d => d.ItemName));
+            Assert.Equal(new[] { "扬州炒饭", "可乐", "炒饭可乐套餐" }, detail.BillDetails.Select(d => d.ItemName));
             Assert.Equal(36m, detail.BillDetails[0].TotalFee);
+            Assert.Equal(new[] { "扬州炒饭", "可乐" }, detail.BillDetails[2].UseTabBillDetailCombos.Select(c => c.DishName));
             var paid = Assert.Single(detail.AccountDetails);
             Assert.Equal("现金", paid.PayName);
-            Assert.Equal(40m, paid.TotalFee);
+            Assert.Equal(65m, paid.TotalFee);
             Assert.Equal(BillLogType.Checkout, Assert.Single(detail.BillLogs).LogType);
         }
 

@@ -56,20 +56,27 @@ namespace SOLRITRA.Tests
         {
             Assert.Equal(new[] { "大厅", "包间" }, tables.GetHouseKinds(Signed(new StoreHouseKindsRequestDto())).Data.Select(k => k.KindsName));
             Assert.True(tables.TableCheck(Signed(new StoreTableCheckRequestDto { TableCode = "A01" })).MustOpenTable);
-            var info = Open("A01", Line("D004", 1), Line("D002", 2));
+            var noodles = Line("D002", 2);
+            noodles.SpecialMake = noodles.SpecialFlavor = DefaultBoolean.True;
+            noodles.UseTabBillDetailSpecialMakes = new List<UseTabBillDetailSpecialMakeSingle100Dto> { new UseTabBillDetailSpecialMakeSingle100Dto { MakeCode = "M01", MakeName = "加蛋", Price = 2, Number = 2 } };
+            noodles.UseTabBillDetailSpecialFlavors = new List<UseTabBillDetailSpecialFlavorSingle100Dto> { new UseTabBillDetailSpecialFlavorSingle100Dto { FlavorCode = "W01", FlavorName = "微辣", Number = 2 } };
+            noodles.TotalFee += 4;
+            var info = Open("A01", Line("D004", 1), noodles);
             Assert.False(tables.TableStart(Signed(new StoreTableStartRequestDto { TableCode = "A01", ManNumber = 2 })).Status);
             Assert.False(tables.TableCheck(Signed(new StoreTableCheckRequestDto { TableCode = "A01" })).MustOpenTable);
             Assert.Equal(HouseTableStatus.InUse, info.TableStatus);
-            Assert.Equal(92m, info.TotalFee);
+            Assert.Equal(96m, info.TotalFee);
             Assert.Equal(StaffCode, info.BillInfo.IdentityCode);
             Assert.Equal(new[] { "红烧肉", "牛肉面" }, info.BillDetails.Select(d => d.ItemName));
+            Assert.Equal("加蛋", info.BillDetails[1].UseTabBillDetailSpecialMakes[0].MakeName);
+            Assert.Equal("微辣", info.BillDetails[1].UseTabBillDetailSpecialFlavors[0].FlavorName);
             var inUse = tables.GetHouseTables(Signed(new StoreHouseTablesRequestDto { KindsCode = "HK01", TableStatus = HouseTableStatus.InUse }));
-            Assert.Equal(92m, Assert.Single(inUse.Data).TotalFee);
+            Assert.Equal(96m, Assert.Single(inUse.Data).TotalFee);
 
             string billNo = info.BillInfo.BillNo;
             var noodle = info.BillDetails[1];
             Assert.True(orders.DinnerChangeNumber(Signed(new StoreDinnerChangeNumberRequestDto { BillNo = billNo, DetailCode = noodle.DetailCode, StaffCode = StaffCode, NewNumber = 3 })).Status);
-            Assert.Equal(114m, Info("A01").TotalFee);
+            Assert.Equal(120m, Info("A01").TotalFee);
 
             var retire = Signed(new StoreDinnerRetireRequestDto
             {
@@ -81,7 +88,7 @@ namespace SOLRITRA.Tests
             Assert.Equal(noodle.DetailCode, orders.DinnerRetire(retire).ErrirDetailCode);
             retire.DishList[0].Value = 1;
             Assert.True(orders.DinnerRetire(retire).Status);
-            Assert.Equal(92m, Info("A01").TotalFee);
+            Assert.Equal(96m, Info("A01").TotalFee);
             var detail = new OrderHistoryService().BillDetail(Signed(new StoreBillDetailRequestDto { BillNo = billNo }));
             Assert.Equal(2m, detail.BillDetails.Single(d => d.DetailCode == noodle.DetailCode).CanRetreatNumber);
 
