@@ -143,6 +143,9 @@ namespace SOLRITRA.Tests
             Assert.True(update.Status);
             Assert.Equal("1.4.0.0", update.Version);
             Assert.Equal(new System.DateTime(2024, 3, 1, 12, 0, 0), update.ReleaseDate);
+            // AutoUpdater downloads the package at PackURI and unzips it over the program.
+            using (var zip = new System.IO.Compression.ZipArchive(new System.IO.MemoryStream(new System.Net.WebClient().DownloadData(update.PackURI))))
+                Assert.NotEmpty(zip.Entries);
             Assert.False(init.CheckUpdater(new AppCheckUpdaterRequestDto { AppId = "your-app-id", StoreId = StoreId, CurrentVersionNo = update.VersionNo }).Status);
 
             Assert.True(init.UpdaterComplete(new AppUpdaterCompleteRequestDto { PreVersionId = "40a4ee893262447a85f78d10f8055cd0", VersionId = update.VersionId, StoreId = StoreId }).Status);

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -112,6 +113,11 @@ namespace SaaSServer
             {
                 body = reader.ReadToEnd();
             }
+            if (context.Request.Url.AbsolutePath == PackPath)
+            {
+                Send(context, "application/zip", Pack());
+                return;
+            }
             BaseResponse reply;
             lock (this)
             {
@@ -119,11 +125,33 @@ namespace SaaSServer
                 Func<string, BaseResponse> route;
                 reply = routes.TryGetValue(context.Request.Url.AbsolutePath, out route) ? route(body) : new BaseResponse { Message = "未知接口" };
             }
-            byte[] bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(reply));
-            context.Response.ContentType = "application/json; charset=utf-8";
+            Send(context, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(reply)));
+        }
+
+        private static void Send(HttpListenerContext context, string contentType, byte[] bytes)
+        {
+            context.Response.ContentType = contentType;
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();
+        }
+
+        /// <summary>Where checkupdater's PackURI points.</summary>
+        private const string PackPath = "/update.zip";
+
+        /// <summary>
+        /// The update package that AutoUpdater downloads, unzips and copies over the program: the
+        /// plainest one, a zip holding the offered version's number.
+        /// </summary>
+        private byte[] Pack()
+        {
+            var stream = new MemoryStream();
+            using (var zip = new ZipArchive(stream, ZipArchiveMode.Create, true))
+            using (var writer = new StreamWriter(zip.CreateEntry("version.txt").Open()))
+            {
+                writer.Write(State.App.VersionNo);
+            }
+            return stream.ToArray();
         }
 
         /// <summary>

@@ -61,7 +61,9 @@ namespace SaaSServer
                 if (r.AppId != State.App.AppId) throw new Refusal("应用不存在");
                 decimal current;
                 if (decimal.TryParse(r.CurrentVersionNo, out current) && current >= decimal.Parse(State.App.VersionNo)) throw new Refusal("已是最新版本");
-                return Copy<AppCheckUpdaterResponse>(State.App);
+                var reply = Copy<AppCheckUpdaterResponse>(State.App);
+                reply.PackURI = root + PackPath;
+                return reply;
             });
             On<AppUpdaterCompleteRequest, AppUpdaterCompleteResponse>(r =>
             {
