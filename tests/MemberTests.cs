@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using SOLRITRA.Client.DtoModel.Domain;
 using SOLRITRA.Client.DtoModel.Request;
 using SOLRITRA.Client.DtoModel.Request.Members;
 using SOLRITRA.Client.DtoModel.Request.SendVerCode;
@@ -190,6 +191,33 @@ namespace SOLRITRA.Tests
             Assert.True(orders.FastUnifyOrder100(order).Status);
             Assert.Equal(92m, Balance(member));
             Assert.Equal(18m, members.GetMemberDeductionsList(Signed(new MemberDeductionsListRequestDto { PageIndex = 1, PageSize = 10 })).TotalFee);
+        }
+
+        [Fact]
+        public void TableIsCheckedOutByMemberCardWithItsPayPassword()
+        {
+            var member = Add("赵磊", "13911113333");
+            members.EditMember(Signed(new EditMemberRequestDto { Id = member.Id, Name = member.Name, PhoneNum = member.PhoneNum, PayPass = "135790" }));
+            Recharge(member, "cash", TradeType.NATIVE, 100);
+            var orders = new OrderManagerService();
+            var tables = new TableService();
+            Assert.True(tables.TableStart(Signed(new StoreTableStartRequestDto { TableCode = "A01", ManNumber = 2, IdentityCode = StaffCode })).Status);
+            Assert.True(orders.DinnerStaffOrderSubmit(Signed(new StoreDinnerStaffOrderSubmitRequestDto { TableCode = "A01", StaffCode = StaffCode, TotalFee = 18, Details = new List<UnifyOrderDetailSingle100Dto> { Line("D001", 1) } })).Status);
+            string billNo = tables.TableInfo(Signed(new StoreTableInfoRequestDto { TableCode = "A01", StaffCode = StaffCode })).BillInfo.BillNo;
+            var checkout = Signed(new StoreDinnerCheckoutRequestDto
+            {
+                BillNo = billNo,
+                TableCode = "A01",
+                StaffCode = StaffCode,
+                AmountType = CheckoutReceive.Coll,
+                PayMethods = new List<KeyValueOptionDtoExt<string, string, decimal>> { new KeyValueOptionDtoExt<string, string, decimal> { Key = "memberpay", Value = "储值卡", Remark = 18 } },
+                CardId = member.CardId,
+                PayPassword = "111111"
+            });
+            Assert.False(orders.DinnerCheckout(checkout).Status);
+            checkout.PayPassword = "135790";
+            Assert.True(orders.DinnerCheckout(checkout).Status);
+            Assert.Equal(92m, Balance(member));
         }
     }
 }

@@ -299,6 +299,15 @@ namespace SaaSServer
         }
 
         /// <summary>A payment from the member's balance, which earns one point for each whole yuan.</summary>
+        /// <summary>The member whose card pays: its pay password must match and its balance cover the amount.</summary>
+        private MemberSingleExtend MemberPay(string cardId, string payPassword, decimal amount)
+        {
+            var member = FindMember(m => m.CardId == cardId);
+            if (string.IsNullOrEmpty(member.PayPass) || member.PayPass != payPassword) throw new Refusal("支付密码错误");
+            if (member.Balance < amount) throw new Refusal("会员余额不足");
+            return member;
+        }
+
         private void Deduct(MemberSingleExtend member, decimal amount, string note, string staffCode, string staffName)
         {
             State.Deductions.Add(new MemberDeductionsSingle

@@ -71,8 +71,12 @@ namespace SaaSServer
                 if (!r.Free && lines.Sum(p => p.Remark) < account.PayAmount) throw new Refusal("支付金额不足");
                 var reply = new StoreDinnerCheckoutResponse { ResultCode = "01" };
                 var network = lines.Where(p => State.NetworkPayCodes.Contains(p.Key)).ToList();
+                // The stored-value line (memberpay) is paid from the card that the request names.
+                var stored = lines.FirstOrDefault(p => p.Key == "memberpay");
+                var member = stored == null ? null : MemberPay(r.CardId, r.PayPassword, stored.Remark);
                 Action checkout = () =>
                 {
+                    if (member != null) Deduct(member, stored.Remark, bill.Info.BillNo, r.StaffCode, staff.StaffName);
                     AddPayments(bill, lines);
                     Checkout(bill, account);
                 };
@@ -109,9 +113,7 @@ namespace SaaSServer
                 if (r.PayMethod100 > PayMethod100.Custom)
                 {
                     // The program's member card pay (its PayMethod100 goes on to MemberPay = 3).
-                    member = FindMember(m => m.CardId == r.CardId);
-                    if (string.IsNullOrEmpty(member.PayPass) || member.PayPass != r.PayPassword) throw new Refusal("支付密码错误");
-                    if (member.Balance < pay) throw new Refusal("会员余额不足");
+                    member = MemberPay(r.CardId, r.PayPassword, pay);
                     lines = new List<KeyValueOptionExt<string, string, decimal>> { Line("memberpay", "储值卡", pay) };
                 }
                 var bill = NewBill(r.BusinessModel, r.TableCode ?? State.Store.FastTableCode, r.ManNumber, r.StaffCode);
