@@ -62,9 +62,9 @@ namespace SOLRITRA.Client.CY.Pages
                 var showResult = win.ShowDialog(this._parentWin);
                 if (showResult.Value == true)
                 {
-                    // An empty category code means the home view, which reloads the whole dish
-                    // page.
-                    if (this.ViewModel.SecondKindsCode == "")
+                    // "All" or an empty category code means the home view, which reloads the whole
+                    // dish page.
+                    if (this.ViewModel.SecondKindsCode == "All" || this.ViewModel.SecondKindsCode == "")
                     {
                         //1、首页直接重新加载页面显示
                         this.DishPageQuery(null, true, true);

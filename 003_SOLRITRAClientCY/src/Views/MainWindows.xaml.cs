@@ -566,6 +566,7 @@ namespace SOLRITRA.Client.CY.Views
             }
 
             StaffBusinessSummaryWindow window = new StaffBusinessSummaryWindow();
+            window.ParentWindows = this;
             window.ShowDialog(this);
         }
 
