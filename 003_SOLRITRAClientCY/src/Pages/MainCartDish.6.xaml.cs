@@ -308,6 +308,11 @@ namespace SOLRITRA.Client.CY.Pages
                             lBox_CartDish.ItemsSource = new List<UserTempMenu>();
                         }
                         ViewModel.BrandCode = "";
+                        // The next cart's own table (the default one for a new cart) and no card
+                        // number replace the settled order's on the label.
+                        ViewModel.TableCode = ViewModel.Carts.First(x => x.Id == ViewModel.MenuId).TableCode;
+                        ViewModel.TableName = ViewModel.Carts.First(x => x.Id == ViewModel.MenuId).TableName;
+                        SetTableInfo();
                         PageIndex.Content = 1;
                         SetClearAngle();
                         SetAngleText(0, "", true);
