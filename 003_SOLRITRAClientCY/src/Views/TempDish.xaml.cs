@@ -250,6 +250,8 @@ namespace SOLRITRA.Client.CY.Views
             if (lstTastes != null && lstTastes.Count > 0)
             {
                 tempMenu.IsSpecialFlavor = true;
+                // Each taste counts as many as the dish, as settlement requires of every flavour.
+                lstTastes.ForEach(x => x.Number = tempMenu.Number);
                 tempMenu.SpecialFlavor = lstTastes;
             }
             menu.UserTempMenus.Add(tempMenu);
