@@ -157,7 +157,7 @@ namespace SOLRITRA.Tests
         {
             var sellOut = new SellOutService();
             Assert.True(sellOut.SellOutSetting(Signed(new StoreSellOutSettingRequestDto { DishCode = "D001" })).Status);
-            Assert.True(sellOut.SellOutSetting(Signed(new StoreSellOutSettingRequestDto { DishCode = "D002", IsSpec = DefaultBoolean.True, SpecCode = "S2", PreSellNumber = 5 })).Status);
+            Assert.True(sellOut.SellOutUpdate(Signed(new StoreSellOutUpdateRequestDto { DishCode = "D002", IsSpec = DefaultBoolean.True, SpecCode = "S2", PreSellNumber = 5 })).Status);
             var table = sellOut.SellOutTable(Signed(new StoreSellOutTableRequestDto()));
             Assert.Equal("D001", Assert.Single(table.Data1).Code);
             var limited = Assert.Single(table.Data2);

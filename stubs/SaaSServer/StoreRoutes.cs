@@ -180,7 +180,7 @@ namespace SaaSServer
             });
             On<StoreSellOutUpdateRequest, StoreSellOutUpdateResponse>(r =>
             {
-                SetSellOut(r.DishCode, r.IsSpec, r.SpecCode, r.PreSellNumber, true);
+                SetSellOut(r.DishCode, r.IsSpec, r.SpecCode, r.PreSellNumber, false);
                 return new StoreSellOutUpdateResponse();
             });
             On<StoreSellOutUnSettingRequest, StoreSellOutUnSettingResponse>(r =>
@@ -242,7 +242,8 @@ namespace SaaSServer
 
         /// <summary>
         /// A limit on what may still be sold: none or 0 is sold out; lifting clears the setting.
-        /// Updating and lifting need a setting in place.
+        /// Lifting needs a setting in place; setting and updating need none (the counter's preset
+        /// sell-out starts with an update).
         /// </summary>
         private void SetSellOut(string dishCode, DefaultBoolean isSpec, string specCode, decimal? number, bool mustBeSet, bool lift = false)
         {
