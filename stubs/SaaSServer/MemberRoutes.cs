@@ -151,7 +151,8 @@ namespace SaaSServer
             On<MemberHasSetPayPassRequest, MemberHasSetPayPassResponse>(r =>
             {
                 if (string.IsNullOrEmpty(FindMember(m => m.CardNo == r.CardNo).PayPass)) throw new Refusal("未设置支付密码");
-                return new MemberHasSetPayPassResponse();
+                // Code "01" is what makes the member picker ask for the pay password.
+                return new MemberHasSetPayPassResponse { Code = "01" };
             });
             On<MemberCheckPayPasswordRequest, MemberCheckPayPasswordResponse>(r =>
             {
