@@ -119,7 +119,10 @@ namespace SOLRITRA.Tests
         [Fact]
         public void CounterSettlesByQrWithThePayResultPolled()
         {
-            var order = orders.FastUnifyOrder100(Order(PayMethod100.Alipay, TradeType.NATIVE));
+            var request = Order(PayMethod100.Alipay, TradeType.NATIVE);
+            request.Details.Add(Line("D005", 1));
+            request.Details[2].IsGive = true;
+            var order = orders.FastUnifyOrder100(request);
             Assert.Equal(Session.SaaSApiUrl + "/pay/" + order.UnifyOrderId, order.QrCodeUrl);
             Assert.Equal(40m, order.TotalFee);
             var poll = Signed(new UnifyOrderPayResultRequestDto { UnifyOrderId = order.UnifyOrderId });

@@ -105,7 +105,8 @@ namespace SaaSServer
 
             On<FastUnifyOrderRequest100, FastUnifyOrderResponse100>(r =>
             {
-                decimal pay = (r.Details ?? new List<UnifyOrderDetailSingle100>()).Sum(d => d.TotalFee) - r.DerateFee;
+                // Given (赠) lines are free: the counter's own total leaves them out.
+                decimal pay = (r.Details ?? new List<UnifyOrderDetailSingle100>()).Where(d => !d.IsGive).Sum(d => d.TotalFee) - r.DerateFee;
                 var lines = (r.CustomPayMethods ?? new List<SOLRITRA.Client.WcfModel.Request.Order.CustomPayMethod>())
                     .Select(m => Line(m.PayCode, m.PayName, m.TotalFee)).ToList();
                 if (r.PayMethod100 == PayMethod100.Custom && lines.Sum(p => p.Remark) < pay) throw new Refusal("支付金额不足");
