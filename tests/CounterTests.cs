@@ -53,7 +53,7 @@ namespace SOLRITRA.Tests
             var table = new TableService().GetFastDefaultTable(Signed(new StoreFastDefaultTableRequestDto()));
             Assert.Equal("快餐台", table.TableName);
             var methods = new StoreManagerService().GetPayMethodList(Signed(new StorePayMethodListRequestDto { Disabled = DefaultBoolean.False }));
-            Assert.Equal(new[] { "cash", "card" }, methods.Data.Select(m => m.PayCode));
+            Assert.Equal(new[] { "001", "card" }, methods.Data.Select(m => m.PayCode));
             var order = Order(PayMethod100.Custom, TradeType.NATIVE);
             order.Details.Add(new UnifyOrderDetailSingle100Dto
             {
@@ -69,7 +69,7 @@ namespace SOLRITRA.Tests
                     new UseTabBillDetailComboSingle100Dto { ComboCode = "CB01", DishCode = "D005", DishName = "可乐", StructNumber = 1 }
                 }
             });
-            order.CustomPayMethods = new List<CustomPayMethodDto> { new CustomPayMethodDto { PayCode = "cash", PayName = "现金", TotalFee = 65 } };
+            order.CustomPayMethods = new List<CustomPayMethodDto> { new CustomPayMethodDto { PayCode = "001", PayName = "现金", TotalFee = 65 } };
             var settled = orders.FastUnifyOrder100(order);
             Assert.True(settled.Status);
             Assert.Equal(62m, settled.TotalFee);
@@ -138,7 +138,7 @@ namespace SOLRITRA.Tests
         public void FastRefundReturnsDishesAndMoney()
         {
             var order = Order(PayMethod100.Custom, TradeType.NATIVE);
-            order.CustomPayMethods = new List<CustomPayMethodDto> { new CustomPayMethodDto { PayCode = "cash", PayName = "现金", TotalFee = 40 } };
+            order.CustomPayMethods = new List<CustomPayMethodDto> { new CustomPayMethodDto { PayCode = "001", PayName = "现金", TotalFee = 40 } };
             orders.FastUnifyOrder100(order);
             string billNo = (string)OnlyBill()["BillNo"];
             var rice = history.BillDetail(Signed(new StoreBillDetailRequestDto { BillNo = billNo })).BillDetails[0];
@@ -148,13 +148,13 @@ namespace SOLRITRA.Tests
                 BillNo = billNo,
                 StaffCode = StaffCode,
                 DishList = new List<KeyValueOptionDto<string, decimal>> { new KeyValueOptionDto<string, decimal> { Key = rice.DetailCode, Value = 3 } },
-                RefundList = new List<KeyValueOptionDto<string, decimal>> { new KeyValueOptionDto<string, decimal> { Key = "cash", Value = 18 } }
+                RefundList = new List<KeyValueOptionDto<string, decimal>> { new KeyValueOptionDto<string, decimal> { Key = "001", Value = 18 } }
             });
             var refused = orders.FastRetire(refund);
             Assert.False(refused.Status);
             Assert.Equal(rice.DetailCode, refused.ErrirDetailCode);
             refund.RefundList[0].Value = 50;
-            Assert.Equal("cash", orders.FastRetire(refund).ErrorPayName);
+            Assert.Equal("001", orders.FastRetire(refund).ErrorPayName);
 
             refund.DishList[0].Value = 1;
             refund.RefundList[0].Value = 18;

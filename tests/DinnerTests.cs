@@ -113,8 +113,8 @@ namespace SOLRITRA.Tests
             Assert.Equal(20m, pre.NetworkPayFee);
             Assert.StartsWith("precheckout " + billNo + " 65", Server.State.Prints.Last());
 
-            Assert.False(Checkout("A01", billNo, Pay("cash", "现金", 60)).Status);
-            Assert.True(Checkout("A01", billNo, Pay("cash", "现金", 66)).Status);
+            Assert.False(Checkout("A01", billNo, Pay("001", "现金", 60)).Status);
+            Assert.True(Checkout("A01", billNo, Pay("001", "现金", 66)).Status);
             var info = Info("A01");
             Assert.Equal(HouseTableStatus.Checkout, info.TableStatus);
             Assert.Equal(CheckoutStatus.CheckOut, info.BillInfo.CheckoutStatus);
@@ -125,7 +125,7 @@ namespace SOLRITRA.Tests
             Assert.Equal(HouseTableStatus.Empty, Info("A01").TableStatus);
             string second = Open("A02", Line("D003", 2)).BillInfo.BillNo;
             Assert.False(tables.TableClear(Signed(new StoreTableClearRequestDto { TableCode = "A02", StaffCode = StaffCode })).Status);
-            Checkout("A02", second, Pay("cash", "现金", 4));
+            Checkout("A02", second, Pay("001", "现金", 4));
             Assert.Equal(1, tables.TableClearAll(Signed(new StoreTableClearAllRequestDto { StaffCode = StaffCode })).Size);
             Assert.Equal(HouseTableStatus.Empty, Info("A02").TableStatus);
         }
@@ -134,7 +134,7 @@ namespace SOLRITRA.Tests
         public void BillIsCheckedOutByQrWithThePayResultPolled()
         {
             string billNo = Open("V01", Line("D004", 2)).BillInfo.BillNo;
-            var paying = Checkout("V01", billNo, Pay("cash", "现金", 16).Concat(Pay("wechatpay", "微信支付", 80)).ToList());
+            var paying = Checkout("V01", billNo, Pay("001", "现金", 16).Concat(Pay("wechatpay", "微信支付", 80)).ToList());
             Assert.True(paying.HasNetworkPay);
             Assert.Equal(80m, paying.NetworkPayFee);
             Assert.Equal(Session.SaaSApiUrl + "/pay/" + paying.PayId, paying.QrCodeUrl);
@@ -175,7 +175,7 @@ namespace SOLRITRA.Tests
         {
             string billNo = Open("A01", Line("D001", 1)).BillInfo.BillNo;
             Assert.True(tables.CounterSettle(Signed(new StoreCounterSettleRequestDto { TableCode = "A01", BillNo = billNo, StaffCode = StaffCode })).Status);
-            Checkout("A01", billNo, Pay("cash", "现金", 18));
+            Checkout("A01", billNo, Pay("001", "现金", 18));
             Assert.True(tables.TableContinue(Signed(new StoreTableContinueRequestDto { TableCode = "A01", BillNo = billNo, StaffCode = StaffCode })).Status);
             var info = Info("A01");
             Assert.Equal(HouseTableStatus.InUse, info.TableStatus);
@@ -206,7 +206,7 @@ namespace SOLRITRA.Tests
 
             var printing = new PrintingService();
             Assert.False(printing.ReprintCheckoutTicket(Signed(new StoreReprintCheckoutTicketRequestDto { BillNo = billNo, StaffCode = StaffCode })).Status);
-            Checkout("A01", billNo, Pay("cash", "现金", 60));
+            Checkout("A01", billNo, Pay("001", "现金", 60));
             Assert.True(printing.ReprintCheckoutTicket(Signed(new StoreReprintCheckoutTicketRequestDto { BillNo = billNo, StaffCode = StaffCode })).Status);
             Assert.Equal("reprintcheckoutticket " + billNo, Server.State.Prints.Last());
         }

@@ -82,7 +82,7 @@ namespace SOLRITRA.Tests
         {
             var member = Add("王芳", "13911112222");
             Assert.Equal(new[] { 10m, 80m }, members.GetMemberGiftRuleList(Signed(new MemberGiftRuleListRequestDto())).Data.Select(g => g.GiftAmounts));
-            var cash = Recharge(member, "cash", TradeType.NATIVE, 100);
+            var cash = Recharge(member, "001", TradeType.NATIVE, 100);
             Assert.True(cash.Status);
             Assert.Equal("现金", cash.Info.PayName);
             Assert.Equal(110m, Balance(member));
@@ -128,7 +128,7 @@ namespace SOLRITRA.Tests
             Assert.False(members.MemberCheckPayPassword(Signed(new MemberCheckPayPasswordRequestDto { CardNo = member.CardNo, PayPassword = "111111" })).Status);
             Assert.True(members.MemberCheckPayPassword(Signed(new MemberCheckPayPasswordRequestDto { CardNo = member.CardNo, PayPassword = "246810" })).Status);
 
-            Recharge(member, "cash", TradeType.NATIVE, 100);
+            Recharge(member, "001", TradeType.NATIVE, 100);
             var cut = Signed(new MemberCutPaymentRequestDto { MemberId = member.Id, CutAmount = 200, StaffCode = StaffCode, StaffName = "张店长", Remark = "午餐" });
             Assert.False(members.MemberCutPayment(cut).Status);
             cut.CutAmount = 30;
@@ -174,7 +174,7 @@ namespace SOLRITRA.Tests
         {
             var member = Add("王芳", "13911112222");
             members.EditMember(Signed(new EditMemberRequestDto { Id = member.Id, Name = member.Name, PhoneNum = member.PhoneNum, PayPass = "246810" }));
-            Recharge(member, "cash", TradeType.NATIVE, 100);
+            Recharge(member, "001", TradeType.NATIVE, 100);
             var orders = new OrderManagerService();
             var order = Signed(new FastUnifyOrderRequest100Dto
             {
@@ -198,7 +198,7 @@ namespace SOLRITRA.Tests
         {
             var member = Add("赵磊", "13911113333");
             members.EditMember(Signed(new EditMemberRequestDto { Id = member.Id, Name = member.Name, PhoneNum = member.PhoneNum, PayPass = "135790" }));
-            Recharge(member, "cash", TradeType.NATIVE, 100);
+            Recharge(member, "001", TradeType.NATIVE, 100);
             var orders = new OrderManagerService();
             var tables = new TableService();
             Assert.True(tables.TableStart(Signed(new StoreTableStartRequestDto { TableCode = "A01", ManNumber = 2, IdentityCode = StaffCode })).Status);
