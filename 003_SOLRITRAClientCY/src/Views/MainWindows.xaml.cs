@@ -737,13 +737,13 @@ namespace SOLRITRA.Client.CY.Views
                     if (tableShowDinner.PopupTableInfo.IsOpen)
                     {
                         // PageIndex is kept as the label's display content and parsed on every
-                        // use. Bill details show 15 per page, so moving back to page 2 skips 15
-                        // rows and takes rows 16 to 30.
+                        // use. Bill details show 13 per page, as on the popup's own buttons, so
+                        // moving back to page 2 skips 13 rows and takes rows 14 to 26.
                         if (Convert.ToInt32(tableShowDinner.PageIndex.Content) != 1)
                         {
                             tableShowDinner.PageIndex.Content = Convert.ToInt32(tableShowDinner.PageIndex.Content) - 1;
                             tableShowDinner.dgBillDetail.ItemsSource = tableShowDinner.TableHouseInfo.BillDetails
-                               .Skip((Convert.ToInt32(tableShowDinner.PageIndex.Content) - 1) * 15).Take(15);
+                               .Skip((Convert.ToInt32(tableShowDinner.PageIndex.Content) - 1) * 13).Take(13);
                         }
                         else
                         {
@@ -823,7 +823,7 @@ namespace SOLRITRA.Client.CY.Views
                         {
                             tableShowDinner.PageIndex.Content = Convert.ToInt32(tableShowDinner.PageIndex.Content) + 1;
                             tableShowDinner.dgBillDetail.ItemsSource = tableShowDinner.TableHouseInfo.BillDetails
-                                .Skip((Convert.ToInt32(tableShowDinner.PageIndex.Content) - 1) * 15).Take(15);
+                                .Skip((Convert.ToInt32(tableShowDinner.PageIndex.Content) - 1) * 13).Take(13);
                         }
                         else
                         {
