@@ -607,7 +607,8 @@ namespace SOLRITRA.Client.CY.Views
                 tableShowDinner.PopupShortcuts.IsOpen = false;
                 tableShowDinner.PopupShortcuts.IsOpen = true;
             }
-            else
+            // The dinner cart (MainCartDishDinner) has no shortcut list.
+            else if (this.FrameMainCartDish.Content is MainCartDish)
             {
                 MainCartDish mainCartDish = this.FrameMainCartDish.Content as MainCartDish;
                 mainCartDish.PopupShortcuts.PlacementTarget = mainCartDish.btnShortcuts;
