@@ -29,7 +29,7 @@ namespace SOLRITRA.Tests
         {
             Assert.True(new SendVerCodeService().SendVerCodeMember(Signed(new VerCodeMemberRequestDto { PhoneNum = phone })).Status);
             var added = members.EditMember(Signed(new EditMemberRequestDto { Name = name, PhoneNum = phone, AutoGenerateCardNo = true, Sex = Sex.Female, VerCode = Server.State.VerCodes[phone], CreatorCode = StaffCode }));
-            Assert.True(added.Status);
+            Assert.Equal("success", added.Message);
             return Assert.Single(List(phone).Data);
         }
 

@@ -181,6 +181,8 @@ namespace SaaSServer
                     staff = State.Staff.FirstOrDefault(s => s.StaffCode == staffCode);
                     TReply reply = handler(request);
                     reply.Status = true;
+                    // The program takes some answers as done only with this message (member add, edit, delete, code sent).
+                    reply.Message = reply.Message ?? "success";
                     return reply;
                 }
                 catch (Refusal refusal)
