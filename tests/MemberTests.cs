@@ -124,7 +124,7 @@ namespace SOLRITRA.Tests
             var check = Signed(new MemberHasSetPayPassRequestDto { CardNo = member.CardNo });
             Assert.False(members.HasSetPayPass(check).Status);
             members.EditMember(Signed(new EditMemberRequestDto { Id = member.Id, Name = member.Name, PhoneNum = member.PhoneNum, PayPass = "246810" }));
-            Assert.True(members.HasSetPayPass(check).Status);
+            Assert.Equal("01", members.HasSetPayPass(check).Code);
             Assert.False(members.MemberCheckPayPassword(Signed(new MemberCheckPayPasswordRequestDto { CardNo = member.CardNo, PayPassword = "111111" })).Status);
             Assert.True(members.MemberCheckPayPassword(Signed(new MemberCheckPayPasswordRequestDto { CardNo = member.CardNo, PayPassword = "246810" })).Status);
 
@@ -218,6 +218,8 @@ namespace SOLRITRA.Tests
             checkout.PayPassword = "135790";
             Assert.True(orders.DinnerCheckout(checkout).Status);
             Assert.Equal(92m, Balance(member));
+            var detail = members.GetExpRecordDetailList(Signed(new ExpRecordDetailListRequestDto { CardId = member.CardId, PageIndex = 1, PageSize = 100 }));
+            Assert.Equal(billNo, Tools.DataTableToJson.ToDataTable(detail.Data).Rows[0][1]);
         }
     }
 }

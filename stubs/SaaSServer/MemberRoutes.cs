@@ -151,7 +151,8 @@ namespace SaaSServer
             On<MemberHasSetPayPassRequest, MemberHasSetPayPassResponse>(r =>
             {
                 if (string.IsNullOrEmpty(FindMember(m => m.CardNo == r.CardNo).PayPass)) throw new Refusal("未设置支付密码");
-                return new MemberHasSetPayPassResponse();
+                // Code "01" tells the member picker to ask for the pay password.
+                return new MemberHasSetPayPassResponse { Code = "01" };
             });
             On<MemberCheckPayPasswordRequest, MemberCheckPayPasswordResponse>(r =>
             {
@@ -167,7 +168,8 @@ namespace SaaSServer
                 return new MemberExpRecordListResponse { Count = records.Count, PageCount = Pages(records.Count, r.PageSize), Data = Page(records, r.PageIndex, r.PageSize) };
             });
             On<ExpRecordDetailListRequest, ExpRecordDetailListResponse>(r =>
-                new ExpRecordDetailListResponse { Data = JsonConvert.SerializeObject(State.Deductions.Where(d => d.CardId == r.CardId).ToList()) });
+                // One row a payment; the consumption detail window reads the bill number from the second column.
+                new ExpRecordDetailListResponse { Data = JsonConvert.SerializeObject(State.Deductions.Where(d => d.CardId == r.CardId).Select(d => new { d.CreateOn, BillNo = d.Note, d.ExpAmount, d.SysDesc }).ToList()) });
             On<MemberDeductionsListRequest, MemberDeductionsListResponse>(r =>
             {
                 var records = State.Deductions.Where(d => Has(r.KeyWord, d.Name, d.PhoneNum, d.CardNo)).ToList();
