@@ -107,6 +107,8 @@ namespace SOLRITRA.Tests
             Assert.Equal(66m, discount.CanDiscountAmounts);
             Assert.Equal(6.6m, discount.DiscountAmounts);
             Assert.Equal("九折", discount.DiscountInfo.Name);
+            // A whole-order 8折 as the checkout window sends it: a fifth off.
+            Assert.Equal(13.2m, new StoreManagerService().GetDiscountInfo(Signed(new StoreDiscountInfoRequestDto { BillNo = billNo, Rate = Tools.Util.DiscountToRate(8m) })).DiscountAmounts);
 
             var pre = orders.DinnerPreCheckout(Signed(new StoreDinnerPreCheckoutRequestDto { BillNo = billNo, TableCode = "A01", StaffCode = StaffCode, PayMethods = Pay("wechatpay", "微信支付", 20), ManualDerate = 1 }));
             Assert.True(pre.HasNetworkPay);

@@ -65,7 +65,7 @@ namespace SOLRITRA.Tests
             Assert.Equal("13911112222", members.MemberInfo(Signed(new MemberRequestDto { CardId = member.CardId })).Data.PhoneNum);
 
             var grades = members.MemberGradeList(Signed(new MemberGradeListRequestDto { AccountNo = member.AccountNo }));
-            Assert.Equal(0.9m, grades.Data[1].DiscountRate);
+            Assert.Equal(0.1m, grades.Data[1].DiscountRate);
             var edited = members.EditMember(Signed(new EditMemberRequestDto { Id = member.Id, Name = "王小芳", PhoneNum = member.PhoneNum, GradeCode = grades.Data[1].GradeCode, Note = "常客" }));
             Assert.True(edited.Status);
             var listed = Assert.Single(List("王小芳").Data);

@@ -513,13 +513,14 @@ namespace SaaSServer
 
         /// <summary>
         /// What is left to pay: the total less derates, coupon and discount (applied at the scheme's
-        /// or the given rate to lines that allow it) and less what stands paid already; nothing when free.
+        /// or the given rate to lines that allow it; a rate is the part taken off, 0.12 for 8.8折, as
+        /// Tools.Util and the program read it) and less what stands paid already; nothing when free.
         /// </summary>
         private AccountResponse Account(Bill bill, List<KeyValueOptionExt<string, string, decimal>> lines, bool free, decimal manualDerate, decimal autoDerate, CouponRequest coupon, DiscountRequest discount)
         {
             var scheme = discount == null || string.IsNullOrEmpty(discount.DiscountId) ? null : Find(State.Discounts, d => d.DiscountId == discount.DiscountId, "折扣方案不存在");
-            decimal rate = scheme != null ? scheme.Rate : discount != null && discount.Rate > 0 ? discount.Rate : 1;
-            decimal discountFee = Math.Round(bill.Details.Where(d => d.CanDiscount).Sum(d => d.TotalFee) * (1 - rate), 2);
+            decimal rate = scheme != null ? scheme.Rate : discount != null ? discount.Rate : 0;
+            decimal discountFee = Math.Round(bill.Details.Where(d => d.CanDiscount).Sum(d => d.TotalFee) * rate, 2);
             decimal couponFee = coupon == null ? 0 : coupon.FaceValue;
             decimal pay = free ? 0 : bill.Info.TotalFee - manualDerate - autoDerate - couponFee - discountFee - bill.Payments.Sum(p => p.TotalFee);
             return new AccountResponse

@@ -91,9 +91,9 @@ namespace SaaSServer
                 return new StoreDiscountInfoResponse
                 {
                     CanDiscountAmounts = can,
-                    DiscountAmounts = Math.Round(can * (1 - rate), 2),
+                    DiscountAmounts = Math.Round(can * rate, 2),
                     RetreatFoodCanDiscountAmounts = retreat,
-                    RetreatFoodDiscountAmounts = Math.Round(retreat * (1 - rate), 2),
+                    RetreatFoodDiscountAmounts = Math.Round(retreat * rate, 2),
                     DiscountInfo = scheme
                 };
             });
