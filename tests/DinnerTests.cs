@@ -180,16 +180,19 @@ namespace SOLRITRA.Tests
             Checkout("A01", billNo, Pay("cash", "现金", 18));
             Assert.True(tables.TableContinue(Signed(new StoreTableContinueRequestDto { TableCode = "A01", BillNo = billNo, StaffCode = StaffCode })).Status);
             var info = Info("A01");
-            Assert.Equal(HouseTableStatus.InUse, info.TableStatus);
+            Assert.Equal(HouseTableStatus.Renew, info.TableStatus);
             Assert.Equal(CheckoutStatus.CheckIn, info.BillInfo.CheckoutStatus);
-            Checkout("A01", billNo, new List<KeyValueOptionDtoExt<string, string, decimal>>());
+            Assert.Equal(18m, info.LastAccountInfo.TotalFee);
+            // The checkout window clears the checkout of the continued bill (反结账).
             var cleared = tables.TableClearCheckout(Signed(new StoreTableClearCheckoutRequestDto { TableCode = "A01", BillNo = billNo, StaffCode = StaffCode }));
             Assert.Equal("01", cleared.ResultCode);
             Assert.Equal(HouseTableStatus.InUse, Info("A01").TableStatus);
+            Assert.Null(Info("A01").LastAccountInfo);
+            Assert.True(Checkout("A01", billNo, Pay("cash", "现金", 18)).Status);
 
             var logs = tables.BillLogs(Signed(new StoreTableBillLogsRequestDto { BillNo = billNo }));
             Assert.Equal("大厅1", logs.TableName);
-            Assert.Equal(new[] { BillLogType.CounterSettlement, BillLogType.Checkout, BillLogType.Continue, BillLogType.Checkout, BillLogType.CleanCheckout }, logs.BillLogs.Select(l => l.LogType).ToArray());
+            Assert.Equal(new[] { BillLogType.CounterSettlement, BillLogType.Checkout, BillLogType.Continue, BillLogType.CleanCheckout, BillLogType.Checkout }, logs.BillLogs.Select(l => l.LogType).ToArray());
             Assert.Equal("张店长", logs.BillLogs[0].OperUserName);
         }
 

@@ -325,7 +325,8 @@ namespace SaaSServer
                 if (bill == null || bill.Info.BillNo != r.BillNo || bill.Info.CheckoutStatus != CheckoutStatus.CheckOut) throw new Refusal("账单不能继续用台");
                 bill.Info.CheckoutStatus = CheckoutStatus.CheckIn;
                 bill.Info.DateEnd = bill.Info.CheckoutDate = null;
-                table.Status = HouseTableStatus.InUse;
+                // 续单: the bill keeps its last account, which the checkout window offsets or clears.
+                table.Status = HouseTableStatus.Renew;
                 Log(bill, BillLogType.Continue, "继续用台");
                 return new StoreTableContinueResponse();
             });
@@ -348,7 +349,8 @@ namespace SaaSServer
             {
                 var table = FindTable(r.TableCode);
                 var bill = FindBill(r.BillNo);
-                if (TableBill(table.TableCode) != bill || bill.Info.CheckoutStatus != CheckoutStatus.CheckOut) throw new Refusal("账单没有结账");
+                // A checked-out bill, or a continued one (续单) that still holds its last account.
+                if (TableBill(table.TableCode) != bill || bill.Account == null) throw new Refusal("账单没有结账");
                 bool network = bill.Payments.Any(p => State.NetworkPayCodes.Contains(p.AccountId));
                 bill.Payments.Clear();
                 bill.Account = null;
@@ -394,7 +396,8 @@ namespace SaaSServer
 
         private void Seat(StoreHouseTableResponseSingle table, Bill bill)
         {
-            table.Status = HouseTableStatus.InUse;
+            // A continued bill (one with a last account) stays 续单 at the table it moves to.
+            table.Status = bill.Account != null ? HouseTableStatus.Renew : HouseTableStatus.InUse;
             table.ManNumber = bill.Info.ManNumber;
             State.TableBills[table.TableCode] = bill.Info.BillNo;
         }
