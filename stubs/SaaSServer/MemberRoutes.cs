@@ -23,6 +23,8 @@ namespace SaaSServer
             {
                 if (string.IsNullOrEmpty(r.PhoneNum)) throw new Refusal("请输入手机号");
                 State.VerCodes[r.PhoneNum] = random.Next(100000, 1000000).ToString();
+                // No SMS goes out: the code shows on the stand-in's console, for the add and edit member windows.
+                Console.WriteLine("验证码 " + r.PhoneNum + ": " + State.VerCodes[r.PhoneNum]);
                 return new VerCodeMemberResponse();
             });
             On<EditMemberRequest, EditMemberResponse>(r =>
