@@ -433,6 +433,9 @@ namespace SOLRITRA.Client.CY.Pages
                 curBtn.Style = TryFindResource("itemYuan") as Style;
             }
             LoadTable(keyWord);
+            // The load covers every kind, and LoadTableType sets the kind list back to 999. With
+            // the field at 999 too, that does not reload the tables without the keyword.
+            selectType = "999";
             // Starts LoadTableType on a thread-pool thread through the delegate's BeginInvoke. The
             // method itself posts back to the dispatcher.
             ThreadTableType t_RegisterMachine = new ThreadTableType(LoadTableType);
