@@ -710,6 +710,8 @@ namespace SOLRITRA.Client.CY.Views
                             }
                             mainCartDish.RefreshPageAction();
                         }
+                        // The search box now looks up dishes, as after the floor's order button.
+                        this.seach.TitleMessage = "请输入菜品名称/编码";
                     }
                 }
                 else
