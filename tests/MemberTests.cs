@@ -29,7 +29,7 @@ namespace SOLRITRA.Tests
         {
             Assert.True(new SendVerCodeService().SendVerCodeMember(Signed(new VerCodeMemberRequestDto { PhoneNum = phone })).Status);
             var added = members.EditMember(Signed(new EditMemberRequestDto { Name = name, PhoneNum = phone, AutoGenerateCardNo = true, Sex = Sex.Female, VerCode = Server.State.VerCodes[phone], CreatorCode = StaffCode }));
-            Assert.True(added.Status);
+            Assert.Equal("success", added.Message);
             return Assert.Single(List(phone).Data);
         }
 
@@ -65,7 +65,7 @@ namespace SOLRITRA.Tests
             Assert.Equal("13911112222", members.MemberInfo(Signed(new MemberRequestDto { CardId = member.CardId })).Data.PhoneNum);
 
             var grades = members.MemberGradeList(Signed(new MemberGradeListRequestDto { AccountNo = member.AccountNo }));
-            Assert.Equal(0.9m, grades.Data[1].DiscountRate);
+            Assert.Equal(0.1m, grades.Data[1].DiscountRate);
             var edited = members.EditMember(Signed(new EditMemberRequestDto { Id = member.Id, Name = "王小芳", PhoneNum = member.PhoneNum, GradeCode = grades.Data[1].GradeCode, Note = "常客" }));
             Assert.True(edited.Status);
             var listed = Assert.Single(List("王小芳").Data);
@@ -218,6 +218,8 @@ namespace SOLRITRA.Tests
             checkout.PayPassword = "135790";
             Assert.True(orders.DinnerCheckout(checkout).Status);
             Assert.Equal(92m, Balance(member));
+            var detail = members.GetExpRecordDetailList(Signed(new ExpRecordDetailListRequestDto { CardId = member.CardId, PageIndex = 1, PageSize = 100 }));
+            Assert.Equal(billNo, Tools.DataTableToJson.ToDataTable(detail.Data).Rows[0][1]);
         }
     }
 }

@@ -23,6 +23,8 @@ namespace SaaSServer
             {
                 if (string.IsNullOrEmpty(r.PhoneNum)) throw new Refusal("请输入手机号");
                 State.VerCodes[r.PhoneNum] = random.Next(100000, 1000000).ToString();
+                // No SMS goes out: the code shows on the stand-in's console, for the add and edit member windows.
+                Console.WriteLine("验证码 " + r.PhoneNum + ": " + State.VerCodes[r.PhoneNum]);
                 return new VerCodeMemberResponse();
             });
             On<EditMemberRequest, EditMemberResponse>(r =>
@@ -168,7 +170,8 @@ namespace SaaSServer
                 return new MemberExpRecordListResponse { Count = records.Count, PageCount = Pages(records.Count, r.PageSize), Data = Page(records, r.PageIndex, r.PageSize) };
             });
             On<ExpRecordDetailListRequest, ExpRecordDetailListResponse>(r =>
-                new ExpRecordDetailListResponse { Data = JsonConvert.SerializeObject(State.Deductions.Where(d => d.CardId == r.CardId).ToList()) });
+                // One row a payment; the consumption detail window reads the bill number from the second column.
+                new ExpRecordDetailListResponse { Data = JsonConvert.SerializeObject(State.Deductions.Where(d => d.CardId == r.CardId).Select(d => new { d.CreateOn, BillNo = d.Note, d.ExpAmount, d.SysDesc }).ToList()) });
             On<MemberDeductionsListRequest, MemberDeductionsListResponse>(r =>
             {
                 var records = State.Deductions.Where(d => Has(r.KeyWord, d.Name, d.PhoneNum, d.CardNo)).ToList();

@@ -326,7 +326,8 @@ namespace SaaSServer
                 if (bill == null || bill.Info.BillNo != r.BillNo || bill.Info.CheckoutStatus != CheckoutStatus.CheckOut) throw new Refusal("账单不能继续用台");
                 bill.Info.CheckoutStatus = CheckoutStatus.CheckIn;
                 bill.Info.DateEnd = bill.Info.CheckoutDate = null;
-                table.Status = HouseTableStatus.InUse;
+                // 续单: the bill keeps its last account, which the checkout window offsets or clears.
+                table.Status = HouseTableStatus.Renew;
                 Log(bill, BillLogType.Continue, "继续用台");
                 return new StoreTableContinueResponse();
             });
@@ -349,7 +350,8 @@ namespace SaaSServer
             {
                 var table = FindTable(r.TableCode);
                 var bill = FindBill(r.BillNo);
-                if (TableBill(table.TableCode) != bill || bill.Info.CheckoutStatus != CheckoutStatus.CheckOut) throw new Refusal("账单没有结账");
+                // A checked-out bill, or a continued one (续单) that still holds its last account.
+                if (TableBill(table.TableCode) != bill || bill.Account == null) throw new Refusal("账单没有结账");
                 bool network = bill.Payments.Any(p => State.NetworkPayCodes.Contains(p.AccountId));
                 bill.Payments.Clear();
                 bill.Account = null;
@@ -395,7 +397,8 @@ namespace SaaSServer
 
         private void Seat(StoreHouseTableResponseSingle table, Bill bill)
         {
-            table.Status = HouseTableStatus.InUse;
+            // A continued bill (one with a last account) stays 续单 at the table it moves to.
+            table.Status = bill.Account != null ? HouseTableStatus.Renew : HouseTableStatus.InUse;
             table.ManNumber = bill.Info.ManNumber;
             State.TableBills[table.TableCode] = bill.Info.BillNo;
         }
@@ -514,13 +517,14 @@ namespace SaaSServer
 
         /// <summary>
         /// What is left to pay: the total less derates, coupon and discount (applied at the scheme's
-        /// or the given rate to lines that allow it) and less what stands paid already; nothing when free.
+        /// or the given rate to lines that allow it; a rate is the part taken off, 0.12 for 8.8折, as
+        /// Tools.Util and the program read it) and less what stands paid already; nothing when free.
         /// </summary>
         private AccountResponse Account(Bill bill, List<KeyValueOptionExt<string, string, decimal>> lines, bool free, decimal manualDerate, decimal autoDerate, CouponRequest coupon, DiscountRequest discount)
         {
             var scheme = discount == null || string.IsNullOrEmpty(discount.DiscountId) ? null : Find(State.Discounts, d => d.DiscountId == discount.DiscountId, "折扣方案不存在");
-            decimal rate = scheme != null ? scheme.Rate : discount != null && discount.Rate > 0 ? discount.Rate : 1;
-            decimal discountFee = Math.Round(bill.Details.Where(d => d.CanDiscount).Sum(d => d.TotalFee) * (1 - rate), 2);
+            decimal rate = scheme != null ? scheme.Rate : discount != null ? discount.Rate : 0;
+            decimal discountFee = Math.Round(bill.Details.Where(d => d.CanDiscount).Sum(d => d.TotalFee) * rate, 2);
             decimal couponFee = coupon == null ? 0 : coupon.FaceValue;
             decimal pay = free ? 0 : bill.Info.TotalFee - manualDerate - autoDerate - couponFee - discountFee - bill.Payments.Sum(p => p.TotalFee);
             return new AccountResponse

@@ -608,7 +608,8 @@ namespace SOLRITRA.Client.CY.Views
                 tableShowDinner.PopupShortcuts.IsOpen = false;
                 tableShowDinner.PopupShortcuts.IsOpen = true;
             }
-            else
+            // The dinner cart (MainCartDishDinner) has no shortcut list.
+            else if (this.FrameMainCartDish.Content is MainCartDish)
             {
                 MainCartDish mainCartDish = this.FrameMainCartDish.Content as MainCartDish;
                 mainCartDish.PopupShortcuts.PlacementTarget = mainCartDish.btnShortcuts;
@@ -710,6 +711,8 @@ namespace SOLRITRA.Client.CY.Views
                             }
                             mainCartDish.RefreshPageAction();
                         }
+                        // The search box now looks up dishes, as after the floor's order button.
+                        this.seach.TitleMessage = "请输入菜品名称/编码";
                     }
                 }
                 else
@@ -738,13 +741,13 @@ namespace SOLRITRA.Client.CY.Views
                     if (tableShowDinner.PopupTableInfo.IsOpen)
                     {
                         // PageIndex is kept as the label's display content and parsed on every
-                        // use. Bill details show 15 per page, so moving back to page 2 skips 15
-                        // rows and takes rows 16 to 30.
+                        // use. Bill details show 13 per page, as on the popup's own buttons, so
+                        // moving back to page 2 skips 13 rows and takes rows 14 to 26.
                         if (Convert.ToInt32(tableShowDinner.PageIndex.Content) != 1)
                         {
                             tableShowDinner.PageIndex.Content = Convert.ToInt32(tableShowDinner.PageIndex.Content) - 1;
                             tableShowDinner.dgBillDetail.ItemsSource = tableShowDinner.TableHouseInfo.BillDetails
-                               .Skip((Convert.ToInt32(tableShowDinner.PageIndex.Content) - 1) * 15).Take(15);
+                               .Skip((Convert.ToInt32(tableShowDinner.PageIndex.Content) - 1) * 13).Take(13);
                         }
                         else
                         {
@@ -824,7 +827,7 @@ namespace SOLRITRA.Client.CY.Views
                         {
                             tableShowDinner.PageIndex.Content = Convert.ToInt32(tableShowDinner.PageIndex.Content) + 1;
                             tableShowDinner.dgBillDetail.ItemsSource = tableShowDinner.TableHouseInfo.BillDetails
-                                .Skip((Convert.ToInt32(tableShowDinner.PageIndex.Content) - 1) * 15).Take(15);
+                                .Skip((Convert.ToInt32(tableShowDinner.PageIndex.Content) - 1) * 13).Take(13);
                         }
                         else
                         {
