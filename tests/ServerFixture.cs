@@ -3,13 +3,12 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Security.Cryptography;
-using System.Text;
 using SaaSServer;
 using SOLRITRA.Client.DtoModel;
 using SOLRITRA.Client.DtoModel.Request;
 using SOLRITRA.Client.Service;
 using SOLRITRA.Utils;
+using Tools;
 using Xunit;
 
 namespace SOLRITRA.Tests
@@ -57,7 +56,7 @@ namespace SOLRITRA.Tests
         {
             Server = fixture.Server;
             Server.Reset();
-            var login = new InitService().StaffValidate(new StoreStaffValidateRequestDto { StoreId = StoreId, StaffCode = StaffCode, Password = Md5("123456"), IsGenerateToken = true });
+            var login = new InitService().StaffValidate(new StoreStaffValidateRequestDto { StoreId = StoreId, StaffCode = StaffCode, Password = EDecrypt.MD5Encrypt("123456"), IsGenerateToken = true });
             Token = login.Token;
         }
 
@@ -90,17 +89,6 @@ namespace SOLRITRA.Tests
                 PrintDepName = dish.PrtDepName,
                 CanDiscount = true
             };
-        }
-
-        /// <summary>Lower-case hex MD5 of the password, as the program sends it.</summary>
-        protected static string Md5(string text)
-        {
-            using (var md5 = MD5.Create())
-            {
-                var hex = new StringBuilder();
-                foreach (byte b in md5.ComputeHash(Encoding.UTF8.GetBytes(text))) hex.Append(b.ToString("x2"));
-                return hex.ToString();
-            }
         }
     }
 }

@@ -4,6 +4,7 @@ using SOLRITRA.Client.DtoModel.Request;
 using SOLRITRA.Client.Service;
 using SOLRITRA.Utils;
 using SOLRITRA.Utils.Enums;
+using Tools;
 using Xunit;
 
 namespace SOLRITRA.Tests
@@ -39,7 +40,7 @@ namespace SOLRITRA.Tests
         public void StaffLogsInWithPermissionsAndAWrongPasswordIsRefused()
         {
             var init = new InitService();
-            var login = init.StaffValidate(new StoreStaffValidateRequestDto { StoreId = StoreId, StaffCode = "1002", Password = Md5("888888"), IsGenerateToken = true, IsPullPermission = true });
+            var login = init.StaffValidate(new StoreStaffValidateRequestDto { StoreId = StoreId, StaffCode = "1002", Password = EDecrypt.MD5Encrypt("888888"), IsGenerateToken = true, IsPullPermission = true });
             Assert.True(login.Status);
             Assert.Equal("李收银", login.StaffName);
             Assert.Equal(7200, login.ExpiresIn);
@@ -47,7 +48,7 @@ namespace SOLRITRA.Tests
             var info = new StoreManagerService().GetStoreBasicInfo(new StoreBasicInfoRequestDto { StoreId = StoreId, Token = login.Token });
             Assert.True(info.Status);
 
-            var refused = init.StaffValidate(new StoreStaffValidateRequestDto { StoreId = StoreId, StaffCode = "1002", Password = Md5("123456"), IsGenerateToken = true });
+            var refused = init.StaffValidate(new StoreStaffValidateRequestDto { StoreId = StoreId, StaffCode = "1002", Password = EDecrypt.MD5Encrypt("123456"), IsGenerateToken = true });
             Assert.False(refused.Status);
             Assert.NotEmpty(refused.Message);
             Assert.Null(refused.Token);
@@ -58,11 +59,11 @@ namespace SOLRITRA.Tests
         public void StaffChangesPassword()
         {
             var init = new InitService();
-            var changed = init.StaffEditPsd(new StoreStaffEditPsdRequestDto { StoreId = StoreId, StaffCode = "1002", OldPassword = Md5("888888"), NewPassword = Md5("654321"), ConfirmPassword = Md5("654321") });
+            var changed = init.StaffEditPsd(new StoreStaffEditPsdRequestDto { StoreId = StoreId, StaffCode = "1002", OldPassword = EDecrypt.MD5Encrypt("888888"), NewPassword = EDecrypt.MD5Encrypt("654321"), ConfirmPassword = EDecrypt.MD5Encrypt("654321") });
             Assert.True(changed.Status);
-            Assert.True(init.StaffValidate(new StoreStaffValidateRequestDto { StoreId = StoreId, StaffCode = "1002", Password = Md5("654321") }).Status);
-            Assert.False(init.StaffValidate(new StoreStaffValidateRequestDto { StoreId = StoreId, StaffCode = "1002", Password = Md5("888888") }).Status);
-            Assert.False(init.StaffEditPsd(new StoreStaffEditPsdRequestDto { StoreId = StoreId, StaffCode = "1002", OldPassword = Md5("888888"), NewPassword = Md5("1"), ConfirmPassword = Md5("1") }).Status);
+            Assert.True(init.StaffValidate(new StoreStaffValidateRequestDto { StoreId = StoreId, StaffCode = "1002", Password = EDecrypt.MD5Encrypt("654321") }).Status);
+            Assert.False(init.StaffValidate(new StoreStaffValidateRequestDto { StoreId = StoreId, StaffCode = "1002", Password = EDecrypt.MD5Encrypt("888888") }).Status);
+            Assert.False(init.StaffEditPsd(new StoreStaffEditPsdRequestDto { StoreId = StoreId, StaffCode = "1002", OldPassword = EDecrypt.MD5Encrypt("888888"), NewPassword = EDecrypt.MD5Encrypt("1"), ConfirmPassword = EDecrypt.MD5Encrypt("1") }).Status);
         }
 
         [Fact]
