@@ -23,8 +23,8 @@ namespace SOLRITRA.Client.CY
         {
             InitService init = new InitService();
             SysParamService sys = new SysParamService();
-            if (!init.HasDatabase())
-                init.CreateDatabase();
+            // CreateDatabase makes the file only when it is missing.
+            init.CreateDatabase();
             if (!init.HasTable())
                 init.CreateDataTables(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RMSCY.sql")), true);
 
