@@ -324,10 +324,8 @@ namespace SOLRITRA.Client.CY.Helper
                 }
                 else
                 {
-                    // The line to replace is found by item type and dish code. This is not the
-                    // line that SpecialIsTrue matched, so with several lines of the same dish it
-                    // can be a different one.
-                    var newDish = listUserTempMenus.Where(x => x.ItemType == orderItemType).Where(x => x.ItemCode == dishCode).FirstOrDefault();
+                    // The line to replace is the one that SpecialIsTrue matched.
+                    var newDish = newTempMenu;
                     listUserTempMenus = listUserTempMenus.Where(x => x.Id != newDish.Id).ToList();
                     // Example: an existing count of 2 with addNum 3 gives a line with a count of 5
                     // that keeps the old Id.

@@ -513,9 +513,8 @@ namespace SOLRITRA.Client.CY.Views
 
             BusinessSummaryWindow window = new BusinessSummaryWindow();
             window.ParentWindows = this;
-            // The summary window is always opened with DinnerModel, whatever ManagementModel is
-            // currently set to.
-            window.BusinessModel = BusinessModel.Dinner;
+            // The summary window is opened with the store's own ManagementModel.
+            window.BusinessModel = new SysParamService().GetValue<BusinessModel>(Session.StoreId, "ManagementModel");
             window.ShowDialog(this);
         }
 
