@@ -181,7 +181,8 @@ namespace SOLRITRA.Tests
             Assert.Empty(stores.BusinessSummary(Signed(new StoreBusinessSummaryRequestDto { BusinessModel = BusinessModel.Dinner })).Summary.Skip(2));
 
             var printing = new PrintingService();
-            Assert.True(printing.PrintBusinessSummary(Signed(new StorePrintBusinessSummaryRequestDto { BusinessModel = BusinessModel.FastFood, StaffCode = StaffCode, PrintByStaffCode = StaffCode })).Status);
+            // BusinessSummaryWindow prints the whole store's summary, naming no staff.
+            Assert.True(printing.PrintBusinessSummary(Signed(new StorePrintBusinessSummaryRequestDto { BusinessModel = BusinessModel.FastFood, StaffCode = StaffCode })).Status);
             Assert.Equal("printbusinesssummary FastFood " + StaffCode, Server.State.Prints.Last());
             Assert.False(printing.PrintBusinessSummary(Signed(new StorePrintBusinessSummaryRequestDto { StaffCode = StaffCode, PrintByStaffCode = "9999" })).Status);
             Assert.True(printing.Plugin(Signed(new StorePluginRequestDto())).Status);

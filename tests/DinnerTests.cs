@@ -91,11 +91,19 @@ namespace SOLRITRA.Tests
             Assert.Equal(96m, Info("A01").TotalFee);
             var detail = new OrderHistoryService().BillDetail(Signed(new StoreBillDetailRequestDto { BillNo = billNo }));
             Assert.Equal(2m, detail.BillDetails.Single(d => d.DetailCode == noodle.DetailCode).CanRetreatNumber);
+            // The window's discount and the checkout's are both reckoned on the net of the discountable lines.
+            decimal rate = Tools.Util.DiscountToRate(8m);
+            var discount = new StoreManagerService().GetDiscountInfo(Signed(new StoreDiscountInfoRequestDto { BillNo = billNo, Rate = rate }));
+            Assert.Equal(96m, discount.CanDiscountAmounts);
+            Assert.Equal(19.2m, discount.DiscountAmounts);
+            Assert.Equal(4.8m, discount.RetreatFoodDiscountAmounts);
 
             Assert.True(tables.ModifyBillInfo(Signed(new StoreModifyBillInfoRequestDto { TableCode = "A01", StaffCode = StaffCode, ManNumber = 6, DateStart = new System.DateTime(2024, 5, 1, 18, 30, 0) })).Status);
             var bill = tables.TableBillInfo(Signed(new StoreTableBillInfoRequestDto { TableCode = "A01" }));
             Assert.Equal(6, bill.BillInfo.ManNumber);
             Assert.Equal(new System.DateTime(2024, 5, 1, 18, 30, 0), bill.BillInfo.DateStart);
+            var discounted = Signed(new StoreDinnerCheckoutRequestDto { BillNo = billNo, TableCode = "A01", StaffCode = StaffCode, AmountType = CheckoutReceive.Coll, PayMethods = Pay("001", "现金", 96m - discount.DiscountAmounts), Discount = new DiscountRequestDto { Type = DiscountType.GlobalDiscount, Rate = rate } });
+            Assert.True(orders.DinnerCheckout(discounted).Status);
         }
 
         [Fact]
@@ -110,18 +118,23 @@ namespace SOLRITRA.Tests
             // A whole-order 8折 as the checkout window sends it: a fifth off.
             Assert.Equal(13.2m, new StoreManagerService().GetDiscountInfo(Signed(new StoreDiscountInfoRequestDto { BillNo = billNo, Rate = Tools.Util.DiscountToRate(8m) })).DiscountAmounts);
 
-            var pre = orders.DinnerPreCheckout(Signed(new StoreDinnerPreCheckoutRequestDto { BillNo = billNo, TableCode = "A01", StaffCode = StaffCode, PayMethods = Pay("wechatpay", "微信支付", 20), ManualDerate = 1 }));
-            Assert.True(pre.HasNetworkPay);
-            Assert.Equal(20m, pre.NetworkPayFee);
-            Assert.StartsWith("precheckout " + billNo + " 65", Server.State.Prints.Last());
-
             Assert.False(Checkout("A01", billNo, Pay("001", "现金", 60)).Status);
-            Assert.True(Checkout("A01", billNo, Pay("001", "现金", 66)).Status);
+
+            // The pre-bill's QR code, once paid, checks the bill out with the pre-checkout's pay lines.
+            var pre = orders.DinnerPreCheckout(Signed(new StoreDinnerPreCheckoutRequestDto { BillNo = billNo, TableCode = "A01", StaffCode = StaffCode, PayMethods = Pay("wechatpay", "微信支付", 65), ManualDerate = 1 }));
+            Assert.True(pre.HasNetworkPay);
+            Assert.Equal(65m, pre.NetworkPayFee);
+            Assert.StartsWith("precheckout " + billNo + " 65", Server.State.Prints.Last());
+            Assert.Equal(HouseTableStatus.InUse, Info("A01").TableStatus);
+            var poll = Signed(new QrCodePayResultRequestDto { PayId = pre.PayId, TableCode = "A01", BillNo = billNo });
+            orders.GetQrCodePayResult(poll);
+            Assert.Equal("Complete", orders.GetQrCodePayResult(poll).PayState);
             var info = Info("A01");
             Assert.Equal(HouseTableStatus.Checkout, info.TableStatus);
             Assert.Equal(CheckoutStatus.CheckOut, info.BillInfo.CheckoutStatus);
-            Assert.Equal(66m, info.LastAccountInfo.PayAmount);
-            Assert.Equal("现金", Assert.Single(info.LastAccountDetails).PayName);
+            Assert.Equal(65m, info.LastAccountInfo.PayAmount);
+            Assert.Equal("微信支付", Assert.Single(info.LastAccountDetails).PayName);
+            Assert.False(Checkout("A01", billNo, Pay("001", "现金", 65)).Status);
 
             Assert.True(tables.TableClear(Signed(new StoreTableClearRequestDto { TableCode = "A01", StaffCode = StaffCode })).Status);
             Assert.Equal(HouseTableStatus.Empty, Info("A01").TableStatus);
@@ -175,14 +188,21 @@ namespace SOLRITRA.Tests
         [Fact]
         public void CheckedOutTableContinuesAndTheBillLogsTellIt()
         {
-            string billNo = Open("A01", Line("D001", 1)).BillInfo.BillNo;
+            var open = Open("A01", Line("D001", 2));
+            string billNo = open.BillInfo.BillNo;
             Assert.True(tables.CounterSettle(Signed(new StoreCounterSettleRequestDto { TableCode = "A01", BillNo = billNo, StaffCode = StaffCode })).Status);
-            Checkout("A01", billNo, Pay("001", "现金", 18));
-            Assert.True(tables.TableContinue(Signed(new StoreTableContinueRequestDto { TableCode = "A01", BillNo = billNo, StaffCode = StaffCode })).Status);
+            Checkout("A01", billNo, Pay("001", "现金", 36));
+            var goOn = Signed(new StoreTableContinueRequestDto { TableCode = "A01", BillNo = billNo, StaffCode = StaffCode });
+            Assert.True(tables.TableContinue(goOn).Status);
             var info = Info("A01");
             Assert.Equal(HouseTableStatus.Renew, info.TableStatus);
             Assert.Equal(CheckoutStatus.CheckIn, info.BillInfo.CheckoutStatus);
-            Assert.Equal(18m, info.LastAccountInfo.TotalFee);
+            Assert.Equal(36m, info.LastAccountInfo.TotalFee);
+            // A dish returned on the continued bill: the checkout refunds, booked as a negative line.
+            orders.DinnerRetire(Signed(new StoreDinnerRetireRequestDto { BillNo = billNo, TableCode = "A01", StaffCode = StaffCode, DishList = new List<KeyValueOptionDto<string, decimal>> { new KeyValueOptionDto<string, decimal> { Key = open.BillDetails[0].DetailCode, Value = 1 } } }));
+            Assert.True(orders.DinnerCheckout(Signed(new StoreDinnerCheckoutRequestDto { BillNo = billNo, TableCode = "A01", StaffCode = StaffCode, PayMethods = Pay("001", "现金", 18), AmountType = CheckoutReceive.Refund })).Status);
+            Assert.Equal(new[] { 36m, -18m }, Info("A01").LastAccountDetails.Select(a => a.TotalFee));
+            Assert.True(tables.TableContinue(goOn).Status);
             // The checkout window clears the checkout of the continued bill (反结账).
             var cleared = tables.TableClearCheckout(Signed(new StoreTableClearCheckoutRequestDto { TableCode = "A01", BillNo = billNo, StaffCode = StaffCode }));
             Assert.Equal("01", cleared.ResultCode);
@@ -192,7 +212,7 @@ namespace SOLRITRA.Tests
 
             var logs = tables.BillLogs(Signed(new StoreTableBillLogsRequestDto { BillNo = billNo }));
             Assert.Equal("大厅1", logs.TableName);
-            Assert.Equal(new[] { BillLogType.CounterSettlement, BillLogType.Checkout, BillLogType.Continue, BillLogType.CleanCheckout, BillLogType.Checkout }, logs.BillLogs.Select(l => l.LogType).ToArray());
+            Assert.Equal(new[] { BillLogType.CounterSettlement, BillLogType.Checkout, BillLogType.Continue, BillLogType.Retreat, BillLogType.Checkout, BillLogType.Continue, BillLogType.CleanCheckout, BillLogType.Checkout }, logs.BillLogs.Select(l => l.LogType).ToArray());
             Assert.Equal("张店长", logs.BillLogs[0].OperUserName);
         }
 

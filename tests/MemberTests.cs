@@ -38,6 +38,17 @@ namespace SOLRITRA.Tests
             return members.GetMemberList(Signed(new MemberListRequestDto { PageIndex = 1, PageSize = 10, SearchType = -1, KeyWord = keyWord }));
         }
 
+        /// <summary>Midnight starting the day so many days from today (0 today, 1 tomorrow).</summary>
+        private static string From(int day)
+        {
+            return System.DateTime.Today.AddDays(day).ToString("yyyy-MM-dd HH:mm:ss");
+        }
+
+        private int Listed(MemberSearchType searchType, int fromDay)
+        {
+            return members.GetMemberList(Signed(new MemberListRequestDto { PageIndex = 1, PageSize = 10, SearchType = (int)searchType, StartTime = From(fromDay), EndTime = From(fromDay + 1) })).TotalNumber;
+        }
+
         private decimal Balance(MemberSingleDtoExtend member)
         {
             return members.MemberInfo(Signed(new MemberRequestDto { CardId = member.CardId })).Data.Balance;
@@ -58,6 +69,9 @@ namespace SOLRITRA.Tests
             var member = Add("王芳", "13911112222");
             Add("赵强", "13933334444");
             Assert.Equal(2, List(null).TotalNumber);
+            Assert.Equal(2, Listed(MemberSearchType.入会时间, 0));
+            Assert.Equal(0, Listed(MemberSearchType.入会时间, -1));
+            Assert.Equal(0, Listed(MemberSearchType.最近消费, 0));
             Assert.Equal("王芳", member.Name);
             Assert.Equal(Sex.Female, member.Sex);
             Assert.Equal("普通会员", member.GradeName);
@@ -167,6 +181,14 @@ namespace SOLRITRA.Tests
             Assert.Equal(0, members.GetMemberExpRecordStats(nobody).Data.XiaoFeiCiShu);
             Assert.Equal(0m, members.GetMemberIntegralStats(nobody).IncreaseTotalFee);
             Assert.Equal(System.DateTime.Today, List("王芳").Data[0].LastDate.Date);
+            Assert.Equal(1, Listed(MemberSearchType.最近消费, 0));
+
+            // The record lists take the time range they are sent.
+            Assert.Empty(members.GetMemberDeductionsList(Signed(new MemberDeductionsListRequestDto { PageIndex = 1, PageSize = 10, StartTime = From(1) })).Data);
+            Assert.Equal(2, members.GetIntegralRecordList(Signed(new IntegralRecordListRequestDto { PageIndex = 1, PageSize = 10, StartTime = From(0), EndTime = From(1) })).Count);
+            Assert.Empty(members.GetIntegralRecordList(Signed(new IntegralRecordListRequestDto { PageIndex = 1, PageSize = 10, EndTime = From(0) })).Data);
+            Assert.Empty(members.GetRechangeRecordList(Signed(new MemberRechangeRecordListRequestDto { PageIndex = 1, PageSize = 10, RechargeStatus = -1, RechargeMethod = -1, StartTime = From(1) })).Data);
+            Assert.Equal(0, Assert.Single(members.GetMemberExpRecordList(Signed(new MemberExpRecordListRequestDto { PageIndex = 1, PageSize = 10, StartTime = From(1) })).Data).XiaoFeiCiShu);
         }
 
         [Fact]

@@ -97,7 +97,7 @@ namespace SOLRITRA.Tests
             Assert.Equal(4, page.TotalNumber);
             Assert.Equal(2, page.TotalPage);
             Assert.Equal(new[] { "D003", "D004" }, page.Data.Select(d => d.DishCode));
-            var found = Assert.Single(dishes.GetDishList(Signed(new StoreDishListRequestDto { KeyWord = "nrm", HasSpec = true })).Data);
+            var found = Assert.Single(dishes.GetDishList(Signed(new StoreDishListRequestDto { KeyWord = "NRM", HasSpec = true })).Data);
             Assert.Equal("牛肉面", found.DishName);
             Assert.Equal(2, found.MultSpec.Count);
 
@@ -108,7 +108,8 @@ namespace SOLRITRA.Tests
             Assert.Equal(new[] { 22m, 26m }, specs.Data.Select(s => s.SpecPrice));
             Assert.Equal(26m, dishes.QueryDishSpec(Signed(new StoreDishSpecRequestDto { DishCode = "D002", SpecCode = "S2" })).Data.SpecPrice);
 
-            var makes = dishes.GetDishSpecialMakeList(Signed(new StoreDishSpecialMakeListRequestDto { DishCode = "D002", ItemType = ItemType.Default }));
+            // As MakeWindow and DishOption ask for them.
+            var makes = dishes.GetDishSpecialMakeList(Signed(new StoreDishSpecialMakeListRequestDto { DishCode = "D002", ItemType = ItemType.Default, Status = DefaultBoolean.False }));
             Assert.Equal("加蛋", Assert.Single(makes.Data).MakeName);
             var flavors = dishes.GetDishSpecialFlavorList(Signed(new StoreDishSpecialFlavorListRequestDto { DishCode = "D002" }));
             Assert.Equal(new[] { "微辣", "特辣" }, flavors.Data.Select(f => f.FlavorName));
@@ -157,6 +158,7 @@ namespace SOLRITRA.Tests
         public void SellOutIsSetUpdatedListedAndLifted()
         {
             var sellOut = new SellOutService();
+            var order = new OrderManagerService();
             Assert.True(sellOut.SellOutSetting(Signed(new StoreSellOutSettingRequestDto { DishCode = "D001" })).Status);
             Assert.True(sellOut.SellOutUpdate(Signed(new StoreSellOutUpdateRequestDto { DishCode = "D002", IsSpec = DefaultBoolean.True, SpecCode = "S2", PreSellNumber = 5 })).Status);
             var table = sellOut.SellOutTable(Signed(new StoreSellOutTableRequestDto()));
@@ -164,12 +166,24 @@ namespace SOLRITRA.Tests
             var limited = Assert.Single(table.Data2);
             Assert.Equal("S2", limited.SpecCode);
             Assert.Equal(5m, limited.SellNum);
+            Assert.Equal(0m, limited.SellOutNum);
             Assert.Equal("扬州炒饭", Assert.Single(new DishService().GetDishList(Signed(new StoreDishListRequestDto { SellOut = DefaultBoolean.True })).Data).DishName);
 
+            // Sales count against the limit; a changed limit keeps what has sold; reaching it sells out.
+            var big = Line("D002", 3);
+            big.SpecCode = "S2";
+            order.FastUnifyOrder100(Signed(new FastUnifyOrderRequest100Dto { BusinessModel = BusinessModel.FastFood, StaffCode = StaffCode, PayMethod100 = PayMethod100.WxPay, Details = new List<UnifyOrderDetailSingle100Dto> { big } }));
             Assert.True(sellOut.SellOutUpdate(Signed(new StoreSellOutUpdateRequestDto { DishCode = "D002", IsSpec = DefaultBoolean.True, SpecCode = "S2", PreSellNumber = 8 })).Status);
             var limits = sellOut.SellOutTable(Signed(new StoreSellOutTableRequestDto { SellOutTableType = SellOutTableType.SellNumGreaterZero }));
             Assert.Empty(limits.Data1);
-            Assert.Equal(8m, Assert.Single(limits.Data2).SellOutNum);
+            Assert.Equal(3m, Assert.Single(limits.Data2).SellOutNum);
+            Assert.True(new TableService().TableStart(Signed(new StoreTableStartRequestDto { TableCode = "A01", ManNumber = 2 })).Status);
+            big.Number = 5;
+            order.DinnerStaffOrderSubmit(Signed(new StoreDinnerStaffOrderSubmitRequestDto { TableCode = "A01", StaffCode = StaffCode, Details = new List<UnifyOrderDetailSingle100Dto> { big } }));
+            var usedUp = sellOut.SellOutTable(Signed(new StoreSellOutTableRequestDto())).Data1.Single(d => d.SpecCode == "S2");
+            Assert.Equal(8m, usedUp.SellNum);
+            Assert.Equal(8m, usedUp.SellOutNum);
+            Assert.Equal(new[] { "S1" }, new DishService().GetDishSpecList(Signed(new StoreDishSpecListRequestDto { DishCode = "D002", SpecSellOut = DefaultBoolean.False })).Data.Select(x => x.SpecCode));
             Assert.True(sellOut.SellOutUnSetting(Signed(new StoreSellOutUnSettingRequestDto { DishCode = "D001" })).Status);
             Assert.True(sellOut.SellOutCancel(Signed(new StoreSellOutCancelRequestDto { DishCode = "D002", IsSpec = DefaultBoolean.True, SpecCode = "S2" })).Status);
             table = sellOut.SellOutTable(Signed(new StoreSellOutTableRequestDto()));

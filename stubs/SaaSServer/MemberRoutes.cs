@@ -60,7 +60,7 @@ namespace SaaSServer
             On<MemberRequest, MemberResponse>(r => new MemberResponse { Data = FindMember(m => m.CardId == r.CardId || m.CardNo == r.CardId) });
             On<MemberListRequest, MemberListResponse>(r =>
             {
-                var members = Members(r.KeyWord);
+                var members = Members(r.KeyWord, r.SearchType, r.StartTime, r.EndTime);
                 return new MemberListResponse { TotalNumber = members.Count, TotalPage = Pages(members.Count, r.PageSize), Data = Page(members, r.PageIndex, r.PageSize) };
             });
             On<MemberGradeListRequest, MemberGradeListResponse>(r => new MemberGradeListResponse { Data = State.Grades });
@@ -166,35 +166,35 @@ namespace SaaSServer
 
             On<MemberExpRecordListRequest, MemberExpRecordListResponse>(r =>
             {
-                var records = Members(r.KeyWord).Select(ExpRecord).ToList();
+                var records = Members(r.KeyWord).Select(m => ExpRecord(m, r.StartTime, r.EndTime)).ToList();
                 return new MemberExpRecordListResponse { Count = records.Count, PageCount = Pages(records.Count, r.PageSize), Data = Page(records, r.PageIndex, r.PageSize) };
             });
             On<ExpRecordDetailListRequest, ExpRecordDetailListResponse>(r =>
                 // One row a payment; the consumption detail window reads the bill number from the second column.
-                new ExpRecordDetailListResponse { Data = JsonConvert.SerializeObject(State.Deductions.Where(d => d.CardId == r.CardId).Select(d => new { d.CreateOn, BillNo = d.Note, d.ExpAmount, d.SysDesc }).ToList()) });
+                new ExpRecordDetailListResponse { Data = JsonConvert.SerializeObject(State.Deductions.Where(d => d.CardId == r.CardId && Within(d.CreateOn, r.StartTime, r.EndTime)).Select(d => new { d.CreateOn, BillNo = d.Note, d.ExpAmount, d.SysDesc }).ToList()) });
             On<MemberDeductionsListRequest, MemberDeductionsListResponse>(r =>
             {
-                var records = State.Deductions.Where(d => Has(r.KeyWord, d.Name, d.PhoneNum, d.CardNo)).ToList();
+                var records = State.Deductions.Where(d => Has(r.KeyWord, d.Name, d.PhoneNum, d.CardNo) && Within(d.CreateOn, r.StartTime, r.EndTime)).ToList();
                 return new MemberDeductionsListResponse { Count = records.Count, PageCount = Pages(records.Count, r.PageSize), Data = Page(records, r.PageIndex, r.PageSize), TotalFee = records.Sum(d => d.ExpAmount) };
             });
             On<MemberRechangeRecordListRequest, MemberRechangeRecordListResponse>(r =>
             {
-                var records = Recharges(r.KeyWord, r.HasRevoke).Where(x => (r.RechargeStatus < 0 || (int)x.RechargeStatus == r.RechargeStatus) && (r.RechargeMethod < 0 || (int)x.RechargeMethod == r.RechargeMethod)).ToList();
+                var records = Recharges(r.KeyWord, r.HasRevoke, r.StartTime, r.EndTime).Where(x => (r.RechargeStatus < 0 || (int)x.RechargeStatus == r.RechargeStatus) && (r.RechargeMethod < 0 || (int)x.RechargeMethod == r.RechargeMethod)).ToList();
                 return new MemberRechangeRecordListResponse { Count = records.Count, PageCount = Pages(records.Count, r.PageSize), Data = Page(records, r.PageIndex, r.PageSize) };
             });
             On<IntegralRecordListRequest, IntegralRecordListResponse>(r =>
             {
-                var records = Integrals(r.KeyWord);
+                var records = Integrals(r.KeyWord, r.StartTime, r.EndTime);
                 return new IntegralRecordListResponse { Count = records.Count, PageCount = Pages(records.Count, r.PageSize), Data = Page(records, r.PageIndex, r.PageSize) };
             });
             On<MemberArchivesStatsRequest, MemberArchivesStatsResponse>(r =>
             {
-                var members = Members(r.KeyWord);
+                var members = Members(r.KeyWord, r.SearchType, r.StatrTime, r.EndTime);
                 return new MemberArchivesStatsResponse { Balance = members.Sum(m => m.Balance), Integral = (int)members.Sum(m => m.Integral), EditCount = members.Count };
             });
             On<MemberExpRecordStatsRequest, MemberExpRecordStatsResponse>(r =>
             {
-                var records = Members(r.KeyWord).Select(ExpRecord).ToList();
+                var records = Members(r.KeyWord).Select(m => ExpRecord(m, r.StatrTime, r.EndTime)).ToList();
                 int times = records.Sum(x => x.XiaoFeiCiShu);
                 decimal paid = records.Sum(x => x.LeiJiShiShou);
                 return new MemberExpRecordStatsResponse
@@ -213,7 +213,7 @@ namespace SaaSServer
             });
             On<MemberRechangeStatsRequest, MemberRechangeStatsResponse>(r =>
             {
-                var records = Recharges(r.KeyWord, r.HasRevoke).Where(x => x.RechargeStatus == RechargeStatus.RechargeComplete && x.HasRevoke == r.HasRevoke).ToList();
+                var records = Recharges(r.KeyWord, r.HasRevoke, r.StatrTime, r.EndTime).Where(x => x.RechargeStatus == RechargeStatus.RechargeComplete && x.HasRevoke == r.HasRevoke).ToList();
                 return new MemberRechangeStatsResponse
                 {
                     TotalFee = records.Sum(x => x.RechargeAmount),
@@ -223,7 +223,7 @@ namespace SaaSServer
             });
             On<MemberIntegralStatsRequest, MemberIntegralStatsResponse>(r =>
             {
-                var records = Integrals(r.KeyWord);
+                var records = Integrals(r.KeyWord, r.StatrTime, r.EndTime);
                 return new MemberIntegralStatsResponse
                 {
                     IncreaseTotalFee = records.Where(i => i.IntegralChangeType == IntegralChangeType.Plus).Sum(i => i.ChangeIntergral),
@@ -237,20 +237,25 @@ namespace SaaSServer
             return Find(State.Members, match, "会员不存在");
         }
 
-        private List<MemberSingleExtend> Members(string keyword)
+        /// <summary>
+        /// Members matching the keyword; the search type (MemberSearchType) puts the join date (0) or
+        /// the last consumption (1) in the time range, any other puts neither.
+        /// </summary>
+        private List<MemberSingleExtend> Members(string keyword, int searchType = -1, string start = null, string end = null)
         {
-            return State.Members.Where(m => Has(keyword, m.Name, m.PhoneNum, m.CardNo)).ToList();
+            return State.Members.Where(m => Has(keyword, m.Name, m.PhoneNum, m.CardNo)
+                && (searchType != (int)MemberSearchType.入会时间 && searchType != (int)MemberSearchType.最近消费 || Within(searchType == 0 ? m.OpenDate : m.LastDate, start, end))).ToList();
         }
 
-        private List<IntegralRecordSingle> Integrals(string keyword)
+        private List<IntegralRecordSingle> Integrals(string keyword, string start, string end)
         {
-            return State.Integrals.Where(i => Has(keyword, i.Name, i.PhoneNum, i.CardNo)).ToList();
+            return State.Integrals.Where(i => Has(keyword, i.Name, i.PhoneNum, i.CardNo) && Within(i.CreateOn, start, end)).ToList();
         }
 
-        /// <summary>Recharges matching the keyword; with hasRevoke only the revoked ones.</summary>
-        private List<RechangeRecordSingle> Recharges(string keyword, bool hasRevoke)
+        /// <summary>Recharges matching the keyword and time range; with hasRevoke only the revoked ones.</summary>
+        private List<RechangeRecordSingle> Recharges(string keyword, bool hasRevoke, string start, string end)
         {
-            return State.Recharges.Where(x => Has(keyword, x.Name, x.PhoneNum, x.CardNo) && (!hasRevoke || x.HasRevoke)).ToList();
+            return State.Recharges.Where(x => Has(keyword, x.Name, x.PhoneNum, x.CardNo) && (!hasRevoke || x.HasRevoke) && Within(x.RechargeDate, start, end)).ToList();
         }
 
         /// <summary>A new or changed phone number must be free and carry the code sent to it.</summary>
@@ -338,10 +343,10 @@ namespace SaaSServer
             AddIntegral(member, (long)amount, "消费积分", staffCode, staffName);
         }
 
-        /// <summary>A member's consumption totals, from the balance payments taken.</summary>
-        private MemberExpRecordSingle ExpRecord(MemberSingleExtend member)
+        /// <summary>A member's consumption totals, from the balance payments taken in the time range.</summary>
+        private MemberExpRecordSingle ExpRecord(MemberSingleExtend member, string start, string end)
         {
-            var paid = State.Deductions.Where(d => d.CardId == member.CardId).ToList();
+            var paid = State.Deductions.Where(d => d.CardId == member.CardId && Within(d.CreateOn, start, end)).ToList();
             return new MemberExpRecordSingle
             {
                 AccountNo = member.AccountNo,

@@ -51,8 +51,12 @@ namespace SaaSServer
                 var reply = new StoreDinnerPreCheckoutResponse();
                 if (network.Count > 0)
                 {
-                    // What the guest pays on the pre-bill's QR code stands on the bill as paid.
-                    var order = NewPayOrder(State.NextNo("P"), network.Sum(p => p.Remark), () => AddPayments(bill, network));
+                    // Once the guest pays the pre-bill's QR code, the bill is checked out with the pre-checkout's pay lines.
+                    var order = NewPayOrder(State.NextNo("P"), network.Sum(p => p.Remark), () =>
+                    {
+                        AddPayments(bill, r.PayMethods);
+                        Checkout(bill, account);
+                    });
                     reply.HasNetworkPay = true;
                     reply.PayId = order.Id;
                     reply.NetworkPayFee = order.Amount;
@@ -74,10 +78,12 @@ namespace SaaSServer
                 // The stored-value line (memberpay) is paid from the card that the request names.
                 var stored = lines.FirstOrDefault(p => p.Key == "memberpay");
                 var member = stored == null ? null : MemberPay(r.CardId, r.PayPassword, stored.Remark);
+                // A refund (续单 with less to pay than was paid) is booked as negative lines.
+                var booked = r.AmountType == CheckoutReceive.Refund ? lines.Select(p => Line(p.Key, p.Value, -p.Remark)).ToList() : lines;
                 Action checkout = () =>
                 {
                     if (member != null) Deduct(member, stored.Remark, bill.Info.BillNo, r.StaffCode, staff.StaffName);
-                    AddPayments(bill, lines);
+                    AddPayments(bill, booked);
                     Checkout(bill, account);
                 };
                 if (network.Count == 0)
@@ -451,6 +457,7 @@ namespace SaaSServer
                 line.OrderTime = line.CreateOn = Now();
                 line.CheckoutStatus = CheckoutStatus.CheckIn;
                 bill.Details.Add(line);
+                CountSale(detail);
             }
             Total(bill);
         }

@@ -225,6 +225,15 @@ namespace SaaSServer
             return string.IsNullOrEmpty(word) || texts.Any(text => text != null && text.IndexOf(word, StringComparison.OrdinalIgnoreCase) >= 0);
         }
 
+        /// <summary>True when the date lies in the range; an empty start or end leaves that side open.</summary>
+        private static bool Within(string date, string start, string end)
+        {
+            DateTime at, from, to;
+            bool dated = DateTime.TryParse(date, out at);
+            return (string.IsNullOrEmpty(start) || dated && DateTime.TryParse(start, out from) && at >= from)
+                && (string.IsNullOrEmpty(end) || dated && DateTime.TryParse(end, out to) && at <= to);
+        }
+
         /// <summary>Page index counts from 1; a size of 0 or less gives everything.</summary>
         private static List<T> Page<T>(List<T> items, int index, int size)
         {

@@ -86,7 +86,8 @@ namespace SaaSServer
                 var bill = FindBill(r.BillNo);
                 var scheme = string.IsNullOrEmpty(r.DiscountId) ? null : Find(State.Discounts, d => d.DiscountId == r.DiscountId, "折扣方案不存在");
                 decimal rate = scheme != null ? scheme.Rate : r.Rate;
-                decimal can = bill.Details.Where(d => d.CanDiscount && d.Number > 0).Sum(d => d.TotalFee);
+                // On the net of the discountable lines, as the checkout reckons it; the returned lines' part stands apart for refunds.
+                decimal can = bill.Details.Where(d => d.CanDiscount).Sum(d => d.TotalFee);
                 decimal retreat = -bill.Details.Where(d => d.CanDiscount && d.Number < 0).Sum(d => d.TotalFee);
                 return new StoreDiscountInfoResponse
                 {
@@ -112,7 +113,8 @@ namespace SaaSServer
             });
             On<StorePrintBusinessSummaryRequest, StorePrintBusinessSummaryResponse>(r =>
             {
-                Find(State.Staff, s => s.StaffCode == r.PrintByStaffCode, "员工不存在");
+                // The whole store's summary names no staff; a staff's own summary names its staff.
+                if (!string.IsNullOrEmpty(r.PrintByStaffCode)) Find(State.Staff, s => s.StaffCode == r.PrintByStaffCode, "员工不存在");
                 State.Prints.Add("printbusinesssummary " + r.BusinessModel + " " + r.StaffCode);
                 return new StorePrintBusinessSummaryResponse();
             });
@@ -241,28 +243,53 @@ namespace SaaSServer
         }
 
         /// <summary>
-        /// A limit on what may still be sold: none or 0 is sold out; lifting clears the setting.
-        /// Lifting needs a setting in place; setting and updating need none (the counter's preset
-        /// sell-out starts with an update).
+        /// A limit (SellNum) on what may be sold: none or 0 is sold out; lifting clears the setting.
+        /// SellOutNum counts what has sold under a limit, from 0 when the limit is new; reaching the
+        /// limit sells out. Lifting needs a setting in place; setting and updating need none (the
+        /// counter's preset sell-out starts with an update).
         /// </summary>
         private void SetSellOut(string dishCode, DefaultBoolean isSpec, string specCode, decimal? number, bool mustBeSet, bool lift = false)
         {
             decimal limit = lift ? 0 : number ?? 0;
-            DefaultBoolean soldOut = !lift && limit <= 0 ? DefaultBoolean.True : DefaultBoolean.False;
             if (isSpec == DefaultBoolean.True)
             {
                 var spec = FindSpec(dishCode, specCode);
-                if (mustBeSet && spec.SpecSellOut == DefaultBoolean.False && spec.SpecSellOutNum <= 0) throw new Refusal("该规格没有设置沽清");
-                spec.SpecSellOut = soldOut;
-                spec.SpecSellOutNum = spec.SpecSellNum = limit;
+                if (mustBeSet && spec.SpecSellOut == DefaultBoolean.False && spec.SpecSellNum <= 0) throw new Refusal("该规格没有设置沽清");
+                spec.SpecSellOutNum = limit > 0 && spec.SpecSellNum > 0 ? spec.SpecSellOutNum : 0;
+                spec.SpecSellNum = limit;
+                spec.SpecSellOut = SoldOut(lift, limit, spec.SpecSellOutNum);
             }
             else
             {
                 var dish = FindDish(dishCode);
-                if (mustBeSet && dish.SellOut == DefaultBoolean.False && dish.SellOutNum <= 0) throw new Refusal("该菜品没有设置沽清");
-                dish.SellOut = soldOut;
-                dish.SellOutNum = dish.SellNum = limit;
+                if (mustBeSet && dish.SellOut == DefaultBoolean.False && dish.SellNum <= 0) throw new Refusal("该菜品没有设置沽清");
+                dish.SellOutNum = limit > 0 && dish.SellNum > 0 ? dish.SellOutNum : 0;
+                dish.SellNum = limit;
+                dish.SellOut = SoldOut(lift, limit, dish.SellOutNum);
             }
+        }
+
+        private static DefaultBoolean SoldOut(bool lift, decimal limit, decimal sold)
+        {
+            return !lift && sold >= limit ? DefaultBoolean.True : DefaultBoolean.False;
+        }
+
+        /// <summary>An order line counts against the limit of its dish or spec, where one is set.</summary>
+        private void CountSale(UnifyOrderDetailSingle100 line)
+        {
+            var dish = State.Dishes.FirstOrDefault(d => d.DishCode == line.ItemCode);
+            if (dish == null) return;
+            if (string.IsNullOrEmpty(line.SpecCode))
+            {
+                if (dish.SellNum <= 0) return;
+                dish.SellOutNum += line.Number;
+                dish.SellOut = SoldOut(false, dish.SellNum, dish.SellOutNum);
+                return;
+            }
+            var spec = (dish.MultSpec ?? new List<DishSpecSingle>()).FirstOrDefault(s => s.SpecCode == line.SpecCode);
+            if (spec == null || spec.SpecSellNum <= 0) return;
+            spec.SpecSellOutNum += line.Number;
+            spec.SpecSellOut = SoldOut(false, spec.SpecSellNum, spec.SpecSellOutNum);
         }
 
         private static KeyValueOption<string, object> Pair(string key, object value)
