@@ -244,7 +244,7 @@ namespace SaaSServer
         private List<MemberSingleExtend> Members(string keyword, int searchType = -1, string start = null, string end = null)
         {
             return State.Members.Where(m => Has(keyword, m.Name, m.PhoneNum, m.CardNo)
-                && (searchType != (int)MemberSearchType.入会时间 && searchType != (int)MemberSearchType.最近消费 || Within(searchType == 0 ? m.OpenDate : m.LastDate, start, end))).ToList();
+                && (searchType != (int)MemberSearchType.入会时间 && searchType != (int)MemberSearchType.最近消费 || Within(searchType == (int)MemberSearchType.入会时间 ? m.OpenDate : m.LastDate, start, end))).ToList();
         }
 
         private List<IntegralRecordSingle> Integrals(string keyword, string start, string end)
