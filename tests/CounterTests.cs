@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using SOLRITRA.Client.DtoModel.Domain;
 using SOLRITRA.Client.DtoModel.Request;
+using SOLRITRA.Client.DtoModel.Request.Members;
 using SOLRITRA.Client.DtoModel.Request.Order;
 using SOLRITRA.Client.DtoModel.Response;
 using SOLRITRA.Client.Service;
@@ -164,6 +165,29 @@ namespace SOLRITRA.Tests
             Assert.Equal(-1m, back.Number);
             Assert.Equal(new[] { 40m, -18m }, detail.AccountDetails.Select(a => a.TotalFee));
             Assert.Equal(24m, System.Convert.ToDecimal(detail.BillInfoTable.Rows[0]["TotalFee"], CultureInfo.InvariantCulture));
+        }
+
+        [Fact]
+        public void FastRefundOfACardPaymentGoesBackOnTheCard()
+        {
+            var member = CardMember("王芳", "13911112222", "112233", 500);
+            var order = Order(PayMethod100.MemberPay, TradeType.NATIVE);
+            order.CardId = member.CardId;
+            order.PayPassword = "112233";
+            Assert.True(orders.FastUnifyOrder100(order).Status);
+            Assert.Equal(540m, Balance(member));
+            string billNo = (string)OnlyBill()["BillNo"];
+            var cola = history.BillDetail(Signed(new StoreBillDetailRequestDto { BillNo = billNo })).BillDetails[1];
+            Assert.True(orders.FastRetire(Signed(new StoreFastRetireRequestDto
+            {
+                BillNo = billNo,
+                StaffCode = StaffCode,
+                DishList = new List<KeyValueOptionDto<string, decimal>> { new KeyValueOptionDto<string, decimal> { Key = cola.DetailCode, Value = 1 } },
+                RefundList = new List<KeyValueOptionDto<string, decimal>> { new KeyValueOptionDto<string, decimal> { Key = "memberpay", Value = 6 } }
+            })).Status);
+            Assert.Equal(546m, Balance(member));
+            var records = members.GetMemberDeductionsList(Signed(new MemberDeductionsListRequestDto { PageIndex = 1, PageSize = 10 }));
+            Assert.Equal(new[] { 40m, -6m }, records.Data.Select(d => d.ExpAmount));
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SOLRITRA.Client.DtoModel.Domain;
 using SOLRITRA.Client.DtoModel.Request;
+using SOLRITRA.Client.DtoModel.Request.Members;
 using SOLRITRA.Client.Service;
 using SOLRITRA.Utils;
 using SOLRITRA.Utils.Enums;
@@ -214,6 +215,60 @@ namespace SOLRITRA.Tests
             Assert.Equal("大厅1", logs.TableName);
             Assert.Equal(new[] { BillLogType.CounterSettlement, BillLogType.Checkout, BillLogType.Continue, BillLogType.Retreat, BillLogType.Checkout, BillLogType.Continue, BillLogType.CleanCheckout, BillLogType.Checkout }, logs.BillLogs.Select(l => l.LogType).ToArray());
             Assert.Equal("张店长", logs.BillLogs[0].OperUserName);
+        }
+
+        /// <summary>Opens the table with two 扬州炒饭, checks it out with the payment, continues it and returns one; gives the bill's number.</summary>
+        private string ContinuedWithOneReturned(string tableCode, StoreDinnerCheckoutRequestDto payment)
+        {
+            var open = Open(tableCode, Line("D001", 2));
+            payment.BillNo = open.BillInfo.BillNo;
+            payment.TableCode = tableCode;
+            payment.StaffCode = StaffCode;
+            var paying = orders.DinnerCheckout(Signed(payment));
+            if (paying.HasNetworkPay)
+            {
+                // Polled as the QR window does: the stand-in's guest has paid by the second poll.
+                var poll = Signed(new QrCodePayResultRequestDto { PayId = paying.PayId, TableCode = tableCode, BillNo = payment.BillNo });
+                orders.GetQrCodePayResult(poll);
+                orders.GetQrCodePayResult(poll);
+            }
+            Assert.Equal(HouseTableStatus.Checkout, Info(tableCode).TableStatus);
+            Assert.True(tables.TableContinue(Signed(new StoreTableContinueRequestDto { TableCode = tableCode, BillNo = payment.BillNo, StaffCode = StaffCode })).Status);
+            orders.DinnerRetire(Signed(new StoreDinnerRetireRequestDto { BillNo = payment.BillNo, TableCode = tableCode, StaffCode = StaffCode, DishList = new List<KeyValueOptionDto<string, decimal>> { new KeyValueOptionDto<string, decimal> { Key = open.BillDetails[0].DetailCode, Value = 1 } } }));
+            return payment.BillNo;
+        }
+
+        private Client.DtoModel.Response.StoreDinnerCheckoutResponseDto Refund(string tableCode, string billNo, string payCode, string payName)
+        {
+            return orders.DinnerCheckout(Signed(new StoreDinnerCheckoutRequestDto { BillNo = billNo, TableCode = tableCode, StaffCode = StaffCode, PayMethods = Pay(payCode, payName, 18), AmountType = CheckoutReceive.Refund }));
+        }
+
+        [Fact]
+        public void ContinuedTableRefundsToTheCardWithoutAPasswordAndItsClearedCheckoutGivesTheCardBack()
+        {
+            var member = CardMember("王芳", "13911112222", "112233", 500);
+            string billNo = ContinuedWithOneReturned("A02", new StoreDinnerCheckoutRequestDto { AmountType = CheckoutReceive.Coll, PayMethods = Pay("memberpay", "储值卡", 36), CardId = member.CardId, PayPassword = "112233" });
+            Assert.Equal(544m, Balance(member));
+            Assert.True(Refund("A02", billNo, "memberpay", "储值卡").Status);
+            Assert.Equal(562m, Balance(member));
+            var records = members.GetMemberDeductionsList(Signed(new MemberDeductionsListRequestDto { PageIndex = 1, PageSize = 10 }));
+            Assert.Equal(new[] { 36m, -18m }, records.Data.Select(d => d.ExpAmount));
+
+            // 清除结账 gives the card back the net of what it paid.
+            Assert.Equal("01", tables.TableClearCheckout(Signed(new StoreTableClearCheckoutRequestDto { TableCode = "A02", BillNo = billNo, StaffCode = StaffCode })).ResultCode);
+            Assert.Equal(580m, Balance(member));
+        }
+
+        [Fact]
+        public void ContinuedTableRefundsANetworkPaymentAtOnce()
+        {
+            string billNo = ContinuedWithOneReturned("A03", new StoreDinnerCheckoutRequestDto { AmountType = CheckoutReceive.Coll, PayMethods = Pay("networkpay", "网络支付", 36) });
+            var refund = Refund("A03", billNo, "networkpay", "网络支付");
+            Assert.False(refund.HasNetworkPay);
+            Assert.Equal("03", refund.ResultCode);
+            var info = Info("A03");
+            Assert.Equal(HouseTableStatus.Checkout, info.TableStatus);
+            Assert.Equal(new[] { 36m, -18m }, info.LastAccountDetails.Select(a => a.TotalFee));
         }
 
         [Fact]

@@ -18,24 +18,8 @@ namespace SOLRITRA.Tests
     /// </summary>
     public class MemberTests : ServerTests
     {
-        private readonly MemberService members = new MemberService();
-
         public MemberTests(ServerFixture fixture) : base(fixture)
         {
-        }
-
-        /// <summary>Sends the code to the phone and adds the member with it; gives the member as listed.</summary>
-        private MemberSingleDtoExtend Add(string name, string phone)
-        {
-            Assert.True(new SendVerCodeService().SendVerCodeMember(Signed(new VerCodeMemberRequestDto { PhoneNum = phone })).Status);
-            var added = members.EditMember(Signed(new EditMemberRequestDto { Name = name, PhoneNum = phone, AutoGenerateCardNo = true, Sex = Sex.Female, VerCode = Server.State.VerCodes[phone], CreatorCode = StaffCode }));
-            Assert.Equal("success", added.Message);
-            return Assert.Single(List(phone).Data);
-        }
-
-        private MemberListResponseDto List(string keyWord)
-        {
-            return members.GetMemberList(Signed(new MemberListRequestDto { PageIndex = 1, PageSize = 10, SearchType = -1, KeyWord = keyWord }));
         }
 
         /// <summary>Midnight starting the day so many days from today (0 today, 1 tomorrow).</summary>
@@ -47,16 +31,6 @@ namespace SOLRITRA.Tests
         private int Listed(MemberSearchType searchType, int fromDay)
         {
             return members.GetMemberList(Signed(new MemberListRequestDto { PageIndex = 1, PageSize = 10, SearchType = (int)searchType, StartTime = From(fromDay), EndTime = From(fromDay + 1) })).TotalNumber;
-        }
-
-        private decimal Balance(MemberSingleDtoExtend member)
-        {
-            return members.MemberInfo(Signed(new MemberRequestDto { CardId = member.CardId })).Data.Balance;
-        }
-
-        private MemberRechargeResponseDto Recharge(MemberSingleDtoExtend member, string payCode, TradeType tradeType, decimal money)
-        {
-            return members.MemberRecharge(Signed(new MemberRechargeRequestDto { MemberId = member.Id, Paycode = payCode, TradeType = tradeType, Money = money, StaffCode = StaffCode, StaffName = "张店长" }));
         }
 
         [Fact]
@@ -194,9 +168,7 @@ namespace SOLRITRA.Tests
         [Fact]
         public void CounterSettlesByMemberCard()
         {
-            var member = Add("王芳", "13911112222");
-            members.EditMember(Signed(new EditMemberRequestDto { Id = member.Id, Name = member.Name, PhoneNum = member.PhoneNum, PayPass = "246810" }));
-            Recharge(member, "001", TradeType.NATIVE, 100);
+            var member = CardMember("王芳", "13911112222", "246810", 100);
             var orders = new OrderManagerService();
             var order = Signed(new FastUnifyOrderRequest100Dto
             {
@@ -218,9 +190,7 @@ namespace SOLRITRA.Tests
         [Fact]
         public void TableIsCheckedOutByMemberCardWithItsPayPassword()
         {
-            var member = Add("赵磊", "13911113333");
-            members.EditMember(Signed(new EditMemberRequestDto { Id = member.Id, Name = member.Name, PhoneNum = member.PhoneNum, PayPass = "135790" }));
-            Recharge(member, "001", TradeType.NATIVE, 100);
+            var member = CardMember("赵磊", "13911113333", "135790", 100);
             var orders = new OrderManagerService();
             var tables = new TableService();
             Assert.True(tables.TableStart(Signed(new StoreTableStartRequestDto { TableCode = "A01", ManNumber = 2, IdentityCode = StaffCode })).Status);

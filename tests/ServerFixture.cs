@@ -6,8 +6,13 @@ using System.Net.Sockets;
 using SaaSServer;
 using SOLRITRA.Client.DtoModel;
 using SOLRITRA.Client.DtoModel.Request;
+using SOLRITRA.Client.DtoModel.Request.Members;
+using SOLRITRA.Client.DtoModel.Request.SendVerCode;
+using SOLRITRA.Client.DtoModel.Response.Members;
 using SOLRITRA.Client.Service;
+using SOLRITRA.Client.Service.Members;
 using SOLRITRA.Utils;
+using SOLRITRA.Utils.Enums;
 using Tools;
 using Xunit;
 
@@ -62,6 +67,7 @@ namespace SOLRITRA.Tests
 
         protected Server Server { get; }
         protected string Token { get; }
+        protected readonly MemberService members = new MemberService();
 
         /// <summary>The request with this store and the logged-in token.</summary>
         protected T Signed<T>(T request) where T : BaseRequestDto
@@ -69,6 +75,39 @@ namespace SOLRITRA.Tests
             request.StoreId = StoreId;
             request.Token = Token;
             return request;
+        }
+
+        protected MemberListResponseDto List(string keyWord)
+        {
+            return members.GetMemberList(Signed(new MemberListRequestDto { PageIndex = 1, PageSize = 10, SearchType = -1, KeyWord = keyWord }));
+        }
+
+        /// <summary>Sends the code to the phone and adds the member with it; gives the member as listed.</summary>
+        protected MemberSingleDtoExtend Add(string name, string phone)
+        {
+            Assert.True(new SendVerCodeService().SendVerCodeMember(Signed(new VerCodeMemberRequestDto { PhoneNum = phone })).Status);
+            var added = members.EditMember(Signed(new EditMemberRequestDto { Name = name, PhoneNum = phone, AutoGenerateCardNo = true, Sex = Sex.Female, VerCode = Server.State.VerCodes[phone], CreatorCode = StaffCode }));
+            Assert.Equal("success", added.Message);
+            return Assert.Single(List(phone).Data);
+        }
+
+        /// <summary>A member with the pay password set and the money recharged in cash.</summary>
+        protected MemberSingleDtoExtend CardMember(string name, string phone, string payPass, decimal money)
+        {
+            var member = Add(name, phone);
+            members.EditMember(Signed(new EditMemberRequestDto { Id = member.Id, Name = member.Name, PhoneNum = member.PhoneNum, PayPass = payPass }));
+            Recharge(member, "001", TradeType.NATIVE, money);
+            return member;
+        }
+
+        protected decimal Balance(MemberSingleDtoExtend member)
+        {
+            return members.MemberInfo(Signed(new MemberRequestDto { CardId = member.CardId })).Data.Balance;
+        }
+
+        protected MemberRechargeResponseDto Recharge(MemberSingleDtoExtend member, string payCode, TradeType tradeType, decimal money)
+        {
+            return members.MemberRecharge(Signed(new MemberRechargeRequestDto { MemberId = member.Id, Paycode = payCode, TradeType = tradeType, Money = money, StaffCode = StaffCode, StaffName = "张店长" }));
         }
 
         /// <summary>An order line of a seeded dish at its price.</summary>

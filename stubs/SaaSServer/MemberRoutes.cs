@@ -307,7 +307,6 @@ namespace SaaSServer
             member.Integral += change;
         }
 
-        /// <summary>A payment from the member's balance, which earns one point for each whole yuan.</summary>
         /// <summary>The member whose card pays: its pay password must match and its balance cover the amount.</summary>
         private MemberSingleExtend MemberPay(string cardId, string payPassword, decimal amount)
         {
@@ -317,7 +316,23 @@ namespace SaaSServer
             return member;
         }
 
+        /// <summary>A payment from the member's balance, which earns one point for each whole yuan.</summary>
         private void Deduct(MemberSingleExtend member, decimal amount, string note, string staffCode, string staffName)
+        {
+            TakeBalance(member, amount, note, staffCode, staffName);
+            member.TotalConsumption += amount;
+            member.MealTimes++;
+            member.LastDate = Now();
+            AddIntegral(member, (long)amount, "消费积分", staffCode, staffName);
+        }
+
+        /// <summary>A refund to the card that paid: its balance goes up, recorded as a negative deduction.</summary>
+        private void Credit(string cardId, decimal amount, string note, string staffCode, string staffName)
+        {
+            if (amount > 0) TakeBalance(FindMember(m => m.CardId == cardId), -amount, note, staffCode, staffName);
+        }
+
+        private void TakeBalance(MemberSingleExtend member, decimal amount, string note, string staffCode, string staffName)
         {
             State.Deductions.Add(new MemberDeductionsSingle
             {
@@ -329,7 +344,7 @@ namespace SaaSServer
                 ExpAmount = amount,
                 ExpedAmount = member.Balance - amount,
                 ExpType = ExpType.StaffCheckout,
-                SysDesc = "会员扣款",
+                SysDesc = amount < 0 ? "会员退款" : "会员扣款",
                 Note = note,
                 CreateOn = Now(),
                 CreatorCode = staffCode,
@@ -337,16 +352,14 @@ namespace SaaSServer
                 CreatorStoreId = State.Store.StoreId
             });
             member.Balance -= amount;
-            member.TotalConsumption += amount;
-            member.MealTimes++;
-            member.LastDate = Now();
-            AddIntegral(member, (long)amount, "消费积分", staffCode, staffName);
         }
 
         /// <summary>A member's consumption totals, from the balance payments taken in the time range.</summary>
         private MemberExpRecordSingle ExpRecord(MemberSingleExtend member, string start, string end)
         {
             var paid = State.Deductions.Where(d => d.CardId == member.CardId && Within(d.CreateOn, start, end)).ToList();
+            // Refunds to the card are negative records: they lower the totals but are no visit.
+            int times = paid.Count(d => d.ExpAmount > 0);
             return new MemberExpRecordSingle
             {
                 AccountNo = member.AccountNo,
@@ -356,10 +369,10 @@ namespace SaaSServer
                 PhoneNum = member.PhoneNum,
                 Name = member.Name,
                 GradeName = member.GradeName,
-                XiaoFeiCiShu = paid.Count,
+                XiaoFeiCiShu = times,
                 LeiJiYingShou = paid.Sum(d => d.ExpAmount),
                 LeiJiShiShou = paid.Sum(d => d.ExpAmount),
-                KeDanJunJia = paid.Count == 0 ? 0 : Math.Round(paid.Sum(d => d.ExpAmount) / paid.Count, 2),
+                KeDanJunJia = times == 0 ? 0 : Math.Round(paid.Sum(d => d.ExpAmount) / times, 2),
                 LeiJiChuZhi = member.TotalRecharge,
                 LeiJiJiFen = (int)member.Integral,
                 Balance = member.Balance

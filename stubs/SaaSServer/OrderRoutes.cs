@@ -75,15 +75,27 @@ namespace SaaSServer
                 if (!r.Free && lines.Sum(p => p.Remark) < account.PayAmount) throw new Refusal("支付金额不足");
                 var reply = new StoreDinnerCheckoutResponse { ResultCode = "01" };
                 var network = lines.Where(p => State.NetworkPayCodes.Contains(p.Key)).ToList();
-                // The stored-value line (memberpay) is paid from the card that the request names.
                 var stored = lines.FirstOrDefault(p => p.Key == "memberpay");
+                if (r.AmountType == CheckoutReceive.Refund)
+                {
+                    // A refund (续单 with less to pay than was paid) goes back where it was paid from, booked as
+                    // negative lines: the card that paid is credited, network payments go back at once ("03").
+                    if (stored != null) Credit(bill.Info.CardId, stored.Remark, bill.Info.BillNo, r.StaffCode, staff.StaffName);
+                    AddPayments(bill, lines.Select(p => Line(p.Key, p.Value, -p.Remark)).ToList());
+                    Checkout(bill, account);
+                    if (network.Any(p => p.Remark > 0)) reply.ResultCode = "03";
+                    return reply;
+                }
+                // The stored-value line (memberpay) is paid from the card that the request names.
                 var member = stored == null ? null : MemberPay(r.CardId, r.PayPassword, stored.Remark);
-                // A refund (续单 with less to pay than was paid) is booked as negative lines.
-                var booked = r.AmountType == CheckoutReceive.Refund ? lines.Select(p => Line(p.Key, p.Value, -p.Remark)).ToList() : lines;
                 Action checkout = () =>
                 {
-                    if (member != null) Deduct(member, stored.Remark, bill.Info.BillNo, r.StaffCode, staff.StaffName);
-                    AddPayments(bill, booked);
+                    if (member != null)
+                    {
+                        Deduct(member, stored.Remark, bill.Info.BillNo, r.StaffCode, staff.StaffName);
+                        bill.Info.CardId = member.CardId;
+                    }
+                    AddPayments(bill, lines);
                     Checkout(bill, account);
                 };
                 if (network.Count == 0)
@@ -165,6 +177,8 @@ namespace SaaSServer
                 string failed = Retire(bill, r.DishList);
                 if (failed != null) throw new Refusal("退菜数量超出可退数量", new StoreFastRetireResponse { ErrirDetailCode = failed });
                 AddPayments(bill, refunds.Select(p => Line(p.Key, bill.Payments.First(x => x.AccountId == p.Key).PayName, -p.Value)).ToList());
+                // A card payment's refund goes back on the card that paid.
+                Credit(bill.Info.CardId, refunds.Where(p => p.Key == "memberpay").Sum(p => p.Value), bill.Info.BillNo, r.StaffCode, staff.StaffName);
                 Log(bill, BillLogType.Refund, "退款 " + refunds.Sum(p => p.Value));
                 return new StoreFastRetireResponse();
             });
@@ -359,6 +373,8 @@ namespace SaaSServer
                 // A checked-out bill, or a continued one (续单) that still holds its last account.
                 if (TableBill(table.TableCode) != bill || bill.Account == null) throw new Refusal("账单没有结账");
                 bool network = bill.Payments.Any(p => State.NetworkPayCodes.Contains(p.AccountId));
+                // The card gets back the net of what it paid; network payments go back along their route ("03").
+                Credit(bill.Info.CardId, bill.Payments.Where(p => p.AccountId == "memberpay").Sum(p => p.TotalFee), bill.Info.BillNo, r.StaffCode, staff.StaffName);
                 bill.Payments.Clear();
                 bill.Account = null;
                 bill.Info.CheckoutStatus = CheckoutStatus.CheckIn;
