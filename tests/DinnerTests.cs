@@ -201,7 +201,7 @@ namespace SOLRITRA.Tests
             Assert.Equal(36m, info.LastAccountInfo.TotalFee);
             // A dish returned on the continued bill: the checkout refunds, booked as a negative line.
             orders.DinnerRetire(Signed(new StoreDinnerRetireRequestDto { BillNo = billNo, TableCode = "A01", StaffCode = StaffCode, DishList = new List<KeyValueOptionDto<string, decimal>> { new KeyValueOptionDto<string, decimal> { Key = open.BillDetails[0].DetailCode, Value = 1 } } }));
-            Assert.True(orders.DinnerCheckout(Signed(new StoreDinnerCheckoutRequestDto { BillNo = billNo, TableCode = "A01", StaffCode = StaffCode, PayMethods = Pay("001", "现金", 18), AmountType = CheckoutReceive.Refund })).Status);
+            Assert.True(Refund("A01", billNo, "001", "现金").Status);
             Assert.Equal(new[] { 36m, -18m }, Info("A01").LastAccountDetails.Select(a => a.TotalFee));
             Assert.True(tables.TableContinue(goOn).Status);
             // The checkout window clears the checkout of the continued bill (反结账).
@@ -238,6 +238,7 @@ namespace SOLRITRA.Tests
             return payment.BillNo;
         }
 
+        /// <summary>The continued bill's checkout that refunds 18 (one 扬州炒饭 returned) to the pay method.</summary>
         private Client.DtoModel.Response.StoreDinnerCheckoutResponseDto Refund(string tableCode, string billNo, string payCode, string payName)
         {
             return orders.DinnerCheckout(Signed(new StoreDinnerCheckoutRequestDto { BillNo = billNo, TableCode = tableCode, StaffCode = StaffCode, PayMethods = Pay(payCode, payName, 18), AmountType = CheckoutReceive.Refund }));
