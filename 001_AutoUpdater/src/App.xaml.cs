@@ -64,7 +64,7 @@ namespace AutoUpdater
                     ProcessText = "有新版本待更新...",
                     UpdateFileDir = updateFileDir,
                     VersionInfo = Utils.ToObject<AppVersionInfo>(versionStrs),
-                    Parameter = Utils.ToObject<AppParameter>(versionStrs),
+                    Parameter = Utils.ToObject<AppParameter>(attrStrs),
                     RequestUrl = requsetUrl,
                     RequestParameter = body
                 };
