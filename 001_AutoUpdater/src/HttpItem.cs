@@ -73,7 +73,7 @@ namespace AutoUpdater
             get { return securityProtocol; }
             set { securityProtocol = value; }
         }
-        private SecurityProtocolType securityProtocol = SecurityProtocolType.Tls;
+        private SecurityProtocolType securityProtocol = SecurityProtocolType.Tls12;
         ///用于身份验证的证书的文件路径；私钥必须包含在证书文件中。
         public string CertPath
         {
