@@ -57,9 +57,6 @@ namespace AutoUpdater
                 }
                 catch (Exception ex) {
                     MessageBox.Show($"更新应用程序出错：{ex }");
-                }
-                finally
-                {
                     this.btnUpdate.IsEnabled = true;
                 }
             }
@@ -84,6 +81,12 @@ namespace AutoUpdater
             };
             client.DownloadDataCompleted += (sender, e) =>
             {
+                if (e.Error != null || e.Cancelled)
+                {
+                    MessageBox.Show($"下载更新文件出错：{e.Error}");
+                    this.btnUpdate.IsEnabled = true;
+                    return;
+                }
                 context.ProcessText = "更新文件下载完成";
                 var zipFilePath = Path.Combine(context.UpdateFileDir, zipFileName);
                 var bs = e.Result;
@@ -94,6 +97,8 @@ namespace AutoUpdater
                 // 启动一个线程负责解压升级程序
                 ThreadPool.QueueUserWorkItem((s) =>
                 {
+                    try
+                    {
                     var targetDir = Path.Combine(context.UpdateFileDir, catalogName);
                     if (!Directory.Exists(targetDir))
                         Directory.CreateDirectory(targetDir);
@@ -172,6 +177,15 @@ namespace AutoUpdater
                         Environment.Exit(0);
                     });
                     
+                    }
+                    catch (Exception ex)
+                    {
+                        this.Dispatcher.Invoke(() =>
+                        {
+                            MessageBox.Show($"更新应用程序出错：{ex}");
+                            this.btnUpdate.IsEnabled = true;
+                        });
+                    }
                 });
             };
             client.DownloadDataAsync(new Uri(context.VersionInfo.PackURI));
