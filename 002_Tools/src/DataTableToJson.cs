@@ -25,6 +25,7 @@ namespace Tools
             try
             {
                 JavaScriptSerializer jsSerializer = new JavaScriptSerializer();
+                jsSerializer.MaxJsonLength = int.MaxValue;
                 ArrayList dic = new ArrayList();
                 foreach (DataRow dr in dt.Rows)
                 {
