@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Tools;
 using Xunit;
 
@@ -36,6 +37,18 @@ namespace SOLRITRA.Tests
             Assert.Equal("8.85", Util.ReplaceTowNumber("8.856"));
             Assert.Equal("8.", Util.ReplaceTowNumber("8.折"));
             Assert.Equal("", Util.ReplaceTowNumber("折"));
+        }
+
+        [Fact]
+        public void CartLineIdsFromTwoWorkersNeverRepeat()
+        {
+            var ids = new HashSet<long>();
+            IdWorker page = new IdWorker(), dialog = new IdWorker();
+            for (int i = 0; i < 2000; i++)
+            {
+                Assert.True(ids.Add(page.NextId()));
+                Assert.True(ids.Add(dialog.NextId()));
+            }
         }
     }
 }

@@ -36,7 +36,9 @@ namespace Tools
         /// </summary>
         private static long sequenceMask = -1L ^ (-1L << IdWorker.SequenceBits);
 
-        private long lastTimestamp = -1L;
+        private static long lastTimestamp = -1L;
+
+        private static readonly object SequenceLock = new object();
 
         public IdWorker()
         {
@@ -56,17 +58,17 @@ namespace Tools
         /// <returns></returns>
         public long NextId()
         {
-            lock (this)
+            lock (SequenceLock)
             {
                 long timestamp = this.TimeGen();
-                if (this.lastTimestamp == timestamp)
+                if (IdWorker.lastTimestamp == timestamp)
                 {
                     // When the sequence wraps from 1023 back to 0, this waits for the next
                     // millisecond so that no ID is repeated.
                     IdWorker.Sequence = (IdWorker.Sequence + 1) & IdWorker.sequenceMask;
                     if (IdWorker.Sequence == 0)
                     {
-                        timestamp = TillNextMillis(this.lastTimestamp);
+                        timestamp = TillNextMillis(IdWorker.lastTimestamp);
                     }
                 }
                 else
@@ -78,11 +80,11 @@ namespace Tools
                 // collide with earlier ones.
                 if (timestamp < lastTimestamp)
                 {
-                    throw new Exception(string.Format("如果当前时间戳比上一次生成ID时时间戳还小，请重新生成", this.lastTimestamp - timestamp));
+                    throw new Exception(string.Format("如果当前时间戳比上一次生成ID时时间戳还小，请重新生成", IdWorker.lastTimestamp - timestamp));
                 }
 
                 //记录当前时间戳
-                this.lastTimestamp = timestamp;
+                IdWorker.lastTimestamp = timestamp;
 
                 //移位并通过或运算拼接到一起组成64位的ID
                 long Id = ((timestamp - IdWorker.Twepoch << IdWorker.timestampLeftShift))
