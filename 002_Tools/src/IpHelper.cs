@@ -23,7 +23,7 @@ namespace Tools
             // itself.
             Func<string> dnsName = () =>
             {
-                if (HttpContext.Current.Request.ServerVariables["HTTP-VIA"] != null)
+                if (HttpContext.Current.Request.ServerVariables["HTTP_VIA"] != null)
                 {
                     return HttpContext.Current.Request.ServerVariables["HTTP_X_FORWARDED_FOR"]; //通过代理获取
                 }
