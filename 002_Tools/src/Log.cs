@@ -12,6 +12,7 @@ namespace Tools
     [Obsolete("类已经停用，请使用最新的LogHelper")]
     public class Log
     {
+        private static readonly object logLock = new object();
         /// <summary>
         /// 记录日志的方法
         /// </summary>
@@ -23,6 +24,8 @@ namespace Tools
         {
             string time = "";//定义一个时间变量，用来获取当前写日志的具体时间
             // The log path is recomputed on every call, so entries roll into a new file each day.
+            lock (logLock)
+            {
             StreamWriter sw = System.IO.File.AppendText(CreateDirectory(out time));//创建日志目录
 
             string logContent = time + " " + type + " " + className + ": " + content;//写日志内容
@@ -30,6 +33,7 @@ namespace Tools
             sw.WriteLine(logContent);//写分数线
             sw.Close();//关闭
             sw.Dispose();//释放
+            }
         }
 
         /// <summary>
@@ -41,11 +45,14 @@ namespace Tools
         public static void Debug(string className, string content)
         {
             string time = "";//定义一个时间变量，用来获取当前写日志的具体时间
+            lock (logLock)
+            {
             StreamWriter sw = System.IO.File.AppendText(CreateDirectory(out time));//创建日志目录
 
             sw.WriteLine(time + " " + "DEBUG" + "：" + className + "  " + "Content：" + content);
             sw.Close();//关闭
             sw.Dispose();//释放
+            }
         }
 
         /// <summary>
@@ -64,7 +71,7 @@ namespace Tools
             else
             {
                 // Outside a request this uses the application root of the hosting domain.
-                webLogDirectory = System.Web.HttpRuntime.AppDomainAppPath + @"\Logs";//Win下程序Log目录
+                webLogDirectory = (System.Web.HttpRuntime.AppDomainAppPath ?? AppDomain.CurrentDomain.BaseDirectory) + @"\Logs";//Win下程序Log目录
             }
 
             if (!Directory.Exists(webLogDirectory))//是否存在
