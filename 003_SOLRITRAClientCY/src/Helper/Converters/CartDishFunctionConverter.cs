@@ -23,7 +23,7 @@ namespace SOLRITRA.Client.CY.Helper.Converters
             if (viewModel == null) return 0d;
 
            var cart= viewModel.Carts.Where(x=>x.Id==viewModel.MenuId);
-           if (cart.First()!=null&&cart.First().UserTempMenus!=null&&cart.First().UserTempMenus.Count!=0)
+           if (cart.FirstOrDefault()!=null&&cart.First().UserTempMenus!=null&&cart.First().UserTempMenus.Count!=0)
            {
                // Descending CreateOn order puts the newest entry at index zero.
                var currentCart= cart.First().UserTempMenus.OrderByDescending(x=>x.CreateOn).ToList();
