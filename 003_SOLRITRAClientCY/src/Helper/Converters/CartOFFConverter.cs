@@ -25,9 +25,9 @@ namespace SOLRITRA.Client.CY.Helper.Converters
             // The row binds the list's view model, unset until the row is in the list.
             if (viewModel == null) return Visibility.Hidden;
 
-           // Only the cart matching MenuId is considered; with no match, First() throws.
+           // Only the cart matching MenuId is considered; with no match, the control is hidden.
            var cart= viewModel.Carts.Where(x=>x.Id==viewModel.MenuId);
-           if (cart.First()!=null&&cart.First().UserTempMenus!=null&&cart.First().UserTempMenus.Count!=0)
+           if (cart.FirstOrDefault()!=null&&cart.First().UserTempMenus!=null&&cart.First().UserTempMenus.Count!=0)
            {
                // Sorted by CreateOn descending, so the first element is the latest entry.
                var currentCart= cart.First().UserTempMenus.OrderByDescending(x=>x.CreateOn).ToList();
