@@ -26,10 +26,10 @@ namespace SOLRITRA.Client.CY.Helper.Converters
             // The row binds the list's view model, unset until the row is in the list.
             if (viewModel == null) return Visibility.Hidden;
 
-           // Selects the cart whose Id matches the view model's MenuId; First() throws when no
+           // Selects the cart whose Id matches the view model's MenuId; FirstOrDefault() yields null when no
            // cart matches.
            var cart= viewModel.Carts.Where(x=>x.Id==viewModel.MenuId);
-           if (cart.First()!=null&&cart.First().UserTempMenus!=null&&cart.First().UserTempMenus.Count!=0)
+           if (cart.FirstOrDefault()!=null&&cart.First().UserTempMenus!=null&&cart.First().UserTempMenus.Count!=0)
            {
                // Newest entry first, so the first element is the most recently created one.
                var currentCart= cart.First().UserTempMenus.OrderByDescending(x=>x.CreateOn).ToList();
