@@ -90,9 +90,23 @@ namespace SOLRITRA.Client.CY.Helper
             TextBox textBox = sender as TextBox;
             if (textBox != null && TxtBrushes.ContainsKey(textBox))
             {
+                VisualBrush txtBrush = TxtBrushes[textBox];
                 TxtBrushes.Remove(textBox);
                 textBox.TextChanged -= HintTextTextBox_TextChanged;
                 textBox.Unloaded -= HintTextTextBox_Unloaded;
+                RoutedEventHandler onLoaded = null;
+                onLoaded = (s, args) =>
+                {
+                    textBox.Loaded -= onLoaded;
+                    if (!TxtBrushes.ContainsKey(textBox))
+                    {
+                        TxtBrushes.Add(textBox, txtBrush);
+                        textBox.TextChanged += HintTextTextBox_TextChanged;
+                        textBox.Unloaded += HintTextTextBox_Unloaded;
+                        textBox.Background = String.IsNullOrEmpty(textBox.Text) ? txtBrush : null;
+                    }
+                };
+                textBox.Loaded += onLoaded;
             }
         }
 
