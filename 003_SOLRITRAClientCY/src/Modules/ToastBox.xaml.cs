@@ -55,7 +55,7 @@ namespace SOLRITRA.Client.CY.Modules
                 parent = Window.GetWindow(owner);
                 // The toast is placed over the owner only when its window has loaded. Otherwise it
                 // is centred on the screen, and ShowDialog is never used.
-                if (parent.IsLoaded)
+                if (parent != null && parent.IsLoaded)
                 {
                     toastBox.Owner = parent;
                     var p = owner.PointToScreen(new Point());
