@@ -143,9 +143,11 @@ namespace SOLRITRA.Client.CY.Pages
                         SetAngleText(childnum, "ComboNum" + curUserTempMenu.ItemCode, false);
                     else
                         SetAngleText(childnum, "DishsNum" + curUserTempMenu.ItemCode, false);
-                    // Unlike the delete path, this match ignores SpecCode and uses First(). It
-                    // assumes a badge model exists for this type and dish code.
-                    ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == curUserTempMenu.ItemType).Where(x => x.DishCode == curUserTempMenu.ItemCode).First().HaveSomeNum = childnum;
+                    // Unlike the delete path, this match ignores SpecCode. When no badge model
+                    // exists for this type and dish code, none is updated.
+                    var badge = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == curUserTempMenu.ItemType).Where(x => x.DishCode == curUserTempMenu.ItemCode).FirstOrDefault();
+                    if (badge != null)
+                        badge.HaveSomeNum = childnum;
                 }
                 string kindsCode = curUserTempMenu.ItemType == OrderItemType.Combo ? curUserTempMenu.ComboKindCode : curUserTempMenu.SecondCode;
                 if (curUserTempMenu.ItemType == OrderItemType.Combo)//如果为套餐
