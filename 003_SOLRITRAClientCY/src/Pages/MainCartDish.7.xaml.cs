@@ -486,7 +486,7 @@ namespace SOLRITRA.Client.CY.Pages
                     }
 
                     SetPageCode(Lst, isRefreshRbtn);
-                    GetCanvasDish(ViewModel.InnerDishViewModels);
+                    GetCanvasDish(Lst);
                 });
             }, "正在加载菜品数据");
         }
