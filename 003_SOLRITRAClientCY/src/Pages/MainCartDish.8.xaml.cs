@@ -166,6 +166,7 @@ namespace SOLRITRA.Client.CY.Pages
                     break;
                 }
             }
+            radioButtonCount = PageIndexPanel.Children.Count;
 
             //筛选到底，点上一页
             if (radioButtonCount == 5 && currentPageIndex > 5)
@@ -241,11 +242,11 @@ namespace SOLRITRA.Client.CY.Pages
                 DialogUtil.Toast(_parentWin, "没有下一页了!", 500, false);
                 return;
             }
-            // With fewer than five buttons every page has its own button, and the next one sits at
-            // the current 1-based number as index.
+            // Unless the checked button is the fifth, the next one sits right of it: its 1-based
+            // position is the index of the next.
             if (radioButtonCount != 5)
             {
-                (PageIndexPanel.Children[currentPageIndex] as RadioButton).IsChecked = true;
+                (PageIndexPanel.Children[radioButtonCount] as RadioButton).IsChecked = true;
             }
             // Reaching the last page leaves nothing further to the right.
             if (currentPageIndex + 1 == maxPageIndex)
