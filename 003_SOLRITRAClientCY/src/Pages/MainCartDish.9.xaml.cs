@@ -59,13 +59,13 @@ namespace SOLRITRA.Client.CY.Pages
                 // reloaded carts, hung bills ordered last.
                 this.lBox_TempMenuBill.ItemsSource = isNull == true ? ViewModel.Carts?.OrderBy(x => x.IsHangBill) : lBox_TempMenuBill.ItemsSource;
                 PageIndex.Content = 1;
-                // First() throws if the carts hold no order with this id, for example when the
-                // save failed on a new order.
+                // AddData runs only when the carts hold an order with this id, which a failed
+                // save of a new order leaves out.
                 SetCollectionContent(ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus);
                 // Newest six items only, by creation time.
                 this.lBox_CartDish.ItemsSource = ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus.OrderByDescending(x => x.CreateOn).Skip(0).Take(6).ToList();
             };
-            AddData();
+            if (ViewModel.Carts?.Any(x => x.Id == ViewModel.MenuId) == true) AddData();
             return true;
         }
         #endregion
