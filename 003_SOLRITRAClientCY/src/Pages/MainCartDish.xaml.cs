@@ -518,6 +518,7 @@ namespace SOLRITRA.Client.CY.Pages
             stackpanel.Children.Add(stpTwoTotal);
             //写入操作面板
             stackpanel.Children.Add(stp3Num);
+            stackpanel.Children.Add(border);
         }
 
         #endregion
