@@ -31,7 +31,7 @@ namespace SOLRITRA.Client.CY.Pages {
             // Carts for this dine-in table, both open and hung bills.
             carts = menuService.Query(BusinessModel.Dinner, TableHouseInfo.TableCode);
             if (carts != null) {
-                tempMenu = carts.Where(x => x.IsHangBill == DefaultBoolean.False).First().UserTempMenus;
+                tempMenu = carts.Where(x => x.IsHangBill == DefaultBoolean.False).Select(x => x.UserTempMenus).FirstOrDefault() ?? tempMenu;
             }
             // "All" is always the first category, so it stays at the head of the list ahead of
             // combo and dish categories.
@@ -45,8 +45,8 @@ namespace SOLRITRA.Client.CY.Pages {
             // Fills categories, dishes and quick-order entries, and takes the current cart lines
             // into account for the counts.
             AddSecondKinds(ref listSecond, ref listDish, ref orderViews, tempMenu);//菜品
-            if (carts == null || carts.Where(x => x.IsHangBill == DefaultBoolean.False) == null) {
-                carts = new List<Menus>();
+            if (carts == null || !carts.Any(x => x.IsHangBill == DefaultBoolean.False)) {
+                carts = carts ?? new List<Menus>();
                 // A new cart starts open (not hung) and empty, keyed to this table. It gets a
                 // fresh id from the generator.
                 Menus singleMenu = new Menus {
