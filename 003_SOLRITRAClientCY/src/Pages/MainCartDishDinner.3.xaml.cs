@@ -141,9 +141,9 @@ namespace SOLRITRA.Client.CY.Pages
                 sellOutWindow.MultSpec = dish.MultSpec;
                 if (WindowExtension.ShowDialog(sellOutWindow, _parentWins).Value)
                 {
-                    // An empty category code means no category is selected, so the whole dish page
-                    // is queried again.
-                    if (ViewModel.SecondKindsCode == "")
+                    // "All" and empty both mean no single category, so the whole dish page is queried
+                    // again.
+                    if (ViewModel.SecondKindsCode == "All" || ViewModel.SecondKindsCode == "")
                     { DishPageQuery(null, true, true); }
                     else
                     {
