@@ -193,7 +193,9 @@ namespace SOLRITRA.Client.CY.Pages
                     else
                         SetAngleText(HaveSomeNum, "DishsNum" + data.ItemCode, false);
 
-                    this.ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).First().HaveSomeNum = HaveSomeNum;
+                    var dayDishs = this.ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).Where(x => x.SpecCode == data.SpecCode);
+                    if (dayDishs != null && dayDishs.Count() > 0)
+                        dayDishs.First().HaveSomeNum = HaveSomeNum;
                 }
 
                 string kindsCode = data.ItemType == OrderItemType.Combo ? data.ComboKindCode : data.SecondCode;
