@@ -380,8 +380,9 @@ namespace SOLRITRA.Client.CY.Pages
                     break;
                 }
             }
+            i = this.PageIndexPanel.Children.Count;
 
-            // Runs only when the fifth page button is checked and that button shows a page above
+            // Runs when all five page buttons are shown and the checked one shows a page above
             // 5. Every button's number then shifts down by one, so the window scrolls back one
             // page and the checked button stays in place.
             if (i == 5 && selectPageIndex > 5)
@@ -399,7 +400,7 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 // Checks the button just left of the current one. The page numbers are 1-based, so
                 // for page 3 this is Children[1], the button labelled 2. After the window scrolls,
-                // the fifth button is still the checked one.
+                // the checked button stays checked.
                 if (selectPageIndex <= 5 && selectPageIndex != 0)
                     ((this.PageIndexPanel.Children[selectPageIndex - 2]) as RadioButton).IsChecked = true;
 
@@ -455,11 +456,10 @@ namespace SOLRITRA.Client.CY.Pages
 
             else
             {
-                // While the window has not scrolled, the next button is Children[selectPageIndex].
-                // The 1-based number of the current page is also the 0-based index of the next
-                // one.
+                // Unless the window scrolls, the next button is Children[i]. The 1-based position
+                // of the checked button is also the 0-based index of the button after it.
                 if (i != 5)
-                    ((this.PageIndexPanel.Children[selectPageIndex]) as RadioButton).IsChecked = true;
+                    ((this.PageIndexPanel.Children[i]) as RadioButton).IsChecked = true;
 
                 // When the next page is the last one, nothing lies beyond it, so the right "more"
                 // marker is hidden.
