@@ -270,7 +270,7 @@ namespace SOLRITRA.Client.CY.Pages
             // view for the current table.
             if (_parentWins.FrameTableShow.Content == null)
             {
-                TableShow tableShow = new TableShow();
+                TableShowDinner tableShow = new TableShowDinner();
 
                 tableShow.ParentWindows = _parentWins;
                 _parentWins.FrameTableShow.Content = tableShow;
