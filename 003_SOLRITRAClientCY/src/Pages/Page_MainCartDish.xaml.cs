@@ -282,9 +282,9 @@ namespace SOLRITRA.Client.CY.Pages
 
                 this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (ThreadStart)delegate
                 {
-                    // The order is reloaded from the service. If that returns null, the list falls
-                    // back to the tab's own copy. The badge recount below reads menu directly.
-                    Menus menu = this.menuService.Query(this.ViewModel.MenuId);
+                    // The order is reloaded from the service. If that returns null, the tab's own
+                    // copy is used, also by the badge recount below.
+                    Menus menu = this.menuService.Query(this.ViewModel.MenuId) ?? data;
                     //切换订单是否查询到信息
                     if (menu != null)
                     {
