@@ -367,6 +367,7 @@ namespace SOLRITRA.Client.CY.Pages
                 btn.Style = this.TryFindResource("itemYuan") as Style;
             }
 
+            selectType = "999";
             ThreadTable table = new ThreadTable(LoadTable);
             table.BeginInvoke(keyWord, "", null, false, false, null, null);
 
