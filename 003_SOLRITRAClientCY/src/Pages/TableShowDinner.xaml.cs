@@ -176,11 +176,13 @@ namespace SOLRITRA.Client.CY.Pages
                         // returned list.
                         if (isMerge) resDto.Data = resDto.Data.Where(a => a.IsMergeTable == DefaultBoolean.True).ToList();
                         if (Transfer) resDto.Data = resDto.Data.Where(a => a.IsTransferTable == DefaultBoolean.True).ToList();
-                        // On an empty result only the container is cleared; LstTableHouse, the
-                        // page buttons and the SMS balance keep their previous values.
+                        // On an empty result LstTableHouse and the page buttons are emptied; the
+                        // SMS balance keeps its previous value.
                         if (resDto.Data.Count.Equals(0))
                         {
                             noDateTip.Visibility = Visibility.Visible;
+                            LstTableHouse = resDto.Data;
+                            SetTable();
                         }
                         else
                         {
@@ -828,7 +830,17 @@ namespace SOLRITRA.Client.CY.Pages
             string imageDir = System.IO.Path.Combine(homePath, "Cache/Images/Dishs");
             // The recursive delete throws if a cached file is still in use.
             if (Directory.Exists(imageDir))
-                System.IO.Directory.Delete(imageDir, true);
+            {
+                try
+                {
+                    System.IO.Directory.Delete(imageDir, true);
+                }
+                catch (Exception ex)
+                {
+                    LogHelper.Error("清除图片缓存", ex);
+                    DialogUtil.Toast(_parentWins, "清除失败");
+                }
+            }
             // The success toast also appears when the cache directory never existed.
             if (!Directory.Exists(imageDir))
             {
@@ -1498,10 +1510,11 @@ namespace SOLRITRA.Client.CY.Pages
                 }
             }
             // Slides the five-button window left when the fifth slot is checked and the page is
-            // above 5. Every label drops by one, so the fifth slot stays checked but now reads the
-            // new, lower page. For example, on page 7 the labels 3..7 become 2..6, and SetTable(5)
-            // below shows page 6.
-            if (position == 5 && pageIndex > 5)
+            // above 5, or when the first slot is checked and the page is above 1. Every label drops
+            // by one, so the checked slot stays checked but now reads the new, lower page. For
+            // example, on page 7 the labels 3..7 become 2..6, and SetTable(5) below shows page 6.
+            bool shifted = (position == 5 && pageIndex > 5) || (position == 1 && pageIndex > 1);
+            if (shifted)
             {
                 foreach (var item in PageIndexPanel.Children)
                 {
@@ -1515,10 +1528,10 @@ namespace SOLRITRA.Client.CY.Pages
             }
             else
             {
-                // Inside the unshifted window, page N sits at slot N, so the previous page is
-                // child N-2.
-                if (pageIndex <= 5 && pageIndex != 0)
-                    ((PageIndexPanel.Children[pageIndex - 2] as RadioButton)).IsChecked = true;
+                // When the window did not slide, the previous page's button is one slot to the
+                // left, child position-2.
+                if (!shifted && pageIndex != 0)
+                    ((PageIndexPanel.Children[position - 2] as RadioButton)).IsChecked = true;
                 // Leaving page 6 brings the window back to pages 1..5, so there is nothing hidden
                 // on the left.
                 if (pageIndex == 6)
@@ -1573,10 +1586,10 @@ namespace SOLRITRA.Client.CY.Pages
             }
             else
             {
-                // Outside the fifth slot, the next page's button is child pageIndex, because page
-                // N sits at slot N.
+                // Outside the fifth slot, the next page's button is child position, the slot to
+                // the right of the checked one.
                 if (position != 5)
-                    ((PageIndexPanel.Children[pageIndex] as RadioButton)).IsChecked = true;
+                    ((PageIndexPanel.Children[position] as RadioButton)).IsChecked = true;
                 if (pageIndex + 1 == pageCount)
                     MoreRight.Visibility = Visibility.Collapsed;
                 // pageIndex is 1-based, so passing it unchanged selects the next page zero-based.
