@@ -746,7 +746,7 @@ namespace SOLRITRA.Client.CY.Pages
         {
             Button btnBill = (Button)sender;
 
-            if (btnBill.DataContext == null || btnBill.Content.ToString() == "")
+            if (btnBill.DataContext == null || btnBill.DataContext.ToString() == "")
             {
                 DialogUtil.Toast(this.ParentWindow, "此点菜单为空不能挂单", 500, false);
                 return;
@@ -796,7 +796,7 @@ namespace SOLRITRA.Client.CY.Pages
         private void btnCollection_Click(object sender, RoutedEventArgs e)
         {
             //判断是否存在菜
-            if (this.menus.UserTempMenus == null || this.menus.UserTempMenus.Count == 0)
+            if (this.menus == null || this.menus.UserTempMenus == null || this.menus.UserTempMenus.Count == 0)
             {
                 DialogUtil.Toast(this.ParentWindow, "菜单为空请先点菜之后再结账", 500, false);
                 return;
