@@ -149,16 +149,16 @@ namespace SOLRITRA.Client.CY.UserControls
             {
                 // The first pattern matches text that already holds a decimal point, for example
                 // "12." or "0.5"; the second matches plain integers.
-                System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"^[1-9]\d*\.\d*|0\.\d*[1-9]\d*$");
+                System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"^(?:[1-9]\d*\.\d*|0\.\d*[1-9]\d*)$");
                 if (regex.IsMatch(tbx_txt.Text.Trim()) == false)
                 {
-                    regex = new System.Text.RegularExpressions.Regex(@"^[1-9]\d*|0$");
+                    regex = new System.Text.RegularExpressions.Regex(@"^(?:[1-9]\d*|0)$");
                     if (regex.IsMatch(tbx_txt.Text.Trim()) == false)
                     {
                         // Counting dots means comparing lengths before and after removing them;
                         // "1.2." gives 4 - 2 = 2, more than one, so the last keystroke is undone.
                         string strTemp = tbx_txt.Text.Trim().Replace(".", "");
-                        if (tbx_txt.Text.Trim().Length - strTemp.Length > 1) //已经存在小数点,继续输入小数点运行报错
+                        if (tbx_txt.Text.Trim().Length - strTemp.Length > 1 || !System.Text.RegularExpressions.Regex.IsMatch(strTemp, @"^\d*$")) //已经存在小数点,继续输入小数点运行报错
                         {
                             // The backspace changes the text again and re-enters this handler, and
                             // returning here stops the half-valid text from reaching TextContent.
