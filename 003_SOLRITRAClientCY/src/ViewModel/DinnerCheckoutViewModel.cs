@@ -577,6 +577,18 @@ namespace SOLRITRA.Client.CY.ViewModel
                                 }
                                 CheckoutReceiveAmounts += aupm.TotalFee;
                             }
+                            else
+                            {
+                                for (int i = ReceivedTotalFee.Count - 1; i >= 0; i--)
+                                {
+                                    if (ReceivedTotalFee[i].PayCode == SelectedPayMethod.PayCode)
+                                    {
+                                        ReceivedTotalFee.RemoveAt(i);
+                                        break;
+                                    }
+                                }
+                                CheckoutReceiveAmounts = CalcWaitingTotalFee();
+                            }
                         }
                     }
 
@@ -1043,11 +1055,15 @@ namespace SOLRITRA.Client.CY.ViewModel
             return waitingCollFee;
         }
 
+        private int discountCalcVersion;
+
         /// <summary>
         /// 折扣计算  折扣方案ID和折扣率，只能传入其中一个
         /// </summary>
         private void CalcDiscount()
         {
+            int version = ++discountCalcVersion;
+            System.Windows.Threading.Dispatcher dispatcher = System.Windows.Application.Current.Dispatcher;
             // With neither a global rate nor a real scheme there is nothing to ask the service
             // for, so the discount is cleared synchronously.
             if (string.IsNullOrEmpty(DiscountGlobalRate) && (SelectedDiscountScheme == null || SelectedDiscountScheme.DiscountId == ""))
@@ -1056,8 +1072,8 @@ namespace SOLRITRA.Client.CY.ViewModel
                 return;
             }
             // The discount lookup runs on a background task so the service call does not block the
-            // window. Its results are assigned to bound properties from that worker thread, after
-            // the setter that triggered it has already returned.
+            // window. Its results are assigned to bound properties on the UI thread, after the
+            // setter that triggered it has already returned; results of superseded lookups are dropped.
             StoreManagerService storeMgrService = new StoreManagerService();
             Task task = new Task(() =>
             {
@@ -1082,6 +1098,11 @@ namespace SOLRITRA.Client.CY.ViewModel
                     }
 
                     StoreDiscountInfoResponseDto disInfo = storeMgrService.GetDiscountInfo(request);
+
+                    dispatcher.Invoke(new Action(() =>
+                    {
+                    if (version != discountCalcVersion)
+                        return;
 
                     if (disInfo.Status)
                     {
@@ -1165,6 +1186,7 @@ namespace SOLRITRA.Client.CY.ViewModel
                         #endregion
 
                     }
+                    }));
 
                 }
                 catch (Exception ex)
