@@ -97,8 +97,8 @@ namespace SOLRITRA.Client.CY.Views
                 int requiredNumber = optionsResponseDtos.Where(x => x.IsRequired == DefaultBoolean.True).Count(); //-- 获取必选 的数量
                 int canChooseNumber = optionsResponseDtos.Where(x => x.IsRequired == DefaultBoolean.False).Count(); //-- 获取可选 的数量
                 // The limit is read from the first entry only, so every entry is assumed to carry
-                // the same limit; First() throws if Data is an empty list.
-                int limitNumber = optionsResponseDtos.First().LimitNumber;  //-- 选数 
+                // the same limit; an empty list gives a limit of 0.
+                int limitNumber = optionsResponseDtos.Select(x => x.LimitNumber).FirstOrDefault();  //-- 选数 
 
                 // Rows 1 and 2 hold the required title and list, rows 3 and 4 the optional ones;
                 // collapsing them to zero height hides an empty section.
@@ -190,15 +190,14 @@ namespace SOLRITRA.Client.CY.Views
             List<String> dishChildIds = new List<String>();
             // 套菜明细
             var response = helper.GetComboStruct(comboCode, "");
-            // If this second structure request fails, validation is skipped and the meal is added
-            // with no child dishes.
+            // If this second structure request fails, the dialog stays open and nothing is added.
             if (response.Status && response.Data != null)
             { 
             List<StoreComboStructResponseSingleDto> optionsResponseDtos = response.Data;
 
             int requiredNumber = optionsResponseDtos.Where(x => x.IsRequired == DefaultBoolean.True).Count(); //-- 获取必选 的数量
             int canChooseNumber = optionsResponseDtos.Where(x => x.IsRequired == DefaultBoolean.False).Count(); //-- 获取可选 的数量
-            int limitNumber = optionsResponseDtos.First().LimitNumber;  //-- 选数 
+            int limitNumber = optionsResponseDtos.Select(x => x.LimitNumber).FirstOrDefault();  //-- 选数 
            
 
             if (requiredNumber > 0)
@@ -239,19 +238,28 @@ namespace SOLRITRA.Client.CY.Views
             }
 
         }
+            else if (!response.Status)
+            {
+                DialogUtil.Toast(this, "获取套餐结构失败", 500, false);
+                return;
+            }
 
             // The out value number is not used afterwards; Number is the quantity passed for the
             // whole meal.
             Menus model = helperMenu.AddDishToTempMenus(this,ViewModel, MenuId, null, comboCode, out number, BusinessModel.FastFood, OrderItemType.Combo, null, dishChildIds, null, Number, null);
 
 
-            // MenuId is updated only when saving succeeds, but the dialog closes with a true
-            // result either way.
+            // MenuId is updated and the dialog closes with a true result only when saving
+            // succeeds; otherwise it closes with a false result.
             if (menuService.Save(model))
             {
                 MenuId = model.Id;
+                this.DialogResult = true;
             }
-            this.DialogResult = true;
+            else
+            {
+                this.DialogResult = false;
+            }
         }
 
         private void btnClose_Click(object sender, RoutedEventArgs e)
