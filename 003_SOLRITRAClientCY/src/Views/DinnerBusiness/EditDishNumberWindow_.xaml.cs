@@ -59,7 +59,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
         {
             var newNumber = search_Number.TextContent;
 
-            if (newNumber == null || newNumber == "")
+            if (string.IsNullOrWhiteSpace(newNumber))
             {
                 DialogUtil.Toast(_parentWins, "必须输入菜品数量");
             }
