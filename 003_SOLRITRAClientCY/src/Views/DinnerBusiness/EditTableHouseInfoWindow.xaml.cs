@@ -56,12 +56,18 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
             // The start time is parsed from the picker's text with Convert.ToDateTime, which uses
             // the current culture. The guest count is parsed as an int. On failure the window
             // stays open with the message shown.
+            int manNumber;
+            if (!int.TryParse(search_ManNumber.TbxInput.Text, out manNumber))
+            {
+                DialogUtil.Toast(_parentWins, "人数格式不正确", 500, false);
+                return;
+            }
             var response = service.ModifyBillInfo(new StoreModifyBillInfoRequestDto()
             {
                 StoreId = Session.StoreId,
                 TableCode = TableHouseInfo.TableCode,
                 DateStart = Convert.ToDateTime(startTime_DateStart.textBlock1.Text.ToString()),
-                ManNumber = Convert.ToInt32(search_ManNumber.TbxInput.Text.ToString()),
+                ManNumber = manNumber,
                 StaffCode=Session.StaffCode,
                 Token = Session.Token
             });
