@@ -69,7 +69,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
             }
             else
             {   //  正则表达式验证数字
-                Regex regex = new Regex("^[0-9]*$");
+                Regex regex = new Regex("^[0-9]+$");
                 var resultIsNumber = regex.IsMatch(search_Number.TbxInput.Text.Trim());
 
                 if (resultIsNumber == false)
