@@ -64,6 +64,10 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
         /// 桌台列表
         /// </summary>
         private List<StoreHouseTableResponseSingleDto> LstHouseTable { get; set; }
+        /// <summary>
+        /// 当前分页桌台列表
+        /// </summary>
+        private List<StoreHouseTableResponseSingleDto> LstPageTable { get; set; }
         #endregion
 
         #region 构造函数
@@ -140,13 +144,15 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
             request.Keyword = keyWord;
             request.TableStatus= IsTransfer?HouseTableStatus.Empty:HouseTableStatus.InUse;
             StoreHouseTablesResponseDto result = service.GetHouseTables(request);
+            PageIndex.Content = 1;
             if (result.Status)
             {
                 txtMessage.Visibility = Visibility.Hidden;
                 
-                // Only the first page is bound here; the page buttons slice LstHouseTable instead.
+                // Only the first page is bound here; the page buttons slice LstPageTable instead.
                 // The source table is never offered as a target.
-                lstTableHouse.ItemsSource = result.Data.Skip(0).Take(PageSize).Where(x => x.TableCode != TableHouseInfo.TableCode);
+                LstPageTable = result.Data.Where(x => x.TableCode != TableHouseInfo.TableCode).ToList();
+                lstTableHouse.ItemsSource = LstPageTable.Take(PageSize);
                 // Pages round up: 70 tables at 32 per page gives 70 / 32 = 2, plus 1 for the
                 // remainder, so 3 pages; 64 tables gives exactly 2.
                 if (result.Data.Count()%PageSize>0)
@@ -164,8 +170,8 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                 lstTableHouse.ItemsSource = null;
                 Count.Content = 0;
             }
-            // LstHouseTable is replaced only on an unfiltered load. Paging and the code check
-            // therefore work on the full list from the last such load, not on a single kind.
+            // LstHouseTable is replaced only on an unfiltered load. The code check
+            // therefore works on the full list from the last such load, not on a single kind.
             if (kindsCode == null || kindsCode == "")
                 LstHouseTable = result.Data.Where(x => x.TableCode != TableHouseInfo.TableCode).ToList(); 
         }
@@ -389,7 +395,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
             if (Convert.ToInt32(PageIndex.Content) != 1)
             {
                 PageIndex.Content = Convert.ToInt32(PageIndex.Content) - 1;
-                lstTableHouse.ItemsSource = LstHouseTable.Skip((Convert.ToInt32(PageIndex.Content) - 1) * PageSize).Take(PageSize);
+                lstTableHouse.ItemsSource = LstPageTable.Skip((Convert.ToInt32(PageIndex.Content) - 1) * PageSize).Take(PageSize);
             }
             else
             {
@@ -403,7 +409,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
             if (Convert.ToInt32(PageIndex.Content) != Convert.ToInt32(Count.Content) && Convert.ToInt32(Count.Content)!=0)
             {
                 PageIndex.Content = Convert.ToInt32(PageIndex.Content) + 1;
-                lstTableHouse.ItemsSource = LstHouseTable.Skip((Convert.ToInt32(PageIndex.Content) - 1) * PageSize).Take(PageSize);
+                lstTableHouse.ItemsSource = LstPageTable.Skip((Convert.ToInt32(PageIndex.Content) - 1) * PageSize).Take(PageSize);
             }
             else
             {
