@@ -103,8 +103,10 @@ namespace SOLRITRA.Client.CY.Views
                         {
                             SysDateTimeResponseDto datetimeResult = new InitService().GetDateTime();
                             if (datetimeResult.Status)
+                            {
                                 headerViewModel.CurrentDateTime = datetimeResult.ToDateTime();
-                            Session.ServerDateTime = datetimeResult.ToDateTime();
+                                Session.ServerDateTime = datetimeResult.ToDateTime();
+                            }
                         });
                         task1.Start();
                         count = 0;
