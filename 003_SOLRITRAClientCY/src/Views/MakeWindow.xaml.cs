@@ -93,6 +93,7 @@ namespace SOLRITRA.Client.CY.Views
                 if (!respDish.Status || respDish.Data == null)
                 {
                     DialogUtil.Toast(_parentWin, "查询不到菜品信息,请刷新重试!", 500);
+                    IsShow = false;
                     return;
                 }
 
