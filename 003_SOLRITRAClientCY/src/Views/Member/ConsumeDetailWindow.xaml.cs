@@ -92,10 +92,10 @@ namespace SOLRITRA.Client.CY.Views.Member
             else
             {
                 var index = dg_ConsumeDatel.SelectedIndex;
-                // Column 1 of the row at SelectedIndex is taken as the bill number; this assumes
-                // the grid rows stay in the same order as Dt.Rows, with no sorting or filtering in
-                // the view.
-                var billid = Dt.Rows[index][1].ToString();
+                // Column 1 of the selected row is taken as the bill number; the row is read from
+                // the selected item itself, so sorting or filtering in the view does not change
+                // which row is used.
+                var billid = ((DataRowView)dg_ConsumeDatel.SelectedItem).Row[1].ToString();
                 var pxWindow = new DishDetailWindow();
                 pxWindow.ParentWindows = _parentWins;
                 pxWindow.BillNo = billid;
