@@ -52,15 +52,15 @@ namespace SOLRITRA.Client.CY.Views.Member
 
         private void Confirm_Click(object sender, RoutedEventArgs e)
         {
-            // Only emptiness is checked here; Convert.ToDecimal below throws on text such as "abc"
-            // or "1,2,3" that is not a number.
-            if (StrHelper.IsNull(txt_CutAmount.Text))
+            // Empty text and text such as "abc" or "1,2,3" that is not a number are both rejected
+            // here with a prompt.
+            decimal cutAmount;
+            if (StrHelper.IsNull(txt_CutAmount.Text) || !decimal.TryParse(txt_CutAmount.Text, out cutAmount))
             {
                 DialogUtil.Toast(null, "请填写充值金额");
                 return;
             }
 
-            var cutAmount = Convert.ToDecimal(txt_CutAmount.Text);
             var isIntegral = ck_IsIntegral.IsChecked == true ? true : false;
             var remark = txt_CutRemark.Text;
 
