@@ -52,11 +52,8 @@ namespace SOLRITRA.Client.CY.Views.Member
             Modules.DialogUtil.Loading(this,
                 () =>
                 {
-                    // The work is posted back to the dispatcher because it writes the text boxes
-                    // directly. As a result, both the request and the text updates run on the UI
-                    // thread.
-                    Dispatcher.BeginInvoke(DispatcherPriority.Normal, new System.Threading.ThreadStart(() =>
-                    {
+                    // Only the text updates are posted back to the dispatcher because they write the
+                    // text boxes directly. The request itself runs on the loading helper's thread.
                         var request = new MemberStatsRequestDto
                         {
                             StoreId = Session.StoreId,
@@ -68,6 +65,8 @@ namespace SOLRITRA.Client.CY.Views.Member
                         };
 
                         MemberIntegralStatsResponseDto response = service.GetMemberIntegralStats(request);
+                    Dispatcher.Invoke(DispatcherPriority.Normal, new System.Threading.ThreadStart(() =>
+                    {
                         // On a failed status both totals keep their previous text, and no message
                         // is shown.
                         if (response.Status)
