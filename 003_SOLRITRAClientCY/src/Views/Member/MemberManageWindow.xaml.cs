@@ -379,9 +379,9 @@ namespace SOLRITRA.Client.CY.Views.Member
                 ViewModel.StartTime = startTime_Consume.textBlock1.Text;
                 ViewModel.EndTime = endTime_Consume.textBlock1.Text;
                 ViewModel.KeyWord = search_Consume.TbxInput.Text;
-                // This sends combo position minus one, while GetMemberExpRecordList maps the
-                // position through its own table.
-                ViewModel.SearchType = SearchCombox_Consume.SelectedIndex - 1;
+                // The combo position is mapped through the same table GetMemberExpRecordList uses.
+                int consumeType = SearchCombox_Consume.SelectedIndex;
+                ViewModel.SearchType = consumeType == 0 ? -1 : consumeType == 1 ? 2 : consumeType == 2 ? 3 : consumeType;
                 var window = new ConsumeTotalWindow();
                 window.ParentWindows = this;
                 window.ViewModel = ViewModel;
@@ -709,7 +709,7 @@ namespace SOLRITRA.Client.CY.Views.Member
                     break;
             }
             // Page 1 has nothing before it.
-            if (ViewModel.PageIndex == 1)
+            if (ViewModel.PageIndex <= 1)
             {
                 DialogUtil.Toast(this,"没有上一页了!");
             }
@@ -803,8 +803,8 @@ namespace SOLRITRA.Client.CY.Views.Member
                     break;
             }
             // Stops at the last page. On a tab without its own page index here, PageIndex is 0 and
-            // is compared as is.
-            if (ViewModel.PageIndex == ViewModel.PageCount)
+            // it stops as well.
+            if (ViewModel.PageIndex < 1 || ViewModel.PageIndex >= ViewModel.PageCount)
             {
                 DialogUtil.Toast(this,"没有下一页了!");
             }
