@@ -92,6 +92,13 @@ namespace SOLRITRA.Client.CY.Views.Member
                 }
             };
             PayStatusTimer.Start();
+
+            // Stop polling and the countdown however the window is closed.
+            this.Closed += (s, e) =>
+            {
+                CountDownTimer.Stop();
+                PayStatusTimer.Stop();
+            };
         }
 
         private void btnClose_Click(object sender, RoutedEventArgs e)
@@ -108,8 +115,8 @@ namespace SOLRITRA.Client.CY.Views.Member
         }
 
         /// <summary>
-        /// The manual check does not stop the timers; if paid, DialogResult closes the window and a
-        /// false result shows the server's message.
+        /// If paid, DialogResult closes the window, which stops the timers; a false result shows the
+        /// server's message.
         /// </summary>
         private void btnPaySuccess_Click(object sender, RoutedEventArgs e)
         {
