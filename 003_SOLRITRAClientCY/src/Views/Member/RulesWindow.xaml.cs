@@ -21,8 +21,8 @@ namespace SOLRITRA.Client.CY.Views.Member
             set { _parentWins = value; }
         }
         /// <summary>
-        /// Filled by RechargeWindow before showing; null if the rules never loaded, which makes the
-        /// OrderBy below throw.
+        /// Filled by RechargeWindow before showing; null if the rules never loaded, in which case
+        /// the grid is shown empty.
         /// </summary>
         public List<MemberGiftRuleSingleDto> LstmemberSingleDto { get; set; }
 
@@ -61,7 +61,7 @@ namespace SOLRITRA.Client.CY.Views.Member
                 // Dispatched to the UI thread because it sets the grid's ItemsSource.
                 this.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    MemberListDataGrid.ItemsSource = LstmemberSingleDto.OrderBy(x => x.RechargeAmounts);
+                    MemberListDataGrid.ItemsSource = (LstmemberSingleDto ?? new List<MemberGiftRuleSingleDto>()).OrderBy(x => x.RechargeAmounts);
                 }));
 
             }, text: "请稍后...");
