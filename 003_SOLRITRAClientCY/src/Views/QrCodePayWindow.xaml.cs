@@ -145,6 +145,8 @@ namespace SOLRITRA.Client.CY.Views
             UnifyOrderPayResultResponseDto response = orderManagerService.GetUnifyOrderPayResult(Request);
             if (response.Status)
             {
+                this.CountDownTimer.Stop();
+                this.PayStatusTimer.Stop();
                 this.DialogResult = true;
             }
             else
