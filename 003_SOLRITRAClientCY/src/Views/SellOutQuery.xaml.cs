@@ -74,6 +74,7 @@ namespace SOLRITRA.Client.CY.Views
             // Every sold-out message from the menu reloads the current tab, so changes made
             // elsewhere show up here while the window is open.
             SOLRITRA.Client.DtoModel.ViewModel.Menu.SendmessageSellOut += LoadSellOutDish; // 委托
+            this.Closed += (s, e) => SOLRITRA.Client.DtoModel.ViewModel.Menu.SendmessageSellOut -= LoadSellOutDish;
         }
 
         private delegate void ThreadDelegate();
@@ -130,6 +131,7 @@ namespace SOLRITRA.Client.CY.Views
 
                   // Page 2 skips 9 rows and takes rows 10 to 18. The last page may hold fewer than
                   // nine.
+                  if (PageIndex1 > Convert.ToInt32(Count.Content)) { PageIndex1 = Math.Max(1, Convert.ToInt32(Count.Content)); PageIndex.Content = PageIndex1; }
                   IEnumerable<SellOutTableResponseSingleDto> items = lst1.Skip((PageIndex1 - 1) * 9).Take(9);
                   dataGrid1.ItemsSource = items;
               }
@@ -158,6 +160,7 @@ namespace SOLRITRA.Client.CY.Views
 
                   lst2 = lst2.OrderBy(x => x.Code).ToList();
 
+                  if (PageIndex1 > Convert.ToInt32(Count.Content)) { PageIndex1 = Math.Max(1, Convert.ToInt32(Count.Content)); PageIndex.Content = PageIndex1; }
                   IEnumerable<SellOutTableResponseSingleDto> items = lst2.Skip((PageIndex1 - 1) * 9).Take(9);
                   dataGrid2.ItemsSource = items;
 
