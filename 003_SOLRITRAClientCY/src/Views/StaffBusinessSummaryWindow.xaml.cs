@@ -32,8 +32,8 @@ namespace SOLRITRA.Client.CY.Views
             set { _parentWins = value; }
         }
         /// <summary>
-        /// Used only by the print request; the queries send the view model's CurrentBusinessModel
-        /// instead, so the two can differ.
+        /// Not read here; the queries and the print request both send the view model's
+        /// CurrentBusinessModel.
         /// </summary>
         public BusinessModel? BusinessModel=null;
         public StaffBusinessSummaryWindow()
@@ -164,7 +164,7 @@ namespace SOLRITRA.Client.CY.Views
                     {
                         StoreId = Session.StoreId,
                         Token = Session.Token,
-                        BusinessModel = this.BusinessModel,
+                        BusinessModel = (this.DataContext as StaffBusinessSummaryViewModel).CurrentBusinessModel,
                         PrintByStaffCode = Session.StaffCode,
                         StaffCode =Session.StaffCode
                     });
