@@ -163,7 +163,7 @@ namespace SOLRITRA.Client.CY.Views
             }
 
             // The quantity must be digits only, so it is a whole number; "0" passes this check.
-            Regex regX = new Regex(@"^[0-9]*$");
+            Regex regX = new Regex(@"^[0-9]+$");
             Boolean match = regX.IsMatch(txt_DishNum.Text.Trim());
             if (!match)
             {
@@ -183,7 +183,7 @@ namespace SOLRITRA.Client.CY.Views
             match = regX.IsMatch(txt_DishPrice.Text.Trim());
             if (!match)
             {
-                regX = new Regex(@"^[0-9]*$");
+                regX = new Regex(@"^[0-9]+$");
                 match = regX.IsMatch(txt_DishPrice.Text.Trim());
                 if (!match)
                 {
@@ -202,6 +202,12 @@ namespace SOLRITRA.Client.CY.Views
             var DepName = combox_Departments.SelectedItem as ProDepartmentResponseDto;
 
             var UnitsTitle = combox_Units.SelectedItem as DishUnitResponseDto;
+
+            if (DepName == null || UnitsTitle == null || combox_Departments.SelectedValue == null || combox_Units.SelectedValue == null)
+            {
+                DialogUtil.Toast(this._parentWin, "请选择下单部门和单位");
+                return;
+            }
 
             UserTempMenu tempMenu = new UserTempMenu()
             {
@@ -235,7 +241,7 @@ namespace SOLRITRA.Client.CY.Views
             // number.
             if (txt_CostPrice.Text != null && txt_CostPrice.Text != "")
             {
-                Regex reg = new Regex(@"^[0-9]*$");
+                Regex reg = new Regex(@"^[0-9]+$");
                 match = reg.IsMatch(txt_CostPrice.Text.Trim());
                 if (!match)
                 {
