@@ -508,7 +508,7 @@ namespace SOLRITRA.Client.Dao
                 cmd.Connection = conn;
                 // Batches are split on a line break followed by optional spaces and "go",
                 // case-insensitive; "go" that is not on its own line starts no new batch.
-                string[] sqlArray = Regex.Split(sql.Trim(), "\r\n\\s*go", RegexOptions.IgnoreCase);
+                string[] sqlArray = Regex.Split(sql.Trim(), "\r\n\\s*go\\b", RegexOptions.IgnoreCase);
 
                 for (int i = 0; i < sqlArray.Length; i++)
                 {
