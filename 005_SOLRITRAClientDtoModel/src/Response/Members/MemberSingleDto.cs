@@ -96,7 +96,7 @@ namespace SOLRITRA.Client.DtoModel.Response.Members
         /// DiscountRate 0 shows "无折扣". Otherwise 0.12 gives (1 - 0.12) * 10 = 8.8 and shows "8.8折".
         /// The setter turns text back into DiscountRate.
         /// </summary>
-        public string DiscountRateText { get { return DiscountRate == 0 ? "无折扣" : Convert.ToDouble((1 - DiscountRate) * 10) + "折"; } set { DiscountRate = Convert.ToDecimal(value); } }
+        public string DiscountRateText { get { return DiscountRate == 0 ? "无折扣" : Convert.ToDouble((1 - DiscountRate) * 10) + "折"; } set { DiscountRate = value == null || value == "无折扣" ? 0 : 1 - Convert.ToDecimal(value.TrimEnd('折')) / 10; } }
         public string GradeName { get; set; }
         public string OpenDateText { get { return OpenDate; } set { } }
         public int MealTimes { get; set; }
