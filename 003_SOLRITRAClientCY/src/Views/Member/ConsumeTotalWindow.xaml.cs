@@ -52,10 +52,8 @@ namespace SOLRITRA.Client.CY.Views.Member
 
             DialogUtil.Loading(this, () =>
             {
-                // This is queued on the window's dispatcher so the data context is set on the UI
-                // thread.
-                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new System.Threading.ThreadStart(() =>
-                {
+                // The request runs on the loading helper's thread; setting the data context is queued
+                // on the window's dispatcher so it runs on the UI thread.
 
                     MemberExpRecordStatsResponseDto ResultDto = service.GetMemberExpRecordStats(new MemberStatsRequestDto
                     {
@@ -71,6 +69,9 @@ namespace SOLRITRA.Client.CY.Views.Member
                     if (!ResultDto.Status)
                         if (!ResultDto.Status)
                             throw new Exception("获取会员消费记录统计结果失败! Request:" + JsonHelper.ToJson(ResultDto));
+
+                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new System.Threading.ThreadStart(() =>
+                {
 
                     this.ViewModel.MemberExpRecordSingle = ResultDto.Data;
                     // The ContentControl inside br_Total binds directly to this object, so setting

@@ -60,10 +60,8 @@ namespace SOLRITRA.Client.CY.Views.Member
 
             DialogUtil.Loading(this, () =>
             {
-                // The request and all control updates are queued onto this window's dispatcher, so
-                // the text blocks and panel are only touched on the UI thread.
-                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new System.Threading.ThreadStart(() =>
-                {                                      
+                // The request runs on the loading helper's thread; the control updates are queued onto
+                // this window's dispatcher, so the text blocks and panel are only touched on the UI thread.
 
                     MemberRechangeStatsResponseDto ResultDto = service.GetMemberRechangeStats(new MemberStatsRequestDto
                     {
@@ -81,6 +79,9 @@ namespace SOLRITRA.Client.CY.Views.Member
                     if (!ResultDto.Status)
                         if (!ResultDto.Status)
                             throw new Exception("获取会员充值记录统计结果失败! Request:" + JsonHelper.ToJson(ResultDto));
+
+                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new System.Threading.ThreadStart(() =>
+                {
 
                     txt_TotalFee.Text = ResultDto.TotalFee.ToString();
                     txt_GiveTotalFee.Text = ResultDto.GiveTotalFee.ToString();
