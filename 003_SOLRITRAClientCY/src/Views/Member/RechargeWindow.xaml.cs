@@ -75,14 +75,12 @@ namespace SOLRITRA.Client.CY.Views.Member
         private void Confirm_Click(object sender, RoutedEventArgs e)
         {
             var sysparamSvc = new SysParamService();
-            if (StrHelper.IsNull(txt_Amount.Text))
+            decimal amount;
+            if (StrHelper.IsNull(txt_Amount.Text) || !decimal.TryParse(txt_Amount.Text, out amount))
                 DialogUtil.Toast(null, "请填写充值金额", 500);
             else
             {
                 #region Request
-                // Only emptiness is checked above, so text that is not a decimal makes
-                // Convert.ToDecimal throw here.
-                decimal amount = Convert.ToDecimal(txt_Amount.Text);
                 // SelectedValue is null if the pay-method list failed to load, and ToString would
                 // then throw.
                 string payCode = combox_PayType.SelectedValue.ToString();
@@ -296,11 +294,12 @@ namespace SOLRITRA.Client.CY.Views.Member
         /// <summary>
         /// Bonus is taken from the highest rule at or below the amount, e.g. rules 100→10 and
         /// 500→80 with 300 entered give 10; below every rule it shows 0.00. Non-numeric text
-        /// throws.
+        /// counts as 0.
         /// </summary>
         private void txt_Amount_LostFocus(object sender, RoutedEventArgs e)
         {
-            decimal amount = Convert.ToDecimal(txt_Amount.Text == "" ? "0" : txt_Amount.Text);
+            decimal amount;
+            decimal.TryParse(txt_Amount.Text, out amount);
             if (LstmemberSingleDto != null)
             {
                 var list = LstmemberSingleDto.Where(x => x.RechargeAmounts <= Convert.ToDecimal(amount));
@@ -320,7 +319,8 @@ namespace SOLRITRA.Client.CY.Views.Member
         /// </summary>
         private void txt_Amount_LostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
         {
-            decimal amount = Convert.ToDecimal(txt_Amount.Text == "" ? "0" : txt_Amount.Text);
+            decimal amount;
+            decimal.TryParse(txt_Amount.Text, out amount);
             if (LstmemberSingleDto != null)
             {
                 var list = LstmemberSingleDto.Where(x => x.RechargeAmounts >= amount).OrderBy(x => x.RechargeAmounts).ToList();
