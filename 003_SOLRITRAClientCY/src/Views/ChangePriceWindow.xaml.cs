@@ -131,7 +131,7 @@ namespace SOLRITRA.Client.CY.Views
                 return;
             }
             // Only digits are accepted, so decimal prices such as 12.5 are rejected.
-            Regex regex = new Regex("^[0-9]*$");
+            Regex regex = new Regex("^[0-9]+$");
             if (!regex.IsMatch(txt_DishPrice.Text.Trim()))
             {
                 DialogUtil.Toast(_parentWin, "请输入数字", 500, false);
