@@ -84,12 +84,16 @@ namespace SOLRITRA.Client.CY.Pages
                     if (data.ItemType == OrderItemType.Combo)
                     {
                         SetAngleText(hsNum, "ComboNum" + data.ItemCode, false);
-                        ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).First().HaveSomeNum = hsNum;
+                        var badge = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).FirstOrDefault();
+                        if (badge != null)
+                            badge.HaveSomeNum = hsNum;
                     }
                     else if (!data.TempDish)
                     {
                         SetAngleText(hsNum, "DishsNum" + data.ItemCode, false);
-                        ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).First().HaveSomeNum = hsNum;
+                        var badge = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).FirstOrDefault();
+                        if (badge != null)
+                            badge.HaveSomeNum = hsNum;
                     }
                     SetCollectionContent(menu.UserTempMenus);
 
@@ -155,12 +159,16 @@ namespace SOLRITRA.Client.CY.Pages
                     if (data.ItemType == OrderItemType.Combo)
                     {
                         SetAngleText(hsNum, "ComboNum" + data.ItemCode, false);
-                        ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).First().HaveSomeNum = hsNum;
+                        var badge = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).FirstOrDefault();
+                        if (badge != null)
+                            badge.HaveSomeNum = hsNum;
                     }
                     else if (!data.TempDish)
                     {
                         SetAngleText(hsNum, "DishsNum" + data.ItemCode, false);
-                        ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).First().HaveSomeNum = hsNum;
+                        var badge = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).FirstOrDefault();
+                        if (badge != null)
+                            badge.HaveSomeNum = hsNum;
                     }
 
                     if (data.Number == 0)

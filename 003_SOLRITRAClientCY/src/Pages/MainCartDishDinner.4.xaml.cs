@@ -265,14 +265,17 @@ namespace SOLRITRA.Client.CY.Pages
                     if (data.ItemType == OrderItemType.Combo)
                     {
                         SetAngleText(count, "ComboNum" + data.ItemCode, false);
-                        // First() throws if the dish is not in the loaded dish list, so the cart
-                        // line's dish must be among the shown dishes.
-                        var list1 = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).First().HaveSomeNum = count;
+                        // A dish that is not in the loaded dish list has no badge to update.
+                        var badge = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).FirstOrDefault();
+                        if (badge != null)
+                            badge.HaveSomeNum = count;
                     }
                     else if (data.TempDish == false)
                     {
                         SetAngleText(count, "DishsNum" + data.ItemCode, false);
-                        var list = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).First().HaveSomeNum = count;
+                        var badge = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).FirstOrDefault();
+                        if (badge != null)
+                            badge.HaveSomeNum = count;
                     }
                     SetCollectionContent(menu.UserTempMenus);
                 }
