@@ -1,7 +1,7 @@
 // Stand-in for the shop's server (the "SaaS" API the program calls through Session.SaaSApiUrl);
 // the real server can't be had, so this plain one lets the program and its tests run here.
-// An HttpListener on 127.0.0.1 with one handler for each path that a 007 service posts: the body is
-// read into the exact 009 request class and answered with the 009 reply class, so the wire names
+// An HttpListener on 127.0.0.1 with one handler for each path that a SOLRITRA.Client.Service service posts: the body is
+// read into the exact SOLRITRA.Client.WcfModel request class and answered with its reply class, so the wire names
 // match by construction. Every reply is computed from the request and the in-memory State (seeded
 // from seed.json), always with HTTP 200; a refusal is status:false with a message. It bills no one
 // and prints nothing: pay orders and print jobs only change State.
@@ -155,7 +155,7 @@ namespace SaaSServer
         }
 
         /// <summary>
-        /// Answers the path that the 009 request class names.
+        /// Answers the path that the WcfModel request class names.
         /// </summary>
         private void On<TRequest, TReply>(Func<TRequest, TReply> handler) where TRequest : new() where TReply : BaseResponse, new()
         {
@@ -206,7 +206,7 @@ namespace SaaSServer
         }
 
         /// <summary>
-        /// A copy made through the wire names, so values pass between 009 classes that share a JSON name.
+        /// A copy made through the wire names, so values pass between WcfModel classes that share a JSON name.
         /// </summary>
         private static T Copy<T>(object source)
         {

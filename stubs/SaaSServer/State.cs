@@ -1,5 +1,5 @@
 // Stand-in for the shop's server: the in-memory state it answers from. The seed part is read from
-// seed.json (009 classes keep their wire names, the rest are snake_case); bills, tokens, pay
+// seed.json (WcfModel classes keep their wire names, the rest are snake_case); bills, tokens, pay
 // orders, members and their records start empty and live until Reset or exit.
 using System;
 using System.Collections.Generic;
