@@ -1,184 +1,117 @@
-using SOLRITRA.Utils;
-using Newtonsoft.Json;
-
 namespace SOLRITRA.Client.WcfModel.Response
 {
+    using Newtonsoft.Json;
+    using SOLRITRA.Utils;
+
     /// <summary>
-    /// One size or variant of a dish. It carries its own prices, stock and sale flags, which apply
-    /// in place of the dish's own values.
+    /// One size (spec) of a dish, keyed by store, dish code and spec code. Prices, stock and flags
+    /// are all held per spec rather than per dish.
     /// </summary>
     public class DishSpecSingle
     {
-        /// <summary>
-        /// 编号
-        /// </summary>
-        [JsonProperty("id")]
-        public string Id { get; set; }
-
-        /// <summary>
-        /// 规格门店编号
-        /// </summary>
         [JsonProperty("store_id")]
         public string StoreId { get; set; }
 
-        /// <summary>
-        /// 规格价位
-        /// </summary>
-        [JsonProperty("spec_pos")]
-        public int SpecPos { get; set; }
+        [JsonProperty("dish_code")]
+        public string DishCode { get; set; }
 
-        /// <summary>
-        /// 规格编号
-        /// </summary>
         [JsonProperty("spec_code")]
         public string SpecCode { get; set; }
 
-        /// <summary>
-        /// 规格名称
-        /// </summary>
         [JsonProperty("spec_name")]
         public string SpecName { get; set; }
 
         /// <summary>
-        /// 单位编码
+        /// The decimal price fields bind to JSON numbers. A missing key leaves 0, so a zero price
+        /// cannot be told apart from an absent one.
         /// </summary>
-        [JsonProperty("unit")]
-        public string Unit { get; set; }
+        [JsonProperty("spec_original_price")]
+        public decimal SpecOriginalPrice { get; set; }
+
+        [JsonProperty("spec_price")]
+        public decimal SpecPrice { get; set; }
+
+        [JsonProperty("spec_online_price")]
+        public decimal SpecOnlinePrice { get; set; }
+
+        [JsonProperty("spec_cost_price")]
+        public decimal SpecCostPrice { get; set; }
+
+        [JsonProperty("spec_bar_code")]
+        public string SpecBarCode { get; set; }
+
+        [JsonProperty("spec_second_discount")]
+        public decimal SpecSecondDiscount { get; set; }
 
         /// <summary>
-        /// 单位名称
+        /// The flags use DefaultBoolean rather than bool, so they follow that enum's mapping of the
+        /// wire values.
         /// </summary>
-        [JsonProperty("unit_title")]
-        public string UnitTitle { get; set; }
+        [JsonProperty("spec_allow_discount")]
+        public DefaultBoolean SpecAllowDiscount { get; set; }
+
+        [JsonProperty("spec_online_sales_num")]
+        public decimal SpecOnlineSalesNum { get; set; }
+
+        [JsonProperty("spec_standard_stock")]
+        public decimal SpecStandardStock { get; set; }
+
+        [JsonProperty("spec_allow_online_sales")]
+        public DefaultBoolean SpecAllowOnlineSales { get; set; }
+
+        [JsonProperty("spec_allow_change_price")]
+        public DefaultBoolean SpecAllowChangePrice { get; set; }
+
+        [JsonProperty("spec_allow_take_out")]
+        public DefaultBoolean SpecAllowTakeOut { get; set; }
+
+        [JsonProperty("spec_spell_code")]
+        public string SpecSpellCode { get; set; }
+
+        [JsonProperty("spec_stock_goods")]
+        public DefaultBoolean SpecStockGoods { get; set; }
+
+        [JsonProperty("spec_frontent")]
+        public DefaultBoolean SpecFrontent { get; set; }
 
         /// <summary>
-        /// 标准价格
+        /// Whether this spec is marked sold out. SpecSellOutNum holds the separate quantity figure.
         /// </summary>
-        [JsonProperty("price")]
-        public decimal Price { get; set; }
-        /// <summary>
-        /// 线上标准价格
-        /// </summary>
-        [JsonProperty("online_price")]
-        public decimal OnlinePrice { get; set; }
-        /// <summary>
-        /// 成本价
-        /// </summary>
-        [JsonProperty("cost_price")]
-        public decimal CostPrice { get; set; }
+        [JsonProperty("spec_sell_out")]
+        public DefaultBoolean SpecSellOut { get; set; }
+
+        [JsonProperty("spec_sell_num")]
+        public decimal SpecSellNum { get; set; }
+
+        [JsonProperty("spec_img_path")]
+        public string SpecImgPath { get; set; }
+
+        [JsonProperty("spec_remark")]
+        public string SpecRemark { get; set; }
+
+        [JsonProperty("spec_sort_number")]
+        public int SpecSortNumber { get; set; }
 
         /// <summary>
-        /// 标准条码
+        /// The JSON key spelled here is what binds the value, whatever the property is called.
         /// </summary>
-        [JsonProperty("bar_code")]
-        public string BarCode { get; set; }
+        [JsonProperty("spec_create_no")]
+        public string SpecCreateOn { get; set; }
 
         /// <summary>
-        /// 加价优惠
+        /// A long, unlike the decimal counts around it, so a fractional value in this field will
+        /// not bind as a whole number.
         /// </summary>
-        [JsonProperty("second_discount")]
-        public decimal SecondDiscount { get; set; }
+        [JsonProperty("spec_sold_number")]
+        public long SpecSoldNumber { get; set; }
 
-        /// <summary>
-        /// 允许优惠
-        /// </summary>
-        [JsonProperty("allow_discount")]
-        public DefaultBoolean AllowDiscount { get; set; }
+        [JsonProperty("spec_sell_out_num")]
+        public decimal SpecSellOutNum { get; set; }
 
-        /// <summary>
-        /// 会员允许折扣
-        /// </summary>
-        [JsonProperty("allow_mbr_discount")]
-        public DefaultBoolean AllowMbrDiscount { get; set; }
+        [JsonProperty("spec_allow_inside_sales")]
+        public DefaultBoolean SpecAllowInsideSales { get; set; }
 
-        /// <summary>
-        /// 线上起售数量
-        /// </summary>
-        [JsonProperty("online_sales_num")]
-        public decimal OnlineSalesNum { get; set; }
-
-        /// <summary>
-        /// 允许线上销售
-        /// </summary>
-        [JsonProperty("allow_online_sales")]
-        public DefaultBoolean AllowOnlineSales { get; set; }
-
-        /// <summary>
-        /// 允许外卖
-        /// </summary>
-        [JsonProperty("allow_takeout")]
-        public DefaultBoolean AllowTakeOut { get; set; }
-
-        /// <summary>
-        /// 允许内部销售
-        /// </summary>
-        [JsonProperty("allow_eat_in")]
-        public DefaultBoolean AllowEatIn { get; set; }
-
-        /// <summary>
-        /// 助记符
-        /// </summary>
-        [JsonProperty("spell_code")]
-        public string SpellCode { get; set; }
-
-        /// <summary>
-        /// 管理库存
-        /// </summary>
-        [JsonProperty("stock_goods")]
-        public DefaultBoolean StockGoods { get; set; }
-
-        /// <summary>
-        /// 前台显示
-        /// </summary>
-        [JsonProperty("frontent")]
-        public DefaultBoolean Frontent { get; set; }
-
-        /// <summary>
-        /// 菜品启停状态
-        /// </summary>
-        [JsonProperty("dish_st_state")]
-        public DefaultBoolean DishStatus { get; set; }
-
-        /// <summary>
-        /// 是否沽清
-        /// </summary>
-        [JsonProperty("sell_out")]
-        public DefaultBoolean SellOut { get; set; }
-
-        /// <summary>
-        /// 已销售数量
-        /// </summary>
-        [JsonProperty("sell_num")]
-        public decimal SellNum { get; set; }
-
-        /// <summary>
-        /// 沽清数量
-        /// </summary>
-        [JsonProperty("sell_out_num")]
-        public decimal SellOutNum { get; set; }
-
-        /// <summary>
-        /// 图片地址
-        /// </summary>
-        [JsonProperty("img_path")]
-        public string ImgPath { get; set; }
-
-        /// <summary>
-        /// 备注
-        /// </summary>
-        [JsonProperty("remark")]
-        public string Remark { get; set; }
-
-        /// <summary>
-        /// 排序号
-        /// </summary>
-        [JsonProperty("sort_number")]
-        public int SortNumber { get; set; }
-
-        /// <summary>
-        /// 创建时间
-        /// </summary>
-        [JsonProperty("create_on")]
-        public string CreateOn { get; set; }
+        [JsonProperty("spec_allow_mbr_discount")]
+        public DefaultBoolean SpecAllowMbrDiscount { get; set; }
     }
 }
