@@ -90,7 +90,7 @@ namespace SOLRITRA.Tests
             Assert.True(members.GetMemberRechargeResult(poll).Status);
             Assert.Equal(180m, Balance(member));
 
-            var records = members.GetRechangeRecordList(Signed(new MemberRechangeRecordListRequestDto { PageIndex = 1, PageSize = 10, RechargeStatus = 2, RechargeMethod = -1 }));
+            var records = members.GetRechangeRecordList(Signed(new MemberRechangeRecordListRequestDto { PageIndex = 1, PageSize = 10, RechargeStatus = (int)RechargeStatus.RechargeComplete, RechargeMethod = -1 }));
             Assert.Equal(3, records.Count);
             Assert.Equal(new[] { RechargeMethod.Custom, RechargeMethod.Wxpay, RechargeMethod.Alipay }, records.Data.Select(r => r.RechargeMethod).ToArray());
             Assert.Equal(10m, records.Data[0].GiveAmount);

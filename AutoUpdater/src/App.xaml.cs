@@ -51,9 +51,9 @@ namespace AutoUpdater
                 string appName = FromBase64String(e.Args[1]);
                 string appDir = FromBase64String(e.Args[2]);
                 string updateFileDir = FromBase64String(e.Args[3]);
-                string versionStrs = FromBase64String(e.Args[4]);
+                string versionJson = FromBase64String(e.Args[4]);
                 string requsetUrl = FromBase64String(e.Args[5]);
-                string attrStrs = FromBase64String(e.Args[6]);
+                string parameterJson = FromBase64String(e.Args[6]);
                 string body = FromBase64String(e.Args[7]);
                 var context = new UpdateInfoViewModel()
                 {
@@ -63,8 +63,8 @@ namespace AutoUpdater
                     AppDir = appDir,
                     ProcessText = "有新版本待更新...",
                     UpdateFileDir = updateFileDir,
-                    VersionInfo = Utils.ToObject<AppVersionInfo>(versionStrs),
-                    Parameter = Utils.ToObject<AppParameter>(attrStrs),
+                    VersionInfo = Utils.ToObject<AppVersionInfo>(versionJson),
+                    Parameter = Utils.ToObject<AppParameter>(parameterJson),
                     RequestUrl = requsetUrl,
                     RequestParameter = body
                 };

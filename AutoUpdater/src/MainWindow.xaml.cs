@@ -89,9 +89,8 @@ namespace AutoUpdater
                 }
                 context.ProcessText = "更新文件下载完成";
                 var zipFilePath = Path.Combine(context.UpdateFileDir, zipFileName);
-                var bs = e.Result;
                 var obfile = new System.IO.BinaryWriter(new System.IO.FileStream(zipFilePath, FileMode.Create));
-                obfile.Write(bs);
+                obfile.Write(e.Result);
                 obfile.Flush();
                 obfile.Close();
                 // 启动一个线程负责解压升级程序
@@ -106,10 +105,8 @@ namespace AutoUpdater
                     // 解压文件
                     UnZipFile(zipFilePath, targetDir);
                     context.ProcessText = "正在更新程序...";
-                    // 源文件路径
-                    var sourceFile = targetDir;
                     // 覆盖应用程序
-                    CopyFile(sourceFile, context.AppDir);
+                    CopyDirectory(targetDir, context.AppDir);
                     this.Dispatcher.Invoke(() =>
                     {
                         try
@@ -226,7 +223,7 @@ namespace AutoUpdater
         /// </summary>
         /// <param name="sourceDirName"></param>
         /// <param name="destDirName"></param>
-        public void CopyFile(string sourceDirName, string destDirName)
+        public void CopyDirectory(string sourceDirName, string destDirName)
         {
             try
             {
@@ -248,7 +245,7 @@ namespace AutoUpdater
                 string[] directories = Directory.GetDirectories(sourceDirName);
                 foreach (string directoryName in directories)
                 {
-                    CopyFile(directoryName, destDirName + Path.GetFileName(directoryName));//复制子文件夹和子文件夹里的文件
+                    CopyDirectory(directoryName, destDirName + Path.GetFileName(directoryName));//复制子文件夹和子文件夹里的文件
                 }
             }
             catch (Exception e)

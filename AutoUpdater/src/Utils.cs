@@ -15,8 +15,7 @@ namespace AutoUpdater
         public static T ToObject<T>(string jsonStr)
         {
             JavaScriptSerializer jss = new JavaScriptSerializer();
-            T o = (T)jss.Deserialize(jsonStr, typeof(T));
-            return o;
+            return (T)jss.Deserialize(jsonStr, typeof(T));
         }
     }
 }

@@ -39,8 +39,7 @@ namespace SOLRITRA.Client.Dao
         /// <returns></returns>
         public bool HasDatabase()
         {
-            string databasePath = SQLiteConfig.GetDatabasePath();
-            return File.Exists(databasePath);
+            return File.Exists(SQLiteConfig.GetDatabasePath());
         }
         /// <summary>
         /// 删除数据库
@@ -66,8 +65,7 @@ namespace SOLRITRA.Client.Dao
             var db = new SQLiteDbHelper();
             // Counts every table in the file, so a single table of any name makes this true; use
             // the overload with a name to check for a specific table.
-            int tableCount = Convert.ToInt32(db.ExecuteScalar(sql));
-            return tableCount > 0;
+            return Convert.ToInt32(db.ExecuteScalar(sql)) > 0;
         }
         public bool HasTable(string tableName)
         {
@@ -75,8 +73,7 @@ namespace SOLRITRA.Client.Dao
             var db = new SQLiteDbHelper();
             // Table names in sqlite_master are compared with the default case-sensitive collation
             // here, so the name must match its stored spelling exactly.
-            int tableCount = Convert.ToInt32(db.ExecuteScalar(sql, CommandType.Text, new SQLiteParameter("@TableName", tableName)));
-            return tableCount > 0;
+            return Convert.ToInt32(db.ExecuteScalar(sql, CommandType.Text, new SQLiteParameter("@TableName", tableName))) > 0;
         }
 
         /// <summary>

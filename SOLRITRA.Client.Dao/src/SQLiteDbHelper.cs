@@ -97,8 +97,7 @@ namespace SOLRITRA.Client.Dao
                 conn.Open();
                 using (var command = new SQLiteCommand(sql, conn))
                 {
-                    object val = command.ExecuteScalar();
-                    return val;
+                    return command.ExecuteScalar();
                 }
             }
         }
@@ -291,8 +290,7 @@ namespace SOLRITRA.Client.Dao
                 using (var cmd = new SQLiteCommand(sql, conn))
                 {
                     cmd.CommandType = cmdType;
-                    var val = cmd.ExecuteNonQuery();
-                    return val;
+                    return cmd.ExecuteNonQuery();
                 }
             }
         }
@@ -506,8 +504,8 @@ namespace SOLRITRA.Client.Dao
                 int count = 0;
                 conn.Open();
                 cmd.Connection = conn;
-                // Batches are split on a line break followed by optional spaces and "go",
-                // case-insensitive; "go" that is not on its own line starts no new batch.
+                // Batches are split where a line break (CRLF), optional whitespace and the word "go" (any
+                // case) meet; a word that only starts with "go", such as "goods", starts no new batch.
                 string[] sqlArray = Regex.Split(sql.Trim(), "\r\n\\s*go\\b", RegexOptions.IgnoreCase);
 
                 for (int i = 0; i < sqlArray.Length; i++)

@@ -170,10 +170,9 @@ namespace SOLRITRA.Client.Dao
         public DataSet Query(string storeId, string keyCode)
         {
             string strSql = "SELECT * FROM SysParams WHERE StoreId=@StoreId AND KeyCode=@KeyCode";
-            DataSet ds = db.ExecuteDsQuery(strSql, CommandType.Text,
+            return db.ExecuteDsQuery(strSql, CommandType.Text,
                 new SQLiteParameter("@StoreId", storeId),
                 new SQLiteParameter("@KeyCode", keyCode));
-            return ds;
         }
 
         /// <summary>
@@ -196,8 +195,7 @@ namespace SOLRITRA.Client.Dao
             // With no keys the clause becomes "IN()", which SQLite accepts and which matches no
             // rows.
             string strSql = "SELECT * FROM SysParams WHERE StoreId=@StoreId AND KeyCode IN(" + string.Join(",", keyNames) + ")";
-            DataSet ds = db.ExecuteDsQuery(strSql, CommandType.Text, parameters.ToArray());
-            return ds;
+            return db.ExecuteDsQuery(strSql, CommandType.Text, parameters.ToArray());
         }
 
         /// <summary>
@@ -208,8 +206,7 @@ namespace SOLRITRA.Client.Dao
         public DataSet Query(string storeId)
         {
             string strSql = "SELECT * FROM SysParams WHERE StoreId=@StoreId";
-            DataSet ds = db.ExecuteDsQuery(strSql, CommandType.Text, new SQLiteParameter("@StoreId", storeId));
-            return ds;
+            return db.ExecuteDsQuery(strSql, CommandType.Text, new SQLiteParameter("@StoreId", storeId));
         }
         #endregion
 

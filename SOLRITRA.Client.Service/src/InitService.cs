@@ -127,8 +127,8 @@ namespace SOLRITRA.Client.Service
                         opt.MapFrom(src => UserTerminal.Store))
                 );
             var mapper = config.CreateMapper();
-            var requestMapper = mapper.Map<StoreUserValidateRequest>(request);
-            var response = common.UserValidate(requestMapper);
+            var wcfRequest = mapper.Map<StoreUserValidateRequest>(request);
+            var response = common.UserValidate(wcfRequest);
             return AutoMapperHelper.MapTo<StoreUserValidateResponseDto>(response);
         }
 
@@ -147,8 +147,8 @@ namespace SOLRITRA.Client.Service
                         opt.MapFrom(src => UserTerminal.Store))
                 );
             var mapper = config.CreateMapper();
-            var requestMapper = mapper.Map<StoreStaffValidateRequest>(request);
-            var response = common.StaffValidate(requestMapper);
+            var wcfRequest = mapper.Map<StoreStaffValidateRequest>(request);
+            var response = common.StaffValidate(wcfRequest);
             return AutoMapperHelper.MapTo<StoreStaffValidateResponseDto>(response);
         }
 
@@ -165,8 +165,8 @@ namespace SOLRITRA.Client.Service
                 ctx.CreateMap<StoreStaffEditPsdRequestDto, StoreStaffEditPsdRequest>()
                 );
             var mapper = config.CreateMapper();
-            var requestMapper = mapper.Map<StoreStaffEditPsdRequest>(request);
-            var response = common.StaffEditPsd(requestMapper);
+            var wcfRequest = mapper.Map<StoreStaffEditPsdRequest>(request);
+            var response = common.StaffEditPsd(wcfRequest);
             return AutoMapperHelper.MapTo<StoreStaffEditPsdResponseDto>(response);
         }
 

@@ -34,9 +34,8 @@ namespace SOLRITRA.Client.Service
             #endregion
 
             var mapperMenu = configMenu.CreateMapper();
-            var menuModel = mapperMenu.Map<Model.Menu>(model);
 
-            return Dao.Save(menuModel) > 0;
+            return Dao.Save(mapperMenu.Map<Model.Menu>(model)) > 0;
         }
 
         /// <summary>
@@ -61,13 +60,13 @@ namespace SOLRITRA.Client.Service
                 return null;
 
             List<Menu> menus = DataTableHelper.DataTableToList<Menu>(ds.Tables[0]);
-            MapperConfiguration menu = new MapperConfiguration(ctx =>
+            MapperConfiguration configMenu = new MapperConfiguration(ctx =>
                 ctx.CreateMap<Menu, Menus>()
                     .ForMember(dest => dest.BrandCode, opt => opt.MapFrom(src => src.DinnerCardNo))
                     .ForMember(dest => dest.IsHangBill, opt => opt.MapFrom(src => src.HasHangBill))
                     .ForMember(dest => dest.UserTempMenus, opt => opt.MapFrom(src => JsonStringToModel(src.Content)))
             );
-            var mapperMenu = menu.CreateMapper();
+            var mapperMenu = configMenu.CreateMapper();
             return mapperMenu.Map<List<Menus>>(menus);
         }
 
@@ -82,15 +81,15 @@ namespace SOLRITRA.Client.Service
                 return null;
 
             // Only the first row is used if the id matches more than one.
-            Menu menus = DataTableHelper.DataRowToModel<Menu>(ds.Tables[0].Rows[0]);
-            MapperConfiguration menu = new MapperConfiguration(ctx =>
+            Menu menu = DataTableHelper.DataRowToModel<Menu>(ds.Tables[0].Rows[0]);
+            MapperConfiguration configMenu = new MapperConfiguration(ctx =>
                 ctx.CreateMap<Menu, Menus>()
                 .ForMember(dest => dest.BrandCode, opt => opt.MapFrom(src => src.DinnerCardNo))
                 .ForMember(dest => dest.IsHangBill, opt => opt.MapFrom(src => src.HasHangBill))
                 .ForMember(dest => dest.UserTempMenus, opt => opt.MapFrom(src => JsonStringToModel(src.Content)))
             );
-            var mapperMenu = menu.CreateMapper();
-            return mapperMenu.Map<Menus>(menus);
+            var mapperMenu = configMenu.CreateMapper();
+            return mapperMenu.Map<Menus>(menu);
         }
 
         /// <summary>

@@ -63,27 +63,27 @@ namespace SOLRITRA.Client.Service
                     .ForMember(dest => dest.BillInfoTable, opt => opt.MapFrom(src => DataTableHelper.XmlToDataTable(src.BillInfo)));
             });
             IMapper mapper = configuration.CreateMapper();
-            var resp2 = mapper.Map<StoreBillDetailResponseDto>(resp);
+            var result = mapper.Map<StoreBillDetailResponseDto>(resp);
 
             // The refundable quantity is filled in for every bill of a successful answer (the fast
             // refund of a counter bill reads it); otherwise CanRetreatNumber keeps whatever the
             // mapping gave it.
-            if (resp2.Status && resp2.BillDetails != null)
+            if (result.Status && result.BillDetails != null)
             {
                 // Return lines point back at the line they undo through RetreatDetailCode and are
                 // added to its Number, so the stored return quantities are expected to be
                 // negative: ordered 3 with one return line of -1 gives 3 + (-1) = 2 still
                 // returnable.
-                foreach (var item in resp2.BillDetails)
+                foreach (var item in result.BillDetails)
                 {
                     item.CanRetreatNumber = item.Number;
-                    var retreats = resp2.BillDetails.Where(x => x.RetreatDetailCode == item.DetailCode);
+                    var retreats = result.BillDetails.Where(x => x.RetreatDetailCode == item.DetailCode);
                     if (retreats != null && retreats.Count() > 0)
                         item.CanRetreatNumber = item.Number + retreats.Sum(x => x.Number);
                 }
             }
 
-            return resp2;
+            return result;
         }
     }
 }

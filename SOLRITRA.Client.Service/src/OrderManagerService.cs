@@ -22,8 +22,7 @@ namespace SOLRITRA.Client.Service
         public FastUnifyOrderResponse100Dto FastUnifyOrder100(FastUnifyOrderRequest100Dto request)
         {
             var resp = api.FastUnifyOrder100(request.MapTo<WcfModel.Request.FastUnifyOrderRequest100>());
-            var resp2 = resp.MapTo<FastUnifyOrderResponse100Dto>();
-            return resp2;
+            return resp.MapTo<FastUnifyOrderResponse100Dto>();
         }
 
         /// <summary>
@@ -34,8 +33,7 @@ namespace SOLRITRA.Client.Service
         public UnifyOrderPayResultResponseDto GetUnifyOrderPayResult(UnifyOrderPayResultRequestDto request)
         {
             var resp = api.GetUnifyOrderPayResult(request.MapTo<WcfModel.Request.UnifyOrderPayResultRequest>());
-            var resp2 = resp.MapTo<UnifyOrderPayResultResponseDto>();
-            return resp2;
+            return resp.MapTo<UnifyOrderPayResultResponseDto>();
         }
 
         /// <summary>
@@ -46,8 +44,7 @@ namespace SOLRITRA.Client.Service
         public StoreFastRetireResponseDto FastRetire(StoreFastRetireRequestDto request)
         {
             var resp = api.FastRetire(request.MapTo<WcfModel.Request.StoreFastRetireRequest>());
-            var resp2 = resp.MapTo<StoreFastRetireResponseDto>();
-            return resp2;
+            return resp.MapTo<StoreFastRetireResponseDto>();
         }
 
         /// <summary>
@@ -58,8 +55,7 @@ namespace SOLRITRA.Client.Service
         public FastUnifyOrderMicroPayResponseDto FastUnifyOrderMicroPay(FastUnifyOrderMicroPayRequestDto request)
         {
             var resp = api.FastUnifyOrderMicroPay(request.MapTo<WcfModel.Request.FastUnifyOrderMicroPayRequest>());
-            var resp2 = resp.MapTo<FastUnifyOrderMicroPayResponseDto>();
-            return resp2;
+            return resp.MapTo<FastUnifyOrderMicroPayResponseDto>();
         }
 
         /// <summary>
@@ -70,8 +66,7 @@ namespace SOLRITRA.Client.Service
         public StoreDinnerStaffOrderSubmitResponseDto DinnerStaffOrderSubmit(StoreDinnerStaffOrderSubmitRequestDto request)
         {
             var resp = api.DinnerStaffOrderSubmit(request.MapTo<WcfModel.Request.StoreDinnerStaffOrderSubmitRequest>());
-            var resp2 = resp.MapTo<StoreDinnerStaffOrderSubmitResponseDto>();
-            return resp2;
+            return resp.MapTo<StoreDinnerStaffOrderSubmitResponseDto>();
         }
 
         /// <summary>
@@ -82,8 +77,7 @@ namespace SOLRITRA.Client.Service
         public StoreDinnerRetireResponseDto DinnerRetire(StoreDinnerRetireRequestDto request)
         {
             var resp = api.DinnerRetire(request.MapTo<WcfModel.Request.StoreDinnerRetireRequest>());
-            var resp2 = resp.MapTo<StoreDinnerRetireResponseDto>();
-            return resp2;
+            return resp.MapTo<StoreDinnerRetireResponseDto>();
         }
 
         /// <summary>
@@ -94,8 +88,7 @@ namespace SOLRITRA.Client.Service
         public StoreDinnerChangeNumberResponseDto DinnerChangeNumber(StoreDinnerChangeNumberRequestDto request)
         {
             var resp = api.DinnerChangeNumber(request.MapTo<WcfModel.Request.StoreDinnerChangeNumberRequest>());
-            var resp2 = resp.MapTo<StoreDinnerChangeNumberResponseDto>();
-            return resp2;
+            return resp.MapTo<StoreDinnerChangeNumberResponseDto>();
         }
 
         /// <summary>
@@ -112,8 +105,7 @@ namespace SOLRITRA.Client.Service
                 ctx.CreateMap(typeof(WcfModel.Domain.KeyValueOptionExt<,,>), typeof(DtoModel.Domain.KeyValueOptionDtoExt<,,>));
                 ctx.CreateMap<WcfModel.Response.StoreQueryPrintDepartmentResponse, StoreQueryPrintDepartmentResponseDto>();
             });
-            var resp2 = config.CreateMapper().Map<StoreQueryPrintDepartmentResponseDto>(resp);
-            return resp2;
+            return config.CreateMapper().Map<StoreQueryPrintDepartmentResponseDto>(resp);
         }
 
         /// <summary>
@@ -124,8 +116,7 @@ namespace SOLRITRA.Client.Service
         public StorePosRePrintResponseDto PosRePrint(StorePosRePrintRequestDto request)
         {
             var resp = api.PosRePrint(request.MapTo<WcfModel.Request.StorePosRePrintRequest>());
-            var resp2 = resp.MapTo<StorePosRePrintResponseDto>();
-            return resp2;
+            return resp.MapTo<StorePosRePrintResponseDto>();
         }
 
         /// <summary>
@@ -136,8 +127,7 @@ namespace SOLRITRA.Client.Service
         public StoreDinnerPreCheckoutResponseDto DinnerPreCheckout(StoreDinnerPreCheckoutRequestDto request)
         {
             var resp = api.DinnerPreCheckout(request.MapTo<WcfModel.Request.StoreDinnerPreCheckoutRequest>());
-            var resp2 = resp.MapTo<StoreDinnerPreCheckoutResponseDto>();
-            return resp2;
+            return resp.MapTo<StoreDinnerPreCheckoutResponseDto>();
         }
 
         /// <summary>
@@ -148,8 +138,7 @@ namespace SOLRITRA.Client.Service
         public StoreDinnerCheckoutResponseDto DinnerCheckout(StoreDinnerCheckoutRequestDto request)
         {
             var resp = api.DinnerCheckout(request.MapTo<WcfModel.Request.StoreDinnerCheckoutRequest>());
-            var resp2 = resp.MapTo<StoreDinnerCheckoutResponseDto>();
-            return resp2;
+            return resp.MapTo<StoreDinnerCheckoutResponseDto>();
         }
 
         /// <summary>
@@ -160,8 +149,7 @@ namespace SOLRITRA.Client.Service
         public QrCodePayResultResponseDto GetQrCodePayResult(QrCodePayResultRequestDto request)
         {
             var resp = api.GetQrCodePayResult(request.MapTo<WcfModel.Request.QrCodePayResultRequest>());
-            var resp2 = resp.MapTo<QrCodePayResultResponseDto>();
-            return resp2;
+            return resp.MapTo<QrCodePayResultResponseDto>();
         }
     }
 }

@@ -22,8 +22,7 @@ namespace SOLRITRA.Client.Service
         public StoreReprintCheckoutTicketResponseDto ReprintCheckoutTicket(StoreReprintCheckoutTicketRequestDto request)
         {
             var resp = api.ReprintCheckoutTicket(request.MapTo<WcfModel.Request.StoreReprintCheckoutTicketRequest>());
-            var resp2 = resp.MapTo<StoreReprintCheckoutTicketResponseDto>();
-            return resp2;
+            return resp.MapTo<StoreReprintCheckoutTicketResponseDto>();
         }
 
         /// <summary>
@@ -34,8 +33,7 @@ namespace SOLRITRA.Client.Service
         public StorePluginResponseDto Plugin(StorePluginRequestDto request)
         {
             var resp = api.Plugin(request.MapTo<WcfModel.Request.StorePluginRequest>());
-            var resp2 = resp.MapTo<StorePluginResponseDto>();
-            return resp2;
+            return resp.MapTo<StorePluginResponseDto>();
         }
 
         /// <summary>
@@ -46,8 +44,7 @@ namespace SOLRITRA.Client.Service
         public StorePrintBusinessSummaryResponseDto PrintBusinessSummary(StorePrintBusinessSummaryRequestDto request)
         {
             var resp = api.PrintBusinessSummary(request.MapTo<WcfModel.Request.StorePrintBusinessSummaryRequest>());
-            var resp2 = resp.MapTo<StorePrintBusinessSummaryResponseDto>();
-            return resp2;
+            return resp.MapTo<StorePrintBusinessSummaryResponseDto>();
         }
     }
 }

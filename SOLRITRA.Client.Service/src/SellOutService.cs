@@ -21,8 +21,7 @@ namespace SOLRITRA.Client.Service
         public StoreSellOutTableResponseDto SellOutTable(StoreSellOutTableRequestDto request)
         {
             var resp = api.SellOutTable(request.MapTo<WcfModel.Request.StoreSellOutTableRequest>());
-            var resp2 = resp.MapTo<StoreSellOutTableResponseDto>();
-            return resp2;
+            return resp.MapTo<StoreSellOutTableResponseDto>();
         }
 
         /// <summary>
@@ -33,8 +32,7 @@ namespace SOLRITRA.Client.Service
         public StoreSellOutCancelResponseDto SellOutCancel(StoreSellOutCancelRequestDto request)
         {
             var resp = api.SellOutCancel(request.MapTo<WcfModel.Request.StoreSellOutCancelRequest>());
-            var resp2 = resp.MapTo<StoreSellOutCancelResponseDto>();
-            return resp2;
+            return resp.MapTo<StoreSellOutCancelResponseDto>();
         }
 
         /// <summary>
@@ -45,8 +43,7 @@ namespace SOLRITRA.Client.Service
         public StoreSellOutUpdateResponseDto SellOutUpdate(StoreSellOutUpdateRequestDto request)
         {
             var resp = api.SellOutUpdate(request.MapTo<WcfModel.Request.StoreSellOutUpdateRequest>());
-            var resp2 = resp.MapTo<StoreSellOutUpdateResponseDto>();
-            return resp2;
+            return resp.MapTo<StoreSellOutUpdateResponseDto>();
         }
 
         /// <summary>
@@ -57,8 +54,7 @@ namespace SOLRITRA.Client.Service
         public StoreSellOutSettingResponseDto SellOutSetting(StoreSellOutSettingRequestDto request)
         {
             var resp = api.SellOutSetting(request.MapTo<WcfModel.Request.StoreSellOutSettingRequest>());
-            var resp2 = resp.MapTo<StoreSellOutSettingResponseDto>();
-            return resp2;
+            return resp.MapTo<StoreSellOutSettingResponseDto>();
         }
 
         /// <summary>
@@ -69,8 +65,7 @@ namespace SOLRITRA.Client.Service
         public StoreSellOutUnSettingResponseDto SellOutUnSetting(StoreSellOutUnSettingRequestDto request)
         {
             var resp = api.SellOutUnSetting(request.MapTo<WcfModel.Request.StoreSellOutUnSettingRequest>());
-            var resp2 = resp.MapTo<StoreSellOutUnSettingResponseDto>();
-            return resp2;
+            return resp.MapTo<StoreSellOutUnSettingResponseDto>();
         }
     }
 }

@@ -16,8 +16,7 @@ namespace SOLRITRA.Client.Service
         public VerCodeMemberResponseDto SendVerCodeMember(VerCodeMemberRequestDto request)
         {
             var resp = api.SendVerCodeMember(request.MapTo<WcfModel.Request.SendVerCode.VerCodeMemberRequest>());
-            var resp2 = resp.MapTo<VerCodeMemberResponseDto>();
-            return resp2;
+            return resp.MapTo<VerCodeMemberResponseDto>();
         }
     }
 }

@@ -16,29 +16,25 @@ namespace SOLRITRA.Client.Service
         public StoreBasicInfoResponseDto GetStoreBasicInfo(StoreBasicInfoRequestDto request)
         {
             var resp = storeManager.GetStoreBasicInfo(request.MapTo<WcfModel.Request.StoreBasicInfoRequest>());
-            var resp2 = resp.MapTo<StoreBasicInfoResponseDto>();
-            return resp2;
+            return resp.MapTo<StoreBasicInfoResponseDto>();
         }
 
         public StoreTasteListResponseDto GetStoreTasteList(StoreTasteListRequestDto request)
         {
             var resp = storeManager.GetStoreTasteList(request.MapTo<WcfModel.Request.StoreTasteListRequest>());
-            var resp2 = resp.MapTo<StoreTasteListResponseDto>();
-            return resp2;
+            return resp.MapTo<StoreTasteListResponseDto>();
         }
 
         public StorePayMethodListResponseDto GetPayMethodList(StorePayMethodListRequestDto request)
         {
             var resp = storeManager.GetPayMethodList(request.MapTo<WcfModel.Request.StorePayMethodListRequest>());
-            var resp2 = resp.MapTo<StorePayMethodListResponseDto>();
-            return resp2;
+            return resp.MapTo<StorePayMethodListResponseDto>();
         }
 
         public StoreBusinessSummaryResponseDto BusinessSummary(StoreBusinessSummaryRequestDto request)
         {
             var resp = storeManager.BusinessSummary(request.MapTo<WcfModel.Request.StoreBusinessSummaryRequest>());
-            var resp2 = resp.MapTo<StoreBusinessSummaryResponseDto>();
-            return resp2;
+            return resp.MapTo<StoreBusinessSummaryResponseDto>();
         }
 
         public StoreDiscountListResponseDto GetDiscountList(StoreDiscountListRequestDto request)

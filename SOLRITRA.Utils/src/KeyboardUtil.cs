@@ -86,14 +86,14 @@ namespace SOLRITRA.Utils
         /// Attaches (true) or detaches (false) the calling thread's input to the foreground
         /// window's thread. Calls must be paired, or the threads stay sharing input state.
         /// </summary>
-        private static void AttachThreadInput(bool b)
+        private static void AttachThreadInput(bool attach)
         {
             //得到前置窗口的线程ID
             int iForeThread = Win32Api.GetWindowThreadProcessId(Win32Api.GetForegroundWindow(), 0);
             // If the foreground thread is this thread, attaching a thread to itself has no effect.
             int icurThread = Win32Api.GetCurrentThreadId();
             //关键代码，它绑定了两个线程，让调用线程也能得到前置窗口的焦点
-            Win32Api.AttachThreadInput(iForeThread, icurThread, Convert.ToInt32(b));
+            Win32Api.AttachThreadInput(iForeThread, icurThread, Convert.ToInt32(attach));
         }
     }
 }

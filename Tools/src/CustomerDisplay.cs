@@ -108,8 +108,7 @@ namespace Tools
             // F2 always gives two decimals, so 12.5 is shown as "12.50". The decimal separator
             // follows the current culture. The command ends with a carriage return.
             string amountString = content.ToString("F2");
-            var displayContent = Esc + "QA" + amountString + '\r';
-            Write(displayContent);
+            Write(Esc + "QA" + amountString + '\r');
         }
 
         private string GetStateLampCommand(bool displayUnitLamp = false, bool displayTotalLamp = false, bool displayReceiveLamp = false, bool displayChangeLamp = false)

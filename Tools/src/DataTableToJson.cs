@@ -26,7 +26,7 @@ namespace Tools
             {
                 JavaScriptSerializer jsSerializer = new JavaScriptSerializer();
                 jsSerializer.MaxJsonLength = int.MaxValue;
-                ArrayList dic = new ArrayList();
+                ArrayList rows = new ArrayList();
                 foreach (DataRow dr in dt.Rows)
                 {
                     Dictionary<string, object> drow = new Dictionary<string, object>();
@@ -34,9 +34,9 @@ namespace Tools
                     {
                         drow.Add(dc.ColumnName, dr[dc.ColumnName].ToString());
                     }
-                    dic.Add(drow);
+                    rows.Add(drow);
                 }
-                return jsSerializer.Serialize(dic);
+                return jsSerializer.Serialize(rows);
             }
             catch (Exception)
             {
@@ -56,10 +56,10 @@ namespace Tools
                 JavaScriptSerializer jss = new JavaScriptSerializer();
                 // Raises the length limit so large payloads are not rejected by the default limit.
                 jss.MaxJsonLength = int.MaxValue;
-                ArrayList dic = jss.Deserialize<ArrayList>(json);
-                if (dic.Count > 0)
+                ArrayList rows = jss.Deserialize<ArrayList>(json);
+                if (rows.Count > 0)
                 {
-                    foreach (Dictionary<string, object> drow in dic)
+                    foreach (Dictionary<string, object> drow in rows)
                     {
                         // An empty object stops the read and returns the rows taken so far.
                         if (drow.Keys.Count() == 0)

@@ -70,12 +70,12 @@ namespace Tools
                 Dictionary<string, string> header = item.GetHeader();
                 if (header != null)
                 {
-                    foreach (var item2 in header.Keys)
+                    foreach (var name in header.Keys)
                     {
                         // Headers.Add throws for headers that HttpWebRequest sets through its own
                         // properties, such as User-Agent, Accept or Content-Type. Those must come
                         // through item's own fields instead.
-                        httpWebRequest.Headers.Add(item2, header[item2]);
+                        httpWebRequest.Headers.Add(name, header[name]);
                     }
                 }
                 #endregion

@@ -87,11 +87,9 @@ namespace Tools
                 IdWorker.lastTimestamp = timestamp;
 
                 //移位并通过或运算拼接到一起组成64位的ID
-                long Id = ((timestamp - IdWorker.Twepoch << IdWorker.timestampLeftShift))
+                return ((timestamp - IdWorker.Twepoch << IdWorker.timestampLeftShift))
                     | (this.WorkerId << IdWorker.WorkerIdShift)
                     | IdWorker.Sequence;
-
-                return Id;
             }
         }
 

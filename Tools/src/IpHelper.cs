@@ -134,8 +134,7 @@ namespace Tools
                 {
                     throw new Exception("查询IP信息出错，请求URL：" + url + "，响应数据：" + result ?? "");
                 }
-                IpInfo info = NewJsonHelper.ToObject<IpInfo>(ipResult.Data.ToString());
-                return info;
+                return NewJsonHelper.ToObject<IpInfo>(ipResult.Data.ToString());
             }
             catch (Exception ex)
             {

@@ -59,8 +59,7 @@ namespace Tools
         public static T ToObject<T>(string jsonStr)
         {
             JavaScriptSerializer serializer = new JavaScriptSerializer();
-            T obj = (T)serializer.Deserialize(jsonStr, typeof(T));
-            return obj;
+            return (T)serializer.Deserialize(jsonStr, typeof(T));
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace Tools
             // The log path is recomputed on every call, so entries roll into a new file each day.
             lock (logLock)
             {
-            StreamWriter sw = System.IO.File.AppendText(CreateDirectory(out time));//创建日志目录
+            StreamWriter sw = System.IO.File.AppendText(GetLogFilePath(out time));//创建日志目录
 
             string logContent = time + " " + type + " " + className + ": " + content;//写日志内容
             
@@ -47,7 +47,7 @@ namespace Tools
             string time = "";//定义一个时间变量，用来获取当前写日志的具体时间
             lock (logLock)
             {
-            StreamWriter sw = System.IO.File.AppendText(CreateDirectory(out time));//创建日志目录
+            StreamWriter sw = System.IO.File.AppendText(GetLogFilePath(out time));//创建日志目录
 
             sw.WriteLine(time + " " + "DEBUG" + "：" + className + "  " + "Content：" + content);
             sw.Close();//关闭
@@ -60,29 +60,29 @@ namespace Tools
         /// </summary>
         /// <param name="time">输入时间参数回去</param>
         /// <returns>返回可写的log文件的完整路径</returns>
-        private static string CreateDirectory(out string time)
+        private static string GetLogFilePath(out string time)
         {
-            string webLogDirectory = "";//创建Web程序的路径
+            string logDirectory = "";//创建Web程序的路径
 
             if (System.Web.HttpContext.Current != null)
             {
-                webLogDirectory = System.Web.HttpContext.Current.Request.PhysicalApplicationPath + @"Logs";//获取Web程序下Logs目录
+                logDirectory = System.Web.HttpContext.Current.Request.PhysicalApplicationPath + @"Logs";//获取Web程序下Logs目录
             }
             else
             {
                 // Outside a request this uses the application root of the hosting domain.
-                webLogDirectory = (System.Web.HttpRuntime.AppDomainAppPath ?? AppDomain.CurrentDomain.BaseDirectory) + @"\Logs";//Win下程序Log目录
+                logDirectory = (System.Web.HttpRuntime.AppDomainAppPath ?? AppDomain.CurrentDomain.BaseDirectory) + @"\Logs";//Win下程序Log目录
             }
 
-            if (!Directory.Exists(webLogDirectory))//是否存在
+            if (!Directory.Exists(logDirectory))//是否存在
             {
-                Directory.CreateDirectory(webLogDirectory);//创建log目录
+                Directory.CreateDirectory(logDirectory);//创建log目录
             }
 
             time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");  //获取写日志的时间
 
             // One file per calendar day, for example Logs/2024-05-01.log.
-            string logFilename = webLogDirectory + "/" + DateTime.Now.ToString("yyyy-MM-dd") + ".log"; //年月日来命名一个目录
+            string logFilename = logDirectory + "/" + DateTime.Now.ToString("yyyy-MM-dd") + ".log"; //年月日来命名一个目录
             return logFilename;//返回可写的log日志目录
         }
     }

@@ -17,8 +17,8 @@ namespace Tools
         public static string GetStr(int length)
         {
 
-            string valArr = string.Empty;//用来装每一位随机数
-            string strArr = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789";//随机选择的字符串
+            string result = string.Empty;//用来装每一位随机数
+            string chars = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789";//随机选择的字符串
             using (RNGCryptoServiceProvider rnd = new RNGCryptoServiceProvider())//随机对象
             {
                 byte[] buffer = new byte[4];
@@ -27,10 +27,10 @@ namespace Tools
                     rnd.GetBytes(buffer);
                     // A 32-bit value mod 62 slightly favours the first characters, since 2^32 is
                     // not a multiple of 62; length 0 gives an empty string.
-                    valArr += strArr[(int)(BitConverter.ToUInt32(buffer, 0) % (uint)strArr.Length)].ToString();//在指定的范围内获得一个随机数
+                    result += chars[(int)(BitConverter.ToUInt32(buffer, 0) % (uint)chars.Length)].ToString();//在指定的范围内获得一个随机数
                 }
             }
-            return valArr;
+            return result;
         }
     }
 }

@@ -143,22 +143,22 @@ namespace SOLRITRA.Client.DtoModel.ViewModel
             get
             {
                 // Dishes per page: 10 only in BuffetQuickMeal mode, 6 in every other mode.
-                int Integral = 6;
+                int pageSize = 6;
                 if (BusinessModel==SOLRITRA.Utils.Enums.BusinessModel.BuffetQuickMeal)
                 {
-                    Integral = 10;
+                    pageSize = 10;
                 }
 
                 if (UserTempMenus != null)
                 {
                     // Ceiling division. 13 dishes at 6 per page give 13 / 6 = 2 full pages plus a
                     // partial one, so 3. 12 dishes give exactly 2.
-                    if (UserTempMenus.Count() % Integral > 0)
+                    if (UserTempMenus.Count() % pageSize > 0)
                     {
-                        return UserTempMenus.Count() / Integral + 1;
+                        return UserTempMenus.Count() / pageSize + 1;
                     }
                     else
-                        return UserTempMenus.Count() / Integral;
+                        return UserTempMenus.Count() / pageSize;
                 }
                 else
                     return 0;

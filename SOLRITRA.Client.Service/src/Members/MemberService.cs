@@ -30,9 +30,7 @@ namespace SOLRITRA.Client.Service.Members
                 // MemberResponseDto conversion relies on this configuration too.
                 ctx.CreateMap<MemberSingle, MemberSingleDto>();
             });
-           IMapper Automapper = config.CreateMapper();
-            MemberResponseDto Ad = Automapper.Map<MemberResponseDto>(resp);
-            return Ad;
+            return config.CreateMapper().Map<MemberResponseDto>(resp);
         }
 
         /// <summary>获取会员列表</summary>
@@ -49,8 +47,7 @@ namespace SOLRITRA.Client.Service.Members
                 // converted to MemberSingleDtoExtend when the outer response is mapped.
                 ctx.CreateMap<MemberSingleExtend, MemberSingleDtoExtend>();
             });
-            var listDto = config.CreateMapper().Map<MemberListResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<MemberListResponseDto>(resp);
         }
 
         /// <summary>获取会员经验流水列表</summary>
@@ -64,8 +61,7 @@ namespace SOLRITRA.Client.Service.Members
                 // GetMemberExpRecordStats registers the same pair for its own reply.
                 ctx.CreateMap<MemberExpRecordSingle, MemberExpRecordSingleDto>();
             });
-            var listDto = config.CreateMapper().Map<MemberExpRecordListResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<MemberExpRecordListResponseDto>(resp);
         }
 
         /// <summary>获取会员扣款流水列表</summary>
@@ -78,8 +74,7 @@ namespace SOLRITRA.Client.Service.Members
                 // Element map for deduction records in the returned list.
                 ctx.CreateMap<MemberDeductionsSingle, MemberDeductionsSingleDto>();
             });
-            var listDto = config.CreateMapper().Map<MemberDeductionsListResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<MemberDeductionsListResponseDto>(resp);
         }
         /// <summary>获取会员经验流水来源</summary>
         /// <param name="request"></param>
@@ -90,8 +85,7 @@ namespace SOLRITRA.Client.Service.Members
             var config = new MapperConfiguration(ctx => {
                 ctx.CreateMap<WcfModel.Request.Members.ExpRecordDetailListRequest, ExpRecordDetailListRequestDto>();
             });
-            var listDto = config.CreateMapper().Map<ExpRecordDetailListResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<ExpRecordDetailListResponseDto>(resp);
         }
         /// <summary>获取会员充值流水列表</summary>
         /// <param name="request"></param>
@@ -104,8 +98,7 @@ namespace SOLRITRA.Client.Service.Members
                 // the type names and must match them.
                 ctx.CreateMap<RechangeRecordSingle, RechangeRecordSingleDto>();
             });
-            var listDto = config.CreateMapper().Map<MemberRechangeRecordListResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<MemberRechangeRecordListResponseDto>(resp);
         }
 
         /// <summary>获取会员积分流水列表</summary>
@@ -118,8 +111,7 @@ namespace SOLRITRA.Client.Service.Members
                 // Element map for integral (points) records.
                 ctx.CreateMap<IntegralRecordSingle, IntegralRecordSingleDto>();
             });
-            var listDto = config.CreateMapper().Map<IntegralRecordListResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<IntegralRecordListResponseDto>(resp);
         }
 
         #region 会员等级信息
@@ -135,8 +127,7 @@ namespace SOLRITRA.Client.Service.Members
                 // Element map for grade entries in the returned list.
                 ctx.CreateMap<MemberGradeSingle, MemberGradeSingleDto>();
             });
-            var listDto = config.CreateMapper().Map<MemberGradeListResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<MemberGradeListResponseDto>(resp);
         }
         #endregion
 
@@ -152,8 +143,7 @@ namespace SOLRITRA.Client.Service.Members
             var config = new MapperConfiguration(ctx => {
                 ctx.CreateMap<EditMemberRequest, EditMemberRequestDto>();
             });
-            var listDto = config.CreateMapper().Map<EditMemberResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<EditMemberResponseDto>(resp);
         }
         #endregion
 
@@ -165,8 +155,7 @@ namespace SOLRITRA.Client.Service.Members
             var config = new MapperConfiguration(ctx => {
                 ctx.CreateMap<DelMemberRequest, DelMemberRequestDto>();
             });
-            var listDto = config.CreateMapper().Map<DelMemberResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<DelMemberResponseDto>(resp);
         }
         #endregion
 
@@ -179,8 +168,7 @@ namespace SOLRITRA.Client.Service.Members
                 // Element map for the gift rules returned for the member's merchant.
                 ctx.CreateMap<MemberGiftRuleSingle, MemberGiftRuleSingleDto>();
             });
-            var listDto = config.CreateMapper().Map<MemberGiftRuleListResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<MemberGiftRuleListResponseDto>(resp);
         }
         #endregion
 
@@ -196,8 +184,7 @@ namespace SOLRITRA.Client.Service.Members
                 // converted.
                 ctx.CreateMap<Info, InfoDto>();
             });
-            var listDto = config.CreateMapper().Map<MemberRechargeResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<MemberRechargeResponseDto>(resp);
         }
         #endregion
 
@@ -215,8 +202,7 @@ namespace SOLRITRA.Client.Service.Members
             var config = new MapperConfiguration(ctx => {
                 ctx.CreateMap<MemberRechargeMicroPayRequest, MemberRechargeMicroPayRequestDto>();
             });
-            var listDto = config.CreateMapper().Map<MemberRechargeMicroPayResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<MemberRechargeMicroPayResponseDto>(resp);
         }
         #endregion
 
@@ -235,9 +221,7 @@ namespace SOLRITRA.Client.Service.Members
             var config = new MapperConfiguration(ctx => {
                 ctx.CreateMap<RevokeRechargeRequest, RevokeRechargeRequestDto>();
             });
-            var listDto = config.CreateMapper().Map<RevokeRechargeResponseDto>(resp);
-
-            return listDto;
+            return config.CreateMapper().Map<RevokeRechargeResponseDto>(resp);
         }
         #endregion
 
@@ -254,8 +238,7 @@ namespace SOLRITRA.Client.Service.Members
             var config = new MapperConfiguration(ctx => {
                 ctx.CreateMap<MemberRechargeResultRequest, MemberRechargeResultRequestDto>();
             });
-            var listDto = config.CreateMapper().Map<MemberRechargeResultResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<MemberRechargeResultResponseDto>(resp);
         }
 
         #region 获取会员档案统计数据
@@ -271,8 +254,7 @@ namespace SOLRITRA.Client.Service.Members
             var config = new MapperConfiguration(ctx => {
                 ctx.CreateMap<MemberArchivesStatsRequest, MemberStatsRequestDto>();
             });
-            var listDto = config.CreateMapper().Map<MemberArchivesStatsResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<MemberArchivesStatsResponseDto>(resp);
         }
         #endregion
 
@@ -289,8 +271,7 @@ namespace SOLRITRA.Client.Service.Members
             var config = new MapperConfiguration(ctx => {
                 ctx.CreateMap<MemberExpRecordSingle, MemberExpRecordSingleDto>();
             });
-            var listDto = config.CreateMapper().Map<MemberExpRecordStatsResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<MemberExpRecordStatsResponseDto>(resp);
         }
         #endregion
 
@@ -308,8 +289,7 @@ namespace SOLRITRA.Client.Service.Members
             var config = new MapperConfiguration(ctx => {
                 ctx.CreateMap<MemberArchivesStatsRequest, MemberStatsRequestDto>();
             });
-            var listDto = config.CreateMapper().Map<MemberRechangeStatsResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<MemberRechangeStatsResponseDto>(resp);
         }
 
 
@@ -327,8 +307,7 @@ namespace SOLRITRA.Client.Service.Members
             var config = new MapperConfiguration(ctx => {
                 ctx.CreateMap<MemberArchivesStatsRequest, MemberStatsRequestDto>();
             });
-            var listDto = config.CreateMapper().Map<MemberIntegralStatsResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<MemberIntegralStatsResponseDto>(resp);
         }
 
 
@@ -342,8 +321,7 @@ namespace SOLRITRA.Client.Service.Members
             var config = new MapperConfiguration(ctx => {
                 ctx.CreateMap<MemberCutPaymentRequest, MemberCutPaymentRequestDto>();
             });
-            var listDto = config.CreateMapper().Map<MemberCutPaymentResponseDto>(resp);
-            return listDto;
+            return config.CreateMapper().Map<MemberCutPaymentResponseDto>(resp);
         }
         #endregion
 

@@ -84,8 +84,8 @@ namespace SOLRITRA.Client.DtoModel.Response.Members
 
     }
     /// <summary>
-    /// Member row for list display. The *Text members are read-only views, and their empty setters
-    /// discard what is assigned.
+    /// Member row for list display. The *Text members are views; their setters discard what is
+    /// assigned, except DiscountRateText, whose setter parses the text back into DiscountRate.
     /// </summary>
     public class MemberSingleDtoExtend : MemberSingleDto
     { 
