@@ -54,9 +54,9 @@ namespace SOLRITRA.Client.CY.Helper
             {
                 // Returns the first match in depth-first order; if several controls share the
                 // name, later ones are never reached.
-                if ((element as T != null) && (element as FrameworkElement != null) && (element as FrameworkElement).Name == name)
+                if (element.Name == name)
                 {
-                    return element as T;
+                    return element;
                 }
             }
             // Null means no descendant of type T has this exact, case-sensitive Name.
@@ -90,7 +90,7 @@ namespace SOLRITRA.Client.CY.Helper
         /// <typeparam name="T">控件类型</typeparam>
         /// <param name="name">子控件Name属性</param>
         /// <param name="obj">当前查询后控件的父控件</param>
-        /// <returns>返回所有子控件的列表</returns>
+        /// <returns>返回找到的子控件，找不到为 null</returns>
         public T GetChildObject<T>(string name, DependencyObject obj) where T : FrameworkElement
         {
             DependencyObject child = null;

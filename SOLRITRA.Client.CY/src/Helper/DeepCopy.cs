@@ -11,20 +11,20 @@ namespace SOLRITRA.Client.CY.Helper
         /// </summary>
         public List<SpecialMake> TempsSpecialMake(List<SpecialMake> special)
         {
-            List<SpecialMake> lists = new List<SpecialMake>();
+            List<SpecialMake> copies = new List<SpecialMake>();
             foreach (SpecialMake temp in special)
             {
-                SpecialMake list = new SpecialMake();
+                SpecialMake copy = new SpecialMake();
                
-                list.Code = temp.Code;
-                list.CostPrice = temp.CostPrice;
-                list.Name = temp.Name;
-                list.Number = temp.Number;
-                list.Price = temp.Price;
-                list.SpecialType = temp.SpecialType;
-                lists.Add(list);
+                copy.Code = temp.Code;
+                copy.CostPrice = temp.CostPrice;
+                copy.Name = temp.Name;
+                copy.Number = temp.Number;
+                copy.Price = temp.Price;
+                copy.SpecialType = temp.SpecialType;
+                copies.Add(copy);
             }
-            return lists;
+            return copies;
         }
 
         /// <summary>
@@ -32,20 +32,20 @@ namespace SOLRITRA.Client.CY.Helper
         /// </summary>
         public List<SpecialFlavor> TempsSpecialFlavor(List<SpecialFlavor> special)
         {
-            List<SpecialFlavor> lists = new List<SpecialFlavor>();
+            List<SpecialFlavor> copies = new List<SpecialFlavor>();
             foreach (SpecialFlavor temp in special)
             {
-                SpecialFlavor list = new SpecialFlavor();
+                SpecialFlavor copy = new SpecialFlavor();
 
-                list.Code = temp.Code;
-                list.CostPrice = temp.CostPrice;
-                list.Name = temp.Name;
-                list.Number = temp.Number;
-                list.Price = temp.Price;
-                list.FlavorType = temp.FlavorType;
-                lists.Add(list);
+                copy.Code = temp.Code;
+                copy.CostPrice = temp.CostPrice;
+                copy.Name = temp.Name;
+                copy.Number = temp.Number;
+                copy.Price = temp.Price;
+                copy.FlavorType = temp.FlavorType;
+                copies.Add(copy);
             }
-            return lists;
+            return copies;
         }
     }
 }

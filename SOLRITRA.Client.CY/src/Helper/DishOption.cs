@@ -16,9 +16,9 @@ namespace SOLRITRA.Client.CY.Helper
         /// <summary>
         /// Each DishOption creates its own service instances when it is constructed.
         /// </summary>
-        DishService Dishdev = new DishService();
-        ComboService Combodev = new ComboService();
-        SellOutService SellDev = new SellOutService();
+        DishService dishService = new DishService();
+        ComboService comboService = new ComboService();
+        SellOutService sellOutService = new SellOutService();
 
         /// <summary>
         /// firstId defaults to "" and is sent as given; unlike the combo helpers, an empty value is
@@ -27,12 +27,10 @@ namespace SOLRITRA.Client.CY.Helper
         public StoreSecondCategoryResponseDto GetSecondCategory(string firstId = "")
         {
             var request = new StoreSecondCategoryRequestDto();
-            var response = new StoreSecondCategoryResponseDto();
             request.StoreId = Session.StoreId;
             request.Token = Session.Token;
             request.FirstId = firstId;
-            response = Dishdev.GetSecondCategory(request);
-            return response;
+            return dishService.GetSecondCategory(request);
         }
 
         /// <summary>
@@ -54,16 +52,13 @@ namespace SOLRITRA.Client.CY.Helper
                 SecondCodeArray = secondCode,
                 SellOut = DefaultBoolean.False
             };
-            var response = Dishdev.GetDishList(request);
-            return response;
+            return dishService.GetDishList(request);
         }
 
         public StoreDishResponseDto QueryDish(string dishCode,bool hasSpec)
         {
-            var response = new StoreDishResponseDto();
             var request = new StoreDishRequestDto { DishCode = dishCode, HasSpec = hasSpec, StoreId = Session.StoreId, Token = Session.Token };
-            response = Dishdev.QueryDish(request);
-            return response;
+            return dishService.QueryDish(request);
         }
 
         /// <summary>
@@ -72,7 +67,6 @@ namespace SOLRITRA.Client.CY.Helper
         /// </summary>
         public StoreDishSpecListResponseDto QuerySpecDish(string dishCode)
         {
-            var response = new StoreDishSpecListResponseDto();
             var request = new StoreDishSpecListRequestDto 
             { 
                 DishCode = dishCode, 
@@ -82,8 +76,7 @@ namespace SOLRITRA.Client.CY.Helper
                 StoreId = Session.StoreId,
                 Token = Session.Token
             };
-            response = Dishdev.GetDishSpecList(request);
-            return response;
+            return dishService.GetDishSpecList(request);
         }
 
         public StoreDishSpecResponseDto SpecDish(string dishCode,string specCode)
@@ -107,8 +100,7 @@ namespace SOLRITRA.Client.CY.Helper
                 StoreId = Session.StoreId,
                 Token = Session.Token
             };
-            var response = Dishdev.GetDishSpecialMakeList(request);
-            return response;
+            return dishService.GetDishSpecialMakeList(request);
         }
 
         /// <summary>
@@ -124,7 +116,7 @@ namespace SOLRITRA.Client.CY.Helper
                 AllowOnlineSales = allowOnlineSales,
                 AllowTakeOut = allowTakeOut
             };
-            return Combodev.GetComboKinds(request);
+            return comboService.GetComboKinds(request);
         }
 
         public StoreComboItemResponseDto GetComboItems(DefaultBoolean? allowOnlineSales = null, DefaultBoolean? allowTakeOut = null, DefaultBoolean? allowEatIn = null, string kindsCode = null, string comboCode = "")
@@ -144,7 +136,7 @@ namespace SOLRITRA.Client.CY.Helper
             {
                 request.ComboCode = comboCode;
             }
-            return Combodev.GetComboItems(request);
+            return comboService.GetComboItems(request);
         }
 
         public StoreComboStructResponseDto GetComboStruct(string comboCode, string detailCode = "")
@@ -160,7 +152,7 @@ namespace SOLRITRA.Client.CY.Helper
             {
                 request.DetailCode = detailCode;
             }
-            return Combodev.GetComboStruct(request);
+            return comboService.GetComboStruct(request);
 
         }
 
@@ -172,7 +164,7 @@ namespace SOLRITRA.Client.CY.Helper
                 Token = Session.Token ,
             };
 
-            return Dishdev.TempDishBasicData(request);
+            return dishService.TempDishBasicData(request);
         }
 
         /// <summary>
@@ -189,7 +181,7 @@ namespace SOLRITRA.Client.CY.Helper
             };
 
 
-            return SellDev.SellOutTable(request);
+            return sellOutService.SellOutTable(request);
         }
     
     

@@ -20,7 +20,7 @@ namespace SOLRITRA.Client.CY.Helper
         #region 变量
         DishOption dishOption = new DishOption();
 
-        IdWorker id = new IdWorker();
+        IdWorker idWorker = new IdWorker();
 
         MenuService menuService = new MenuService();
         #endregion
@@ -49,14 +49,14 @@ namespace SOLRITRA.Client.CY.Helper
             Menus menus = new Menus();
             List<Menus> Menuss = new List<Menus>();
             UserTempMenu tempMenu = new UserTempMenu();
-            UserTempMenu newTempMenu = new UserTempMenu();
+            UserTempMenu matchedLine = new UserTempMenu();
             // A null or empty menuId starts a new order for the default table. In this method the
             // business model is always FastFood, whatever businessModel holds.
             if (menuId == null || menuId == "")
             {
                 menus = new Menus
                 {
-                    Id = id.NextId().ToString(),
+                    Id = idWorker.NextId().ToString(),
                     BusinessModel = BusinessModel.FastFood,
                     IsHangBill = DefaultBoolean.False,
                     TableCode = Session.TableInfo.DefaultTableCode,
@@ -113,7 +113,7 @@ namespace SOLRITRA.Client.CY.Helper
                                             CostPrice = data.DishPrice,
                                             DishCode = data.DishCode,
                                             DishName = data.DishName,
-                                            Id = id.NextId().ToString(),
+                                            Id = idWorker.NextId().ToString(),
                                             Number = 1,
                                             PrintDepCode = data.ProDepCode,
                                             PrintDepName = data.ProDepName,
@@ -139,26 +139,26 @@ namespace SOLRITRA.Client.CY.Helper
 
             // Look for a line that is the same in every respect. If one is found it is added to
             // instead of a second line being created.
-            SpecialIsTrue(listUserTempMenus, tempMenu, out newTempMenu, out bool isTrue);
+            FindSameLine(listUserTempMenus, tempMenu, out matchedLine, out bool isTrue);
             if (isTrue)
             {
                 // With a spec code, the line already on the order is kept as it is and only its
                 // count goes up by one.
                 if (specCode != null && specCode != "")
                 {
-                    listUserTempMenus = listUserTempMenus.Where(x => x.Id != newTempMenu.Id).ToList();
-                    newTempMenu.Number = newTempMenu.Number + 1;
-                    listUserTempMenus.Add(newTempMenu);
+                    listUserTempMenus = listUserTempMenus.Where(x => x.Id != matchedLine.Id).ToList();
+                    matchedLine.Number = matchedLine.Number + 1;
+                    listUserTempMenus.Add(matchedLine);
                     // Convert.ToInt32 rounds a decimal count to the nearest whole number, with
                     // halves going to the even number: 2.5 gives 2 and 3.5 gives 4.
-                    number = Convert.ToInt32(newTempMenu.Number);
+                    number = Convert.ToInt32(matchedLine.Number);
                 }
                 else
                 {
                     // Without a spec code, the newly built line takes the place of the matching
                     // one. It keeps that line's Id, and its count is the old count plus one.
-                    var newDish = listUserTempMenus.Where(x => x.Id == newTempMenu.Id).FirstOrDefault();
-                    listUserTempMenus = listUserTempMenus.Where(x => x.Id != newTempMenu.Id).ToList();
+                    var newDish = listUserTempMenus.Where(x => x.Id == matchedLine.Id).FirstOrDefault();
+                    listUserTempMenus = listUserTempMenus.Where(x => x.Id != matchedLine.Id).ToList();
                     tempMenu.Number = newDish.Number + 1;
                     tempMenu.Id = newDish.Id;
                     listUserTempMenus.Add(tempMenu);
@@ -170,7 +170,7 @@ namespace SOLRITRA.Client.CY.Helper
             {
                 // Model always leaves Id empty, so every new line must be given a fresh Id before
                 // it is stored.
-                tempMenu.Id = id.NextId().ToString();
+                tempMenu.Id = idWorker.NextId().ToString();
                 listUserTempMenus.Add(tempMenu);
                 number = Convert.ToInt32(tempMenu.Number);
             }
@@ -179,8 +179,7 @@ namespace SOLRITRA.Client.CY.Helper
             
                 // The order is written here, and the caller gets its Id only if the write
                 // succeeds. A failed write returns an empty string, not the Id.
-                var writeToCache = menuService.Save(menus);
-                if (writeToCache)
+                if (menuService.Save(menus))
                     return menus.Id;
                 else
                     return "";
@@ -201,12 +200,12 @@ namespace SOLRITRA.Client.CY.Helper
             Menus menus = new Menus();
             List<Menus> Menuss = new List<Menus>();
             UserTempMenu tempMenu = new UserTempMenu();
-            UserTempMenu newTempMenu = new UserTempMenu();
+            UserTempMenu matchedLine = new UserTempMenu();
             if (menuId == null || menuId == "")
             {
                 menus = new Menus
                 {
-                    Id = id.NextId().ToString(),
+                    Id = idWorker.NextId().ToString(),
                     BusinessModel = businessModel,
                     IsHangBill = DefaultBoolean.False,
                     TableCode = Session.TableInfo.DefaultTableCode,
@@ -256,9 +255,9 @@ namespace SOLRITRA.Client.CY.Helper
                     // All set-meal item rows are fetched in one call and then filtered here by
                     // detail code. On failure an empty list is used, so every code is treated as
                     // not found.
-                    var structCode = dishOption.GetComboStruct(dishCode, "");
-                    if (!structCode.Status || structCode.Data == null)
-                        structCode.Data = new List<StoreComboStructResponseSingleDto>();
+                    var allStructs = dishOption.GetComboStruct(dishCode, "");
+                    if (!allStructs.Status || allStructs.Data == null)
+                        allStructs.Data = new List<StoreComboStructResponseSingleDto>();
                     //加入套餐从菜
                     for (int i = 0; i < structDetailCode.Count; i++)
                     {
@@ -269,10 +268,10 @@ namespace SOLRITRA.Client.CY.Helper
                         };
                         // If the code is not among the fetched rows, structResponse keeps Status
                         // false and the error dialog shows its Message.
-                        if(structCode.Data.Any(x => x.DetailCode == structDetailCode[i]))
+                        if(allStructs.Data.Any(x => x.DetailCode == structDetailCode[i]))
                         {
                             structResponse.Status = true;
-                            structResponse.Data = structCode.Data.Where(x => x.DetailCode == structDetailCode[i]).ToList();
+                            structResponse.Data = allStructs.Data.Where(x => x.DetailCode == structDetailCode[i]).ToList();
                         }
                         if (structResponse.Status && structResponse.Data != null)
                         {
@@ -287,7 +286,7 @@ namespace SOLRITRA.Client.CY.Helper
                                     CostPrice = data.DishPrice,
                                     DishCode = data.DishCode,
                                     DishName = data.DishName,
-                                    Id = id.NextId().ToString(),
+                                    Id = idWorker.NextId().ToString(),
                                     Number = 1,
                                     PrintDepCode = data.ProDepCode,
                                     PrintDepName = data.ProDepName,
@@ -311,21 +310,21 @@ namespace SOLRITRA.Client.CY.Helper
                 }
             }
 
-            SpecialIsTrue(listUserTempMenus, tempMenu, out newTempMenu, out bool isTrue);
+            FindSameLine(listUserTempMenus, tempMenu, out matchedLine, out bool isTrue);
             if (isTrue)
             {
                 // The spec path adds one to the matched line, even when addNum is larger.
                 if (specCode != null && specCode != "")
                 {
-                    listUserTempMenus = listUserTempMenus.Where(x => x.Id != newTempMenu.Id).ToList();
-                    newTempMenu.Number = newTempMenu.Number + 1;
-                    listUserTempMenus.Add(newTempMenu);
-                    number = Convert.ToInt32(newTempMenu.Number);
+                    listUserTempMenus = listUserTempMenus.Where(x => x.Id != matchedLine.Id).ToList();
+                    matchedLine.Number = matchedLine.Number + 1;
+                    listUserTempMenus.Add(matchedLine);
+                    number = Convert.ToInt32(matchedLine.Number);
                 }
                 else
                 {
-                    // The line to replace is the one that SpecialIsTrue matched.
-                    var newDish = newTempMenu;
+                    // The line to replace is the one that FindSameLine matched.
+                    var newDish = matchedLine;
                     listUserTempMenus = listUserTempMenus.Where(x => x.Id != newDish.Id).ToList();
                     // Example: an existing count of 2 with addNum 3 gives a line with a count of 5
                     // that keeps the old Id.
@@ -338,7 +337,7 @@ namespace SOLRITRA.Client.CY.Helper
             }
             else
             {
-                tempMenu.Id = id.NextId().ToString();
+                tempMenu.Id = idWorker.NextId().ToString();
                 listUserTempMenus.Add(tempMenu);
                 number = Convert.ToInt32(tempMenu.Number);
             }
@@ -353,74 +352,74 @@ namespace SOLRITRA.Client.CY.Helper
         /// </summary>
         /// <param name="userTempMenu"></param>
         /// <param name="temp"></param>
-        /// <param name="temps"></param>
-        /// <param name="isTrue"></param>
-        public void SpecialIsTrue(List<UserTempMenu> userTempMenu, UserTempMenu temp, out UserTempMenu temps, out bool isTrue)
+        /// <param name="matched"></param>
+        /// <param name="found"></param>
+        public void FindSameLine(List<UserTempMenu> userTempMenu, UserTempMenu temp, out UserTempMenu matched, out bool found)
         {
-            temps = new UserTempMenu();
-            isTrue = false;
+            matched = new UserTempMenu();
+            found = false;
             // Two lines count as the same dish only if item code, make flag, flavour flag, item
             // type and spec code all match here, and then the make, flavour and set-meal item
             // codes also match below.
             var modelsList = userTempMenu.Where(x => x.ItemCode == temp.ItemCode).Where(x => x.IsSpecialMake == temp.IsSpecialMake).Where(x => x.IsSpecialFlavor == temp.IsSpecialFlavor).Where(x => x.ItemType == temp.ItemType).Where(x => x.SpecCode == temp.SpecCode).ToList();
             // The loop never breaks, so if several lines match, the last one wins and is returned
-            // in temps.
-            foreach (var list in modelsList)
+            // in matched.
+            foreach (var line in modelsList)
             {
-                List<string> list1 = list.SpecialFlavor.ConvertAll<string>(delegate (SpecialFlavor x) { return x.Code; }).ToList();
-                List<string> list2 = temp.SpecialFlavor.ConvertAll<string>(delegate (SpecialFlavor x) { return x.Code; }).ToList();
+                List<string> lineFlavorCodes = line.SpecialFlavor.ConvertAll<string>(delegate (SpecialFlavor x) { return x.Code; }).ToList();
+                List<string> newFlavorCodes = temp.SpecialFlavor.ConvertAll<string>(delegate (SpecialFlavor x) { return x.Code; }).ToList();
 
-                List<string> list3 = list.SpecialMake.ConvertAll<string>(delegate (SpecialMake x) { return x.Code; }).ToList();
-                List<string> list4 = temp.SpecialMake.ConvertAll<string>(delegate (SpecialMake x) { return x.Code; }).ToList();
+                List<string> lineMakeCodes = line.SpecialMake.ConvertAll<string>(delegate (SpecialMake x) { return x.Code; }).ToList();
+                List<string> newMakeCodes = temp.SpecialMake.ConvertAll<string>(delegate (SpecialMake x) { return x.Code; }).ToList();
 
-                List<string> list5 = list.ComboMenu.ConvertAll<string>(delegate (ComboMenu x) { return x.DishCode; }).ToList();
-                List<string> list6 = temp.ComboMenu.ConvertAll<string>(delegate (ComboMenu x) { return x.DishCode; }).ToList();
-                IEnumerable<string> difference = null;
-                IEnumerable<string> difference1 = null;
-                IEnumerable<string> difference2 = null;
+                List<string> lineComboCodes = line.ComboMenu.ConvertAll<string>(delegate (ComboMenu x) { return x.DishCode; }).ToList();
+                List<string> newComboCodes = temp.ComboMenu.ConvertAll<string>(delegate (ComboMenu x) { return x.DishCode; }).ToList();
+                IEnumerable<string> flavorDiff = null;
+                IEnumerable<string> makeDiff = null;
+                IEnumerable<string> comboDiff = null;
 
                 // Except is taken from the longer list, or from the new line's list when the
                 // counts are equal. It works on sets, so repeated codes are ignored: existing
                 // {A,A,B} against new {A,B} gives an empty difference and the lines match, while
                 // {A,B} against {A} leaves {B} and they do not.
-                if (list1.Count() > list2.Count())
+                if (lineFlavorCodes.Count() > newFlavorCodes.Count())
                 {
-                    difference = list1.Except(list2);
+                    flavorDiff = lineFlavorCodes.Except(newFlavorCodes);
                 }
                 else
                 {
-                    difference = list2.Except(list1);
+                    flavorDiff = newFlavorCodes.Except(lineFlavorCodes);
                 }
 
-                if (list3.Count() > list4.Count())
+                if (lineMakeCodes.Count() > newMakeCodes.Count())
                 {
-                    difference1 = list3.Except(list4);
+                    makeDiff = lineMakeCodes.Except(newMakeCodes);
                 }
                 else
                 {
-                    difference1 = list4.Except(list3);
+                    makeDiff = newMakeCodes.Except(lineMakeCodes);
                 }
 
-                if (list5.Count() > list6.Count())
+                if (lineComboCodes.Count() > newComboCodes.Count())
                 {
-                    difference2 = list5.Except(list6);
+                    comboDiff = lineComboCodes.Except(newComboCodes);
                 }
                 else
                 {
-                    difference2 = list6.Except(list5);
+                    comboDiff = newComboCodes.Except(lineComboCodes);
                 }
                 // The free flag must also be equal, so a free line and a paid line of the same
                 // dish are never merged.
-                if (list.IsGive == temp.IsGive)
+                if (line.IsGive == temp.IsGive)
                 {
-                    if (difference == null || difference.Count() == 0)
+                    if (flavorDiff == null || flavorDiff.Count() == 0)
                     {
-                        if (difference1 == null || difference1.Count() == 0)
+                        if (makeDiff == null || makeDiff.Count() == 0)
                         {
-                            if (difference2 == null || difference2.Count() == 0)
+                            if (comboDiff == null || comboDiff.Count() == 0)
                             {
-                                isTrue = true;
-                                temps = list;
+                                found = true;
+                                matched = line;
                             }
                         }
                     }
@@ -537,13 +536,13 @@ namespace SOLRITRA.Client.CY.Helper
         /// <returns></returns>
         public List<UserTempMenu> AddUserTempMenuJsonContent(bool IsMake, List<UserTempMenu> userTempMenu, UserTempMenu temp, decimal Number, decimal packNum, List<SpecialMake> makeDate, List<SpecialFlavor> flavorDate)
         {
-            IdWorker id = new IdWorker();
+            IdWorker idWorker = new IdWorker();
             DeepCopy deepCopy = new DeepCopy();
             List<SpecialMake> specialMakes = new List<SpecialMake>();
             List<SpecialFlavor> specialFlavors = new List<SpecialFlavor>();
             List<SpecialMake> makes = deepCopy.TempsSpecialMake(temp.SpecialMake);
             List<SpecialFlavor> flavors = deepCopy.TempsSpecialFlavor(temp.SpecialFlavor);
-            UserTempMenu temps = new UserTempMenu();
+            UserTempMenu matchedLine = new UserTempMenu();
             bool isTrue = false;
             //是否做法
             if (IsMake)
@@ -574,54 +573,54 @@ namespace SOLRITRA.Client.CY.Helper
                     temp.SpecialFlavor = flavorDate;
                 }
             }
-            SpecialIsTrue(userTempMenu, temp, out temps, out isTrue);
+            FindSameLine(userTempMenu, temp, out matchedLine, out isTrue);
             if (isTrue)
             {
                 // Each make and flavour on the matched line gets the line's new total as its
                 // count, so their counts always equal the line count.
-                foreach (var make in temps.SpecialMake)
+                foreach (var make in matchedLine.SpecialMake)
                 {
-                    make.Number = temps.Number + packNum;
+                    make.Number = matchedLine.Number + packNum;
                 }
-                foreach (var flavor in temps.SpecialFlavor)
+                foreach (var flavor in matchedLine.SpecialFlavor)
                 {
-                    flavor.Number = temps.Number + packNum;
+                    flavor.Number = matchedLine.Number + packNum;
                 }
                 // The matched line is removed and re-added with the same Id. Its creation time is
                 // reset to now.
-                userTempMenu = userTempMenu.Where(x => x.Id != temps.Id).ToList();
+                userTempMenu = userTempMenu.Where(x => x.Id != matchedLine.Id).ToList();
                 userTempMenu.Add(new UserTempMenu
                 {
-                    Id = temps.Id,
-                    StoreId = temps.StoreId,
-                    TableCode = temps.TableCode,
-                    ItemCode = temps.ItemCode,
-                    SecondCode = temps.SecondCode,
-                    ItemName = temps.ItemName,
-                    Unit = temps.Unit,
-                    Title = temps.Title,
-                    Price = temps.Price,
-                    ItemType = temps.ItemType,
-                    ProducedDepCode = temps.ProducedDepCode,
-                    ProducedDepName = temps.ProducedDepName,
-                    PrintDepCode = temps.PrintDepCode,
-                    PrintDepName = temps.PrintDepName,
-                    SpecName = temps.SpecName,
-                    IsSpecialMake = temps.IsSpecialMake,
-                    SpecialMake = temps.SpecialMake,
-                    IsSpecialFlavor = temps.IsSpecialFlavor,
-                    SpecialFlavor = temps.SpecialFlavor,
-                    TempDish = temps.TempDish,
-                    Remark = temps.Remark,
+                    Id = matchedLine.Id,
+                    StoreId = matchedLine.StoreId,
+                    TableCode = matchedLine.TableCode,
+                    ItemCode = matchedLine.ItemCode,
+                    SecondCode = matchedLine.SecondCode,
+                    ItemName = matchedLine.ItemName,
+                    Unit = matchedLine.Unit,
+                    Title = matchedLine.Title,
+                    Price = matchedLine.Price,
+                    ItemType = matchedLine.ItemType,
+                    ProducedDepCode = matchedLine.ProducedDepCode,
+                    ProducedDepName = matchedLine.ProducedDepName,
+                    PrintDepCode = matchedLine.PrintDepCode,
+                    PrintDepName = matchedLine.PrintDepName,
+                    SpecName = matchedLine.SpecName,
+                    IsSpecialMake = matchedLine.IsSpecialMake,
+                    SpecialMake = matchedLine.SpecialMake,
+                    IsSpecialFlavor = matchedLine.IsSpecialFlavor,
+                    SpecialFlavor = matchedLine.SpecialFlavor,
+                    TempDish = matchedLine.TempDish,
+                    Remark = matchedLine.Remark,
                     CreateOn = DateTime.Now,
-                    Number = temps.Number + packNum,
-                    SpecialType = temps.SpecialType,
-                    CostPrice = temps.CostPrice,
-                    SpecCode = temps.SpecCode,
-                    CanDiscount = temps.CanDiscount,
-                    ComboMenu = temps.ComboMenu,
-                    CanMbrDiscount = temps.CanMbrDiscount,
-                    IsGive = temps.IsGive
+                    Number = matchedLine.Number + packNum,
+                    SpecialType = matchedLine.SpecialType,
+                    CostPrice = matchedLine.CostPrice,
+                    SpecCode = matchedLine.SpecCode,
+                    CanDiscount = matchedLine.CanDiscount,
+                    ComboMenu = matchedLine.ComboMenu,
+                    CanMbrDiscount = matchedLine.CanMbrDiscount,
+                    IsGive = matchedLine.IsGive
                 });
             }
             else
@@ -638,7 +637,7 @@ namespace SOLRITRA.Client.CY.Helper
                 }
                 userTempMenu.Add(new UserTempMenu
                 {
-                    Id = id.NextId().ToString(),
+                    Id = idWorker.NextId().ToString(),
                     StoreId = temp.StoreId,
                     TableCode = temp.TableCode,
                     ItemCode = temp.ItemCode,
@@ -683,7 +682,7 @@ namespace SOLRITRA.Client.CY.Helper
         /// <returns></returns>
         public List<UserTempMenu> BreakUpWithDish(bool isPack,List<UserTempMenu> userTempMenu, UserTempMenu temp, decimal num, out string menuDishId, List<SpecialMake> makeDate = null, List<SpecialFlavor> flavorDate = null)
         {
-            IdWorker id = new IdWorker();
+            IdWorker idWorker = new IdWorker();
             DeepCopy deepCopy = new DeepCopy();
             List<SpecialMake> specialMakes = new List<SpecialMake>();
             List<SpecialFlavor> specialFlavors = new List<SpecialFlavor>();
@@ -691,8 +690,8 @@ namespace SOLRITRA.Client.CY.Helper
 
             List<SpecialMake> makes = deepCopy.TempsSpecialMake(temp.SpecialMake);
             List<SpecialFlavor> flavors = deepCopy.TempsSpecialFlavor(temp.SpecialFlavor);
-            UserTempMenu temps = new UserTempMenu();
-            // The original line is removed first, so it cannot match itself in SpecialIsTrue
+            UserTempMenu matchedLine = new UserTempMenu();
+            // The original line is removed first, so it cannot match itself in FindSameLine
             // below.
             userTempMenu = userTempMenu.Where(x => x.Id != temp.Id).ToList();
             bool isTrue = false;
@@ -714,7 +713,7 @@ namespace SOLRITRA.Client.CY.Helper
                 }
                 breakTemp = new UserTempMenu
                 {
-                    Id = id.NextId().ToString(),
+                    Id = idWorker.NextId().ToString(),
                     StoreId = temp.StoreId,
                     TableCode = temp.TableCode,
                     ItemCode = temp.ItemCode,
@@ -789,54 +788,54 @@ namespace SOLRITRA.Client.CY.Helper
             }
             // After the change, the moved part joins an existing line if it now matches one, and
             // num is added to that line's count.
-            SpecialIsTrue(userTempMenu, temp, out temps, out isTrue);
+            FindSameLine(userTempMenu, temp, out matchedLine, out isTrue);
             if (isTrue)
             {
-                foreach (var make in temps.SpecialMake)
+                foreach (var make in matchedLine.SpecialMake)
                 {
-                    make.Number = temps.Number + num;
+                    make.Number = matchedLine.Number + num;
                 }
-                foreach (var flavor in temps.SpecialFlavor)
+                foreach (var flavor in matchedLine.SpecialFlavor)
                 {
-                    flavor.Number = temps.Number + num;
+                    flavor.Number = matchedLine.Number + num;
                 }
-                userTempMenu = userTempMenu.Where(x => x.Id != temps.Id).ToList();
+                userTempMenu = userTempMenu.Where(x => x.Id != matchedLine.Id).ToList();
                 userTempMenu.Add(new UserTempMenu
                 {
-                    Id = temps.Id,
-                    StoreId = temps.StoreId,
-                    TableCode = temps.TableCode,
-                    ItemCode = temps.ItemCode,
-                    SecondCode = temps.SecondCode,
-                    ItemName = temps.ItemName,
-                    Unit = temps.Unit,
-                    Title = temps.Title,
-                    Price = temps.Price,
-                    ItemType = temps.ItemType,
-                    ProducedDepCode = temps.ProducedDepCode,
-                    ProducedDepName = temps.ProducedDepName,
-                    PrintDepCode = temps.PrintDepCode,
-                    PrintDepName = temps.PrintDepName,
-                    SpecName = temps.SpecName,
-                    IsSpecialMake = temps.IsSpecialMake,
-                    SpecialMake = temps.SpecialMake,
-                    IsSpecialFlavor = temps.IsSpecialFlavor,
-                    SpecialFlavor = temps.SpecialFlavor,
-                    TempDish = temps.TempDish,
-                    Remark = temps.Remark,
+                    Id = matchedLine.Id,
+                    StoreId = matchedLine.StoreId,
+                    TableCode = matchedLine.TableCode,
+                    ItemCode = matchedLine.ItemCode,
+                    SecondCode = matchedLine.SecondCode,
+                    ItemName = matchedLine.ItemName,
+                    Unit = matchedLine.Unit,
+                    Title = matchedLine.Title,
+                    Price = matchedLine.Price,
+                    ItemType = matchedLine.ItemType,
+                    ProducedDepCode = matchedLine.ProducedDepCode,
+                    ProducedDepName = matchedLine.ProducedDepName,
+                    PrintDepCode = matchedLine.PrintDepCode,
+                    PrintDepName = matchedLine.PrintDepName,
+                    SpecName = matchedLine.SpecName,
+                    IsSpecialMake = matchedLine.IsSpecialMake,
+                    SpecialMake = matchedLine.SpecialMake,
+                    IsSpecialFlavor = matchedLine.IsSpecialFlavor,
+                    SpecialFlavor = matchedLine.SpecialFlavor,
+                    TempDish = matchedLine.TempDish,
+                    Remark = matchedLine.Remark,
                     CreateOn = DateTime.Now,
-                    Number = temps.Number + num,
-                    SpecialType = temps.SpecialType,
-                    CostPrice = temps.CostPrice,
-                    SpecCode = temps.SpecCode,
-                    CanDiscount = temps.CanDiscount,
-                    ComboMenu = temps.ComboMenu,
-                    CanMbrDiscount = temps.CanMbrDiscount,
-                    IsGive = temps.IsGive
+                    Number = matchedLine.Number + num,
+                    SpecialType = matchedLine.SpecialType,
+                    CostPrice = matchedLine.CostPrice,
+                    SpecCode = matchedLine.SpecCode,
+                    CanDiscount = matchedLine.CanDiscount,
+                    ComboMenu = matchedLine.ComboMenu,
+                    CanMbrDiscount = matchedLine.CanMbrDiscount,
+                    IsGive = matchedLine.IsGive
                 });
                 // menuDishId always ends up as the Id of the line that holds the moved part: the
                 // matched line here, or the new line in the else branch.
-                menuDishId = temps.Id;
+                menuDishId = matchedLine.Id;
             }
             else
             {
@@ -858,7 +857,7 @@ namespace SOLRITRA.Client.CY.Helper
                 }
                 packTemp = new UserTempMenu
                 {
-                    Id = id.NextId().ToString(),
+                    Id = idWorker.NextId().ToString(),
                     StoreId = temp.StoreId,
                     TableCode = temp.TableCode,
                     ItemCode = temp.ItemCode,
@@ -901,22 +900,22 @@ namespace SOLRITRA.Client.CY.Helper
         /// </summary>
         public List<UserTempMenu> SpecialAddDish(List<UserTempMenu> userTempMenu,out decimal number,UserTempMenu temp,List<SpecialMake> makeDate)
         {
-            IdWorker id = new IdWorker();
-            UserTempMenu models = new UserTempMenu();
+            IdWorker idWorker = new IdWorker();
+            UserTempMenu matchedLine = new UserTempMenu();
             if (makeDate == null) {
-                SpecialIsTrue(userTempMenu, temp, out models, out bool isTrue);
+                FindSameLine(userTempMenu, temp, out matchedLine, out bool isTrue);
                 if (isTrue)
                 {
-                    userTempMenu = userTempMenu.Where(x => x.Id != models.Id).ToList();
-                    models.Number += 1;
-                    number = models.Number;
-                    userTempMenu.Add(models);
+                    userTempMenu = userTempMenu.Where(x => x.Id != matchedLine.Id).ToList();
+                    matchedLine.Number += 1;
+                    number = matchedLine.Number;
+                    userTempMenu.Add(matchedLine);
                 }
                 else
                 {
                     // A new line without makes also has its flavours cleared, so it matches only
                     // lines that have neither.
-                    temp.Id = id.NextId().ToString();
+                    temp.Id = idWorker.NextId().ToString();
                     temp.IsSpecialMake = false;
                     temp.SpecialMake = new List<SpecialMake>();
                     temp.CreateOn = DateTime.Now;
@@ -930,24 +929,24 @@ namespace SOLRITRA.Client.CY.Helper
             else {
                 temp.IsSpecialMake = true;
                 temp.SpecialMake = makeDate;
-                SpecialIsTrue(userTempMenu, temp,out models,out bool isTrue);
+                FindSameLine(userTempMenu, temp,out matchedLine,out bool isTrue);
                 if (isTrue)
                 {
-                    userTempMenu = userTempMenu.Where(x => x.Id != models.Id).ToList();
-                    models.Number += 1;
+                    userTempMenu = userTempMenu.Where(x => x.Id != matchedLine.Id).ToList();
+                    matchedLine.Number += 1;
                     // Each make on the merged line is counted up by one together with the line.
-                    foreach (var make in models.SpecialMake)
+                    foreach (var make in matchedLine.SpecialMake)
                     {
                         make.Number += 1;
                     }
-                    number = models.Number;
-                    userTempMenu.Add(models);
+                    number = matchedLine.Number;
+                    userTempMenu.Add(matchedLine);
                 }
                 else
                 {
                     // A new line with makes starts at a count of 1. The make counts are left as
                     // they come in makeDate.
-                    temp.Id = id.NextId().ToString();
+                    temp.Id = idWorker.NextId().ToString();
                     temp.IsSpecialMake = true;
                     temp.SpecialMake = makeDate;
                     temp.CreateOn = DateTime.Now;

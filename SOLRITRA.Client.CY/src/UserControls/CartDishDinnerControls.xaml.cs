@@ -58,7 +58,7 @@ namespace SOLRITRA.Client.CY.UserControls
             e.Handled = true;
         }
         #endregion
-        #region 按钮双击擦汗功能
+        #region 按钮双击
         public delegate void BtnDoubleClickHandle(Object sender, MouseButtonEventArgs e);
         public event BtnDoubleClickHandle BtnDoubleClicked;
         /// <summary>
@@ -72,7 +72,7 @@ namespace SOLRITRA.Client.CY.UserControls
             e.Handled = true;
         }
         #endregion
-        #region 按钮双击包含有左键的擦汗功能
+        #region 按钮双击（Preview）
         public delegate void PreviewBtnDoubleClickHandle(Object sender, MouseButtonEventArgs e);
         public event PreviewBtnDoubleClickHandle PreviewBtnDoubleClicked;
         /// <summary>

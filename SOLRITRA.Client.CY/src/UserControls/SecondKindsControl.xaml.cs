@@ -67,14 +67,14 @@ namespace SOLRITRA.Client.CY.UserControls
                 dishNum.Visibility = Visibility.Hidden;
                 // The cast relies on the XAML placing the TextBlock directly inside a Border;
                 // moving it elsewhere makes this throw.
-                System.Windows.Controls.Border goodsCodeParent = (System.Windows.Controls.Border)dishNum.Parent;
-                goodsCodeParent.Height = 0;
+                System.Windows.Controls.Border badgeBorder = (System.Windows.Controls.Border)dishNum.Parent;
+                badgeBorder.Height = 0;
             }
             else
             {
                 dishNum.Visibility = Visibility.Visible;
-                System.Windows.Controls.Border goodsCodeParent = (System.Windows.Controls.Border)dishNum.Parent;
-                goodsCodeParent.Height = 20;
+                System.Windows.Controls.Border badgeBorder = (System.Windows.Controls.Border)dishNum.Parent;
+                badgeBorder.Height = 20;
             }
            
         }

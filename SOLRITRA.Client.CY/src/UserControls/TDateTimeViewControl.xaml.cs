@@ -95,10 +95,7 @@ namespace SOLRITRA.Client.CY.UserControls
             if (IsHms) dateTimeStr = strDate + " " + strTime;
             else dateTimeStr = strDate;
 
-            string str = string.Empty;
-            str = dateTimeStr;
-
-            OnDateTimeContent(str);
+            OnDateTimeContent(dateTimeStr);
         }
         /// <summary>
         /// 现在点击按钮时间
@@ -192,9 +189,9 @@ namespace SOLRITRA.Client.CY.UserControls
             // The minute picker is reused for seconds; only its title changes, since both run 0 to
             // 59.
             scontrol.textBlockTitle.Text = "秒    钟";
-            scontrol.MinClick += (sexStr) =>
+            scontrol.MinClick += (secondStr) =>
             {
-                textBlockss.Text = sexStr;
+                textBlockss.Text = secondStr;
                 popChioce.IsOpen = false;
             };
             popChioce.PlacementTarget = HmsPanel;

@@ -1024,7 +1024,7 @@ namespace SOLRITRA.Client.CY.ViewModel
         private decimal CalaRealTotalFee()
         {
             //默认0
-            decimal waitingCollFee = 0;
+            decimal realFee = 0;
             // In refund mode the real total is forced to 0. The refund figure is produced by
             // CalcDiscount instead.
             if (!HasColl)//退款状态返回0
@@ -1033,26 +1033,26 @@ namespace SOLRITRA.Client.CY.ViewModel
             }
 
             //账单金额
-            waitingCollFee = TotalFee;
+            realFee = TotalFee;
             //存在补差
             if (TableStatus == HouseTableStatus.Renew && LastAccountInfo != null)
             {
                 // A re-opened bill only charges the difference against the last bill. For example,
                 // 150 now against 100 before gives 50. HasColl has already ensured TotalFee is at
                 // least the last total, so Abs does not flip a negative here.
-                waitingCollFee = Math.Abs(TotalFee - LastAccountInfo.TotalFee);
+                realFee = Math.Abs(TotalFee - LastAccountInfo.TotalFee);
             }
             //扣除手动折扣
-            waitingCollFee = waitingCollFee - GetNumberic(ManualDerate);
+            realFee = realFee - GetNumberic(ManualDerate);
             //扣除自动折扣
-            waitingCollFee = waitingCollFee - AutoDerate;
+            realFee = realFee - AutoDerate;
             //扣除其他折扣
             decimal otherDiscount = GetNumberic(couponFee);
             if (otherDiscount > 0)
-                waitingCollFee = waitingCollFee - otherDiscount;
+                realFee = realFee - otherDiscount;
 
-            waitingCollFee = waitingCollFee - DiscountFee;
-            return waitingCollFee;
+            realFee = realFee - DiscountFee;
+            return realFee;
         }
 
         private int discountCalcVersion;
@@ -1124,7 +1124,7 @@ namespace SOLRITRA.Client.CY.ViewModel
                             }
                         }
 
-                        #region 修复上次做账后退菜时、优惠后可退金额小于上次做掉金额时修改的折扣
+                        #region 折扣结果：退款时计算应退金额，结账时设置优惠金额
                         // In refund mode the discount result sets the refund amount directly
                         // instead of DiscountFee. DiscountFee and its rounding only apply while
                         // collecting.

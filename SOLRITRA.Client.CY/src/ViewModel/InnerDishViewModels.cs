@@ -33,7 +33,7 @@ namespace SOLRITRA.Client.CY.ViewModel
         /// </summary>
         public string SpecCode { get; set; }
 
-        /// <summary>菜品类型(0:普通菜,1:赠送菜,2:创可贴菜)
+        /// <summary>菜品类型(0:单菜,1:套餐,2:加料,3:多规格菜)
         /// </summary>
         public OrderItemType OrderItemType { get; set; }
         #region 属性相关

@@ -51,7 +51,7 @@ namespace SOLRITRA.Client.CY.ViewModel
         }
 
         private string menuId { get; set; }
-        /// <summary>选中菜品的Guid
+        /// <summary>当前购物车（Menus）的Id
         /// </summary>
         public string MenuId
         {

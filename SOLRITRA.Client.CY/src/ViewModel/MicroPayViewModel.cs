@@ -74,7 +74,7 @@ namespace SOLRITRA.Client.CY.ViewModel
         /// Holds the same text as the initial status, so callers can reset Status to the prompt.
         /// </summary>
         public const string StatusDesc = "请使用扫码枪扫描用户条形码/二维码";
-        private string status = "请使用扫码枪扫描用户条形码/二维码";
+        private string status = StatusDesc;
         /// <summary>状态显示：未支付，已支付，请求中
         /// </summary>
         public string Status

@@ -39,7 +39,7 @@ namespace SOLRITRA.Client.CY.ViewModel
         /// </summary>
         public string SpecCode { get; set; }
         /// <summary>
-        /// 做法
+        /// 规格名称
         /// </summary>
         public string SpecName { get; set; }
         /// <summary>

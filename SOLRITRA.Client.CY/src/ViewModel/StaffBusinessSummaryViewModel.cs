@@ -132,7 +132,7 @@ namespace SOLRITRA.Client.CY.ViewModel
 
         private BusinessModel? currentBusinessModel = null;
         /// <summary>
-        /// 营业模式(全部0，正餐1，快餐2)
+        /// 营业模式(全部null，正餐0，快餐1)
         /// </summary>
         public BusinessModel? CurrentBusinessModel
         {

@@ -15,8 +15,8 @@ namespace SOLRITRA.Client.CY.Helper.Converters
     public class DishColorConverter : IMultiValueConverter
     {
         /// <summary>
-        /// Expects detail type, settlement type, detail code and the full bill detail list, in that
-        /// order, and returns the row brush: grey, red or black.
+        /// Expects detail type, detail operation type, detail code and the full bill detail list, in
+        /// that order, and returns the row brush: grey, red or black.
         /// </summary>
         public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
@@ -31,19 +31,19 @@ namespace SOLRITRA.Client.CY.Helper.Converters
             else
             {
                 detailType = GetDesc.ToEnum<DetailType>(values[0].ToString()); //账单明细类型
-                detailOperType = GetDesc.ToEnum<DetailOperType>(values[1].ToString());//结帐账单类型                
+                detailOperType = GetDesc.ToEnum<DetailOperType>(values[1].ToString());//明细操作类型                
 
                 detailCode = values[2].ToString(); //账单明细编号              
                 List<UseTableBillDetailResponseDto> _BillDetailList = values[3] as List<UseTableBillDetailResponseDto>; //账单明细
 
                 List<UseTableBillDetailResponseDto> retreatList = new List<UseTableBillDetailResponseDto>();
 
-                //套餐、子菜 背景灰色
+                //套餐、加收项目、餐位费 背景灰色
                 if (detailType == DetailType.Combo || detailType == DetailType.AdditionalItem || detailType == DetailType.MealFee)
                     return new SolidColorBrush(System.Windows.Media.Color.FromRgb(171, 171, 171));
 
-                // Settled or ticketed rows are red without checking returns.
-                if (detailOperType == DetailOperType.Refunds || detailOperType == DetailOperType.RefundsGive) //已结账、已出单账单 背景 红色
+                // Refund and gift-refund rows are red without checking returns.
+                if (detailOperType == DetailOperType.Refunds || detailOperType == DetailOperType.RefundsGive) //退单、退赠单 背景 红色
                     return new SolidColorBrush(System.Windows.Media.Color.FromRgb(255, 0, 0));
 
                 if (_BillDetailList != null)

@@ -7,7 +7,7 @@ using System.Windows.Data;
 namespace SOLRITRA.Client.CY.Helper.Converters
 {
     /// <summary>
-    /// Shows the edit button only when the table is Free or place.
+    /// Shows the edit button only when the table is Empty or InUse.
     /// </summary>
     public class EditBtnDisableConverter : IValueConverter
     {

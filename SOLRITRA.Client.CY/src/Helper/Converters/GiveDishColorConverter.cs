@@ -15,8 +15,7 @@ namespace SOLRITRA.Client.CY.Helper.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            bool bls = (bool)value;
-            if (bls)
+            if ((bool)value)
             {
                 return "#ccc";
             }

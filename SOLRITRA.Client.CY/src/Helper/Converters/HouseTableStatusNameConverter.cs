@@ -18,8 +18,7 @@ namespace SOLRITRA.Client.CY.Helper.Converters
             else
             {
                 // The value is parsed from its string form, so both enum and string sources work.
-                var states = Tools.GetDesc.ToEnum<HouseTableStatus>(value.ToString());
-                return Tools.GetDesc.Description(states);
+                return Tools.GetDesc.Description(Tools.GetDesc.ToEnum<HouseTableStatus>(value.ToString()));
             }
         }
 

@@ -11,7 +11,6 @@ namespace SOLRITRA.Client.CY.Helper.Converters
    /// </summary>
     public class ImageContralWidthsConverter : IValueConverter
     {
-        //菜品显示问题
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // Tile width: 250 with pictures and 198 without.

@@ -11,7 +11,6 @@ namespace SOLRITRA.Client.CY.Helper.Converters
     /// </summary>
     public class ImageWidthConverter : IValueConverter
     {
-        //菜品显示问题
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // Picture width: 80 normally, 0 when the view model turns image mode off.

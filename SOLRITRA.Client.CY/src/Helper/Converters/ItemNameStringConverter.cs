@@ -25,7 +25,7 @@ namespace SOLRITRA.Client.CY.Helper.Converters
             DetailOperType type = GetDesc.ToEnum<DetailOperType>(values[1].ToString());
             var name = values[0];
             string str = string.Empty;
-            // Gift and DontPrint both get the gifted mark. All other types add nothing.
+            // Give and RefundsGive both get the gifted mark. All other types add nothing.
             switch (type)
             {
                 //赠送--不打厨房单要显示赠送标识

@@ -7,7 +7,7 @@ using System.Windows.Data;
 namespace SOLRITRA.Client.CY.Helper.Converters
 {
     /// <summary>
-    /// Shows the logs button for Free, place or occupied tables; every other status hides it.
+    /// Shows the logs button for Empty, InUse or Renew tables; every other status hides it.
     /// </summary>
     public class LogsBtnDisableConverter : IValueConverter
     {

@@ -16,18 +16,15 @@ namespace SOLRITRA.Client.CY.Helper.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var state = (bool)value;
-            SolidColorBrush brush = null;
             // True shows a white brush and false shows a red one. A new brush is created on every
             // call.
             if (state)
             {
-                brush = new SolidColorBrush(Colors.White);
-                return brush;
+                return new SolidColorBrush(Colors.White);
             }
             else
             {
-                brush = new SolidColorBrush(Colors.Red);
-                return brush;
+                return new SolidColorBrush(Colors.Red);
             }
         }
 

@@ -15,8 +15,7 @@ namespace SOLRITRA.Client.CY.Helper.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // A value that is not a bool throws on this cast.
-            var state = (bool)value;
-            if (state)
+            if ((bool)value)
             {
                 return "\xe734";
             }

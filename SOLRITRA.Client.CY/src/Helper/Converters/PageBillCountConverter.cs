@@ -22,14 +22,14 @@ namespace SOLRITRA.Client.CY.Helper.Converters
                 return 0;
             }
             //每页显示条数
-            int pagecount = 13;
+            int pageSize = 13;
             if (billLists != null)
             {
                 // Rounds up to whole pages of 13 lines: 27 lines give 3 pages, 26 give 2, an empty
                 // list gives 0.
-                if (billLists.Count() % pagecount > 0)
-                    return (billLists.Count() / pagecount + 1);
-                return billLists.Count() / pagecount;
+                if (billLists.Count() % pageSize > 0)
+                    return (billLists.Count() / pageSize + 1);
+                return billLists.Count() / pageSize;
             }
             return 0;
         }

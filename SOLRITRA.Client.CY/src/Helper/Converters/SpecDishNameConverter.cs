@@ -6,12 +6,12 @@ using System.Windows.Data;
 namespace SOLRITRA.Client.CY.Helper.Converters
 {
     /// <summary>
-    /// 获取菜品名称 包含赠菜
+    /// 获取菜品名称 包含规格
     /// </summary>
     public class SpecDishNameConverter : IMultiValueConverter
     {
         /// <summary>
-        /// Expects the item type, the dish name and the gift text, in that order.
+        /// Expects the item type, the dish name and the spec name, in that order.
         /// </summary>
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
@@ -25,13 +25,13 @@ namespace SOLRITRA.Client.CY.Helper.Converters
             if (values[0].ToString() == "{DependencyProperty.UnsetValue}")
                 return "菜品名称";
             string strdishname = values[1].ToString();
-            string strQuickOrder = values[2] == null ? "" : values[2].ToString();
+            string specName = values[2] == null ? "" : values[2].ToString();
             OrderItemType enumitem = Tools.GetDesc.ToEnum<OrderItemType>(values[0].ToString());
-            // Only gift items get the gift text in brackets after the name; a null third value
-            // gives empty brackets.
+            // Only multi-spec dishes get the spec name in brackets after the name; a null third
+            // value gives empty brackets.
             if (enumitem == OrderItemType.MultSpecDish)
             {
-                return strdishname + "(" + strQuickOrder + ")";
+                return strdishname + "(" + specName + ")";
             }
             return strdishname;
         }

@@ -17,8 +17,8 @@ namespace SOLRITRA.Client.CY.Modules.Util
         public static void StartUpdate(AppCheckUpdaterRequestDto request, AppCheckUpdaterResponseDto response)
         {
             // This is the folder of the entry executable, cut at the last separator.
-            string getPath = Assembly.GetEntryAssembly().Location.Substring(0, Assembly.GetEntryAssembly().Location.LastIndexOf(Path.DirectorySeparatorChar));
-            string tempPath = Path.Combine(getPath, "UpdaterTemp");
+            string appDir = Assembly.GetEntryAssembly().Location.Substring(0, Assembly.GetEntryAssembly().Location.LastIndexOf(Path.DirectorySeparatorChar));
+            string tempPath = Path.Combine(appDir, "UpdaterTemp");
             if (!Directory.Exists(tempPath))
             {
                 Directory.CreateDirectory(tempPath);
@@ -31,7 +31,7 @@ namespace SOLRITRA.Client.CY.Modules.Util
                 Directory.CreateDirectory(tempPath);
             }
             string tempExePath = Path.Combine(tempPath, "AutoUpdater.exe");
-            File.Copy(Path.Combine(getPath, "AutoUpdater.exe"), tempExePath, true);
+            File.Copy(Path.Combine(appDir, "AutoUpdater.exe"), tempExePath, true);
             ProcessStartInfo processStartInfo = new ProcessStartInfo(tempExePath);
             processStartInfo.UseShellExecute = true;
             processStartInfo.WorkingDirectory = tempExePath.Substring(0, tempExePath.LastIndexOf(Path.DirectorySeparatorChar));
@@ -41,7 +41,7 @@ namespace SOLRITRA.Client.CY.Modules.Util
             // spaces stay a single argument.
             processStartInfo.Arguments = "update " +
             Convert.ToBase64String(Encoding.UTF8.GetBytes(Assembly.GetEntryAssembly().GetName().Name)) + " " +
-            Convert.ToBase64String(Encoding.UTF8.GetBytes(getPath)) + " " +
+            Convert.ToBase64String(Encoding.UTF8.GetBytes(appDir)) + " " +
             Convert.ToBase64String(Encoding.UTF8.GetBytes(tempPath)) + " " +
             Convert.ToBase64String(Encoding.UTF8.GetBytes(JsonHelper.ToJson(response))) + " " +
             Convert.ToBase64String(Encoding.UTF8.GetBytes(Session.SaaSApiUrl + "/sys.svc/updatercomplete")) + " " +
@@ -59,8 +59,8 @@ namespace SOLRITRA.Client.CY.Modules.Util
         {
             try
             {
-                string getPath = Assembly.GetEntryAssembly().Location.Substring(0, Assembly.GetEntryAssembly().Location.LastIndexOf(Path.DirectorySeparatorChar));
-                string tempPath = Path.Combine(getPath, "UpdaterTemp");
+                string appDir = Assembly.GetEntryAssembly().Location.Substring(0, Assembly.GetEntryAssembly().Location.LastIndexOf(Path.DirectorySeparatorChar));
+                string tempPath = Path.Combine(appDir, "UpdaterTemp");
                 if (Directory.Exists(tempPath))
                 {
                     Directory.Delete(tempPath, true);
