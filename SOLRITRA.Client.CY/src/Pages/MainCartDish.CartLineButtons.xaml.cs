@@ -71,9 +71,9 @@ namespace SOLRITRA.Client.CY.Pages
 
                     //给购物车中每个菜品项的已下单数量试赋值                  
                     decimal hsNum = 0;
-                    // Components of a set menu are totalled only against other set-menu
-                    // components, so a dish ordered on its own and inside a set menu keeps
-                    // separate counters. Example: two lines with the same ItemCode and Numbers 2
+                    // Multi-spec dishes are totalled only against other multi-spec lines, so a
+                    // multi-spec dish and a plain dish with the same code keep separate
+                    // counters. Example: two lines with the same ItemCode and Numbers 2
                     // and 1 give a total of 3.
                     if (data.ItemType == OrderItemType.MultSpecDish)
                         hsNum = usertempMenusolds.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
@@ -210,9 +210,9 @@ namespace SOLRITRA.Client.CY.Pages
             DependencyObject parent = VisualTreeHelper.GetParent(_this);
             // The expand and collapse buttons share a parent, with expand at child index 0 and
             // collapse at index 1; the handlers rely on this order to swap which one is visible.
-            Button downButton = VisualTreeHelper.GetChild(parent, 1) as Button;
+            Button collapseButton = VisualTreeHelper.GetChild(parent, 1) as Button;
             _this.Visibility = System.Windows.Visibility.Hidden;
-            downButton.Visibility = System.Windows.Visibility.Visible;
+            collapseButton.Visibility = System.Windows.Visibility.Visible;
             stackPanelKeys.Visibility = System.Windows.Visibility.Visible;
             // NaN makes the height automatic so the keys panel sizes to its content; collapsing
             // sets it back to 0.
@@ -228,9 +228,9 @@ namespace SOLRITRA.Client.CY.Pages
             TextBlock _ss = u.FindName("special") as TextBlock;
             var content = _this.DataContext;
             DependencyObject parent = VisualTreeHelper.GetParent(_this);
-            Button upButton = VisualTreeHelper.GetChild(parent, 0) as Button;
+            Button expandButton = VisualTreeHelper.GetChild(parent, 0) as Button;
             _this.Visibility = System.Windows.Visibility.Hidden;
-            upButton.Visibility = System.Windows.Visibility.Visible;
+            expandButton.Visibility = System.Windows.Visibility.Visible;
             stackPanelKeys.Visibility = System.Windows.Visibility.Hidden;
             stackPanelKeys.Height = 0;
         }

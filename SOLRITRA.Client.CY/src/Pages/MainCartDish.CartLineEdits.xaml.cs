@@ -48,9 +48,9 @@ namespace SOLRITRA.Client.CY.Pages
                     decimal childnum = 0;
                     if (curUserTempMenu.ItemType == OrderItemType.MultSpecDish)
                     {
-                        // A takeaway-packed line counts only against other packed lines with the
+                        // A multi-spec line counts only against other multi-spec lines with the
                         // same ItemCode. All other types total every remaining line with that
-                        // ItemCode, packed ones included. The sum runs over the list after
+                        // ItemCode, multi-spec ones included. The sum runs over the list after
                         // removal, so it gives the new badge value and is 0 when no line with the
                         // code remains.
                         childnum = userTempMenu.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == curUserTempMenu.ItemCode).Sum(x => x.Number);

@@ -74,7 +74,7 @@ using System.Windows.Controls.Primitives;
                     if (!item.HasSub)
                     {
                         // Plain categories count every line of their second code except set-meal
-                        // lines, whether single or detail.
+                        // lines and add-on (AdditionalItem) lines.
                         item.Summary = tempMenu.Where(x => x.ItemType != OrderItemType.AdditionalItem).Where(x => x.ItemType != OrderItemType.Combo).Where(x => x.SecondCode == item.Code).Sum(x => x.Number);
                     }
                     else {

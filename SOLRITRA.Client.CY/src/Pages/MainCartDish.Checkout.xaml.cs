@@ -33,27 +33,27 @@ namespace SOLRITRA.Client.CY.Pages
             CartDishControls ctr = ((((btn.Parent as WrapPanel).Parent as Border).Parent as StackPanel).Parent) as CartDishControls;
             UserTempMenu model = ctr.DataContext as UserTempMenu;
 
-            GiveDishWindow dishWay = new GiveDishWindow(ViewModel.MenuId, model.Id);
-            dishWay.ParentWindow = _parentWin;
+            GiveDishWindow giveDishWindow = new GiveDishWindow(ViewModel.MenuId, model.Id);
+            giveDishWindow.ParentWindow = _parentWin;
             // isShow is read before the dialog opens; when it is false the window is never shown,
             // and isRefresh alone decides whether the cart is reloaded.
-            if (dishWay.isShow)
+            if (giveDishWindow.isShow)
             {
-                if (dishWay.ShowDialog(_parentWin).Value)
+                if (giveDishWindow.ShowDialog(_parentWin).Value)
                 {
                     List<Menus> _TempMenu = menuService.Query(BusinessModel.FastFood, "");
                     // Paging is reset to the first page, since the list below is always rebuilt
                     // from the first six items.
                     PageIndex.Content = 1;
                     ViewModel.Carts = _TempMenu;
-                    // Reloads every dine-in cart from storage rather than patching the in-memory
+                    // Reloads every fast-food cart from storage rather than patching the in-memory
                     // copy, so the list reflects whatever the give dialog saved; it shows the
                     // newest six lines, matching page 1.
                     lBox_CartDish.ItemsSource = ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus.OrderByDescending(x => x.CreateOn).Skip(0).Take(6);
                     SetCollectionContent(ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus);
                 }
             }
-            else if (dishWay.isRefresh)
+            else if (giveDishWindow.isRefresh)
             {
                 // This branch reloads the list without resetting PageIndex, so the page label may
                 // not match the first-six view shown.
@@ -103,7 +103,7 @@ namespace SOLRITRA.Client.CY.Pages
             _parentWin.seach.TbxInput.Focus();
             var lstTempMenu = new List<UserTempMenu>();
             List<Menus> _TempMenu = new List<Menus>();
-            Button btnClear = (Button)btnClearCart;
+            Button btnClear = btnClearCart;
             // With no current cart id nothing is cleared and no feedback is given.
             if (ViewModel.MenuId != null && ViewModel.MenuId != "")
             {
@@ -141,7 +141,7 @@ namespace SOLRITRA.Client.CY.Pages
                     _TempMenu = menuService.Query(BusinessModel.FastFood, "");
                     ViewModel.Carts = _TempMenu;
                     // First() requires the current cart id to still exist among the queried
-                    // dine-in carts, or this throws.
+                    // fast-food carts, or this throws.
                     SetCollectionContent(ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus);
                 }
             }
@@ -204,10 +204,10 @@ namespace SOLRITRA.Client.CY.Pages
                     if (menuService.Save(temp))
                     {
                         _TempMenu = menuService.Query(BusinessModel.FastFood, "");
-                        // Holding the current cart leaves no active cart, so a new empty dine-in
+                        // Holding the current cart leaves no active cart, so a new empty fast-food
                         // cart at the default table is created with a fresh id and becomes
                         // current.
-                        Menus menus = new Menus() { BusinessModel = BusinessModel.FastFood, IsHangBill = DefaultBoolean.False, UserTempMenus = new List<UserTempMenu>(), Id = id.NextId().ToString(), TableCode = Session.TableInfo.DefaultTableCode, TableName = Session.TableInfo.DefaultTableName };
+                        Menus menus = new Menus() { BusinessModel = BusinessModel.FastFood, IsHangBill = DefaultBoolean.False, UserTempMenus = new List<UserTempMenu>(), Id = idWorker.NextId().ToString(), TableCode = Session.TableInfo.DefaultTableCode, TableName = Session.TableInfo.DefaultTableName };
                         if (menuService.Save(menus))
                         {
                             _TempMenu = menuService.Query(BusinessModel.FastFood, "");
@@ -287,7 +287,7 @@ namespace SOLRITRA.Client.CY.Pages
                         }
                         else
                         {
-                            var newMenu = new Menus() { IsHangBill = DefaultBoolean.False, UserTempMenus = new List<UserTempMenu>(), BusinessModel = BusinessModel.FastFood, Id = id.NextId().ToString(), TableCode = Session.TableInfo.DefaultTableCode, TableName = Session.TableInfo.DefaultTableName };
+                            var newMenu = new Menus() { IsHangBill = DefaultBoolean.False, UserTempMenus = new List<UserTempMenu>(), BusinessModel = BusinessModel.FastFood, Id = idWorker.NextId().ToString(), TableCode = Session.TableInfo.DefaultTableCode, TableName = Session.TableInfo.DefaultTableName };
                             if (menuService.Save(newMenu))
                             {
                                 var menuList2 = menuService.Query(BusinessModel.FastFood, "");

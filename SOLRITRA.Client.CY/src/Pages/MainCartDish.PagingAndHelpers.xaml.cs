@@ -101,7 +101,7 @@ namespace SOLRITRA.Client.CY.Pages
             }
             else if (dish.ItemType == OrderItemType.AdditionalItem)
             {
-                // Temporary items carry no special-preparation text.
+                // Add-on (AdditionalItem) items carry no special-preparation text.
                 special = "";
             }
             else
@@ -267,8 +267,8 @@ namespace SOLRITRA.Client.CY.Pages
             RadioButton rbtn = (RadioButton)sender;
             // The label is 1-based while GetCanvasDish takes a zero-based index; page 3 loads
             // index 2.
-            int PageIndex = Convert.ToInt32(rbtn.Content) - 1;
-            GetCanvasDish(ViewModel.TempInnerDishViewModels, PageIndex);
+            int pageIndex = Convert.ToInt32(rbtn.Content) - 1;
+            GetCanvasDish(ViewModel.TempInnerDishViewModels, pageIndex);
         }
         #endregion
 
@@ -315,9 +315,9 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 foreach (T t in objs)
                 {
-                    if (t != null && t != null && (t as T).Name == name)
+                    if (t != null && t != null && t.Name == name)
                     {
-                        return (T)t;
+                        return t;
                     }
                 }
             }

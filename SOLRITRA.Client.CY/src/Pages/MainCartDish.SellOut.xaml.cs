@@ -88,13 +88,13 @@ namespace SOLRITRA.Client.CY.Pages
                         this.ViewModel.InnerDishViewModels = _tempList;
                         // Narrows the list to the selected category for paging and drawing; with
                         // an empty code it would keep every dish.
-                        List<InnerDishViewModel> temppp = this.ViewModel.SecondKindsCode == "" ? this.ViewModel.InnerDishViewModels : this.ViewModel.InnerDishViewModels.Where(x => x.SecondCode == this.ViewModel.SecondKindsCode).ToList();
-                        this.ViewModel.TempInnerDishViewModels = temppp;
+                        List<InnerDishViewModel> categoryDishes = this.ViewModel.SecondKindsCode == "" ? this.ViewModel.InnerDishViewModels : this.ViewModel.InnerDishViewModels.Where(x => x.SecondCode == this.ViewModel.SecondKindsCode).ToList();
+                        this.ViewModel.TempInnerDishViewModels = categoryDishes;
                         //创建页面
-                        this.SetPageCode(temppp, true);
+                        this.SetPageCode(categoryDishes, true);
                         // Draws from index 0 so the view returns to the first page after the
                         // reload.
-                        this.GetCanvasDish(temppp, 0);
+                        this.GetCanvasDish(categoryDishes, 0);
                     }
                 }
             }
@@ -156,8 +156,8 @@ namespace SOLRITRA.Client.CY.Pages
                     List<InnerDishViewModel> _tempList = this.ViewModel.InnerDishViewModels.Where(x => x.SecondCode != this.ViewModel.SecondKindsCode).ToList();
                     this.GetSecondKinds(_selectCategory, null, ref _tempCategories, ref _tempList, this.ViewModel.Carts.Where(x => x.Id == this.ViewModel.MenuId).First().UserTempMenus);
                     this.ViewModel.InnerDishViewModels = _tempList;
-                    List<InnerDishViewModel> temppp = this.ViewModel.SecondKindsCode == "" ? this.ViewModel.InnerDishViewModels : this.ViewModel.InnerDishViewModels.Where(x => x.SecondCode == this.ViewModel.SecondKindsCode).ToList();
-                    this.ViewModel.TempInnerDishViewModels = temppp.OrderByDescending(x => x.SecondCode).OrderByDescending(x => x.SecondSortNumber).ToList();
+                    List<InnerDishViewModel> categoryDishes = this.ViewModel.SecondKindsCode == "" ? this.ViewModel.InnerDishViewModels : this.ViewModel.InnerDishViewModels.Where(x => x.SecondCode == this.ViewModel.SecondKindsCode).ToList();
+                    this.ViewModel.TempInnerDishViewModels = categoryDishes.OrderByDescending(x => x.SecondCode).OrderByDescending(x => x.SecondSortNumber).ToList();
                     //创建页面
                     this.SetPageCode(this.ViewModel.TempInnerDishViewModels, true);
                     this.GetCanvasDish(this.ViewModel.TempInnerDishViewModels, 0);
@@ -216,11 +216,11 @@ namespace SOLRITRA.Client.CY.Pages
                     List<InnerDishViewModel> _tempList = this.ViewModel.InnerDishViewModels.Where(x => x.SecondCode != this.ViewModel.SecondKindsCode).ToList();
                     this.GetSecondKinds(_selectCategory, null, ref _tempCategories, ref _tempList, this.ViewModel.Carts.Where(x => x.Id == this.ViewModel.MenuId).First().UserTempMenus);
                     this.ViewModel.InnerDishViewModels = _tempList;
-                    List<InnerDishViewModel> temppp = this.ViewModel.SecondKindsCode == "" ? this.ViewModel.InnerDishViewModels : this.ViewModel.InnerDishViewModels.Where(x => x.SecondCode == this.ViewModel.SecondKindsCode).ToList();
-                    this.ViewModel.TempInnerDishViewModels = temppp.OrderByDescending(x => x.SecondCode).OrderByDescending(x => x.SecondSortNumber).ToList();
+                    List<InnerDishViewModel> categoryDishes = this.ViewModel.SecondKindsCode == "" ? this.ViewModel.InnerDishViewModels : this.ViewModel.InnerDishViewModels.Where(x => x.SecondCode == this.ViewModel.SecondKindsCode).ToList();
+                    this.ViewModel.TempInnerDishViewModels = categoryDishes.OrderByDescending(x => x.SecondCode).OrderByDescending(x => x.SecondSortNumber).ToList();
                     //创建页面
-                    this.SetPageCode(temppp, true);
-                    this.GetCanvasDish(temppp, 0);
+                    this.SetPageCode(categoryDishes, true);
+                    this.GetCanvasDish(categoryDishes, 0);
                 }
             }
         }
@@ -266,10 +266,10 @@ namespace SOLRITRA.Client.CY.Pages
             _parentWin.seach.TbxInput.Focus();
             double _scrOffset = scr.HorizontalOffset;
             double _scrView = scr.ViewportWidth;
-            double _panelHeight = panel.ActualWidth;
+            double _panelWidth = panel.ActualWidth;
             // The strip is at its end when offset plus viewport equals the panel width, for
             // example 200 + 400 = 600.
-            if (_scrOffset + _scrView == _panelHeight)
+            if (_scrOffset + _scrView == _panelWidth)
                 return true;
             else
                 return false;

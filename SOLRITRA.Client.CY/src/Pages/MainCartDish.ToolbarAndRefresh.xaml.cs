@@ -27,8 +27,8 @@ namespace SOLRITRA.Client.CY.Pages
         private void btnMemberManage_Click(object sender, RoutedEventArgs e)
         {
             _parentWin.seach.TbxInput.Focus();
-            // Member management is gated by the business summary permission for dish selection,
-            // not by a member-specific permission.
+            // Member management is gated by the member-management permission
+            // (StoreStaffPerValues.MemberManage).
             if (!Session.ValidPermissions(StoreStaffPerValues.MemberManage))
             {
                 DialogUtil.Toast(_parentWin, "您暂无会员管理权限", 500);

@@ -39,7 +39,7 @@ namespace SOLRITRA.Client.CY.Pages
         UserTempMenuOption helperMenu = new UserTempMenuOption();
         MenuService menuService = new MenuService();
         SysParamService sysParamService = new SysParamService();
-        IdWorker id = new IdWorker();
+        IdWorker idWorker = new IdWorker();
         //菜品显示模式
         bool ImageViewModel = new SysParamService().GetValue<bool>(Session.StoreId, "ShowDishImage");
         SellOutService sellDev = new SellOutService();
@@ -568,7 +568,7 @@ namespace SOLRITRA.Client.CY.Pages
                     IsHangBill = DefaultBoolean.False,
                     UserTempMenus = new List<UserTempMenu>(),
                     BusinessModel = BusinessModel.FastFood,
-                    Id = this.id.NextId().ToString(),
+                    Id = this.idWorker.NextId().ToString(),
                     TableCode=Session.TableInfo.DefaultTableCode,
                     TableName=Session.TableInfo.DefaultTableName
                 };

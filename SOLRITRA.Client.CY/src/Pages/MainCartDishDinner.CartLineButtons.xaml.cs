@@ -97,31 +97,31 @@ namespace SOLRITRA.Client.CY.Pages
 
                     SetSecondAngle(isCombo, _code, this.ViewModel.Categorys, false);
 
-                    // oldNumber is the total still in the cart for this item code and type after
-                    // the decrement, e.g. two entries of 2 and 1 give 3; it feeds the dish badge
-                    // and HaveSomeNum.
-                    decimal oldNumber = 0;
+                    // remainingNumber is the total still in the cart for this item code and type
+                    // after the decrement, e.g. two entries of 2 and 1 give 3; it feeds the dish
+                    // badge and HaveSomeNum.
+                    decimal remainingNumber = 0;
                     if (seletedVm.ItemType == OrderItemType.MultSpecDish)
                     {
-                        oldNumber = tempMenus.Where(x => x.ItemType == OrderItemType.MultSpecDish)
+                        remainingNumber = tempMenus.Where(x => x.ItemType == OrderItemType.MultSpecDish)
                             .Where(x => x.ItemCode == seletedVm.ItemCode).Sum(x => x.Number);
                     }
                     else
                     {
-                        oldNumber = tempMenus.Where(x => x.ItemType == seletedVm.ItemType)
+                        remainingNumber = tempMenus.Where(x => x.ItemType == seletedVm.ItemType)
                             .Where(x => x.ItemCode == seletedVm.ItemCode).Sum(x => x.Number);
                     }
 
                     if (seletedVm.ItemType == OrderItemType.Combo)
                     {
-                        SetAngleText(oldNumber, "ComboNum" + seletedVm.ItemCode, false);
+                        SetAngleText(remainingNumber, "ComboNum" + seletedVm.ItemCode, false);
 
                         var comboDishItem =
                                     ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == seletedVm.ItemType)
                                         .Where(x => x.DishCode == seletedVm.ItemCode)
                                         .FirstOrDefault();
                         if (comboDishItem != null)
-                            comboDishItem.HaveSomeNum = oldNumber;
+                            comboDishItem.HaveSomeNum = remainingNumber;
                     }
                     else
                     {
@@ -129,14 +129,14 @@ namespace SOLRITRA.Client.CY.Pages
                         // alone.
                         if (!seletedVm.TempDish)
                         {
-                            SetAngleText(oldNumber, "DishsNum" + seletedVm.ItemCode, false);
+                            SetAngleText(remainingNumber, "DishsNum" + seletedVm.ItemCode, false);
 
                             var dishItem =
                                 ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == seletedVm.ItemType)
                                     .Where(x => x.DishCode == seletedVm.ItemCode)
                                     .FirstOrDefault();
                             if (dishItem != null)
-                                dishItem.HaveSomeNum = oldNumber;
+                                dishItem.HaveSomeNum = remainingNumber;
                         }
                     }
                     #endregion
@@ -194,10 +194,10 @@ namespace SOLRITRA.Client.CY.Pages
             var button = sender as Button;
             // This depends on the control template nesting the button three StackPanels deep
             // inside the row's RadioButton; any change to that layout breaks the cast chain.
-            var dish = (((button.Parent as StackPanel).Parent as StackPanel).Parent as StackPanel).Parent
+            var rowButton = (((button.Parent as StackPanel).Parent as StackPanel).Parent as StackPanel).Parent
                 as RadioButton;
 
-            var cartControls = dish.Parent as CartDishDinnerControls;
+            var cartControls = rowButton.Parent as CartDishDinnerControls;
 
             var specialContent = cartControls.FindName("SpecialContent") as StackPanel;
             var specialQuantity = cartControls.FindName("special") as TextBlock;
@@ -206,10 +206,10 @@ namespace SOLRITRA.Client.CY.Pages
             DependencyObject obj = System.Windows.Media.VisualTreeHelper.GetParent(button);
             // Child index 1 of the shared parent is taken as the collapse button; the expand and
             // collapse buttons must keep that order.
-            Button uniButton = VisualTreeHelper.GetChild(obj, 1) as Button;
+            Button collapseButton = VisualTreeHelper.GetChild(obj, 1) as Button;
 
             button.Visibility = Visibility.Hidden;
-            uniButton.Visibility = Visibility.Visible;
+            collapseButton.Visibility = Visibility.Visible;
             specialContent.Visibility = Visibility.Visible;
             // NaN lets the panel size to its content again after a collapse set it to 0.
             specialContent.Height = Double.NaN;
@@ -220,9 +220,9 @@ namespace SOLRITRA.Client.CY.Pages
             DelCartDishPopup.IsOpen = false;
 
             var button = sender as Button;
-            var dish = (((button.Parent as StackPanel).Parent as StackPanel).Parent as StackPanel).Parent
+            var rowButton = (((button.Parent as StackPanel).Parent as StackPanel).Parent as StackPanel).Parent
                 as RadioButton;
-            var cartControls = dish.Parent as CartDishDinnerControls;
+            var cartControls = rowButton.Parent as CartDishDinnerControls;
 
             var specialContent = cartControls.FindName("SpecialContent") as StackPanel;
             var specialQuantity = cartControls.FindName("special") as TextBlock;
@@ -231,10 +231,10 @@ namespace SOLRITRA.Client.CY.Pages
 
             DependencyObject obj = System.Windows.Media.VisualTreeHelper.GetParent(button);
             // Child index 0 is taken as the expand button, the mirror of the expand handler.
-            Button uniButton = VisualTreeHelper.GetChild(obj, 0) as Button;
+            Button expandButton = VisualTreeHelper.GetChild(obj, 0) as Button;
 
             button.Visibility = Visibility.Hidden;
-            uniButton.Visibility = Visibility.Visible;
+            expandButton.Visibility = Visibility.Visible;
             specialContent.Visibility = Visibility.Hidden;
             // The height is set to 0 as well as hiding the panel, since a hidden element still
             // keeps its layout space.

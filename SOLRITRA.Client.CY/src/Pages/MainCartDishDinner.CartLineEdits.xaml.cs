@@ -58,8 +58,9 @@ namespace SOLRITRA.Client.CY.Pages
                     decimal HaveSomeNum = 0;
                     if (tempData.ItemType == OrderItemType.MultSpecDish)
                     {
-                        // For a package, only package rows with the same item code count toward
-                        // the menu counter. For example, remaining package rows of 1 and 2 give 3.
+                        // For a multi-spec dish, only multi-spec rows with the same item code count
+                        // toward the menu counter. For example, remaining multi-spec rows of 1 and
+                        // 2 give 3.
                         // The removed row is already filtered out of tempLst, so it is not
                         // counted.
                         HaveSomeNum = tempLst.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == tempData.ItemCode).Sum(x => x.Number);
@@ -165,25 +166,25 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 // The dialog saves the new quantity itself, so it is read back from the service
                 // here.
-                var oldMenus = menuService.Query(this.ViewModel.MenuId);
+                var savedMenu = menuService.Query(this.ViewModel.MenuId);
                 // The difference between the saved quantity and the quantity still on the selected
                 // item, for example 5 saved minus 2 shown gives 3. It must be taken before the
                 // next line copies the saved quantity onto the item, or it would always be 0.
-                decimal num = oldMenus.UserTempMenus.Where(x => x.Id == data.Id).First().Number - data.Number;
-                data.Number = oldMenus.UserTempMenus.Where(x => x.Id == data.Id).First().Number;
+                decimal num = savedMenu.UserTempMenus.Where(x => x.Id == data.Id).First().Number - data.Number;
+                data.Number = savedMenu.UserTempMenus.Where(x => x.Id == data.Id).First().Number;
 
-                List<UserTempMenu> neks = oldMenus.UserTempMenus;
+                List<UserTempMenu> savedLines = savedMenu.UserTempMenus;
 
                 decimal HaveSomeNum = 0;
                 if (data.ItemType == OrderItemType.MultSpecDish)
                 {
-                    HaveSomeNum = neks.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
+                    HaveSomeNum = savedLines.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
                 }
                 else
                 {
                     // This sums the saved quantities of every row with this code, including the
                     // one just changed.
-                    HaveSomeNum = neks.Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
+                    HaveSomeNum = savedLines.Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
                 }
 
                 if (!data.TempDish)
@@ -218,7 +219,7 @@ namespace SOLRITRA.Client.CY.Pages
                 }
                 #endregion
 
-                SetCollectionContent(oldMenus.UserTempMenus);
+                SetCollectionContent(savedMenu.UserTempMenus);
                 this.ViewModel.SelectedItem = null;
 
                 // The radio buttons are cleared to match the now-null selection.

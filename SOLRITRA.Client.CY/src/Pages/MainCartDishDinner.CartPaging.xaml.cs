@@ -36,9 +36,9 @@ namespace SOLRITRA.Client.CY.Pages
             sell.IsSpec = innerDish.OrderItemType == OrderItemType.MultSpecDish ? DefaultBoolean.True : DefaultBoolean.False;
             sell.SpecCode = innerDish.SpecCode;
             sell.SellOutNum = innerDish.SellOutNum;
-            var set = new SellOutNumWindow(sell);
-            set.ParentWindow = _parentWins;
-            if (set.ShowDialog().Value)
+            var sellOutNumWindow = new SellOutNumWindow(sell);
+            sellOutNumWindow.ParentWindow = _parentWins;
+            if (sellOutNumWindow.ShowDialog().Value)
             {
                 // "All" or an empty code means no single category is chosen, so the whole dish
                 // page is queried again.
@@ -48,11 +48,11 @@ namespace SOLRITRA.Client.CY.Pages
                 {
 
                     // A category missing from the list gets sort number 0.
-                    var secondCode = ViewModel.Categorys.Where(x => x.Code == ViewModel.SecondKindsCode).FirstOrDefault();
+                    var category = ViewModel.Categorys.Where(x => x.Code == ViewModel.SecondKindsCode).FirstOrDefault();
                     var secondKind = new SecondCategoryDto
                     {
                         SecondCode = ViewModel.SecondKindsCode,
-                        SortNumber = secondCode == null ? 0 : secondCode.SortNumber
+                        SortNumber = category == null ? 0 : category.SortNumber
                     };
                     var quicks = new List<QuickOrderView>();
                     var secondCategorys = new List<CategoryViewModel>();
@@ -82,11 +82,11 @@ namespace SOLRITRA.Client.CY.Pages
         private void btnToLeft_Click(object sender, RoutedEventArgs e)
         {
             _parentWins.seach.TbxInput.Focus();
-            var pages = new List<ScrollViewer>();
-            pages = controlsHelper.GetChildObjects<ScrollViewer>(lBox_SecondKinds);
+            var scrollViewers = new List<ScrollViewer>();
+            scrollViewers = controlsHelper.GetChildObjects<ScrollViewer>(lBox_SecondKinds);
             // The list box template is expected to hold a ScrollViewer; the first one found is the
             // one paged.
-            var scr = pages[0];
+            var scr = scrollViewers[0];
             scr.PageLeft();
         }
 
@@ -98,9 +98,9 @@ namespace SOLRITRA.Client.CY.Pages
         private void btnToRight_Click(object sender, RoutedEventArgs e)
         {
             _parentWins.seach.TbxInput.Focus();
-            var pages = new List<ScrollViewer>();
-            pages = controlsHelper.GetChildObjects<ScrollViewer>(lBox_SecondKinds);
-            var scr = pages[0];
+            var scrollViewers = new List<ScrollViewer>();
+            scrollViewers = controlsHelper.GetChildObjects<ScrollViewer>(lBox_SecondKinds);
+            var scr = scrollViewers[0];
             scr.PageRight();
         }
 
@@ -250,13 +250,13 @@ namespace SOLRITRA.Client.CY.Pages
                     // Number is raised by hand to match the stored value.
                     data.Number = data.Number + 1;
                     //角标
-                    var orderItemType = data.ItemType == OrderItemType.Combo;
+                    var isCombo = data.ItemType == OrderItemType.Combo;
                     var secondCode = data.ItemType == OrderItemType.Combo
                         ? data.ComboKindCode
                         : data.SecondCode;
-                    SetSecondAngle(orderItemType, secondCode, categorys, true);
+                    SetSecondAngle(isCombo, secondCode, categorys, true);
                     //菜品角标
-                    var count = data.ItemType == OrderItemType.MultSpecDish//临时菜品
+                    var count = data.ItemType == OrderItemType.MultSpecDish//多规格菜品
                         ? setmenu.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number)
                         : setmenu.Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
 

@@ -53,7 +53,7 @@ namespace SOLRITRA.Client.CY.Pages {
                     IsHangBill = DefaultBoolean.False,
                     UserTempMenus = new List<UserTempMenu>(),
                     BusinessModel = BusinessModel.Dinner,
-                    Id = id.NextId().ToString(),
+                    Id = idWorker.NextId().ToString(),
                     TableCode = TableHouseInfo.TableCode,
                     TableName = TableHouseInfo.TableName
                 };
@@ -134,9 +134,9 @@ namespace SOLRITRA.Client.CY.Pages {
                 }
                 foreach (var item in listSecond) {
                     if (!item.HasSub) {
-                        // Combo lines and size-price lines are left out of plain category totals.
-                        // Combo lines are counted under the "Combo" category and its kinds
-                        // instead.
+                        // Combo lines and add-on (AdditionalItem) lines are left out of plain
+                        // category totals. Combo lines are counted under the "Combo" category
+                        // and its kinds instead.
                         item.Summary = (from x in tempMenu
                                         where x.ItemType != OrderItemType.Combo
                                         where x.ItemType != OrderItemType.AdditionalItem

@@ -45,7 +45,7 @@ namespace SOLRITRA.Client.CY.Pages
                 {
                     return;
                 }
-                decimal TotalPrice = 0;
+                decimal number = 0;
 
                 bool isNull = false;
                 List<Menus> lstMenus = new List<Menus>();
@@ -92,7 +92,7 @@ namespace SOLRITRA.Client.CY.Pages
                     // by the saved menu.
                     var v = this.Dispatcher.BeginInvoke(new Action(delegate
                     {
-                        Menus menus = this.helperMenu.AddDishToTempMenus(this, ViewModel, this.ViewModel.MenuId, null, quickOrder.DishCode, out TotalPrice, BusinessModel.Dinner, quickOrder.OrderItemType, quickOrder.SpecCode, null, listSpecial, dishNumber, TableHouseInfo);
+                        Menus menus = this.helperMenu.AddDishToTempMenus(this, ViewModel, this.ViewModel.MenuId, null, quickOrder.DishCode, out number, BusinessModel.Dinner, quickOrder.OrderItemType, quickOrder.SpecCode, null, listSpecial, dishNumber, TableHouseInfo);
                         if (this.menuService.Save(menus))
                         {
                             // isNull records whether this save created the table's first menu; it
@@ -145,8 +145,7 @@ namespace SOLRITRA.Client.CY.Pages
                 ItemType = ItemType.Default,
                 Status = DefaultBoolean.False
             };
-            var dtoIns = dtoIn;
-            var responseSpecialMake = new DService().GetDishSpecialMakeList(dtoIns);
+            var responseSpecialMake = new DService().GetDishSpecialMakeList(dtoIn);
 
             if (responseSpecialMake.Status && responseSpecialMake.Data != null && responseSpecialMake.Data.Count > 0)
             {
@@ -527,9 +526,9 @@ namespace SOLRITRA.Client.CY.Pages
                     {
                         if (sData.First().UserTempMenus != null)
                         {
-                            List<UserTempMenu> str = sData.First().UserTempMenus;
-                            this.lBox_CartDish.ItemsSource = str.OrderByDescending(x => x.CreateOn).Take(PageSizeCart).ToList();
-                            SetCollectionContent(str);
+                            List<UserTempMenu> cartLines = sData.First().UserTempMenus;
+                            this.lBox_CartDish.ItemsSource = cartLines.OrderByDescending(x => x.CreateOn).Take(PageSizeCart).ToList();
+                            SetCollectionContent(cartLines);
                         }
                     }
                     SetPageCode(Lst, isRefreshRbtn);

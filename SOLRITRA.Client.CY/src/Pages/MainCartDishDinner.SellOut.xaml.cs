@@ -64,8 +64,8 @@ namespace SOLRITRA.Client.CY.Pages
             }
             else if (data.CategoryType == CategoryType.DishCategory)
             {
-                // Combo and weighed dishes are left out of a dish category even when their
-                // SecondCode matches.
+                // Combo and add-on (AdditionalItem) dishes are left out of a dish category even
+                // when their SecondCode matches.
                 List<InnerDishViewModel> tsx = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType != OrderItemType.Combo).Where(x => x.OrderItemType != OrderItemType.AdditionalItem).Where(x => x.SecondCode == data.Code).ToList();
                 ViewModel.TempInnerDishViewModels = tsx;
                 SetPageCode(tsx, true);
@@ -210,14 +210,14 @@ namespace SOLRITRA.Client.CY.Pages
                     //根据返回的沽清信息进行加载
                     CategoryViewModel secondKinds = ViewModel.Categorys.Where(x => x.Code == ViewModel.SecondKindsCode).FirstOrDefault();
                     SecondCategoryDto iData = new SecondCategoryDto() { SecondCode = ViewModel.SecondKindsCode, SortNumber = secondKinds == null ? 0 : secondKinds.SortNumber };
-                    List<QuickOrderView> so = new List<QuickOrderView>();
+                    List<QuickOrderView> quickOrders = new List<QuickOrderView>();
                     List<CategoryViewModel> kindsVM = new List<CategoryViewModel>();
                     List<InnerDishViewModel> dishVM = ViewModel.InnerDishViewModels.Where(x => x.SecondCode != ViewModel.SecondKindsCode).ToList();
 
                     // Uses the cart with MenuId, or the first cart if none matches; a null cart
                     // here, when Carts is empty, throws on the next line.
                     Menus tm = ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).FirstOrDefault() == null ? ViewModel.Carts.FirstOrDefault() : ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).FirstOrDefault();
-                    GetSecondKinds(iData, null, ref kindsVM, ref dishVM, ref so, tm.UserTempMenus == null ? new List<UserTempMenu>() : tm.UserTempMenus);
+                    GetSecondKinds(iData, null, ref kindsVM, ref dishVM, ref quickOrders, tm.UserTempMenus == null ? new List<UserTempMenu>() : tm.UserTempMenus);
                     ViewModel.InnerDishViewModels = dishVM;
 
                     List<InnerDishViewModel> tsx = ViewModel.SecondKindsCode == "" ? ViewModel.InnerDishViewModels : ViewModel.InnerDishViewModels.Where(x => x.SecondCode == ViewModel.SecondKindsCode).ToList();

@@ -566,14 +566,14 @@ namespace SOLRITRA.Client.CY.Pages
             if (e.Key == Key.Return)
             {
                 this.SelectDish.IsOpen = false;
-                QuickOrderView list = listBox.SelectedItem as QuickOrderView;
+                QuickOrderView quickOrder = listBox.SelectedItem as QuickOrderView;
                 DishSpecialMakeSingleDto makeSingleDto = listBox.SelectedItem as DishSpecialMakeSingleDto;
-                if (list != null)
+                if (quickOrder != null)
                 {
-                    this.DishCode.Text = list.DishCode;
-                    this.DishName.Text = list.ViewName;
-                    this.DishCode.DataContext = list;
-                    SetSpecialMakeData(list.DishCode);
+                    this.DishCode.Text = quickOrder.DishCode;
+                    this.DishName.Text = quickOrder.ViewName;
+                    this.DishCode.DataContext = quickOrder;
+                    SetSpecialMakeData(quickOrder.DishCode);
                 }
                 else if (makeSingleDto != null)
                 {

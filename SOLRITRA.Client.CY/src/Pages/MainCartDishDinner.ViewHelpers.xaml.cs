@@ -37,30 +37,30 @@ namespace SOLRITRA.Client.CY.Pages
         /// </summary>
         public void SetPageCode(List<InnerDishViewModel> Lst, bool isRefreshRbtn = false)
         {
-            var PageSize = 0;
+            var pageCount = 0;
             // Items per page: 28 in image mode, 35 otherwise. For example, 60 items in image mode
             // give 60/28 = 2 with a remainder, so 3 pages.
-            var maxItheight = this.ViewModel.IsImageModel == DefaultBoolean.True ? 28 : 35;
-            // A null list leaves PageSize at 0, so no page buttons are added.
+            var pageSize = this.ViewModel.IsImageModel == DefaultBoolean.True ? 28 : 35;
+            // A null list leaves pageCount at 0, so no page buttons are added.
             if (Lst != null)
             {
-                if (Lst.Count()%maxItheight > 0)
+                if (Lst.Count()%pageSize > 0)
                 {
-                    PageSize = Lst.Count()/maxItheight + 1;
+                    pageCount = Lst.Count()/pageSize + 1;
                 }
                 else
-                    PageSize = Lst.Count()/maxItheight;
+                    pageCount = Lst.Count()/pageSize;
             }
 
             if (isRefreshRbtn)
             {
                 PageIndexPanel.Children.Clear();
-                for (int i = 0; i < PageSize; i++)
+                for (int i = 0; i < pageCount; i++)
                 {
                     var rb = new RadioButton
                     {
                         Content = i + 1,
-                        DataContext = PageSize,
+                        DataContext = pageCount,
                         GroupName = "PageDish",
                         Style = FindResource("PageIndex") as Style
                     };
@@ -219,7 +219,7 @@ namespace SOLRITRA.Client.CY.Pages
         /// <summary>
         /// Combo items list each part as name×count+unit, one per line. Regular items list cooking
         /// options followed by flavours, each ending with "、", with the price added when it is
-        /// positive. Temp items get an empty string.
+        /// positive. Add-on (AdditionalItem) items get an empty string.
         /// </summary>
         private string GetSpecialText(UserTempMenu dish)
         {

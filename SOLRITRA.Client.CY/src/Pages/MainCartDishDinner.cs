@@ -166,17 +166,17 @@ namespace SOLRITRA.Client.CY.Pages
             // The button's Name carries a five-character prefix followed by the dish code; "Combo"
             // selects set meals, any other prefix selects dishes, so renaming buttons changes
             // which list is searched.
-            string DishCode = temp.Name.Substring(5);
+            string dishCode = temp.Name.Substring(5);
             if (temp.Name.Substring(0, 5) == "Combo")
             {
                 // First throws if no item with this code and kind exists, so every button must
                 // match a loaded view model.
                 tempdish = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == OrderItemType.Combo)
-                            .Where(x => x.DishCode == DishCode).First();
+                            .Where(x => x.DishCode == dishCode).First();
             }
             else
                 tempdish = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType != OrderItemType.Combo)
-                                           .Where(x => x.DishCode == DishCode).First();
+                                           .Where(x => x.DishCode == dishCode).First();
             AddCart(tempdish);
 
         }

@@ -141,7 +141,7 @@ namespace SOLRITRA.Client.CY.Pages
                                     IsHangBill = DefaultBoolean.False,
                                     UserTempMenus = new List<UserTempMenu>(),
                                     BusinessModel = SOLRITRA.Utils.Enums.BusinessModel.Dinner,
-                                    Id = id.NextId().ToString(),
+                                    Id = idWorker.NextId().ToString(),
                                     TableCode = TableHouseInfo.TableCode,
                                     TableName = TableHouseInfo.TableName
                                 };
@@ -184,7 +184,7 @@ namespace SOLRITRA.Client.CY.Pages
         SysParamService sysParamService = new SysParamService();
         OrderManagerService orderManagerService = new OrderManagerService();
 
-        private IdWorker id = new IdWorker();
+        private IdWorker idWorker = new IdWorker();
 
         // Six lines a page, the page size that Menus.Count (the cart's page count) uses.
         public int PageSizeCart = 6;

@@ -73,7 +73,7 @@ namespace SOLRITRA.Client.CY.Pages
                     // The cart list shows only the six newest lines, by CreateOn, and the pager is
                     // reset to page 1 to match.
                     lBox_CartDish.ItemsSource = (
-                        from UserTempMenu x
+                        from x
                         in this.ViewModel.Carts.Where(x => x.Id == this.ViewModel.MenuId).First().UserTempMenus
                         orderby x.CreateOn descending
                         select x).Skip(0).Take(6).ToList();
@@ -115,7 +115,7 @@ namespace SOLRITRA.Client.CY.Pages
                         SetCollectionContent(this.ViewModel.Carts.Where(w => w.Id == this.ViewModel.MenuId).First().UserTempMenus);
 
                         lBox_CartDish.ItemsSource = (
-                            from UserTempMenu x
+                            from x
                             in this.ViewModel.Carts.Where(c => c.Id == this.ViewModel.MenuId).First().UserTempMenus
                             orderby x.CreateOn descending
                             select x).Skip(0).Take(6).ToList();
@@ -288,14 +288,14 @@ namespace SOLRITRA.Client.CY.Pages
                     //切换订单是否查询到信息
                     if (menu != null)
                     {
-                        this.lBox_CartDish.ItemsSource = (from UserTempMenu x
+                        this.lBox_CartDish.ItemsSource = (from x
                                                           in menu.UserTempMenus
                                                           orderby x.CreateOn descending
                                                           select x).Skip(0).Take(6).ToList();
                     }
                     else
                     {
-                        this.lBox_CartDish.ItemsSource = (from UserTempMenu x
+                        this.lBox_CartDish.ItemsSource = (from x
                                                           in data.UserTempMenus
                                                           orderby x.CreateOn descending
                                                           select x).Skip(0).Take(6).ToList();
@@ -314,11 +314,12 @@ namespace SOLRITRA.Client.CY.Pages
                         decimal number = 0;
                         if (item.ItemType == OrderItemType.MultSpecDish)
                         {
-                            // Make lines are summed only over other make lines with the same code.
+                            // Multi-spec lines are summed only over other multi-spec lines with the
+                            // same code.
                             // Other lines are summed over every line with that code. Two lines of
                             // code A with 1 and 2 give 3.
-                            number = (from UserTempMenu x
-                                      in (from UserTempMenu x
+                            number = (from x
+                                      in (from x
                                           in menu.UserTempMenus
                                           where x.ItemType == OrderItemType.MultSpecDish
                                           select x)
@@ -327,7 +328,7 @@ namespace SOLRITRA.Client.CY.Pages
                         }
                         else
                         {
-                            number = (from UserTempMenu x
+                            number = (from x
                                       in menu.UserTempMenus
                                       where x.ItemCode == item.ItemCode
                                       select x).Sum(x => x.Number);
@@ -399,9 +400,9 @@ namespace SOLRITRA.Client.CY.Pages
             }
             else if (data.CategoryType == SOLRITRA.Client.CY.ViewModel.CategoryType.DishCategory)
             {
-                // Dish categories leave out combos and combo items, so set meals appear only under
-                // combo categories.
-                var tempViewModel = (from InnerDishViewModel x
+                // Dish categories leave out combos and add-ons (AdditionalItem), so set meals
+                // appear only under combo categories.
+                var tempViewModel = (from x
                                      in this.ViewModel.InnerDishViewModels
                                      where x.OrderItemType != OrderItemType.Combo
                                      where x.OrderItemType != OrderItemType.AdditionalItem
@@ -439,7 +440,7 @@ namespace SOLRITRA.Client.CY.Pages
                     // The popup is closed so it is not left open from a previous combo category.
                     ComboKinds.IsOpen = false;
 
-                    var tempViewModel = (from InnerDishViewModel x
+                    var tempViewModel = (from x
                                          in this.ViewModel.InnerDishViewModels
                                          where x.OrderItemType == OrderItemType.Combo &&
                                          x.ComboKindsCode == data.Code
@@ -462,7 +463,7 @@ namespace SOLRITRA.Client.CY.Pages
         private void SetPointSecondKinds()
         {
             // The result is assigned but not read.
-            var tempChildren = GetChildObjects<RadioButton>(this.lBox_SecondKinds as DependencyObject);
+            var tempChildren = GetChildObjects<RadioButton>(this.lBox_SecondKinds);
         }
         /// <summary>
         /// 右移
@@ -475,7 +476,7 @@ namespace SOLRITRA.Client.CY.Pages
             List<ScrollViewer> children = new List<ScrollViewer>();
             // This expects at least one ScrollViewer inside the order tab list. children[0] throws
             // on an empty list.
-            children = GetChildObjects<ScrollViewer>(this.lBox_TempMenuBill as DependencyObject);
+            children = GetChildObjects<ScrollViewer>(this.lBox_TempMenuBill);
             var item = children[0];
             // This button pages the order tabs right. It hides itself and shows the other button
             // once the view reaches the end.
@@ -497,7 +498,7 @@ namespace SOLRITRA.Client.CY.Pages
         {
             _parentWin.seach.TbxInput.Focus();
             List<ScrollViewer> children = new List<ScrollViewer>();
-            children = GetChildObjects<ScrollViewer>(this.lBox_TempMenuBill as DependencyObject);
+            children = GetChildObjects<ScrollViewer>(this.lBox_TempMenuBill);
             var item = children[0];
             // This button pages left and swaps the two buttons back once the offset returns
             // exactly to 0.

@@ -51,7 +51,7 @@ namespace SOLRITRA.Client.CY.Pages
             set { _cartDishPage = value; }
         }
 
-        IdWorker id = new IdWorker();
+        IdWorker idWorker = new IdWorker();
 
         MenuService menuService = new MenuService();
 
@@ -226,23 +226,23 @@ namespace SOLRITRA.Client.CY.Pages
 
         private void SetTable(StoreHouseTableResponseSingleDto item)
         {
-            TableItem user = new TableItem();
-            user.tableCode.Text = item.TableCode.ToString();
-            user.tableName.Text = item.TableName.ToString();
-            user.txtTotalFee.Text = item.TotalFee.ToString() + "元";
+            TableItem tableTile = new TableItem();
+            tableTile.tableCode.Text = item.TableCode.ToString();
+            tableTile.tableName.Text = item.TableName.ToString();
+            tableTile.txtTotalFee.Text = item.TotalFee.ToString() + "元";
             // A merged table shows only the merge badge even if it is also transferred. A table
             // that is neither hides the whole badge panel.
             if (item.IsMergeTable == DefaultBoolean.True)
             {
-                user.isBing.Visibility = Visibility.Visible;
+                tableTile.isBing.Visibility = Visibility.Visible;
             }
             else if (item.IsTransferTable == DefaultBoolean.True)
             {
-                user.isZhuan.Visibility = Visibility.Visible;
+                tableTile.isZhuan.Visibility = Visibility.Visible;
             }
             else
             {
-                user.statusPanel.Visibility = Visibility.Hidden;
+                tableTile.statusPanel.Visibility = Visibility.Hidden;
             }
 
             switch (item.Status)
@@ -250,29 +250,29 @@ namespace SOLRITRA.Client.CY.Pages
                 // Free uses a fixed grey. The other states read colour strings from resources, and
                 // FindResource throws if a key is missing.
                 case HouseTableStatus.Empty:
-                    user.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString("#b9b9b9")); break;
+                    tableTile.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString("#b9b9b9")); break;
                 case HouseTableStatus.InUse:
-                    user.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(this.FindResource("ColorZaiYong").ToString())); break;
+                    tableTile.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(this.FindResource("ColorZaiYong").ToString())); break;
                 case HouseTableStatus.Renew:
-                    user.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(this.FindResource("ColorXuDan").ToString())); break;
+                    tableTile.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(this.FindResource("ColorXuDan").ToString())); break;
                 case HouseTableStatus.Checkout:
-                    user.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(this.FindResource("ColorJieZhang").ToString())); break;
+                    tableTile.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(this.FindResource("ColorJieZhang").ToString())); break;
                 case HouseTableStatus.Disable:
-                    user.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(this.FindResource("ColorJinYong").ToString())); break;
+                    tableTile.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(this.FindResource("ColorJinYong").ToString())); break;
                 case HouseTableStatus.FixInAdvance:
-                    user.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(this.FindResource("ColorYuDing").ToString())); break;
+                    tableTile.StatusBg.Background = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(this.FindResource("ColorYuDing").ToString())); break;
                 case HouseTableStatus.Hidden:
                     break;
             }
             // The tile's button carries the table code in its DataContext, and TableClick reads it
             // back from there.
-            user.Table.DataContext = item.TableCode;
-            user.UserControlBtnClicked += TableClick;
+            tableTile.Table.DataContext = item.TableCode;
+            tableTile.UserControlBtnClicked += TableClick;
 
             // Hidden and Locked tables are never added to the panel, although they still count
             // toward the result and get a click handler.
             if (item.Status != HouseTableStatus.Hidden && item.Status != HouseTableStatus.Disable)
-                Container.Children.Add(user);
+                Container.Children.Add(tableTile);
         }
 
         private void Status_Click(object sender, RoutedEventArgs e)

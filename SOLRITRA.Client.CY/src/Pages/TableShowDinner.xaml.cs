@@ -49,7 +49,7 @@ namespace SOLRITRA.Client.CY.Pages
             get { return _cartDishPage; }
             set { _cartDishPage = value; }
         }
-        IdWorker id = new IdWorker();
+        IdWorker idWorker = new IdWorker();
 
 
         MenuService menuService = new MenuService();
@@ -264,7 +264,7 @@ namespace SOLRITRA.Client.CY.Pages
                 // TableClick reads the table code back from this DataContext.
                 item.Table.DataContext = single.TableCode;
                 item.UserControlBtnClicked += TableClick;
-                // Consolidated and forbidden tables are still counted for paging but get no tile,
+                // Hidden and Disable tables are still counted for paging but get no tile,
                 // so a page can show fewer than 72 items.
                 if (single.Status != SOLRITRA.Utils.Enums.HouseTableStatus.Hidden && single.Status != SOLRITRA.Utils.Enums.HouseTableStatus.Disable)
                     Container.Children.Add(item);
@@ -440,8 +440,8 @@ namespace SOLRITRA.Client.CY.Pages
             selectType = "999";
             // Starts LoadTableType on a thread-pool thread through the delegate's BeginInvoke. The
             // method itself posts back to the dispatcher.
-            ThreadTableType t_RegisterMachine = new ThreadTableType(LoadTableType);
-            t_RegisterMachine.BeginInvoke(null, null);
+            ThreadTableType loadTableTypes = new ThreadTableType(LoadTableType);
+            loadTableTypes.BeginInvoke(null, null);
         }
 
         /// <summary>
@@ -467,11 +467,11 @@ namespace SOLRITRA.Client.CY.Pages
             // The popup opens at once, and its content fills in once the request returns.
             PopupTableInfo.PlacementTarget = BottomNav;
             PopupTableInfo.IsOpen = true;
-            Button cDataContext = sender as Button;
-            TextBlock txt = cDataContext.FindName("tableName") as TextBlock;
+            Button tableButton = sender as Button;
+            TextBlock txt = tableButton.FindName("tableName") as TextBlock;
             // The table code set in SetTable; the table name is read from the tile's own tableName
             // text.
-            object tableCode = cDataContext.DataContext;
+            object tableCode = tableButton.DataContext;
             WaitingBox.Loading(_parentWins, () =>
             {
                 this.Dispatcher.Invoke(new Action(() =>
@@ -767,11 +767,11 @@ namespace SOLRITRA.Client.CY.Pages
         {
             PopupTableInfo.IsOpen = false;
             _parentWins.seach.TbxInput.Focus();
-            Views.SellOutQuery orderQueryWindow = new Views.SellOutQuery();
-            orderQueryWindow.ParentWindows = _parentWins;
-            MainCartDishDinner orderSearch = this._parentWins.FrameMainCartDish.Content as MainCartDishDinner;
-            orderQueryWindow.OrderDishWin = orderSearch as MainCartDishDinner;
-            if ((bool)orderQueryWindow.ShowDialog(_parentWins))
+            Views.SellOutQuery sellOutQueryWindow = new Views.SellOutQuery();
+            sellOutQueryWindow.ParentWindows = _parentWins;
+            MainCartDishDinner dishPage = this._parentWins.FrameMainCartDish.Content as MainCartDishDinner;
+            sellOutQueryWindow.OrderDishWin = dishPage;
+            if ((bool)sellOutQueryWindow.ShowDialog(_parentWins))
             {
             }
         }
@@ -1174,8 +1174,8 @@ namespace SOLRITRA.Client.CY.Pages
             }
             else
             {
-                // Transfer opens the shared window with true and accepts tables in HasInUse or
-                // Charge.
+                // Transfer opens the shared window with true and accepts tables in InUse or
+                // Renew.
                 if (TableHouseInfo.TableStatus == HouseTableStatus.InUse || TableHouseInfo.TableStatus == HouseTableStatus.Renew)
                 {
                     Views.DinnerBusiness.TableTransferANDMergeWindow tableTransferWindow = new Views.DinnerBusiness.TableTransferANDMergeWindow(TableHouseInfo, true);
@@ -1207,7 +1207,7 @@ namespace SOLRITRA.Client.CY.Pages
             }
             else
             {
-                // Merge opens the shared window with false and is limited to HasInUse.
+                // Merge opens the shared window with false and is limited to InUse.
                 if (TableHouseInfo.TableStatus == HouseTableStatus.InUse)
                 {
                     Views.DinnerBusiness.TableTransferANDMergeWindow tableMergeWindow = new Views.DinnerBusiness.TableTransferANDMergeWindow(TableHouseInfo, false);
@@ -1230,12 +1230,12 @@ namespace SOLRITRA.Client.CY.Pages
         /// <param name="e"></param>
         private void btnBillRetypeIt_Click(object sender, RoutedEventArgs e)
         {
-            BillRetypeItWindow barCodeWindow = new BillRetypeItWindow(TableHouseInfo);
-            barCodeWindow.ParentWindows = _parentWins;
+            BillRetypeItWindow billReprintWindow = new BillRetypeItWindow(TableHouseInfo);
+            billReprintWindow.ParentWindows = _parentWins;
             // The window is built first but shown only for open, continued or settled tables.
             if (TableHouseInfo.TableStatus == HouseTableStatus.InUse || TableHouseInfo.TableStatus == HouseTableStatus.Renew || TableHouseInfo.TableStatus == HouseTableStatus.Checkout)
             {
-                if ((bool)barCodeWindow.ShowDialog(_parentWins))
+                if ((bool)billReprintWindow.ShowDialog(_parentWins))
                 {
                     DialogUtil.Toast(_parentWins, "打印成功");
                 }
@@ -1266,7 +1266,7 @@ namespace SOLRITRA.Client.CY.Pages
                     DialogUtil.Toast(_parentWins, "请选择一条数据");
                     return;
                 }
-                // Dishes in Consummation or Cooking state cannot be returned.
+                // Dishes in Refunds or RefundsGive state cannot be returned.
                 if (selectEntity.OperType == SOLRITRA.Utils.Enums.DetailOperType.Refunds || selectEntity.OperType == SOLRITRA.Utils.Enums.DetailOperType.RefundsGive)
                 {
                     DialogUtil.Toast(_parentWins, "此菜品为" + selectEntity.OperType.Description() + "不可退菜");
@@ -1615,25 +1615,25 @@ namespace SOLRITRA.Client.CY.Pages
         {
             // Page count is the ceiling of tables / 72. For example, 150 tables give 150 / 72 + 1
             // = 3 pages, 144 give 2, and an empty list gives 0.
-            int pageCode = 0;
+            int pageCount = 0;
             if (LstTableHouse != null)
             {
                 if (LstTableHouse.Count() % PageSize_Table > 0)
                 {
-                    pageCode = LstTableHouse.Count() / PageSize_Table + 1;
+                    pageCount = LstTableHouse.Count() / PageSize_Table + 1;
                 }
-                else pageCode = LstTableHouse.Count() / PageSize_Table;
+                else pageCount = LstTableHouse.Count() / PageSize_Table;
             }
             // Buttons are only rebuilt when page 0 is shown, so jumping back to page 1 resets the
             // window to pages 1..5.
             if (isRefreshRbtn)
             {
                 PageIndexPanel.Children.Clear();
-                for (int i = 0; i < pageCode; i++)
+                for (int i = 0; i < pageCount; i++)
                 {
                     RadioButton rbt = new RadioButton();
                     rbt.Content = i + 1;
-                    rbt.DataContext = pageCode;
+                    rbt.DataContext = pageCount;
                     rbt.GroupName = "PageDish";
                     rbt.Click += btnNavigateToPage;
                     rbt.Style = this.FindResource("PageIndex") as Style;
