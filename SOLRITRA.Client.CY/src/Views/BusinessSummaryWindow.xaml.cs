@@ -34,14 +34,14 @@ namespace SOLRITRA.Client.CY.Views
         public BusinessSummaryWindow()
         {
             InitializeComponent();
-            Loaded += (s, e) => LoadSellOutDish();
+            Loaded += (s, e) => LoadBusinessSummary();
         }
 
         /// <summary>
         /// Fetches the day's business summary for the current BusinessModel and fills the date and
         /// list.
         /// </summary>
-        private void LoadSellOutDish()
+        private void LoadBusinessSummary()
         {
             DialogUtil.Loading(_parentWins, () =>
             {

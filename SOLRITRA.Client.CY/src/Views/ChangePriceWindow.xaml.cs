@@ -55,7 +55,8 @@ namespace SOLRITRA.Client.CY.Views
                 isShow = false;
             }
             menusId = menuId;
-            // Newest lines first, so the lookup below works on a copy of the matching line.
+            // Newest lines first, so if Ids repeat, FirstOrDefault picks the most recently created
+            // one.
             lstUserTempMenu = lstUserTempMenu.OrderByDescending(x => x.CreateOn).ToList();
             // A mapped copy is taken so edits here do not touch the loaded menu until it is saved.
             dish = AutoMapperHelper.MapTo<UserTempMenu>(lstUserTempMenu.FirstOrDefault(a => a.Id.Equals(tempMenuDishId)));

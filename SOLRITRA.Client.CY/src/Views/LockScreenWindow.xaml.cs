@@ -41,8 +41,7 @@ namespace SOLRITRA.Client.CY.Views
 
             try
             {
-                SysDateTimeResponseDto time = service.GetDateTime();
-                ServerTime = time.ToDateTime();
+                ServerTime = service.GetDateTime().ToDateTime();
                 SetTime();
             }
             catch (Exception)

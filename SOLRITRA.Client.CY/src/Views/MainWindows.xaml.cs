@@ -41,7 +41,7 @@ namespace SOLRITRA.Client.CY.Views
 
         private DishOption helperDish = new DishOption();
         private MenuService menuService = new MenuService();
-        private IdWorker id = new IdWorker();
+        private IdWorker idWorker = new IdWorker();
         public static event EventHandler<MenuChangeEventArgs> MainMenuChange;
         public bool HasVirtualKeyboard = false;
         private StoreManagerService dev = new StoreManagerService();
@@ -207,14 +207,12 @@ namespace SOLRITRA.Client.CY.Views
         /// </summary>
         private StoreBasicInfoResponseDto GetStoreBasicInfo()
         {
-            StoreBasicInfoResponseDto dto = new StoreBasicInfoResponseDto();
             StoreBasicInfoRequestDto req = new StoreBasicInfoRequestDto
             {
                 StoreId = Session.StoreId,
                 Token = Session.Token
             };
-            dto = dev.GetStoreBasicInfo(req);
-            return dto;
+            return dev.GetStoreBasicInfo(req);
         }
         /// <summary>
         /// 员工设置
@@ -297,8 +295,8 @@ namespace SOLRITRA.Client.CY.Views
             }
             else
             {
-                MainCartDish cartDishDinner = this.FrameMainCartDish.Content as MainCartDish;
-                cartDishDinner.Collection();
+                MainCartDish cartDish = this.FrameMainCartDish.Content as MainCartDish;
+                cartDish.Collection();
             }
         }
         /// <summary>
@@ -322,8 +320,8 @@ namespace SOLRITRA.Client.CY.Views
             }
             else
             {
-                MainCartDish cartDishDinner = this.FrameMainCartDish.Content as MainCartDish;
-                cartDishDinner.ClearCart();
+                MainCartDish cartDish = this.FrameMainCartDish.Content as MainCartDish;
+                cartDish.ClearCart();
             }
         }
 
@@ -439,8 +437,8 @@ namespace SOLRITRA.Client.CY.Views
             {
                 // The checkout shortcut in the cart view runs the same Collection as the order
                 // shortcut in general mode.
-                MainCartDish cartDishDinner = this.FrameMainCartDish.Content as MainCartDish;
-                cartDishDinner.Collection();
+                MainCartDish cartDish = this.FrameMainCartDish.Content as MainCartDish;
+                cartDish.Collection();
             }
         }
         /// <summary>

@@ -103,13 +103,13 @@ namespace SOLRITRA.Client.CY.Views
                 {
                     // The first size's price seeds the minimum, and any lower price replaces it.
                     // For example, sizes priced 28, 22 and 35 give a list price of 22.
-                    decimal costPrice = 0;
+                    decimal minSpecPrice = 0;
                     for (var i = 0; i < dishInfo.MultSpec.Count; i++)
                     {
                         if (i == 0)
-                            costPrice = dishInfo.MultSpec[i].SpecPrice;
-                        if (dishInfo.MultSpec[i].SpecPrice < costPrice)
-                            costPrice = dishInfo.MultSpec[i].SpecPrice;
+                            minSpecPrice = dishInfo.MultSpec[i].SpecPrice;
+                        if (dishInfo.MultSpec[i].SpecPrice < minSpecPrice)
+                            minSpecPrice = dishInfo.MultSpec[i].SpecPrice;
                     }
                     newInnerDishInfo = new InnerDishViewModel
                     {
@@ -120,7 +120,7 @@ namespace SOLRITRA.Client.CY.Views
                         ImageUrl = dishInfo.ImgPath,
                         IsAllowedSellOut = DefaultBoolean.True,
                         OrderItemType = OrderItemType.MultSpecDish,
-                        Price = costPrice,
+                        Price = minSpecPrice,
                         SpecCode = "",
                         SpecName = "",
                         UnitCode = dishInfo.Unit,
@@ -483,7 +483,7 @@ namespace SOLRITRA.Client.CY.Views
                     if (selectedSpec != null)
                         basePrice = selectedSpec.SpecPrice;
                 }
-                DishPrice.Text = "¥" + (basePrice + Convert.ToDecimal(specList.Sum(x => x.Price)));
+                DishPrice.Text = "¥" + (basePrice + specList.Sum(x => x.Price));
             }
             else
             {
@@ -528,7 +528,7 @@ namespace SOLRITRA.Client.CY.Views
             List<SpecialMake> specList = ListSpecialMake.Where(a => MakeCodes.Contains(a.Code)).ToList();
             specList.ForEach(a => a.Number = Convert.ToDecimal(MakeNumber.Content));
             DishName.Text = InnerDishInfo.DishName + spec.SpecName;
-            DishPrice.Text = "¥" + (spec.SpecPrice + Convert.ToDecimal(specList.Sum(x => x.Price)));
+            DishPrice.Text = "¥" + (spec.SpecPrice + specList.Sum(x => x.Price));
 
         }
         private void ButtonOk_Click(object sender, RoutedEventArgs e)
@@ -691,7 +691,7 @@ namespace SOLRITRA.Client.CY.Views
             {
                 if (child != null && child is T && child.Name == name)
                 {
-                    return (T)child;
+                    return child;
                 }
             }
             return default(T);

@@ -110,24 +110,24 @@ namespace SOLRITRA.Client.CY.Views
             }
             // The dish is looked up by Id in the fresh list, because changes to the old dish
             // object would not be saved.
-            var removeDIsh = dish == null ? null : lstUserTempMenu.FirstOrDefault(a => a.Id == dish.Id);
-            if (removeDIsh == null)
+            var currentDish = dish == null ? null : lstUserTempMenu.FirstOrDefault(a => a.Id == dish.Id);
+            if (currentDish == null)
             {
                 DialogUtil.Toast(_parentWins, "查询不到菜品信息");
                 return;
             }
             // Set-meal and flavour extras take the same quantity, so they stay in step with the
             // dish.
-            removeDIsh.Number = number;
+            currentDish.Number = number;
             //套餐
-            if (removeDIsh.IsSpecialMake)
+            if (currentDish.IsSpecialMake)
             {
-                removeDIsh.SpecialMake.ForEach(x => x.Number = number);
+                currentDish.SpecialMake.ForEach(x => x.Number = number);
             }
             //特殊口味
-            if (removeDIsh.IsSpecialFlavor)
+            if (currentDish.IsSpecialFlavor)
             {
-                removeDIsh.SpecialFlavor.ForEach(x => x.Number = number);
+                currentDish.SpecialFlavor.ForEach(x => x.Number = number);
             }
             menus.UserTempMenus = lstUserTempMenu;
             menuService.Save(menus);

@@ -74,7 +74,7 @@ namespace SOLRITRA.Client.CY.Views
             // but never more.
             this.maxNumber = dish.Number;
             //菜品特殊做法
-            DtoModel.Request.StoreDishSpecialMakeListRequestDto tastePost = new DtoModel.Request.StoreDishSpecialMakeListRequestDto()
+            DtoModel.Request.StoreDishSpecialMakeListRequestDto packMakeRequest = new DtoModel.Request.StoreDishSpecialMakeListRequestDto()
             {
                 DishCode = dish.ItemCode,
                 StoreId = Utils.Session.StoreId,
@@ -82,16 +82,16 @@ namespace SOLRITRA.Client.CY.Views
                 ItemType = Utils.Enums.ItemType.Pack
             };
             DishService DishService = new DishService();
-            DtoModel.Response.StoreDishSpecialMakeListResponseDto tasteResponse = DishService.GetDishSpecialMakeList(tastePost);
+            DtoModel.Response.StoreDishSpecialMakeListResponseDto packMakeResponse = DishService.GetDishSpecialMakeList(packMakeRequest);
             // The dish counts as packable only when the lookup succeeds and reports at least one
             // delivery cutlery option. Otherwise the dialog is suppressed.
-            if (tasteResponse.Status == true && tasteResponse.TotalNumber > 0)
+            if (packMakeResponse.Status == true && packMakeResponse.TotalNumber > 0)
             {
-                if (tasteResponse.Data.Count > 0)
+                if (packMakeResponse.Data.Count > 0)
                 {
                     // Only the first returned option is used as the packaging make that is added
                     // to or removed from the line.
-                    DtoModel.Response.DishSpecialMakeSingleDto model = tasteResponse.Data.FirstOrDefault();
+                    DtoModel.Response.DishSpecialMakeSingleDto model = packMakeResponse.Data.FirstOrDefault();
                     this.specialMake = new SpecialMake()
                     {
                         Code = model.MakeCode,
@@ -169,12 +169,12 @@ namespace SOLRITRA.Client.CY.Views
             List<SpecialMake> lstspecialMake = new List<SpecialMake>();
             // Copied into a new list so the filtering and adding below work on the copy.
             lstspecialMake.AddRange(model.SpecialMake);
-            bool isTaste = true;
+            bool isPack = true;
             //判断餐具
             if (model.SpecialType == Utils.Enums.ItemType.Pack)
             {
                 lstspecialMake = lstspecialMake.Where(x => x.Code != this.specialMake.Code).ToList();
-                isTaste = false;
+                isPack = false;
             }
             else
             {
@@ -182,7 +182,7 @@ namespace SOLRITRA.Client.CY.Views
             }
             // Splits dishNumber portions off the line with the adjusted makes. menuDishId receives
             // the resulting line id for the caller.
-            List<UserTempMenu> lstMenuDish = new Helper.UserTempMenuOption().BreakUpWithDish(isTaste, this.lstUserTempMenu, model, dishNumber, out this.menuDishId, lstspecialMake);
+            List<UserTempMenu> lstMenuDish = new Helper.UserTempMenuOption().BreakUpWithDish(isPack, this.lstUserTempMenu, model, dishNumber, out this.menuDishId, lstspecialMake);
             menuResponse.UserTempMenus = lstMenuDish;
             // The success toast appears only when the save succeeds, and a failed save shows
             // nothing.

@@ -102,16 +102,16 @@ namespace SOLRITRA.Client.CY.Views
 
                   if (lst1 != null && lst1.Count == 0)
                   {
-                      StoreSellOutTableResponseDto Good = helper.GetSellOutDish(SellOutTableType.SellOut);
-                      if (Good.Status && Good.Data1 != null)
+                      StoreSellOutTableResponseDto response = helper.GetSellOutDish(SellOutTableType.SellOut);
+                      if (response.Status && response.Data1 != null)
                       {
-                          lst1 = Good.Data1;
+                          lst1 = response.Data1;
                       }
                       else
                       {
                           // On a failed or empty reply, lst1 stays empty, so the grid shows
                           // nothing and the page count becomes 0.
-                          DialogUtil.ShowError(_parentWins, Good.Message);
+                          DialogUtil.ShowError(_parentWins, response.Message);
                       }
                   }
 
@@ -140,14 +140,14 @@ namespace SOLRITRA.Client.CY.Views
 
                   if (lst2 != null && lst2.Count == 0)
                   {
-                      StoreSellOutTableResponseDto Main = helper.GetSellOutDish(SellOutTableType.SellNumGreaterZero);
-                      if (Main.Status && Main.Data2 != null)
+                      StoreSellOutTableResponseDto response = helper.GetSellOutDish(SellOutTableType.SellNumGreaterZero);
+                      if (response.Status && response.Data2 != null)
                       {
-                          lst2 = Main.Data2;
+                          lst2 = response.Data2;
                       }
                       else
                       {
-                          DialogUtil.ShowError(_parentWins, Main.Message);
+                          DialogUtil.ShowError(_parentWins, response.Message);
                       }
                   }
 
@@ -239,37 +239,37 @@ namespace SOLRITRA.Client.CY.Views
             // The row is found by walking up from the button, because the template buttons carry
             // no item of their own.
             var Row = ctHelprt.FindVisualParent<DataGridRow>(sender as Button);
-            var Datan = Row.DataContext as SellOutTableResponseSingleDto;
+            var dish = Row.DataContext as SellOutTableResponseSingleDto;
 
-            if (Datan != null)
+            if (dish != null)
             {
                 // A SellNum of 0 means a plain sold-out mark, and SellNum equal to SellOutNum
                 // means the limit is used up. Both cases are cancelled as sold out. Any other row
                 // still has a quantity limit, which is lifted instead.
-                if (Datan.SellNum == 0 || Datan.SellNum == Datan.SellOutNum)
+                if (dish.SellNum == 0 || dish.SellNum == dish.SellOutNum)
                 {
                     #region 沽清处理
 
                     // A dish with no spec code is sent as not specced, whatever IsSpec held
                     // before.
-                    if (Datan.SpecCode == null || Datan.SpecCode == "") // 若沽清规格为空
+                    if (dish.SpecCode == null || dish.SpecCode == "") // 若沽清规格为空
                     {
-                        Datan.IsSpec = DefaultBoolean.False; // 必须为 0
+                        dish.IsSpec = DefaultBoolean.False; // 必须为 0
                     } 
 
-                    StoreSellOutCancelRequestDto storesellout = new StoreSellOutCancelRequestDto()
+                    StoreSellOutCancelRequestDto cancelRequest = new StoreSellOutCancelRequestDto()
                     {
-                        DishCode = Datan.Code,
-                        IsSpec = Datan.IsSpec,
-                        SpecCode = Datan.SpecCode,
+                        DishCode = dish.Code,
+                        IsSpec = dish.IsSpec,
+                        SpecCode = dish.SpecCode,
                         StoreId = SOLRITRA.Utils.Session.StoreId,
                         Token = SOLRITRA.Utils.Session.Token
                     };
 
 
-                    StoreSellOutCancelResponseDto storeSellOut = SellDev.SellOutCancel(storesellout);
+                    StoreSellOutCancelResponseDto cancelResponse = SellDev.SellOutCancel(cancelRequest);
 
-                    if (storeSellOut.Status)
+                    if (cancelResponse.Status)
                     {
                         DialogUtil.Toast(this, "清除成功");
                         LoadSellOutDish();
@@ -284,20 +284,20 @@ namespace SOLRITRA.Client.CY.Views
                             // The dish's entry on the ordering screen is rebuilt so it can be
                             // ordered again there. This only happens when that screen and its view
                             // model exist.
-                            GetDishInfo(Datan.Code, Datan.IsSpec == DefaultBoolean.True ? true : false);
+                            GetDishInfo(dish.Code, dish.IsSpec == DefaultBoolean.True ? true : false);
 
                             // The dish is recorded as a spec dish or a common dish, matching how
                             // it was queried.
                             _orderDishWin.LstSellOut.Add(new KeyValueOptionDto<OrderItemType, string>()
                             {
-                                Key = Datan.IsSpec == DefaultBoolean.True ? OrderItemType.MultSpecDish : OrderItemType.Dish,
-                                Value = Datan.Code
+                                Key = dish.IsSpec == DefaultBoolean.True ? OrderItemType.MultSpecDish : OrderItemType.Dish,
+                                Value = dish.Code
                             });
                         }
 
                     }
                     else
-                        DialogUtil.ShowError(this, storeSellOut.Message);
+                        DialogUtil.ShowError(this, cancelResponse.Message);
 
                     #endregion 沽清处理
                 }
@@ -305,18 +305,18 @@ namespace SOLRITRA.Client.CY.Views
                 {
                     #region 取消沽清设置
 
-                    StoreSellOutUnSettingRequestDto storeUnSetting = new StoreSellOutUnSettingRequestDto()
+                    StoreSellOutUnSettingRequestDto unSettingRequest = new StoreSellOutUnSettingRequestDto()
                     {
-                        DishCode = Datan.Code,
-                        IsSpec = Datan.IsSpec,
-                        SpecCode = Datan.SpecCode,
+                        DishCode = dish.Code,
+                        IsSpec = dish.IsSpec,
+                        SpecCode = dish.SpecCode,
                         StoreId = SOLRITRA.Utils.Session.StoreId,
                         Token = SOLRITRA.Utils.Session.Token
                     };
 
-                    StoreSellOutUnSettingResponseDto storeSellUnOut = SellDev.SellOutUnSetting(storeUnSetting);
+                    StoreSellOutUnSettingResponseDto unSettingResponse = SellDev.SellOutUnSetting(unSettingRequest);
 
-                    if (storeSellUnOut.Status)
+                    if (unSettingResponse.Status)
                     {
                         DialogUtil.Toast(this, "清除成功");
                         LoadSellOutDish();
@@ -325,18 +325,18 @@ namespace SOLRITRA.Client.CY.Views
 
                         if (_orderDishWin != null && _orderDishWin.ViewModel != null)
                         {
-                            GetDishInfo(Datan.Code, Datan.IsSpec == DefaultBoolean.True ? true : false);
+                            GetDishInfo(dish.Code, dish.IsSpec == DefaultBoolean.True ? true : false);
 
                             _orderDishWin.LstSellOut.Add(new KeyValueOptionDto<OrderItemType, string>()
                             {
-                                Key = Datan.IsSpec == DefaultBoolean.True ? OrderItemType.MultSpecDish : OrderItemType.Dish,
-                                Value = Datan.Code
+                                Key = dish.IsSpec == DefaultBoolean.True ? OrderItemType.MultSpecDish : OrderItemType.Dish,
+                                Value = dish.Code
                             });
                         }
 
                     }
                     else
-                        DialogUtil.ShowError(this, storeSellUnOut.Message);
+                        DialogUtil.ShowError(this, unSettingResponse.Message);
 
                     #endregion 取消沽清设置
                 }
@@ -351,34 +351,34 @@ namespace SOLRITRA.Client.CY.Views
             e.Handled = true;
 
             var Row = ctHelprt.FindVisualParent<DataGridRow>(sender as Button);
-            var Datan = Row.DataContext as SellOutTableResponseSingleDto;
+            var dish = Row.DataContext as SellOutTableResponseSingleDto;
 
-            string DishName = Datan.DishName;
+            string DishName = dish.DishName;
 
-            if (Datan.IsSpec == DefaultBoolean.True)
+            if (dish.IsSpec == DefaultBoolean.True)
             {
-                DishName = Datan.DishName + Datan.DishName;
+                DishName = dish.DishName + dish.DishName;
             }
 
 
-            if (Datan != null)
+            if (dish != null)
             {
                 SellOutExtend s = new SellOutExtend()
                 {
-                    DishCode = Datan.Code,
+                    DishCode = dish.Code,
                     DishName = DishName,
-                    IsSpec = Datan.IsSpec,
-                    SpecCode = Datan.SpecCode,
-                    isSellOutNum = Datan.SellNum == 0 ? true : false, // false 样式为展示样式  true为沽清样式
+                    IsSpec = dish.IsSpec,
+                    SpecCode = dish.SpecCode,
+                    isSellOutNum = dish.SellNum == 0 ? true : false, // false 样式为展示样式  true为沽清样式
                     isSellOutquery = true, // 沽清查询界面打开沽清页面  特殊处理
-                    SellOutNum = Datan.SellOutNum // 限量信息
+                    SellOutNum = dish.SellOutNum // 限量信息
                 };
 
                 // 根据数据源判断
-                if (Datan.SellNum != 0 && Datan.SellOutNum >= Datan.SellNum)
+                if (dish.SellNum != 0 && dish.SellOutNum >= dish.SellNum)
                 {
                     s.isSellOutNum = true;
-                    s.Message = "   限量:" + Datan.SellNum + " 已售:" + Datan.SellOutNum;
+                    s.Message = "   限量:" + dish.SellNum + " 已售:" + dish.SellOutNum;
                 }
 
                 SellOutNumWindow winNum = new SellOutNumWindow(s);

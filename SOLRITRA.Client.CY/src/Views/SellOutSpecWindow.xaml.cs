@@ -101,29 +101,29 @@ namespace SOLRITRA.Client.CY.Views
                         FontSize = 16,
                         Padding = new Thickness(5, 0, 0, 0)
                     };
-                    Button SellOutNow = new Button();
+                    Button sellOutNowButton = new Button();
                     // FindResource throws if "ButtonDishUncheck" cannot be found in the window or
                     // application resources.
-                    SellOutNow.Style = this.FindResource("ButtonDishUncheck") as Style;
-                    SellOutNow.Width = 80;
-                    SellOutNow.Foreground = new SolidColorBrush(Colors.White);
-                    SellOutNow.Background = new SolidColorBrush(Color.FromRgb(96, 201, 119));
-                    SellOutNow.DataContext = multSpec[i];
-                    SellOutNow.Content = "直接沽清";
-                    SellOutNow.Click += new RoutedEventHandler(btnSellOutNow_Click);
+                    sellOutNowButton.Style = this.FindResource("ButtonDishUncheck") as Style;
+                    sellOutNowButton.Width = 80;
+                    sellOutNowButton.Foreground = new SolidColorBrush(Colors.White);
+                    sellOutNowButton.Background = new SolidColorBrush(Color.FromRgb(96, 201, 119));
+                    sellOutNowButton.DataContext = multSpec[i];
+                    sellOutNowButton.Content = "直接沽清";
+                    sellOutNowButton.Click += new RoutedEventHandler(btnSellOutNow_Click);
 
-                    Button SellOutNum = new Button();
-                    SellOutNum.Style = this.FindResource("ButtonDishUncheck") as Style;
-                    SellOutNum.Width = 80;
-                    SellOutNum.Foreground = new SolidColorBrush(Colors.White);
-                    SellOutNum.Background = new SolidColorBrush(Color.FromRgb(0, 183, 237));
-                    SellOutNum.DataContext = multSpec[i];
-                    SellOutNum.Content = "限量沽清";
-                    SellOutNum.Click += new RoutedEventHandler(btnSellOutNum_Click);
+                    Button sellOutNumButton = new Button();
+                    sellOutNumButton.Style = this.FindResource("ButtonDishUncheck") as Style;
+                    sellOutNumButton.Width = 80;
+                    sellOutNumButton.Foreground = new SolidColorBrush(Colors.White);
+                    sellOutNumButton.Background = new SolidColorBrush(Color.FromRgb(0, 183, 237));
+                    sellOutNumButton.DataContext = multSpec[i];
+                    sellOutNumButton.Content = "限量沽清";
+                    sellOutNumButton.Click += new RoutedEventHandler(btnSellOutNum_Click);
 
                     dock.Children.Add(txt);
-                    dock.Children.Add(SellOutNow);
-                    dock.Children.Add(SellOutNum);
+                    dock.Children.Add(sellOutNowButton);
+                    dock.Children.Add(sellOutNumButton);
                     SpecList_Panel.Children.Add(dock);
                 }
             }));
@@ -131,11 +131,11 @@ namespace SOLRITRA.Client.CY.Views
 
         private void btnSellOutNow_Click(object sender, RoutedEventArgs e)
         {
-            Button btndel = (Button)sender;
+            Button button = (Button)sender;
             // Focus goes back to the parent's search box before the server call, so _parentWin
             // must be set before any row is clicked.
             _parentWin.seach.TbxInput.Focus();
-            var dish = btndel.DataContext as DishSpecSingleDto;
+            var dish = button.DataContext as DishSpecSingleDto;
             StoreSellOutSettingResponseDto resultDto = new StoreSellOutSettingResponseDto();
             resultDto = sellDev.SellOutSetting(new StoreSellOutSettingRequestDto()
             {
@@ -165,9 +165,9 @@ namespace SOLRITRA.Client.CY.Views
 
         private void btnSellOutNum_Click(object sender, RoutedEventArgs e)
         {
-            Button btndel = (Button)sender;
+            Button button = (Button)sender;
             _parentWin.seach.TbxInput.Focus();
-            var dish = btndel.DataContext as DishSpecSingleDto;
+            var dish = button.DataContext as DishSpecSingleDto;
             SellOutExtend ex = new SellOutExtend()
             {
                 DishCode = dish.DishCode,

@@ -84,14 +84,14 @@ namespace SOLRITRA.Client.CY.Views
 
         private void Button_PressKey(object sender, RoutedEventArgs e)
         {
-            var btnTag = sender as Button;
-            if (btnTag.Tag == null || string.IsNullOrEmpty(btnTag.Tag.ToString())) return;
+            var button = sender as Button;
+            if (button.Tag == null || string.IsNullOrEmpty(button.Tag.ToString())) return;
 
             // Focus moves to txtGuestPayment first so the simulated keys land in that box.
             txtGuestPayment.Focus();
 
             // Tag is a comma-separated list of key codes, pressed in order.
-            var keys = btnTag.Tag.ToString().Split(',');
+            var keys = button.Tag.ToString().Split(',');
             int vk;
             foreach (var key in keys)
             {
@@ -138,7 +138,7 @@ namespace SOLRITRA.Client.CY.Views
 
             // An empty or non-numeric GuestPayment gives 0. TotalFee skips gifted lines; for
             // example, 12.00 plus a gifted 8.00 gives 12.00. Any PayCode other than the three
-            // built-in ones maps to CustomPay.
+            // built-in ones maps to PayMethod100.Custom.
             FastUnifyOrderRequest100Dto request = new FastUnifyOrderRequest100Dto
             {
                 BusinessModel = sysService.GetValue<BusinessModel>(Session.StoreId, "ManagementModel"),
@@ -162,8 +162,8 @@ namespace SOLRITRA.Client.CY.Views
                 PayPassword = vmodel.PayPassword
             };
 
-            // TradeType is set only for Alipay and WechatPay. QrCodePayMode "1" picks Native,
-            // which opens MicroPayWindow below; any other value picks NativeOrLine, which opens
+            // TradeType is set only for Alipay and WechatPay. QrCodePayMode "1" picks MICROPAY,
+            // which opens MicroPayWindow below; any other value picks NATIVE, which opens
             // QrCodePayWindow.
             if (request.PayMethod100 == PayMethod100.Alipay || request.PayMethod100 == PayMethod100.WxPay)
             {
@@ -312,7 +312,7 @@ namespace SOLRITRA.Client.CY.Views
                         {
                             MakeCode = special.Code,
                             MakeName = special.Name,
-                            Price = (decimal)special.Price,
+                            Price = special.Price,
                             Number = special.Number,
                             CostPrice = special.CostPrice
                         });
@@ -336,7 +336,7 @@ namespace SOLRITRA.Client.CY.Views
                         {
                             FlavorCode = flavor.Code,
                             FlavorName = flavor.Name,
-                            Price = (decimal)flavor.Price,
+                            Price = flavor.Price,
                             Number = flavor.Number,
                             FlavorSource = flavor.FlavorType,
                             CostPrice = flavor.CostPrice
@@ -604,19 +604,19 @@ namespace SOLRITRA.Client.CY.Views
         private void ComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             SettleViewModel vmodel = this.DataContext as SettleViewModel;
-            bool hasChanged = false;
+            bool revertSelection = false;
             if (vmodel.SelectedPayMethod != null && vmodel.SelectedPayMethod.PayCode == "memberpay")
             {
                 if (string.IsNullOrEmpty(vmodel.CardId))
                 {
                     if (!SelectMember())
                     {
-                        hasChanged = true;
+                        revertSelection = true;
                     }
                 }
             }
 
-            if (hasChanged)
+            if (revertSelection)
             {
                 vmodel.SelectedPayMethod = this.BeforeSelectedItem;
             }

@@ -71,8 +71,8 @@ namespace SOLRITRA.Client.CY.Views
         /// </summary>
         private void DataBind()
         {
-            // Builds the query from the current tab and page; the summary tab asks for Bill, the
-            // bill tab for Order.
+            // Builds the query from the current tab and page; the summary tab asks for Summary,
+            // the bill tab for Bills.
             OrderHistoryService service = new OrderHistoryService();
             StaffBusinessSummaryViewModel vm = this.DataContext as StaffBusinessSummaryViewModel;
             StoreBillSummaryByStaffRequestDto request = new StoreBillSummaryByStaffRequestDto()
@@ -86,7 +86,7 @@ namespace SOLRITRA.Client.CY.Views
                StaffQueryType=StaffQueryType.Summary
             };
             // The ComboBox can raise SelectionChanged during InitializeComponent, before
-            // tabSummary is assigned; it stays at the Bill default then.
+            // tabSummary is assigned; it stays at the Summary default then.
             if (this.tabSummary != null)
             {
                 request.StaffQueryType = this.tabSummary.SelectedIndex == 0 ? StaffQueryType.Summary : StaffQueryType.Bills;
@@ -104,8 +104,8 @@ namespace SOLRITRA.Client.CY.Views
                 vm.BusinessDate = response.BusinessDate;
                 vm.DateStart = response.DateStart;
                 vm.DateEnd = response.DateEnd;
-                // A null query type fills both lists; Bill refreshes only Summarys and Order only
-                // Bills.
+                // A null query type fills both lists; Summary refreshes only Summarys and Bills
+                // only Bills.
                 if (!request.StaffQueryType.HasValue || request.StaffQueryType.Value == StaffQueryType.Summary)
                 {
                     vm.Summarys = response.Summary;

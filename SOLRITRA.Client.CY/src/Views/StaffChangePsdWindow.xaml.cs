@@ -34,8 +34,7 @@ namespace SOLRITRA.Client.CY.Views
         public StaffChangePsdWindow()
         {
             InitializeComponent();
-            var fullKeyboardPage = new FullKeyboard(DtoModel.VirtualKeyboard.KeyboardStatus.Upper);
-            Frame_pnlKeyboard.Content = fullKeyboardPage;
+            Frame_pnlKeyboard.Content = new FullKeyboard(DtoModel.VirtualKeyboard.KeyboardStatus.Upper);
         }
 
         private void ButtonOk_Click(object sender, RoutedEventArgs e)

@@ -36,8 +36,7 @@ namespace SOLRITRA.Client.CY.Views
             InitializeComponent();
             this.txtStaffCode.Focus();
 
-            var keyboardPage = new FullKeyboard(KeyboardStatus.Lower);
-            this.Frame_pnlKeyboard.Content = keyboardPage;
+            this.Frame_pnlKeyboard.Content = new FullKeyboard(KeyboardStatus.Lower);
         }
 
         private void CommandBinding_Executed(object sender, ExecutedRoutedEventArgs e)

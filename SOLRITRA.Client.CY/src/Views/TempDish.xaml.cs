@@ -65,7 +65,7 @@ namespace SOLRITRA.Client.CY.Views
         UserTempMenuOption helperMenu = new UserTempMenuOption();
         DishOption helper = new DishOption();
 
-        IdWorker id = new IdWorker();
+        IdWorker idWorker = new IdWorker();
         /// <summary>
         /// Nothing in this class writes to this list.
         /// </summary>
@@ -199,11 +199,11 @@ namespace SOLRITRA.Client.CY.Views
 
             List<Menus> lstMenus = new List<Menus>();
 
-            var DepName = combox_Departments.SelectedItem as ProDepartmentResponseDto;
+            var department = combox_Departments.SelectedItem as ProDepartmentResponseDto;
 
-            var UnitsTitle = combox_Units.SelectedItem as DishUnitResponseDto;
+            var unit = combox_Units.SelectedItem as DishUnitResponseDto;
 
-            if (DepName == null || UnitsTitle == null || combox_Departments.SelectedValue == null || combox_Units.SelectedValue == null)
+            if (department == null || unit == null || combox_Departments.SelectedValue == null || combox_Units.SelectedValue == null)
             {
                 DialogUtil.Toast(this._parentWin, "请选择下单部门和单位");
                 return;
@@ -211,7 +211,7 @@ namespace SOLRITRA.Client.CY.Views
 
             UserTempMenu tempMenu = new UserTempMenu()
             {
-                Id = id.NextId().ToString(),
+                Id = idWorker.NextId().ToString(),
                 CreateOn = DateTime.Now,
                 ItemCode = GetTempDishCode(),
                 ItemName = txt_DishName.Text,
@@ -219,9 +219,9 @@ namespace SOLRITRA.Client.CY.Views
                 Number = Convert.ToDecimal(txt_DishNum.Text),
                 Price = Convert.ToDecimal(txt_DishPrice.Text),
                 PrintDepCode = combox_Departments.SelectedValue.ToString(),
-                PrintDepName = DepName.DepName,
+                PrintDepName = department.DepName,
                 ProducedDepCode = combox_Departments.SelectedValue.ToString(),
-                ProducedDepName = DepName.DepName,
+                ProducedDepName = department.DepName,
                 Remark = txt_Remark.Text,
                 SecondCode = "",
                 SpecCode = "",
@@ -230,7 +230,7 @@ namespace SOLRITRA.Client.CY.Views
                 StoreId = Session.StoreId,
                 TableCode = menu.TableCode,
                 TempDish = true,
-                Title = UnitsTitle.Title,
+                Title = unit.Title,
                 Unit = combox_Units.SelectedValue.ToString(),
                 IsSpecialFlavor = false,
                 SpecialFlavor = new List<SpecialFlavor>(),
@@ -331,8 +331,7 @@ namespace SOLRITRA.Client.CY.Views
         {
             // "T" plus seven random digits, such as "T4821907"; nothing here checks it against
             // existing item codes.
-            string code = "T" + Tools.RndNumber.GetRndNumber(7);
-            return code;
+            return "T" + Tools.RndNumber.GetRndNumber(7);
         }
         #endregion
 
@@ -391,7 +390,7 @@ namespace SOLRITRA.Client.CY.Views
                     TastesName = TastesName + ck.Content.ToString() + "、";
                 }
             }
-            txt_Tastes.Text = TastesName.ToString();
+            txt_Tastes.Text = TastesName;
 
 
         }

@@ -251,11 +251,11 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                 PageIndex.Content = (Convert.ToInt32(PageIndex.Content) - 1);
                 if (tabSelectTab.SelectedIndex == 0)
                 {
-                    // Any tab other than the first falls to the production list. Paging is hidden
-                    // on the bill tab, so this branch only serves index 1.
                     lBox_Departments.ItemsSource = Departments.Skip((Convert.ToInt32(PageIndex.Content) - 1) * PageSize).Take(PageSize);
                 }
                 else
+                    // Any tab other than the first falls to the production list. Paging is hidden
+                    // on the bill tab, so this branch only serves index 1.
                     lBox_DevDepartments.ItemsSource = DevDepartments.Skip((Convert.ToInt32(PageIndex.Content) - 1) * PageSize).Take(PageSize);
             }
             else

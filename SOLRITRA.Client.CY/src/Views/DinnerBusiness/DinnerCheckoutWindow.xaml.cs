@@ -79,8 +79,8 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
             //桌台信息
             Task<StoreTableInfoResponseDto> taskTableInfo = new Task<StoreTableInfoResponseDto>(() =>
             {
-                TableService installSvr = new TableService();
-                var result = installSvr.TableInfo(new StoreTableInfoRequestDto()
+                TableService tableService = new TableService();
+                return tableService.TableInfo(new StoreTableInfoRequestDto()
                 {
                     StoreId = Session.StoreId,
                     TableCode = TableCode,
@@ -88,28 +88,25 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                     Token = Session.Token,
                     StaffCode = Session.StaffCode
                 });
-                return result;
             });
             //支付方式
             Task<StorePayMethodListResponseDto> taskPayMethodList = new Task<StorePayMethodListResponseDto>(() =>
             {
-                var result = service.GetPayMethodList(new StorePayMethodListRequestDto()
+                return service.GetPayMethodList(new StorePayMethodListRequestDto()
                 {
                     StoreId = Session.StoreId,
                     Token = Session.Token,
                     Disabled = DefaultBoolean.False
                 });
-                return result;
             });
             //折扣方案
             Task<StoreDiscountListResponseDto> taskDiscountList = new Task<StoreDiscountListResponseDto>(() =>
             {
-                var result = service.GetDiscountList(new StoreDiscountListRequestDto()
+                return service.GetDiscountList(new StoreDiscountListRequestDto()
                 {
                     StoreId = Session.StoreId,
                     Token = Session.Token
                 });
-                return result;
             });
 
             taskTableInfo.Start();
@@ -244,7 +241,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                 {
                     model.RefundAccountDetails = new ObservableCollection<DinnerRefundMethod>();
 
-                    decimal temp = Convert.ToDecimal(model.LastAccountInfo.WeChatPay);
+                    decimal temp = model.LastAccountInfo.WeChatPay;
                     if (temp > 0M)
                     {
                         model.RefundAccountDetails.Add(new DinnerRefundMethod()//微信
@@ -255,7 +252,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                             TotalFee = temp
                         });
                     }
-                    temp = Convert.ToDecimal(model.LastAccountInfo.Alipay);
+                    temp = model.LastAccountInfo.Alipay;
                     if (temp > 0M)
                     {
                         model.RefundAccountDetails.Add(new DinnerRefundMethod()//支付宝
@@ -266,7 +263,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                             TotalFee = temp
                         });
                     }
-                    temp = Convert.ToDecimal(model.LastAccountInfo.MemberPay);
+                    temp = model.LastAccountInfo.MemberPay;
                     if (temp > 0M)
                     {
                         model.RefundAccountDetails.Add(new DinnerRefundMethod()//会员支付
@@ -914,7 +911,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
 
                 if (QrCodePayMode == 0 && response.HasNetworkPay)
                 {
-                    var qrCodeWindow = new QrCodePayCheckViewModel()
+                    var qrCodeViewModel = new QrCodePayCheckViewModel()
                     {
                         BillNo = request.BillNo,
                         TableCode = request.TableCode,
@@ -927,7 +924,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                     // true.
                     if (QrCodePayShowMode == 0)
                     {
-                        QrCodePayCheckWindow pay = new QrCodePayCheckWindow(qrCodeWindow);
+                        QrCodePayCheckWindow pay = new QrCodePayCheckWindow(qrCodeViewModel);
                         if (pay.ShowDialog(this).Value)
                         {
                             this.DialogResult = true;
@@ -935,7 +932,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                     }
                     else
                     {
-                        QrCodePayCheckV1Window pay = new QrCodePayCheckV1Window(qrCodeWindow);
+                        QrCodePayCheckV1Window pay = new QrCodePayCheckV1Window(qrCodeViewModel);
                         if (pay.ShowDialog(this).Value)
                         {
                             this.DialogResult = true;
@@ -1027,22 +1024,22 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
         /// <summary>
         /// 判断输入是否含所有数字，小数点
         /// </summary>
-        public static bool isNumberic(string oldText, string _string)
+        public static bool isNumberic(string oldText, string newText)
         {
             // Only digits and '.' are accepted, and empty input is rejected.
-            if (string.IsNullOrEmpty(_string)) return false;
-            foreach (var chr in _string)
+            if (string.IsNullOrEmpty(newText)) return false;
+            foreach (var chr in newText)
             {
                 if (!char.IsDigit(chr) && chr != '.') return false;
             }
 
             // A dot cannot start an empty field.
-            if (string.IsNullOrWhiteSpace(oldText) && _string.StartsWith(".")) //首次输入小数点
+            if (string.IsNullOrWhiteSpace(oldText) && newText.StartsWith(".")) //首次输入小数点
             {
                 return false;
             }
             // A second dot is rejected.
-            if (!string.IsNullOrEmpty(oldText) && _string.StartsWith("."))//输入过一次小数点了
+            if (!string.IsNullOrEmpty(oldText) && newText.StartsWith("."))//输入过一次小数点了
             {
                 if (oldText.IndexOf(".") > -1)
                 {

@@ -41,8 +41,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                 search_ManNumber.TbxInput.IsReadOnly = true;
             }
             // The numeric keyboard is embedded in the window rather than shown as a popup.
-            var keyWin = new FullKeyboard(KeyboardStatus.Number);
-            Frame_pnlKeyboard.Content = keyWin;
+            Frame_pnlKeyboard.Content = new FullKeyboard(KeyboardStatus.Number);
 
         }
 
@@ -90,9 +89,9 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                 string txt = search_ManNumber.TextContent;
                 // Focusing the inner "Uc_TbxContent" box and selecting all makes typed digits
                 // replace the current count.
-                System.Windows.Controls.TextBox dtOrder = helper.GetChildObjects<System.Windows.Controls.TextBox>("Uc_TbxContent", search_ManNumber.TbxInput);
-                dtOrder.Focus();
-                dtOrder.SelectAll();
+                System.Windows.Controls.TextBox manNumberBox = helper.GetChildObjects<System.Windows.Controls.TextBox>("Uc_TbxContent", search_ManNumber.TbxInput);
+                manNumberBox.Focus();
+                manNumberBox.SelectAll();
 
                 PopupVirtualKeyboard.PlacementTarget = search_ManNumber;
                 // Closing first forces the popup to reopen at the field even when it is already

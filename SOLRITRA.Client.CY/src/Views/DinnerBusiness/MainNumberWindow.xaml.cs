@@ -69,8 +69,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
             // Only digits are accepted, so a sign or decimal point is rejected; the empty case was
             // already handled above.
             Regex reg1 = new Regex(@"^[0-9]*$");
-            bool bl1 = reg1.IsMatch(search_ManNumber.TextContent);
-            if (!bl1)
+            if (!reg1.IsMatch(search_ManNumber.TextContent))
             {
                 DialogUtil.Toast(_parentWins, "请输入有效数量", 500, false);
                 return;
@@ -96,7 +95,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                 // The local record mirrors what was sent so the table card shows the new guest
                 // count without refetching. The start time comes from the client clock in
                 // "yyyy-MM-dd HH:mm:ss" form.
-                TableHouseInfo.ManNumber = Convert.ToInt32(strManNumber.ToString());
+                TableHouseInfo.ManNumber = Convert.ToInt32(strManNumber);
                 TableHouseInfo.DateStart = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 TableShow.PopupTableInfo.IsOpen = false;
                 this.Close();
@@ -211,10 +210,10 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
         {
             // Only a focused TextBox in this window is cleared; any other focused element is left
             // alone.
-            var userControl = FocusManager.GetFocusedElement(this);
-            if (userControl is TextBox)
+            var focusedElement = FocusManager.GetFocusedElement(this);
+            if (focusedElement is TextBox)
             {
-                var txtUc = userControl as TextBox;
+                var txtUc = focusedElement as TextBox;
                 txtUc.Text = null;
             }
         }

@@ -90,8 +90,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
         {
             // Remark changes only on confirm; cancelling closes without touching it, so the caller
             // keeps its earlier value.
-            string remark = txtRemark.Text;
-            Remark = remark;
+            Remark = txtRemark.Text;
             this.DialogResult = true;
         }
 

@@ -364,16 +364,14 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
             scrollViewers = controlsHelper.GetChildObjects<ScrollViewer>(lBox_SecondKinds);
             // The first ScrollViewer found under the kinds ListBox is its own. PageLeft scrolls
             // the horizontal strip by one viewport width.
-            var scroll = scrollViewers[0];
-            scroll.PageLeft();
+            scrollViewers[0].PageLeft();
         }
 
         private void btnToRight_Click(object sender, RoutedEventArgs e)
         {
             List<ScrollViewer> scrollViewers = new List<ScrollViewer>();
             scrollViewers = controlsHelper.GetChildObjects<ScrollViewer>(lBox_SecondKinds);
-            var scroll = scrollViewers[0];
-            scroll.PageRight();
+            scrollViewers[0].PageRight();
         }
 
         private bool GetIsBottom(ScrollViewer scr, StackPanel panel)

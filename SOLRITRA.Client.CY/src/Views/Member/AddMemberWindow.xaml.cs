@@ -71,8 +71,8 @@ namespace SOLRITRA.Client.CY.Views.Member
             DtoModel.Response.Members.EditMemberResponseDto response = new DtoModel.Response.Members.EditMemberResponseDto();
             var cardNo = txt_CardNo.Text;
             var autoGenerateCardNo = CardCheckBox.IsChecked.Value;
-            var member = txt_Name.Text;
-            // rb_sex is the 男 button, so every other state is sent as Woman and Unkown is never
+            var name = txt_Name.Text;
+            // rb_sex is the 男 button, so every other state is sent as Female and Unknown is never
             // sent.
             Sex sex = Sex.Unknown;
             if (rb_sex.IsChecked == true)
@@ -98,13 +98,13 @@ namespace SOLRITRA.Client.CY.Views.Member
                 return;
             }
 
-            if (member == null || member == "")
+            if (name == null || name == "")
             {
                 DialogUtil.Toast(null, "请填写姓名", 500);
                 return;
             }
 
-            if (member.Length > 10)
+            if (name.Length > 10)
             {
                 DialogUtil.Toast(null, "姓名不能超过四位", 500);
                 return;
@@ -150,7 +150,7 @@ namespace SOLRITRA.Client.CY.Views.Member
                 CreatorName = Session.StaffName,
                 CreatorStoreId = Session.StoreId,
                 StoreId = Session.StoreId,
-                Name = member,
+                Name = name,
                 Note = remark,
                 PayPass = passWord,
                 PhoneNum = phone,

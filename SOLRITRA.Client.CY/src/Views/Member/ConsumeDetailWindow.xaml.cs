@@ -147,10 +147,10 @@ namespace SOLRITRA.Client.CY.Views.Member
         /// Counts the checked boxes under the grid. It succeeds only when exactly one is checked,
         /// and index is then 1-based, in visual-tree order.
         /// </summary>
-        private bool GetComboBox(DataGrid name, out CheckBox ckBox, out int index)
+        private bool GetSingleCheckedBox(DataGrid grid, out CheckBox ckBox, out int index)
         {
-            List<CheckBox> li = GetChildObjects<CheckBox>(name);
-            int dCount = 0;
+            List<CheckBox> li = GetChildObjects<CheckBox>(grid);
+            int checkedCount = 0;
             index = 0;
             int i = 0;
             ckBox = null;
@@ -160,12 +160,12 @@ namespace SOLRITRA.Client.CY.Views.Member
                 CheckBox item2 = item;
                 if (item2.IsChecked == true)
                 {
-                    dCount++;
+                    checkedCount++;
                     ckBox = item2;
                     index = i;
                 }
             }
-            if (dCount > 1 || dCount == 0)
+            if (checkedCount > 1 || checkedCount == 0)
             {
                 DialogUtil.Toast(this, "请选择一条数据", 2000, true);
                 return false;

@@ -39,21 +39,17 @@ namespace SOLRITRA.Client.CY.Views.Member
         {
             InitializeComponent();
 
-            FullKeyboard keYBoardNum = new FullKeyboard(KeyboardStatus.Number);
+            Frame_pnlKeyboard_Num.Content = new FullKeyboard(KeyboardStatus.Number);
 
-            Frame_pnlKeyboard_Num.Content = keYBoardNum;
-
-            FullKeyboard keYBoard = new FullKeyboard();
-
-            Frame_pnlKeyboard.Content = keYBoard;
+            Frame_pnlKeyboard.Content = new FullKeyboard();
         }
 
         public MemberSingleDtoExtend ViewModel { get; set; }
 
         private void Confirm_Click(object sender, RoutedEventArgs e)
         {
-            // Empty text and text such as "abc" or "1,2,3" that is not a number are both rejected
-            // here with a prompt.
+            // Empty text and text that is not a number, such as "abc", are rejected here with a
+            // prompt.
             decimal cutAmount;
             if (StrHelper.IsNull(txt_CutAmount.Text) || !decimal.TryParse(txt_CutAmount.Text, out cutAmount))
             {
@@ -98,12 +94,12 @@ namespace SOLRITRA.Client.CY.Views.Member
                     };
 
                     MemberService service = new MemberService();
-                    var input = service.MemberCutPayment(request);
+                    var response = service.MemberCutPayment(request);
                     // On failure the window stays open with its inputs so the operator can correct
                     // and retry.
-                    if (!input.Status)
+                    if (!response.Status)
                     {
-                        DialogUtil.Toast(null, input.Message);
+                        DialogUtil.Toast(null, response.Message);
                         return;
                     }
 

@@ -63,7 +63,7 @@ namespace SOLRITRA.Client.CY.Views.Member
                 sex = Utils.Enums.Sex.Male;
             else
                 sex = Utils.Enums.Sex.Female;
-            string PhoneNum = txt_PhoneNum.Text;
+            string phone = txt_PhoneNum.Text;
             string code = txt_VerCode.Text;
 
             string BirthDate = txt_BirthDate.Text;
@@ -93,15 +93,14 @@ namespace SOLRITRA.Client.CY.Views.Member
                 DialogUtil.Toast(null, "姓名不能超过四位");
                 return;
             }
-            if (PhoneNum == null || PhoneNum == "")
+            if (phone == null || phone == "")
             {
                 DialogUtil.Toast(null, "请输入手机号");
                 return;
             }
-            // The local PhoneNum shadows the field; this.PhoneNum is the number captured in
-            // Window_Loaded, so a code is demanded only when the typed phone differs from the
-            // loaded one.
-            if (PhoneNum != this.PhoneNum)
+            // this.PhoneNum is the number captured in Window_Loaded, so a code is demanded only
+            // when the typed phone differs from the loaded one.
+            if (phone != this.PhoneNum)
             {
                 // Re-shows the code row here because the phone box may still hold focus, so its
                 // LostFocus handler has not yet run.
@@ -127,7 +126,7 @@ namespace SOLRITRA.Client.CY.Views.Member
                 StoreId = SOLRITRA.Utils.Session.StoreId,
                 Name = name,
                 Note = remark,
-                PhoneNum = PhoneNum,
+                PhoneNum = phone,
                 Sex = sex,
                 Token = Session.Token,
                 VerCode = code
@@ -224,9 +223,9 @@ namespace SOLRITRA.Client.CY.Views.Member
         }
 
         /// <summary>
-        /// Each tick shows the remaining seconds, then decrements; at 0 the key is cleared and the
-        /// button text restored, which lets btnGetCode_Click send again. Starting from 120, the
-        /// label reads 120 down to 1 before reset.
+        /// Each tick queues the label update, then decrements; at 0 the key is cleared and the
+        /// button text restored, which lets btnGetCode_Click send again. The queued update runs
+        /// after the decrement, so starting from 120 the label reads 119 down to 0 before reset.
         /// </summary>
         private void disTimer_Tick(object sender, EventArgs e)
         {

@@ -186,9 +186,9 @@ namespace SOLRITRA.Client.CY.Views.Member
             }
             else
             {
-                MemberSingleDtoExtend memberist = MemberListDataGrid.SelectedItem as MemberSingleDtoExtend;
+                MemberSingleDtoExtend member = MemberListDataGrid.SelectedItem as MemberSingleDtoExtend;
                 EditMemberWindow window = new EditMemberWindow();
-                window.ViewModel.MemberInfo = memberist;
+                window.ViewModel.MemberInfo = member;
                 window.ParentWindows = this;
                 bool? dialogResult = window.ShowDialog(this);
                 // Both outcomes reload the current page, so changes are picked up even when the
@@ -222,12 +222,12 @@ namespace SOLRITRA.Client.CY.Views.Member
             }
             else
             {
-                MemberSingleDtoExtend memberist = MemberListDataGrid.SelectedItem as MemberSingleDtoExtend;
+                MemberSingleDtoExtend member = MemberListDataGrid.SelectedItem as MemberSingleDtoExtend;
                 if (DialogUtil.Confirm(this, "确定要删除该会员信息？", "确认"))
                 {
                     DelMemberRequestDto DelMemberRequest = new DelMemberRequestDto
                     {
-                        Id = memberist.Id,
+                        Id = member.Id,
                         StoreId = Session.StoreId,
                         Token = Session.Token
                     };
@@ -293,12 +293,12 @@ namespace SOLRITRA.Client.CY.Views.Member
             }
             else
             {
-                MemberSingleDtoExtend memberist = MemberListDataGrid.SelectedItem as MemberSingleDtoExtend;
+                MemberSingleDtoExtend member = MemberListDataGrid.SelectedItem as MemberSingleDtoExtend;
                 RechargeWindow window = new RechargeWindow();
                 window.ParentWindows = this;
                 // The dialog gets the selected row. The list reloads at the current page only when
                 // the dialog returns true.
-                window.ViewModel = memberist;
+                window.ViewModel = member;
                 bool? dialogResult = window.ShowDialog(this);
                 if (dialogResult == true)
                 {
@@ -324,10 +324,10 @@ namespace SOLRITRA.Client.CY.Views.Member
             }
             else
             {
-                MemberSingleDtoExtend memberist = MemberListDataGrid.SelectedItem as MemberSingleDtoExtend;
+                MemberSingleDtoExtend member = MemberListDataGrid.SelectedItem as MemberSingleDtoExtend;
                 CutPaymentWindow window = new CutPaymentWindow();
                 window.ParentWindows = this;
-                window.ViewModel = memberist;
+                window.ViewModel = member;
                 bool? dialogResult = window.ShowDialog(this);
                 if (dialogResult == true)
                 {
@@ -413,7 +413,7 @@ namespace SOLRITRA.Client.CY.Views.Member
             }
             else
             {
-                MemberExpRecordSingleDto memberist = MemberConsumeDataGrid.SelectedItem as MemberExpRecordSingleDto;
+                MemberExpRecordSingleDto member = MemberConsumeDataGrid.SelectedItem as MemberExpRecordSingleDto;
                 // The combo's display text, not the search box, is stored as KeyWord and passed to
                 // the detail window.
                 string searTyp = SearchCombox_Consume.Text;
@@ -428,7 +428,7 @@ namespace SOLRITRA.Client.CY.Views.Member
                     StoreId = SOLRITRA.Utils.Session.StoreId,
                     Token = SOLRITRA.Utils.Session.Token,
                     EndTime = ViewModel.EndTime,
-                    CardId = memberist.CardId,
+                    CardId = member.CardId,
                     OrderBy = "",
                     PageIndex = 1,
                     PageSize = 100,
@@ -450,7 +450,7 @@ namespace SOLRITRA.Client.CY.Views.Member
                 if (dt != null)
                 {
                     var window = new ConsumeDetailWindow();
-                    window.ViewModel = new MemberCunsumeDetailViewModel() { CardId = memberist.CardId, MemberName = memberist.Name, SearchContent = searTyp, StartTime = stime, EndTime = etime };
+                    window.ViewModel = new MemberCunsumeDetailViewModel() { CardId = member.CardId, MemberName = member.Name, SearchContent = searTyp, StartTime = stime, EndTime = etime };
                     window.Dt = dt;
                     window.ParentWindows = this;
                     window.ShowDialog(this);
@@ -1477,28 +1477,28 @@ namespace SOLRITRA.Client.CY.Views.Member
         /// <summary>
         /// 判断是否有按钮选中，并返回选中的那一CheckBox
         /// </summary>
-        /// <param name="name">获取的名称</param>
-        /// <param name="CkBox">返回的CheckBox对象</param>
+        /// <param name="grid">要查找CheckBox的DataGrid</param>
+        /// <param name="ckBox">返回的CheckBox对象</param>
         /// <returns>bool 是否选中</returns>
-        private bool GetComboBox(DataGrid name, out CheckBox ckBox)
+        private bool GetSingleCheckedBox(DataGrid grid, out CheckBox ckBox)
         {
             // Only CheckBoxes present in the grid's visual tree are found. Rows the DataGrid has
             // virtualized away are not counted.
-            var Radios = GetChildObjects<CheckBox>(name);
-            int newVari = 0;
+            var checkBoxes = GetChildObjects<CheckBox>(grid);
+            int checkedCount = 0;
             ckBox = null;
-            foreach (var item in Radios)
+            foreach (var item in checkBoxes)
             {
-                CheckBox ckbx = item as CheckBox;
+                CheckBox ckbx = item;
                 if (ckbx.IsChecked == true)
                 {
-                    newVari++;
+                    checkedCount++;
                     ckBox = ckbx;
                 }
             }
             // Returns true only when exactly one box is checked. Otherwise it shows a toast, and
             // ckBox is null when none is checked.
-            if (newVari > 1 || newVari == 0)
+            if (checkedCount > 1 || checkedCount == 0)
             {
                 DialogUtil.Toast(this, "请选择一条数据", 2000, true);
                 return false;
@@ -1540,7 +1540,7 @@ namespace SOLRITRA.Client.CY.Views.Member
                 // nested matches are also collected.
                 if (child is T)
                 {
-                    childList.Add((T)(object)child);
+                    childList.Add((T)child);
                 }
 
                 childList.AddRange(GetChildObjects<T>(child));

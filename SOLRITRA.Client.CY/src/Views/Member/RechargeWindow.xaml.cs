@@ -60,8 +60,7 @@ namespace SOLRITRA.Client.CY.Views.Member
         {
             this.InitializeComponent();
 
-            FullKeyboard pnlKeyboard = new FullKeyboard(SOLRITRA.Client.DtoModel.VirtualKeyboard.KeyboardStatus.Number);
-            this.Frame_pnlKeyboard.Content = pnlKeyboard;
+            this.Frame_pnlKeyboard.Content = new FullKeyboard(SOLRITRA.Client.DtoModel.VirtualKeyboard.KeyboardStatus.Number);
         }
 
         #endregion Construtors
@@ -302,7 +301,7 @@ namespace SOLRITRA.Client.CY.Views.Member
             decimal.TryParse(txt_Amount.Text, out amount);
             if (LstmemberSingleDto != null)
             {
-                var list = LstmemberSingleDto.Where(x => x.RechargeAmounts <= Convert.ToDecimal(amount));
+                var list = LstmemberSingleDto.Where(x => x.RechargeAmounts <= amount);
                 if (list != null)
                     list = list.OrderByDescending(x => x.RechargeAmounts).ToList();
                 if (list != null && list.Count() > 0 && list.First() != null)
