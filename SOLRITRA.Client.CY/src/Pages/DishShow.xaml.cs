@@ -67,7 +67,7 @@ namespace SOLRITRA.Client.CY.Pages
 
         //服务
         private MenuService menuService = new MenuService();
-        private SellOutService sellDev = new SellOutService();//初始化SellOutService服务，操作沽清的设置
+        private SellOutService sellOutService = new SellOutService();//初始化SellOutService服务，操作沽清的设置
         #endregion
 
         #region 实现菜品展示页
@@ -552,7 +552,7 @@ namespace SOLRITRA.Client.CY.Pages
             DishSingleDto dish = button.DataContext as DishSingleDto;
             //沽清需要传递的参数
             StoreSellOutSettingResponseDto sellOutDeserialize = new StoreSellOutSettingResponseDto();
-            sellOutDeserialize = sellDev.SellOutSetting(new StoreSellOutSettingRequestDto
+            sellOutDeserialize = sellOutService.SellOutSetting(new StoreSellOutSettingRequestDto
             {
                 SpecCode = dish.SpellCode,
                 DishCode = dish.DishCode,

@@ -128,7 +128,7 @@ namespace SOLRITRA.Client.CY.Pages
 
             // PreSellNumber 0 asks the server to mark the dish sold out at once, with no remaining
             // stock.
-            res = sellDev.SellOutSetting(new StoreSellOutSettingRequestDto { SpecCode = item.SpecCode, DishCode = item.DishCode, IsSpec = item.OrderItemType == OrderItemType.Dish ? DefaultBoolean.False : DefaultBoolean.True, PreSellNumber = 0, StoreId = Session.StoreId, Token = Session.Token });
+            res = sellOutService.SellOutSetting(new StoreSellOutSettingRequestDto { SpecCode = item.SpecCode, DishCode = item.DishCode, IsSpec = item.OrderItemType == OrderItemType.Dish ? DefaultBoolean.False : DefaultBoolean.True, PreSellNumber = 0, StoreId = Session.StoreId, Token = Session.Token });
 
             if (res.Status)
             {

@@ -42,7 +42,7 @@ namespace SOLRITRA.Client.CY.Pages
         IdWorker idWorker = new IdWorker();
         //菜品显示模式
         bool ImageViewModel = new SysParamService().GetValue<bool>(Session.StoreId, "ShowDishImage");
-        SellOutService sellDev = new SellOutService();
+        SellOutService sellOutService = new SellOutService();
         static Uri noPicUri = new Uri("pack://application:,,,/Images/NoPic.jpg", UriKind.Absolute);
         System.Windows.Media.Imaging.BitmapImage notPic = new System.Windows.Media.Imaging.BitmapImage(noPicUri);
         #region PageLoad

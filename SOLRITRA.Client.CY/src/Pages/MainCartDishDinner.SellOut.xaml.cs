@@ -192,7 +192,7 @@ namespace SOLRITRA.Client.CY.Pages
             InnerDishViewModel dish = btnSellOutNow.DataContext as InnerDishViewModel;
             StoreSellOutSettingResponseDto dto = new StoreSellOutSettingResponseDto();
             StoreSellOutSettingRequestDto save = new StoreSellOutSettingRequestDto() { SpecCode = dish.SpecCode, DishCode = dish.DishCode, IsSpec = dish.OrderItemType == OrderItemType.MultSpecDish ? DefaultBoolean.True : DefaultBoolean.False, PreSellNumber = 0, StoreId = Session.StoreId, Token = Session.Token };
-            dto = sellDev.SellOutSetting(save);
+            dto = sellOutService.SellOutSetting(save);
             if (dto.Status)
             {
                 SellOutPopup.IsOpen = false;

@@ -193,7 +193,7 @@ namespace SOLRITRA.Client.CY.Pages
         bool QuickOrderModel = new SysParamService().GetValue<bool>(Session.StoreId, "QuickOrderModel");
         bool TableCallBill = new SysParamService().GetValue<bool>(Session.StoreId, "TableCallBill");
 
-        SellOutService sellDev = new SellOutService();
+        SellOutService sellOutService = new SellOutService();
         private BitmapImage notPic = new BitmapImage(noPicUri);
         #endregion
 

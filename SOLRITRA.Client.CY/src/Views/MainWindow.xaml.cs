@@ -29,7 +29,7 @@ namespace SOLRITRA.Client.CY.Views
 
         public DispatcherTimer ServerDateTimer = null;
 
-        StoreManagerService dev = new StoreManagerService();
+        StoreManagerService storeManagerService = new StoreManagerService();
 
         /// <summary>
         /// 主窗口
@@ -178,7 +178,7 @@ namespace SOLRITRA.Client.CY.Views
                 Token = Session.Token
             };
 
-            responseDto = dev.GetStoreBasicInfo(request);
+            responseDto = storeManagerService.GetStoreBasicInfo(request);
 
             return responseDto;
         }

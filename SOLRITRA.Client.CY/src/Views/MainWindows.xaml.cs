@@ -44,7 +44,7 @@ namespace SOLRITRA.Client.CY.Views
         private IdWorker idWorker = new IdWorker();
         public static event EventHandler<MenuChangeEventArgs> MainMenuChange;
         public bool HasVirtualKeyboard = false;
-        private StoreManagerService dev = new StoreManagerService();
+        private StoreManagerService storeManagerService = new StoreManagerService();
 
         /// <summary>
         /// Construct
@@ -212,7 +212,7 @@ namespace SOLRITRA.Client.CY.Views
                 StoreId = Session.StoreId,
                 Token = Session.Token
             };
-            return dev.GetStoreBasicInfo(req);
+            return storeManagerService.GetStoreBasicInfo(req);
         }
         /// <summary>
         /// 员工设置

@@ -77,9 +77,9 @@ namespace SOLRITRA.Client.CY.Views
             // The label text is the quantity, edited only by the plus and minus buttons, so it
             // always converts to a whole number of zero or more.
             string num = this.txt_SpecNum.Content.ToString();
-            SellOutService sellDev = new SellOutService();
+            SellOutService sellOutService = new SellOutService();
             StoreSellOutUpdateResponseDto resultDto = new StoreSellOutUpdateResponseDto();
-            resultDto = sellDev.SellOutUpdate(new StoreSellOutUpdateRequestDto()
+            resultDto = sellOutService.SellOutUpdate(new StoreSellOutUpdateRequestDto()
             {
                 SpecCode = this.SpecCode,
                 DishCode = this.DishCode,

@@ -56,7 +56,7 @@ namespace SOLRITRA.Client.CY.Views
 
         private ControlsHelper ctHelprt = new ControlsHelper();
 
-        private SellOutService SellDev = new SellOutService();
+        private SellOutService sellOutService = new SellOutService();
 
         public Boolean IsClearSellOut = false; // 是否清除沽清
 
@@ -267,7 +267,7 @@ namespace SOLRITRA.Client.CY.Views
                     };
 
 
-                    StoreSellOutCancelResponseDto cancelResponse = SellDev.SellOutCancel(cancelRequest);
+                    StoreSellOutCancelResponseDto cancelResponse = sellOutService.SellOutCancel(cancelRequest);
 
                     if (cancelResponse.Status)
                     {
@@ -314,7 +314,7 @@ namespace SOLRITRA.Client.CY.Views
                         Token = SOLRITRA.Utils.Session.Token
                     };
 
-                    StoreSellOutUnSettingResponseDto unSettingResponse = SellDev.SellOutUnSetting(unSettingRequest);
+                    StoreSellOutUnSettingResponseDto unSettingResponse = sellOutService.SellOutUnSetting(unSettingRequest);
 
                     if (unSettingResponse.Status)
                     {

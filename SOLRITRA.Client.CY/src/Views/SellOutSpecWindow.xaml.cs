@@ -74,7 +74,7 @@ namespace SOLRITRA.Client.CY.Views
             this.Close();
         }
 
-        private SellOutService sellDev = new SellOutService();
+        private SellOutService sellOutService = new SellOutService();
 
         /// <summary>
         /// Builds one row per size: name, a stop-now button and a limited-quantity button. Each
@@ -137,7 +137,7 @@ namespace SOLRITRA.Client.CY.Views
             _parentWin.seach.TbxInput.Focus();
             var dish = button.DataContext as DishSpecSingleDto;
             StoreSellOutSettingResponseDto resultDto = new StoreSellOutSettingResponseDto();
-            resultDto = sellDev.SellOutSetting(new StoreSellOutSettingRequestDto()
+            resultDto = sellOutService.SellOutSetting(new StoreSellOutSettingRequestDto()
             {
                 SpecCode = dish.SpecCode,
                 DishCode = dish.DishCode,
