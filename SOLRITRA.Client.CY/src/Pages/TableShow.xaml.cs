@@ -269,7 +269,7 @@ namespace SOLRITRA.Client.CY.Pages
             tableTile.Table.DataContext = item.TableCode;
             tableTile.UserControlBtnClicked += TableClick;
 
-            // Hidden and Locked tables are never added to the panel, although they still count
+            // Hidden and Disable tables are never added to the panel, although they still count
             // toward the result and get a click handler.
             if (item.Status != HouseTableStatus.Hidden && item.Status != HouseTableStatus.Disable)
                 Container.Children.Add(tableTile);
