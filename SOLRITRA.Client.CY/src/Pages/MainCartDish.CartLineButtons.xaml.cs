@@ -84,16 +84,12 @@ namespace SOLRITRA.Client.CY.Pages
                     if (data.ItemType == OrderItemType.Combo)
                     {
                         SetAngleText(hsNum, "ComboNum" + data.ItemCode, false);
-                        var badge = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).FirstOrDefault();
-                        if (badge != null)
-                            badge.HaveSomeNum = hsNum;
+                        ViewModel.SetHaveSomeNum(data.ItemType, data.ItemCode, hsNum);
                     }
                     else if (!data.TempDish)
                     {
                         SetAngleText(hsNum, "DishsNum" + data.ItemCode, false);
-                        var badge = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).FirstOrDefault();
-                        if (badge != null)
-                            badge.HaveSomeNum = hsNum;
+                        ViewModel.SetHaveSomeNum(data.ItemType, data.ItemCode, hsNum);
                     }
                     SetCollectionContent(menu.UserTempMenus);
 
@@ -159,16 +155,12 @@ namespace SOLRITRA.Client.CY.Pages
                     if (data.ItemType == OrderItemType.Combo)
                     {
                         SetAngleText(hsNum, "ComboNum" + data.ItemCode, false);
-                        var badge = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).FirstOrDefault();
-                        if (badge != null)
-                            badge.HaveSomeNum = hsNum;
+                        ViewModel.SetHaveSomeNum(data.ItemType, data.ItemCode, hsNum);
                     }
                     else if (!data.TempDish)
                     {
                         SetAngleText(hsNum, "DishsNum" + data.ItemCode, false);
-                        var badge = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).FirstOrDefault();
-                        if (badge != null)
-                            badge.HaveSomeNum = hsNum;
+                        ViewModel.SetHaveSomeNum(data.ItemType, data.ItemCode, hsNum);
                     }
 
                     if (data.Number == 0)

@@ -145,9 +145,7 @@ namespace SOLRITRA.Client.CY.Pages
                         SetAngleText(childnum, "DishsNum" + curUserTempMenu.ItemCode, false);
                     // Unlike the delete path, this match ignores SpecCode. When no badge model
                     // exists for this type and dish code, none is updated.
-                    var badge = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == curUserTempMenu.ItemType).Where(x => x.DishCode == curUserTempMenu.ItemCode).FirstOrDefault();
-                    if (badge != null)
-                        badge.HaveSomeNum = childnum;
+                    ViewModel.SetHaveSomeNum(curUserTempMenu.ItemType, curUserTempMenu.ItemCode, childnum);
                 }
                 string kindsCode = curUserTempMenu.ItemType == OrderItemType.Combo ? curUserTempMenu.ComboKindCode : curUserTempMenu.SecondCode;
                 if (curUserTempMenu.ItemType == OrderItemType.Combo)//如果为套餐

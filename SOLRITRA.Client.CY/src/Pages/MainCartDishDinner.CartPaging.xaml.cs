@@ -266,16 +266,12 @@ namespace SOLRITRA.Client.CY.Pages
                     {
                         SetAngleText(count, "ComboNum" + data.ItemCode, false);
                         // A dish that is not in the loaded dish list has no badge to update.
-                        var badge = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).FirstOrDefault();
-                        if (badge != null)
-                            badge.HaveSomeNum = count;
+                        ViewModel.SetHaveSomeNum(data.ItemType, data.ItemCode, count);
                     }
                     else if (data.TempDish == false)
                     {
                         SetAngleText(count, "DishsNum" + data.ItemCode, false);
-                        var badge = ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == data.ItemType).Where(x => x.DishCode == data.ItemCode).FirstOrDefault();
-                        if (badge != null)
-                            badge.HaveSomeNum = count;
+                        ViewModel.SetHaveSomeNum(data.ItemType, data.ItemCode, count);
                     }
                     SetCollectionContent(menu.UserTempMenus);
                 }

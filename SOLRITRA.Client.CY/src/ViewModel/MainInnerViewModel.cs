@@ -154,6 +154,17 @@ namespace SOLRITRA.Client.CY.ViewModel
 
         public List<InnerDishViewModel> TempInnerDishViewModels { get; set; }
 
+        /// <summary>
+        /// Sets the ordered count on the dish of this type and code; a dish that is not in the
+        /// loaded dish list is left alone.
+        /// </summary>
+        public void SetHaveSomeNum(OrderItemType orderItemType, string dishCode, decimal number)
+        {
+            var dish = InnerDishViewModels.Where(x => x.OrderItemType == orderItemType).Where(x => x.DishCode == dishCode).FirstOrDefault();
+            if (dish != null)
+                dish.HaveSomeNum = number;
+        }
+
         #region 属性相关
 
         public event PropertyChangedEventHandler PropertyChanged;
