@@ -379,9 +379,7 @@ namespace SOLRITRA.Client.CY.Views.Member
                 ViewModel.StartTime = startTime_Consume.textBlock1.Text;
                 ViewModel.EndTime = endTime_Consume.textBlock1.Text;
                 ViewModel.KeyWord = search_Consume.TbxInput.Text;
-                // The combo position is mapped through the same table GetMemberExpRecordList uses.
-                int consumeType = SearchCombox_Consume.SelectedIndex;
-                ViewModel.SearchType = consumeType == 0 ? -1 : consumeType == 1 ? 2 : consumeType == 2 ? 3 : consumeType;
+                ViewModel.SearchType = ConsumeSearchType(SearchCombox_Consume.SelectedIndex);
                 var window = new ConsumeTotalWindow();
                 window.ParentWindows = this;
                 window.ViewModel = ViewModel;
@@ -1043,6 +1041,25 @@ namespace SOLRITRA.Client.CY.Views.Member
 
         #region 会员消费记录查询
         /// <summary>
+        /// The consume combo does not follow the minus-one rule used elsewhere. Position 0 sends -1,
+        /// 1 sends 2, 2 sends 3, and any later position is sent unchanged.
+        /// </summary>
+        private static int ConsumeSearchType(int comboIndex)
+        {
+            switch (comboIndex)
+            {
+                case 0:
+                    return -1;
+                case 1:
+                    return 2;
+                case 2:
+                    return 3;
+                default:
+                    return comboIndex;
+            }
+        }
+
+        /// <summary>
         /// 会员消费记录查询
         /// </summary>
         private void GetMemberExpRecordList(bool isRefresh = true)
@@ -1052,23 +1069,7 @@ namespace SOLRITRA.Client.CY.Views.Member
                 string startTime = startTime_Consume.textBlock1.Text;
                 string endtine = endTime_Consume.textBlock1.Text;
                 string keyWord = search_Consume.TbxInput.Text;
-                int searchType = SearchCombox_Consume.SelectedIndex;
-                // The consume combo does not follow the minus-one rule used elsewhere. Position 0
-                // sends -1, 1 sends 2, 2 sends 3, and any later position is sent unchanged.
-                switch (searchType)
-                {
-                    case 0:
-                        searchType = -1;
-                        break;
-                    case 1:
-                        searchType = 2;
-                        break;
-                    case 2:
-                        searchType = 3;
-                        break;
-                    default:
-                        break;
-                }
+                int searchType = ConsumeSearchType(SearchCombox_Consume.SelectedIndex);
                 ViewModel.StartTime = startTime;
                 ViewModel.EndTime = endtine;
                 ViewModel.KeyWord = keyWord;
