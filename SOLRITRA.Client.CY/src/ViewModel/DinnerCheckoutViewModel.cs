@@ -561,34 +561,24 @@ namespace SOLRITRA.Client.CY.ViewModel
                         //集合初始化
                         if (AlreadyUsedPayMethodList != null && ReceivedTotalFee != null && SelectedPayMethod!=null)
                         {
+                            for (int i = ReceivedTotalFee.Count - 1; i >= 0; i--)
+                            {
+                                if (ReceivedTotalFee[i].PayCode == SelectedPayMethod.PayCode)
+                                {
+                                    ReceivedTotalFee.RemoveAt(i);
+                                    break;
+                                }
+                            }
                             //存在数据
                             if (AlreadyUsedPayMethodList.Any(x => x.PayCode == SelectedPayMethod.PayCode))//存在输入过相同支付方式
                             {
                                 AlreadyUsedPayMethod aupm = AlreadyUsedPayMethodList.Where(x => x.PayCode == SelectedPayMethod.PayCode).First();
                                 AlreadyUsedPayMethodList.Remove(aupm);
                                 ReceivedTotalFee.Remove(aupm);
-                                for (int i = ReceivedTotalFee.Count - 1; i >= 0; i--)
-                                {
-                                    if (ReceivedTotalFee[i].PayCode == aupm.PayCode)
-                                    {
-                                        ReceivedTotalFee.RemoveAt(i);
-                                        break;
-                                    }
-                                }
                                 CheckoutReceiveAmounts += aupm.TotalFee;
                             }
                             else
-                            {
-                                for (int i = ReceivedTotalFee.Count - 1; i >= 0; i--)
-                                {
-                                    if (ReceivedTotalFee[i].PayCode == SelectedPayMethod.PayCode)
-                                    {
-                                        ReceivedTotalFee.RemoveAt(i);
-                                        break;
-                                    }
-                                }
                                 CheckoutReceiveAmounts = CalcWaitingTotalFee();
-                            }
                         }
                     }
 
