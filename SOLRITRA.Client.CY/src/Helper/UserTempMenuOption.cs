@@ -88,6 +88,7 @@ namespace SOLRITRA.Client.CY.Helper
                 else
                 {
                     DialogUtil.ShowError(owner, dish.Message.ToString(), DialogIcon.Error);
+                    return menuId;
                 }
             }
             else if (orderItemType == OrderItemType.Combo)
@@ -134,6 +135,7 @@ namespace SOLRITRA.Client.CY.Helper
                 else
                 {
                     DialogUtil.ShowError(owner, combo.Message.ToString(), DialogIcon.Error);
+                    return menuId;
                 }
             }
 
@@ -307,17 +309,18 @@ namespace SOLRITRA.Client.CY.Helper
                 else
                 {
                     DialogUtil.ShowError(owner, combo.Message.ToString(), DialogIcon.Error);
+                    return menus;
                 }
             }
 
             FindSameLine(listUserTempMenus, tempMenu, out matchedLine, out bool isTrue);
             if (isTrue)
             {
-                // The spec path adds one to the matched line, even when addNum is larger.
+                // The spec path adds addNum to the matched line and keeps the line as it is.
                 if (specCode != null && specCode != "")
                 {
                     listUserTempMenus = listUserTempMenus.Where(x => x.Id != matchedLine.Id).ToList();
-                    matchedLine.Number = matchedLine.Number + 1;
+                    matchedLine.Number = matchedLine.Number + addNum;
                     listUserTempMenus.Add(matchedLine);
                     number = Convert.ToInt32(matchedLine.Number);
                 }
@@ -477,6 +480,10 @@ namespace SOLRITRA.Client.CY.Helper
             else
             {
                 ItemType dishType = ItemType.Default;
+                // A dish looked up by code (AddDishToTempMenu) comes without a view-model entry and
+                // is read through the same fields.
+                if (innerDish == null)
+                    innerDish = dishs.MapTo<InnerDishViewModel>();
 
                 model = new UserTempMenu
                 {
