@@ -79,7 +79,7 @@ namespace SOLRITRA.Client.CY.Pages
                         hsNum = usertempMenusolds.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
                     else
                     {
-                        hsNum = usertempMenusolds.Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
+                        hsNum = usertempMenusolds.Where(x => x.ItemType == data.ItemType).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
                     }
                     if (data.ItemType == OrderItemType.Combo)
                     {
@@ -150,7 +150,7 @@ namespace SOLRITRA.Client.CY.Pages
                         hsNum = usertempMenus.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
                     else
                     {
-                        hsNum = usertempMenus.Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
+                        hsNum = usertempMenus.Where(x => x.ItemType == data.ItemType).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
                     }
                     if (data.ItemType == OrderItemType.Combo)
                     {

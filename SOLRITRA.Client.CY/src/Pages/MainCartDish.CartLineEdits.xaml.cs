@@ -49,15 +49,15 @@ namespace SOLRITRA.Client.CY.Pages
                     if (curUserTempMenu.ItemType == OrderItemType.MultSpecDish)
                     {
                         // A multi-spec line counts only against other multi-spec lines with the
-                        // same ItemCode. All other types total every remaining line with that
-                        // ItemCode, multi-spec ones included. The sum runs over the list after
+                        // same ItemCode. All other types total every remaining line of their type
+                        // with that ItemCode. The sum runs over the list after
                         // removal, so it gives the new badge value and is 0 when no line with the
                         // code remains.
                         childnum = userTempMenu.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == curUserTempMenu.ItemCode).Sum(x => x.Number);
                     }
                     else
                     {
-                        childnum = userTempMenu.Where(x => x.ItemCode == curUserTempMenu.ItemCode).Sum(x => x.Number);
+                        childnum = userTempMenu.Where(x => x.ItemType == curUserTempMenu.ItemType).Where(x => x.ItemCode == curUserTempMenu.ItemCode).Sum(x => x.Number);
                     }
                     bool combo = curUserTempMenu.ItemType == OrderItemType.Combo ? true : false;
                     string kindsCode = curUserTempMenu.ItemType == OrderItemType.Combo ? curUserTempMenu.ComboKindCode : curUserTempMenu.SecondCode;
@@ -135,7 +135,7 @@ namespace SOLRITRA.Client.CY.Pages
                 }
                 else
                 {
-                    childnum = userTempMenu.Where(x => x.ItemCode == curUserTempMenu.ItemCode).Sum(x => x.Number);
+                    childnum = userTempMenu.Where(x => x.ItemType == curUserTempMenu.ItemType).Where(x => x.ItemCode == curUserTempMenu.ItemCode).Sum(x => x.Number);
                 }
                 if (!curUserTempMenu.TempDish)//非时价菜品
                 {

@@ -61,9 +61,8 @@ using System.Windows.Controls.Primitives;
                                 dish.HaveSomeNum = tempMenu.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == item.ItemCode).Sum(x => x.Number);
                                 break;
                             }
-                            // This sum filters on the code only, not the type, so a set meal
-                            // sharing a dish's code is counted on the dish as well.
-                            dish.HaveSomeNum = tempMenu.Where(x => x.ItemCode == item.ItemCode).Sum(x => x.Number);
+                            // A set meal sharing a dish's code is not counted on the dish.
+                            dish.HaveSomeNum = tempMenu.Where(x => x.ItemType == item.ItemType).Where(x => x.ItemCode == item.ItemCode).Sum(x => x.Number);
                             break;
                         }
                     }

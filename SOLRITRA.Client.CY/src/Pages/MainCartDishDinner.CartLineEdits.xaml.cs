@@ -68,9 +68,9 @@ namespace SOLRITRA.Client.CY.Pages
                     }
                     else
                     {
-                        // For any other type, every remaining row with this item code counts,
-                        // whatever its type.
-                        HaveSomeNum = tempLst.Where(x => x.ItemCode == tempData.ItemCode).Sum(x => x.Number);
+                        // For any other type, every remaining row of that type with this item
+                        // code counts.
+                        HaveSomeNum = tempLst.Where(x => x.ItemType == tempData.ItemType).Where(x => x.ItemCode == tempData.ItemCode).Sum(x => x.Number);
                     }
 
                     // Combos use ComboKindCode as their category key; all other types use
@@ -182,9 +182,9 @@ namespace SOLRITRA.Client.CY.Pages
                 }
                 else
                 {
-                    // This sums the saved quantities of every row with this code, including the
-                    // one just changed.
-                    HaveSomeNum = savedLines.Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
+                    // This sums the saved quantities of every row of this type and code,
+                    // including the one just changed.
+                    HaveSomeNum = savedLines.Where(x => x.ItemType == data.ItemType).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
                 }
 
                 if (!data.TempDish)

@@ -258,7 +258,7 @@ namespace SOLRITRA.Client.CY.Pages
                     //菜品角标
                     var count = data.ItemType == OrderItemType.MultSpecDish//多规格菜品
                         ? setmenu.Where(x => x.ItemType == OrderItemType.MultSpecDish).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number)
-                        : setmenu.Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
+                        : setmenu.Where(x => x.ItemType == data.ItemType).Where(x => x.ItemCode == data.ItemCode).Sum(x => x.Number);
 
                     // Combos and regular dishes use different badge name prefixes; temporary
                     // dishes get no dish badge, only the category badge above.

@@ -123,9 +123,10 @@ namespace SOLRITRA.Client.CY.Pages {
                                 // give the same value.
                                 break;
                             }
-                            // For every other type, every cart line with this code is summed
-                            // whatever its type. Lines 2 + 1 for code A give 3.
+                            // For every other type, every cart line of that type with this code
+                            // is summed. Lines 2 + 1 for code A give 3.
                             dish.HaveSomeNum = (from x in tempMenu
+                                                where x.ItemType == item.ItemType
                                                 where x.ItemCode == item.ItemCode
                                                 select x.Number).Sum();
                             break;

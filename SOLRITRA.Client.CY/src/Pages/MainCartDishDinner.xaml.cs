@@ -107,8 +107,8 @@ namespace SOLRITRA.Client.CY.Pages
                                     decimal sum = 0;
                                     // Specification lines are totalled only against other
                                     // specification lines with the same item code. Every other
-                                    // line is totalled against every line with that code, whatever
-                                    // its type. With two spec lines of 1 and 2 for one code, that
+                                    // line is totalled against the lines of its type with that
+                                    // code. With two spec lines of 1 and 2 for one code, that
                                     // badge shows 3.
                                     if (item.ItemType == OrderItemType.MultSpecDish)
                                         sum =
@@ -117,7 +117,7 @@ namespace SOLRITRA.Client.CY.Pages
                                     else
                                     {
                                         sum =
-                                        userTempMenus.Where(x => x.ItemCode == item.ItemCode).Sum(x => x.Number);
+                                        userTempMenus.Where(x => x.ItemType == item.ItemType).Where(x => x.ItemCode == item.ItemCode).Sum(x => x.Number);
                                     }
                                     // Combos and plain dishes get separate badge names
                                     // ("ComboNum"/"DishsNum" plus the code), matching the badge
@@ -405,7 +405,7 @@ namespace SOLRITRA.Client.CY.Pages
 
 
         #region 菜单
-        private void GetStackpanel(UserTempMenu dish)
+        private StackPanel GetStackpanel(UserTempMenu dish)
         {
 
             // First() throws if no cart in Carts has the current MenuId, so this needs Carts and
@@ -500,6 +500,7 @@ namespace SOLRITRA.Client.CY.Pages
                 Name = "CarDish" + dish.Id,
                 Children = { sp, panelSpec }
             };
+            return ControltPanel;
         }
         #endregion
 

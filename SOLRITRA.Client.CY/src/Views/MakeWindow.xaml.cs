@@ -548,9 +548,8 @@ namespace SOLRITRA.Client.CY.Views
                 menu = new UserTempMenuOption().AddDishToTempMenus(null, ViewModel, MenusId, InnerDishInfo.SecondCode, DishCode, out lastNumber, BusinessModel, InnerDishInfo.OrderItemType, SpecCode, null, specList, 1, TableHouseInfo);
                 // MaxNumber ends up as the total quantity of this dish across all lines of the
                 // pending order, after the add.
-                MaxNumber = menu.UserTempMenus.Where(x => x.ItemCode == InnerDishInfo.DishCode).Sum(x => x.Number);
-                menuService.Save(menu);
-                DialogResult = true;
+                MaxNumber = menu.UserTempMenus.Where(x => x.ItemType == InnerDishInfo.OrderItemType).Where(x => x.ItemCode == InnerDishInfo.DishCode).Sum(x => x.Number);
+                DialogResult = menuService.Save(menu);
             }
             else
             {
@@ -570,8 +569,7 @@ namespace SOLRITRA.Client.CY.Views
                 decimal number = Convert.ToDecimal(MakeNumber.Content);
                 List<UserTempMenu> currentLst = new UserTempMenuOption().BreakUpWithDish(false, lstUserTempMenu, dishInfo, number, out TempMenuDishId, specList, null);
                 menu.UserTempMenus = currentLst;
-                menuService.Save(menu);
-                DialogResult = true;
+                DialogResult = menuService.Save(menu);
             }
         }
 
