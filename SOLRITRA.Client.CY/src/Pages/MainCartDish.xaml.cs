@@ -266,8 +266,8 @@ namespace SOLRITRA.Client.CY.Pages
         /// <summary>
         /// 生成操做的面板
         /// </summary>
-        /// <returns></returns>
-        private void GetStackpanel(UserTempMenu dish)
+        /// <returns>the line's panel</returns>
+        private StackPanel GetStackpanel(UserTempMenu dish)
         {
             // First throws if no cart has the current MenuId, so MenuId must match one of the
             // Carts. The lines are newest first, so index 0 is the most recently added line.
@@ -519,6 +519,7 @@ namespace SOLRITRA.Client.CY.Pages
             //写入操作面板
             stackpanel.Children.Add(stp3Num);
             stackpanel.Children.Add(border);
+            return stackpanel;
         }
 
         #endregion
@@ -543,7 +544,7 @@ namespace SOLRITRA.Client.CY.Pages
             {
                 var buyingMenue = lstMenu.Where(x => x.IsHangBill == DefaultBoolean.False).FirstOrDefault();
                 if (buyingMenue != null)
-                    lstUserTempMenu = buyingMenue.UserTempMenus;
+                    lstUserTempMenu = buyingMenue.UserTempMenus ?? lstUserTempMenu;
             }
             //添加一级菜单展示全部
             lstMainKind.Add(new CategoryViewModel()
