@@ -49,10 +49,15 @@ namespace SOLRITRA.Client.CY.Pages
 
                 bool isNull = false;
                 List<Menus> lstMenus = new List<Menus>();
-                // Convert.ToInt32 throws on empty or non-numeric text, and decimal quantities are
-                // truncated to whole numbers only if the text parses as an integer, e.g. "2" gives
-                // 2 but "1.5" throws.
-                decimal dishNumber = (decimal)Convert.ToInt32(this.DishNumber.Text.ToString());//菜品数量
+                // Only a whole number is taken, e.g. "2" gives 2; empty, decimal or non-numeric
+                // text adds nothing.
+                int wholeNumber;
+                if (!int.TryParse(this.DishNumber.Text, out wholeNumber))
+                {
+                    e.Handled = true;
+                    return;
+                }
+                decimal dishNumber = wholeNumber;//菜品数量
                 if (quickOrder.OrderItemType == OrderItemType.Combo)
                 {
                     ComboDish comboDish = new ComboDish(quickOrder.DishName, quickOrder.DishCode);
@@ -68,6 +73,8 @@ namespace SOLRITRA.Client.CY.Pages
                         this.ViewModel.MenuId = comboDish.MenuId;
                         //左侧增加数量角标
                         this.SetSecondAngle(false, quickOrder.SecondCode, this.ViewModel.Categorys, true);
+                        //选择菜品以后 已点数量增加
+                        this.ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == quickOrder.OrderItemType).Where(x => x.DishCode == quickOrder.DishCode).First().HaveSomeNum += dishNumber;
                         // Only the newest PageSizeCart items are shown, most recent first, while
                         // the totals below use the whole cart.
                         this.lBox_CartDish.ItemsSource = this.ViewModel.Carts.Where(x => x.Id == this.ViewModel.MenuId).First().UserTempMenus.OrderByDescending(x => x.CreateOn).Take(PageSizeCart).ToList();
@@ -104,21 +111,22 @@ namespace SOLRITRA.Client.CY.Pages
                             this.ViewModel.MenuId = menus.Id;
                             //左侧增加数量角标
                             this.SetSecondAngle(false, quickOrder.SecondCode, this.ViewModel.Categorys, true);
+                            //选择菜品以后 已点数量增加
+                            this.ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == quickOrder.OrderItemType).Where(x => x.DishCode == quickOrder.DishCode).First().HaveSomeNum += dishNumber;
                             lstMenus = menuService.Query(BusinessModel.Dinner, this.TableHouseInfo.TableCode);
                             this.ViewModel.Carts = lstMenus;
                         }
                     }));
-                    // Completed fires even when Save returns false; First() then needs a cart
-                    // whose Id equals MenuId to already exist, or it throws.
+                    // Completed fires even when Save returns false; with no cart whose Id
+                    // equals MenuId (a table's first dish) there is nothing to show.
                     v.Completed += (s1, e1) =>
                     {
+                        if (!this.ViewModel.Carts.Any(x => x.Id == this.ViewModel.MenuId)) return;
                         //计算菜品的总个数与总价
                         SetCollectionContent(this.ViewModel.Carts.Where(x => x.Id == this.ViewModel.MenuId).First().UserTempMenus);
                         this.lBox_CartDish.ItemsSource = this.ViewModel.Carts.Where(x => x.Id == this.ViewModel.MenuId).First().UserTempMenus.OrderByDescending(x => x.CreateOn).Take(PageSizeCart).ToList();
                     };
                 }
-                //选择菜品以后 已点数量增加
-                this.ViewModel.InnerDishViewModels.Where(x => x.OrderItemType == quickOrder.OrderItemType).Where(x => x.DishCode == quickOrder.DishCode).First().HaveSomeNum += dishNumber;
 
                 // Inputs are cleared and focus returned to the code box so the next dish can be
                 // keyed straight away.

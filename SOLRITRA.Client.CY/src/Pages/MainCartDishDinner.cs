@@ -271,9 +271,10 @@ namespace SOLRITRA.Client.CY.Pages
                         }
                     }));
                     // The cart refresh runs after the dispatched save; if the save failed, Carts
-                    // is unchanged and First throws when no menu with the current MenuId exists.
+                    // is unchanged and may hold no menu with the current MenuId, so nothing is shown.
                     di.Completed += (s1, e1) =>
                     {
+                        if (!ViewModel.Carts.Any(x => x.Id == ViewModel.MenuId)) return;
                         this.PageIndex.Content = 1;
                         SetCollectionContent(ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus);
                         lBox_CartDish.ItemsSource = ViewModel.Carts.Where(x => x.Id == ViewModel.MenuId).First().UserTempMenus.OrderByDescending(x => x.CreateOn).Skip((1 - 1) * PageSizeCart).Take(PageSizeCart).ToList();
