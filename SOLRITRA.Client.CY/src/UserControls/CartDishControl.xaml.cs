@@ -14,10 +14,10 @@ namespace SOLRITRA.Client.CY.UserControls
         MenuService menuService = new MenuService();
         UserTempMenuOption tempHelper = new Helper.UserTempMenuOption();
         public static readonly DependencyProperty IsExitstSpecialMakeProperty =
-            DependencyProperty.Register("IsExitstSpecialMake", typeof(string), typeof(DishImageListControls));
+            DependencyProperty.Register("IsExitstSpecialMake", typeof(string), typeof(CartDishControl));
 
         public static readonly DependencyProperty IsExitstPackProperty =
-            DependencyProperty.Register("IsExitstPack", typeof(string), typeof(DishImageListControls));
+            DependencyProperty.Register("IsExitstPack", typeof(string), typeof(CartDishControl));
         public CartDishControl()
         {
             InitializeComponent();
