@@ -1073,6 +1073,7 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
             }
             else
             {
+                e.Handled = false;
                 //判断输入是否在范围内
                 if (!string.IsNullOrEmpty(oldText) && txt.Tag != null && !string.IsNullOrEmpty(txt.Tag.ToString()))
                 {
@@ -1094,8 +1095,6 @@ namespace SOLRITRA.Client.CY.Views.DinnerBusiness
                         }
                     }
                 }
-
-                e.Handled = false;
             }
         }
 
