@@ -269,9 +269,9 @@ namespace SOLRITRA.Client.CY.Pages
             tableTile.Table.DataContext = item.TableCode;
             tableTile.UserControlBtnClicked += TableClick;
 
-            // Hidden and Disable tables are never added to the panel, although they still count
-            // toward the result and get a click handler.
-            if (item.Status != HouseTableStatus.Hidden && item.Status != HouseTableStatus.Disable)
+            // Hidden tables are never added to the panel, although they still count toward the
+            // result and get a click handler. Disabled (locked) tables show in their own colour.
+            if (item.Status != HouseTableStatus.Hidden)
                 Container.Children.Add(tableTile);
         }
 

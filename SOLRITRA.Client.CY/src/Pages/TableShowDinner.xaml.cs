@@ -264,9 +264,9 @@ namespace SOLRITRA.Client.CY.Pages
                 // TableClick reads the table code back from this DataContext.
                 item.Table.DataContext = single.TableCode;
                 item.UserControlBtnClicked += TableClick;
-                // Hidden and Disable tables are still counted for paging but get no tile,
-                // so a page can show fewer than 72 items.
-                if (single.Status != SOLRITRA.Utils.Enums.HouseTableStatus.Hidden && single.Status != SOLRITRA.Utils.Enums.HouseTableStatus.Disable)
+                // Hidden tables are still counted for paging but get no tile, so a page can
+                // show fewer than 72 items. Disabled (locked) tables show in their own colour.
+                if (single.Status != SOLRITRA.Utils.Enums.HouseTableStatus.Hidden)
                     Container.Children.Add(item);
             }
             // Passes true only for the first page, which is the one place the page buttons are
