@@ -156,12 +156,14 @@ namespace SOLRITRA.Client.CY.Views
                 item.Price = Convert.ToDecimal(txt_DishPrice.Text);
             }
             menus.UserTempMenus = lstUserTempMenu;
+            // Closes with true only when the save succeeds, and with false otherwise.
             if (menuService.Save(menus))
             {
                 DialogUtil.Toast(_parentWin, "操作成功", 500, false);
+                DialogResult = true;
             }
-            // Closes with true even when Save fails; only the success toast depends on it.
-            DialogResult = true;
+            else
+                DialogResult = false;
             _parentWin.Activate();
         }
 

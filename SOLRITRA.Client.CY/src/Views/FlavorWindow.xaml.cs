@@ -241,9 +241,9 @@ namespace SOLRITRA.Client.CY.Views
                                                                                        out menuDishId,
                                                                                        flavorDate: details);
             menu.UserTempMenus = lstDishMenus;
-            menuService.Save(menu);
+            bool saved = menuService.Save(menu);
             SOLRITRA.Client.DtoModel.ViewModel.Menu.CartLoding();
-            this.DialogResult = true;
+            this.DialogResult = saved;
         }
 
         private void ButtonCancel_Click(object sender, RoutedEventArgs e)
