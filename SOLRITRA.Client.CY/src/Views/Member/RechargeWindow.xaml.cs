@@ -77,11 +77,12 @@ namespace SOLRITRA.Client.CY.Views.Member
             decimal amount;
             if (StrHelper.IsNull(txt_Amount.Text) || !decimal.TryParse(txt_Amount.Text, out amount))
                 DialogUtil.Toast(null, "请填写充值金额", 500);
+            // SelectedValue is null if the pay-method list failed to load.
+            else if (combox_PayType.SelectedValue == null)
+                DialogUtil.Toast(null, "请选择支付方式", 500);
             else
             {
                 #region Request
-                // SelectedValue is null if the pay-method list failed to load, and ToString would
-                // then throw.
                 string payCode = combox_PayType.SelectedValue.ToString();
                 MemberRechargeRequestDto request = new MemberRechargeRequestDto
                 {
@@ -268,10 +269,10 @@ namespace SOLRITRA.Client.CY.Views.Member
                         DialogUtil.ShowError(null, response.Message, DialogIcon.Error);
                     else
                     {
-                        response.Data.Add(new StorePayMethodSingle { PayCode = "wechat", PayName = "微信" });
-                        response.Data.Add(new StorePayMethodSingle { PayCode = "alipay", PayName = "支付宝" });
                         if (response.Data != null)
                         {
+                            response.Data.Add(new StorePayMethodSingle { PayCode = "wechat", PayName = "微信" });
+                            response.Data.Add(new StorePayMethodSingle { PayCode = "alipay", PayName = "支付宝" });
                             // Sorted by pay code, so SelectedIndex 0 is the alphabetically first
                             // code, not the first from the server.
                             this.combox_PayType.ItemsSource = response.Data.OrderBy(x => x.PayCode);
@@ -312,9 +313,8 @@ namespace SOLRITRA.Client.CY.Views.Member
         }
 
         /// <summary>
-        /// This handler uses the lowest rule at or above the amount instead, e.g. 300 with the same
-        /// rules gives 80, and it leaves the box unchanged when no rule matches. It runs alongside
-        /// txt_Amount_LostFocus, so whichever handler runs last decides what is shown.
+        /// Same rule as txt_Amount_LostFocus, the highest rule at or below the amount, but it leaves
+        /// the box unchanged when no rule matches.
         /// </summary>
         private void txt_Amount_LostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
         {
@@ -322,7 +322,7 @@ namespace SOLRITRA.Client.CY.Views.Member
             decimal.TryParse(txt_Amount.Text, out amount);
             if (LstmemberSingleDto != null)
             {
-                var list = LstmemberSingleDto.Where(x => x.RechargeAmounts >= amount).OrderBy(x => x.RechargeAmounts).ToList();
+                var list = LstmemberSingleDto.Where(x => x.RechargeAmounts <= amount).OrderByDescending(x => x.RechargeAmounts).ToList();
                 if (list != null && list.Count() > 0 && list.First() != null)
                     txt_GiveAmount.Text = list.First().GiftAmounts.ToString();
             }
