@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.Text.RegularExpressions;
 using System.Collections;
+using System.Collections.Specialized;
 
 
 namespace SOLRITRA.Client.Dao
@@ -323,10 +324,10 @@ namespace SOLRITRA.Client.Dao
         /// </summary>
         /// <param name="sqlList">输入的SQL </param>
         /// <returns>是否成功</returns>
-        public bool ExecuteNonQueryTran(Hashtable sqlList)
+        public bool ExecuteNonQueryTran(OrderedDictionary sqlList)
         {
-            // The Hashtable key is the SQL text, so the same statement cannot appear twice with
-            // different parameters, and its enumeration order is not the insertion order.
+            // The key is the SQL text, so the same statement cannot appear twice with different
+            // parameters. The statements run in the order they were added.
             var conn = CreateNewConnection();
             conn.Open();
             var tran = conn.BeginTransaction();
