@@ -238,12 +238,11 @@ namespace SOLRITRA.Client.CY.Helper
                     dishSpec = innerViewModel.MultSpec.Where(x => x.SpecCode == specCode).FirstOrDefault();
                 }
                 tempMenu = Model(orderItemType, null, dishSpec, null, menus.TableCode, innerViewModel, addNum);
-                // When makes are given, the dish goes through SpecialAddDish and the method
-                // returns here. The merge logic further down is skipped, and the count changes by
-                // one, not by addNum.
+                // When makes are given, the dish goes through SpecialAddDish with addNum and the
+                // method returns here. The merge logic further down is skipped.
                 if (listSpecialMake != null)
                 {
-                    listUserTempMenus = SpecialAddDish(listUserTempMenus, out number, tempMenu, listSpecialMake);
+                    listUserTempMenus = SpecialAddDish(listUserTempMenus, out number, tempMenu, listSpecialMake, addNum);
                     menus.UserTempMenus = listUserTempMenus;
                     return menus;
                 }
@@ -905,7 +904,7 @@ namespace SOLRITRA.Client.CY.Helper
         /// Adds one of temp, with the given makes or with none. It merges into a matching line or
         /// starts a new line with a count of 1, and number returns the resulting count.
         /// </summary>
-        public List<UserTempMenu> SpecialAddDish(List<UserTempMenu> userTempMenu,out decimal number,UserTempMenu temp,List<SpecialMake> makeDate)
+        public List<UserTempMenu> SpecialAddDish(List<UserTempMenu> userTempMenu,out decimal number,UserTempMenu temp,List<SpecialMake> makeDate, decimal addNum = 1)
         {
             IdWorker idWorker = new IdWorker();
             UserTempMenu matchedLine = new UserTempMenu();
@@ -914,7 +913,7 @@ namespace SOLRITRA.Client.CY.Helper
                 if (isTrue)
                 {
                     userTempMenu = userTempMenu.Where(x => x.Id != matchedLine.Id).ToList();
-                    matchedLine.Number += 1;
+                    matchedLine.Number += addNum;
                     number = matchedLine.Number;
                     userTempMenu.Add(matchedLine);
                 }
@@ -926,7 +925,7 @@ namespace SOLRITRA.Client.CY.Helper
                     temp.IsSpecialMake = false;
                     temp.SpecialMake = new List<SpecialMake>();
                     temp.CreateOn = DateTime.Now;
-                    temp.Number = 1;
+                    temp.Number = addNum;
                     temp.IsSpecialFlavor = false;
                     temp.SpecialFlavor = new List<SpecialFlavor>();
                     number = temp.Number;
@@ -940,24 +939,24 @@ namespace SOLRITRA.Client.CY.Helper
                 if (isTrue)
                 {
                     userTempMenu = userTempMenu.Where(x => x.Id != matchedLine.Id).ToList();
-                    matchedLine.Number += 1;
-                    // Each make on the merged line is counted up by one together with the line.
+                    matchedLine.Number += addNum;
+                    // Each make on the merged line is counted up by addNum together with the line.
                     foreach (var make in matchedLine.SpecialMake)
                     {
-                        make.Number += 1;
+                        make.Number += addNum;
                     }
                     number = matchedLine.Number;
                     userTempMenu.Add(matchedLine);
                 }
                 else
                 {
-                    // A new line with makes starts at a count of 1. The make counts are left as
-                    // they come in makeDate.
+                    // A new line with makes starts at a count of addNum. The make counts are left
+                    // as they come in makeDate.
                     temp.Id = idWorker.NextId().ToString();
                     temp.IsSpecialMake = true;
                     temp.SpecialMake = makeDate;
                     temp.CreateOn = DateTime.Now;
-                    temp.Number = 1;
+                    temp.Number = addNum;
                     number = temp.Number;
                     userTempMenu.Add(temp);
                 }
