@@ -361,9 +361,9 @@ namespace SOLRITRA.Client.CY.Helper
             matched = new UserTempMenu();
             found = false;
             // Two lines count as the same dish only if item code, make flag, flavour flag, item
-            // type and spec code all match here, and then the make, flavour and set-meal item
-            // codes also match below.
-            var modelsList = userTempMenu.Where(x => x.ItemCode == temp.ItemCode).Where(x => x.IsSpecialMake == temp.IsSpecialMake).Where(x => x.IsSpecialFlavor == temp.IsSpecialFlavor).Where(x => x.ItemType == temp.ItemType).Where(x => x.SpecCode == temp.SpecCode).ToList();
+            // type, spec code and price all match here, and then the make, flavour and set-meal
+            // item codes also match below. A line whose price was changed is not merged.
+            var modelsList = userTempMenu.Where(x => x.ItemCode == temp.ItemCode).Where(x => x.IsSpecialMake == temp.IsSpecialMake).Where(x => x.IsSpecialFlavor == temp.IsSpecialFlavor).Where(x => x.ItemType == temp.ItemType).Where(x => x.SpecCode == temp.SpecCode).Where(x => x.Price == temp.Price).ToList();
             // The loop never breaks, so if several lines match, the last one wins and is returned
             // in matched.
             foreach (var line in modelsList)

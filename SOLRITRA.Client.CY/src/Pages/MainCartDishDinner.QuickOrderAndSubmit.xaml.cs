@@ -188,13 +188,19 @@ namespace SOLRITRA.Client.CY.Pages
         /// </summary>
         public void OrderSubmit()
         {
-            // Submitting an empty cart is refused before the menu is loaded.
+            // Submitting with no cart is refused before the menu is loaded.
             if (this.ViewModel.Carts == null || this.ViewModel.Carts.FirstOrDefault() == null)
             {
                 DialogUtil.Toast(_parentWins, "请先点菜", 500);
                 return;
             }
             var myMenus = menuService.Query(this.ViewModel.MenuId);//加载当前操作菜单
+            // The table always has an open cart, so a cart without lines is refused here.
+            if (myMenus == null || myMenus.UserTempMenus == null || myMenus.UserTempMenus.Count == 0)
+            {
+                DialogUtil.Toast(_parentWins, "请先点菜", 500);
+                return;
+            }
             decimal TotalFee = 0;
             // Given items are excluded from the total but still sent as details with IsGive set,
             // e.g. items 30, 20 and a given 10 send TotalFee 50.
