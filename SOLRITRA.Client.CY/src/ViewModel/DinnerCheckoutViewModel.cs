@@ -1199,6 +1199,9 @@ namespace SOLRITRA.Client.CY.ViewModel
             {
                 if (totalFee > 0)
                 {
+                    // Every caller passes an amount that already has the current AutoDerate taken
+                    // off, so it is added back and the write-off worked out again from the whole.
+                    totalFee = totalFee + AutoDerate;
                     //将减免后的总金额重新赋值，改变应收金额，生成自动抹零
                     decimal retValue = 0.00M;
                     switch (SystemAccountCalcMethod)
